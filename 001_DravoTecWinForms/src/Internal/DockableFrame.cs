@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Drawing;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.Diagnostics.CodeAnalysis;
+
+namespace DravoTec.WinForms.Internal
+{
+   /// <summary>
+   /// The dockable container base control.
+   /// </summary>
+   public sealed class DockableFrame : DockableFrameCore
+   {
+      Control fb;
+      Control.ControlCollection fc;
+
+      /// <summary>
+      /// Initializes a new instance of the DockableFrame class.
+      /// </summary>
+      /// <param name="frameClient">The client.</param>
+      internal DockableFrame(IFrameClient frameClient)
+         : base(frameClient)
+      {
+         fb = (Control)frameClient;
+         fc = fb.Controls;
+      }
+
+      #region IContainerBase Members
+
+      /// <inheritdoc/>
+      public override void Add(IDockableBar bar, bool designMode)
+      {
+         if (designMode)
+            ((Control)bar.Control).Enabled = false;
+         fc.Add((Control)bar.Control);
+         base.Add(bar, designMode);
+
+         bar.BarEvent(BarEvent.ParentVisible, fb.Visible);
+      }
+
+      /// <inheritdoc/>
+      public override void PostAdd(IDockableBar bar)
+      {
+         ((IAmbientDisplay)Ambient).RecalcLayout();
+      }
+
+      /// <inheritdoc/>
+      public override void DeleteAll(bool disposing, object controlMain)
+      {
+         for (int i = fc.Count - 1; i >= 0; i--)
+         {
+            Control control = fc[i];
+            if (disposing)
+               control.Dispose();
+         }
+         fc.Clear();
+         if (disposing)
+         {
+            foreach (object bar in Bars)
+            {
+               IDisposable disp = bar as IDisposable;
+               if (disp != null)
+                  disp.Dispose();
+            }
+         }
+         base.DeleteAll(disposing, controlMain);
+      }
+
+      /// <inheritdoc/>
+      public override void RemoveBar(IDockableBar barImpl)
+      {
+         fc.Remove((Control)barImpl.Control);
+         base.RemoveBar(barImpl);
+      }
+      #endregion
+
+      internal Control.ControlCollection Controls
+      {
+         get { return fc; }
+         set { fc = value; }
+      }
+
+      /// <inheritdoc/>
+      public override System.Drawing.Rectangle OutsideRectangle
+      {
+         get
+         {
+            return fb.DisplayRectangle;
+         }
+         set
+         {
+         }
+      }
+
+      internal Control Container
+      {
+         get { return fb; }
+      }
+   }
+}
