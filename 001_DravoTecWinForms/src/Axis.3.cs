@@ -260,7 +260,7 @@ namespace DravoTec.WinForms
                 axisStyles = (AxisStyles)ibase.Serialize("Style", axisStyles, AxisStyles.Default);
                 // Under the Arc flag, each separate boolean property is folded into one bit of the
                 // style value in turn, and the result is cast back to AxisStyles.
-                if ((ibase.Flags & Serialization.Flags.Arc) != 0)
+                if ((ibase.Flags & PersFlags.Compact) != 0)
                 {
                     uint l = (uint)axisStyles;
                     l = AxisFormatHelper.a(ibase, "AutoScale", l, (uint)AxisStyles.AutoScale, true, true);
@@ -334,7 +334,7 @@ namespace DravoTec.WinForms
                 ibase.Serialize("PixelsPerUnit", ref logicalOrigin, 0d);
                 // Under the Arc flag, an empty array is placed here before the CustomSteps entry
                 // is processed when no steps exist and the call is not seeking.
-                if (!seeking && tickPositions == null && (ibase.Flags & Serialization.Flags.Arc) != 0)
+                if (!seeking && tickPositions == null && (ibase.Flags & PersFlags.Compact) != 0)
                 {
                     tickPositions = new double[0];
                 }

@@ -7,7 +7,6 @@
  * info's wall depth and signs. Label resets and the Min setter end by requesting repaints so
  * scaling and layout are rebuilt.
  */
-using DravoTec.WinForms.Base;
 using DravoTec.WinForms.Internal;
 using System;
 using System.Collections;

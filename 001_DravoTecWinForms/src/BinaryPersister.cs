@@ -16,7 +16,7 @@ namespace DravoTec.WinForms
 	/// request the fields in exactly the order they were written. Shared references are written
 	/// once and then referred to by id.
 	/// </summary>
-	internal sealed class BinaryPersister : a7, IPersistBase
+	internal sealed class BinaryPersister : PersistenceBase, IPersistBase
 	{
 		private BinaryWriter		writer;
 		private ObjectIDGenerator	idGenerator;

@@ -976,7 +976,7 @@ namespace DravoTec.WinForms
 			}
 
 			if(aag.ShouldSerializeTitles())
-				aag.Titles.a(gx,pu,ref rc);
+				aag.Titles.DoPaint(gx,pu,ref rc);
 
 			// Each side takes the explicit PlotAreaMargin if it is non-zero, else the frame gap
 			// plus the needed space, else the default, and never less than the needed space.

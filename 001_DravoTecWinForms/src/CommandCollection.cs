@@ -134,7 +134,7 @@ namespace DravoTec.WinForms
 			int i, count;
 
 			// Persistence that comes from the designer is skipped entirely.
-			if ((persistBase.Flags & ObjFlags.FromDesigner) != 0)
+			if ((persistBase.Flags & PersFlags.Designer) != 0)
 				return;
 			// Flags are exchanged first so that a reader knows whether command data and a picture
 			// follow.

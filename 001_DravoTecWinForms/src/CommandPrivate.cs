@@ -237,7 +237,7 @@ namespace DravoTec.WinForms
 			if (nSelectedCmdIndex != -1) {
 				cmd = _Commands.GetCommandFromIndex(nSelectedCmdIndex);
 				if ((cmd.Style & CommandStyles.Selector) != 0 &&
-					((int)cmd.State & (int)CommandState.Expanded) != 0)
+					((int)cmd.State & (int)CommandStates.Expanded) != 0)
 					scl = cmd.SubCommands;
 				}
 

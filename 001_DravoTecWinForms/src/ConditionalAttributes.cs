@@ -52,7 +52,7 @@ namespace DravoTec.WinForms
                 _condition.owner = this;
         }
 
-        void IAttributesOwner.SetParent( ISeriesTextStore collection )
+        void IAttributesOwner.SetParentNotify( ISeriesTextStore collection )
         {
             _collection = collection;
         }
@@ -89,7 +89,7 @@ namespace DravoTec.WinForms
 			// The collection is told about label changes first, then the value is stored by the
 			// base class.
 			if( _collection != null && attributeCode == AttributeCode.Text )
-			    _collection.OnLabelChanged( _index, (string) attributeValue );
+			    _collection.OnTextChanged( _index, (string) attributeValue );
 			return base.SetAttribute( attributeCode, attributeValue );
 		}
 

@@ -65,7 +65,7 @@ namespace DravoTec.WinForms
             m_link.Init(this, (ILinkHost)ambient);
       }
 
-      void IAttributesOwner.a(ISeriesTextStore A_0)
+      void IAttributesOwner.SetParentNotify(ISeriesTextStore A_0)
       {
          this.m_textStore = A_0;
       }
@@ -94,7 +94,7 @@ namespace DravoTec.WinForms
             // Designer files also store the flags as separate ShowText, ShowLine and OutsideText
             // entries, which are merged back into the flag word here. HideText and HideLine are
             // stored inverted.
-            if (0 != (((int)A_1.Flags) & (int)ObjType.Designer))
+            if (0 != (((int)A_1.Flags) & (int)PersFlags.Designer))
             {
                uint W = (uint)(int)m_extraStyle;
                W = AxisFormatHelper.a(A_1, "ShowText", W, (uint)(CustomGridLineStyles.HideText), true, false);
@@ -449,7 +449,7 @@ namespace DravoTec.WinForms
          {
             // The store is handed the old text before it is replaced.
             if (m_textStore != null)
-               m_textStore.a(m_index, m_text);
+               m_textStore.OnTextChanged(m_index, m_text);
             m_text = value;
             // Text changes can alter label size and margins, so the whole chart is repainted
             // instead of just this line.

@@ -569,7 +569,7 @@ namespace DravoTec.WinForms
                     // The selection is cleared before focus moves. If OnEditorLostFocus then runs,
                     // CommitEditedText finds no selected cell and the typed text is dropped.
                     if (rowState.selectedIndex != -1)
-                        highlightAttributes.a(-1);
+                        highlightAttributes.Lock(-1);
                     rowState.selectedIndex = columnState.selectedIndex = -1;
                     ambient.SetFocus();
                     return;
@@ -765,7 +765,7 @@ namespace DravoTec.WinForms
             UpdateHighlightTracking(false);
             highlightAttributes.HighlightManager.Ignore(this);
             if (rowState.selectedIndex != -1)
-                highlightAttributes.a(-1);
+                highlightAttributes.Lock(-1);
             rowState.selectedIndex = columnState.selectedIndex = -1;
             // A SecurityException from unhooking or removing is swallowed so teardown continues.
             try
@@ -801,11 +801,11 @@ namespace DravoTec.WinForms
             {
                 int iSeries, iPoint;
                 GetScrollOffsetRange(rowState.selectedIndex, columnState.selectedIndex, out iSeries, out iPoint);
-                highlightAttributes.a(ambient as Chart, iSeries, iPoint);
+                highlightAttributes.Highlight(ambient as Chart, iSeries, iPoint);
             }
             else
             {
-                highlightAttributes.e();
+                highlightAttributes.ClearHighlight();
             }
         }
 
@@ -818,7 +818,7 @@ namespace DravoTec.WinForms
             if (rowState.selectedIndex < 0 || columnState.selectedIndex < 0)
                 return false;
 
-            highlightAttributes.a(1);
+            highlightAttributes.Lock(1);
             TextBox tb = new TextBox();
             Axis axis;
             editOriginalText = GetAxisLabelText(out axis);
@@ -1063,7 +1063,7 @@ namespace DravoTec.WinForms
             }
             if (rowState.selectedIndex == -1)
             {
-                highlightAttributes.b(ms, (IHighlightSource)this);
+                highlightAttributes.mouseMove(ms, (IHighlightSource)this);
             }
             return false;
         }
@@ -1083,7 +1083,7 @@ namespace DravoTec.WinForms
             }
             if (rowState.selectedIndex == -1)
             {
-                highlightAttributes.a(ms, (IHighlightSource)this);
+                highlightAttributes.mouseUp(ms, (IHighlightSource)this);
             }
             return false;
         }
@@ -1094,7 +1094,7 @@ namespace DravoTec.WinForms
                 return;
             if (rowState.selectedIndex == -1)
             {
-                ((HighlightLegendAttributes)highlightAttributes).a((IHighlightSource)this);
+                ((HighlightLegendAttributes)highlightAttributes).mouseLeave((IHighlightSource)this);
             }
         }
 
@@ -1104,13 +1104,13 @@ namespace DravoTec.WinForms
         void IDockableBarMouse.OnMouseEnter()
         {
             if (rowState.selectedIndex == -1)
-                highlightAttributes.c((IHighlightSource)this);
+                highlightAttributes.mouseEnter((IHighlightSource)this);
         }
 
         void IDockableBarMouse.OnMouseHover()
         {
             if (rowState.selectedIndex == -1)
-                highlightAttributes.b((IHighlightSource)this);
+                highlightAttributes.mouseHover((IHighlightSource)this);
         }
 
         /// <summary>
@@ -1210,7 +1210,7 @@ namespace DravoTec.WinForms
                     // Showing or hiding the bar changes the chart's layout, hence the layout
                     // repaint.
                     if (highlightAttributes != null)
-                        highlightAttributes.a((bool)param);
+                        highlightAttributes.resetMouse((bool)param);
                     RequestRepaint(RepaintFlags.Layout);
                     break;
                 }
@@ -2713,7 +2713,7 @@ namespace DravoTec.WinForms
             HighlightModes mode = args.Mode;
             if ((mode & HighlightModes.GlobalChange) != 0)
             {
-                highlightAttributes.a(mode);
+                highlightAttributes.ChangeMode(mode);
                 return;
             }
             IHighlightResolver resolver = highlightAttributes.HighlightManager.Resolver;

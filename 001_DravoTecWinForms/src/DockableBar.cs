@@ -55,7 +55,7 @@ namespace DravoTec.WinForms
 				// values mean none is stored. The counter is held nonzero meanwhile, so
 				// RecalcFrameLayout does not ask the frame for a relayout.
 				ignoreLayoutChanges++;
-				if ((persistence.Flags & PersistFlags.Popup) != 0)
+				if ((persistence.Flags & PersFlags.Popup) != 0)
 				{
 					if (fixedWidth >= 0) 
 						SetFixedSize(fixedWidth, true);
@@ -278,12 +278,12 @@ namespace DravoTec.WinForms
 			return null;
 		}
 	
-		bool IToolTipProvider.Click()
+		bool IToolTipProvider.a()
 		{
 			return false;
 		}
 
-		string IToolTipProvider.GetSelectionText(Point ptPosition)
+		string IToolTipProvider.a(Point ptPosition)
 		{
 			return null;
 		}
@@ -443,7 +443,7 @@ namespace DravoTec.WinForms
 				titles = (TitleCollection)persistence.Serialize("Titles", titles, "TitleCollection", ObjFlags.CreateInstance);
 			
 			persistence.Serialize("AutoSize", ref autoSize, true);
-			bool popup = (persistence.Flags & PersistFlags.Popup) != 0;
+			bool popup = (persistence.Flags & PersFlags.Popup) != 0;
 
 			// On a popup load of an auto-sized bar, fixed sizes are cleared before reading. On a
 			// popup save of an auto-sized bar, Width and Height are not written. A popup round

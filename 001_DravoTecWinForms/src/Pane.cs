@@ -523,7 +523,7 @@ namespace DravoTec.WinForms {
 			// The highlight state is looked up only while highlighting is active; otherwise the
 			// title is painted as never highlighted.
 			if (pm.m_modeHighlight != 0) {
-				hs = pm.m_highlightManager.Resolver.GetState(Highlight.HighlightType.Pane, this);
+				hs = pm.m_highlightManager.Resolver.GetState(Internal.Highlight.HighlightType.Pane, this);
 			}
 			title.Paint(pm, null, ref rcLocal, true, hs);
 		}

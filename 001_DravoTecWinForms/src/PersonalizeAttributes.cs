@@ -29,7 +29,7 @@ namespace DravoTec.WinForms
 		}
 		void DravoTec.WinForms.Internal.IPersistable.Serialize(bool writing, DravoTec.WinForms.Internal.IPersistBase ps) {
 			ps.Serialize("Name", ref m_settingsName);
-			if (((int)ps.Flags & (int)Internal.PersistFlags.PropertyCollectionDesigner) != 0) {
+			if (((int)ps.Flags & (int)Internal.PersFlags.PropertyCollectionDesigner) != 0) {
 				// Designer persistence writes each flag as its own named boolean so the property
 				// grid shows them separately; each default matches the DefaultValue attribute of
 				// the property of the same name.

@@ -378,7 +378,7 @@ namespace DravoTec.WinForms
 			object obj = null;
 			int count=0;
 			string enumName=null;
-			bool copy=((persistence.Flags & PersistenceFlags.Copy) != 0);
+			bool copy=((persistence.Flags & PersFlags.Copy) != 0);
 			if ( saving )
 			{
 				if ( !copy )
@@ -542,7 +542,7 @@ namespace DravoTec.WinForms
 			}
 			else
 			{
-				if ( ( persistence.Flags & PersistenceFlags.Copy ) == 0 )
+				if ( ( persistence.Flags & PersFlags.Copy ) == 0 )
 					val = persistence.Serialize( name, val, null, ObjFlags.Create );
 				else if ( type.IsSubclassOf( typeof( Axis ) ) )
 				{

@@ -76,7 +76,7 @@ namespace DravoTec.WinForms
             A_4 = item;
             if (A_0.m_modeHighlight != 0)
             {
-                HighlightState state = (A_0.m_highlightManager.GetState(Highlight.HighlightType.Attributes, item.Attributes));
+                HighlightState state = (A_0.m_highlightManager.GetState(Internal.Highlight.HighlightType.Attributes, item.Attributes));
                 A_0.ApplyHighlight(state);
             }
             link = (Link) item.Attributes.GetAttribute(AttributeCode.Link, false);
@@ -96,9 +96,9 @@ namespace DravoTec.WinForms
             return ((ILabelCollection) this).GetTextExtent(A_0, A_1, false, out A_2);
         }
 
-        bool ILegendItemCollection.GetHighlightArgs(Chart A_0, int A_1, Highlight.HighlightEventArgs A_2)
+        bool ILegendItemCollection.GetHighlightArgs(Chart A_0, int A_1, Internal.Highlight.HighlightEventArgs A_2)
         {
-            A_2.Resolver = new Highlight.PointAttributesResolver(A_0, ((ILegendItem) this[A_1]).Attributes);
+            A_2.Resolver = new Internal.Highlight.PointAttributesResolver(A_0, ((ILegendItem) this[A_1]).Attributes);
             return true;
         }
 

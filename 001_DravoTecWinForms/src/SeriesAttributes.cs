@@ -88,7 +88,7 @@ namespace DravoTec.WinForms
 
 		#region IAttributesOwner Members
 
-		void IAttributesOwner.SetTextStore(ISeriesTextStore collection)
+		void IAttributesOwner.SetParentNotify(ISeriesTextStore collection)
 		{
 			parent = collection;
 		}
@@ -205,7 +205,7 @@ namespace DravoTec.WinForms
 			// the attribute carry the same text.
 			if (attributeCode == DravoTec.WinForms.Internal.AttributeCode.Text && this.parent != null)
 			{
-				this.parent.SetSeriesText(this.Series, (string)attributeValue);
+				this.parent.OnTextChanged(this.Series, (string)attributeValue);
 			}
 			return base.SetAttribute(attributeCode, attributeValue);
 		}
@@ -217,7 +217,7 @@ namespace DravoTec.WinForms
 				if (this.parent != null)
 				{
 					// Removing the text clears the store's entry with an empty string, not null.
-					this.parent.SetSeriesText(this.Series, string.Empty);
+					this.parent.OnTextChanged(this.Series, string.Empty);
 				}
 			}
 			else if (attributeCode == DravoTec.WinForms.Internal.AttributeCode.Gallery)

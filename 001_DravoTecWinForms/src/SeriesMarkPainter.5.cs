@@ -43,10 +43,10 @@ namespace DravoTec.WinForms
 
 			if(lastPoint)
 			{
-				if(m_clippedFlagsLast!= ClippedFlags.None)
+				if(m_clippedFlagsLast!= Outside.None)
 					return;
 			}
-			else if(m_clippedFlags!= ClippedFlags.None)
+			else if(m_clippedFlags!= Outside.None)
 				return;
 
 			if(m_bDetecting)

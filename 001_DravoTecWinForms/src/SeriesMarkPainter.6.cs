@@ -262,12 +262,12 @@ namespace DravoTec.WinForms{
 			// Measures a sample "100%" label; value 1.0 with point -1 adds no category prefix.
 			info.m_szSizeLabel = m_gx.MeasureString(FormatPercentageLabel(info,1.0,-1), m_labelFont).ToSize();
 			// With the legend shown, labels carry no category text, so no extra width is needed.
-			if(this.LegendVisible())
+			if(this.LegendVisible)
 				return;
 			Size FormatSize = Size.Empty;
 			if(info.m_nLabelCount>0) {
 				bool extLeading;
-				info.m_pLabel.GetTextExtent(
+				FormatSize = info.m_pLabel.GetTextExtent(
 					this.m_gx,
 					this.m_labelFont,
 					false,
@@ -293,7 +293,7 @@ namespace DravoTec.WinForms{
 			sb = info.m_sb;
 			// The shared builder still holds the previous label, so it is cleared first.
 			sb.Length = 0;
-			if(point >= 0 && !this.LegendVisible()){
+			if(point >= 0 && !this.LegendVisible){
 				if(info.m_nLabelCount>0)
 					sb.Append(info.m_pLabel[point]);
 				else if(m_scaleInfo.m_data.X.HasData && m_scaleInfo.m_data.X.Shared)

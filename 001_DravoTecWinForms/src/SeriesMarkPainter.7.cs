@@ -109,13 +109,13 @@ namespace DravoTec.WinForms
 					m_attributesThis = yq.Clone();
 				yi.Points.Highlight(p, pIndex, m_attributesThis);
 				bModified = true;
-				if(m_modeHighlight != HighlightMode.None)
+				if(m_modeHighlight != Internal.Highlight.HighlightModes.None)
 					bHighlight = true;
 				bVisible = true;
 			}
 			else
 			{
-				if(m_modeHighlight != HighlightMode.None)
+				if(m_modeHighlight != Internal.Highlight.HighlightModes.None)
 					bHighlight = (m_flags & (PaintMarkFlags.HighlightPoint | PaintMarkFlags.HighlightMarker)) != 0 || bEachBar;
 				if(bHighlight)
 				{

@@ -21,7 +21,7 @@ namespace DravoTec.WinForms {
 			// Normally stacked cones and pyramids also need per-value accumulation.
 			if (m_attributesThis != null && m_attributesThis.stacked == Stacked.Normal && (m_attributesThis.barShape == BarShape.Cone || m_attributesThis.barShape == BarShape.Pyramid))
 				m_nAccumulate |= ACCUMFLAG.PerValue;
-			if (m_modeHighlight != HighlightMode.None)
+			if (m_modeHighlight != Internal.Highlight.HighlightModes.None)
 				m_galleryObj.ConnectedMarkers = m_bConnectedMarkers;
 		}
 

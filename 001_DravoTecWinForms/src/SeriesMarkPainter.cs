@@ -415,7 +415,7 @@ namespace DravoTec.WinForms
                 noaxis = AxisPaint.None;
 
             if (chart.ShouldSerializeTitles())
-                chart.Titles.b(this, rectMargins);
+                chart.Titles.Draw(this, rectMargins);
 
             if (chart.ShouldSerializeExtensions())
             {

@@ -103,7 +103,7 @@ namespace DravoTec.WinForms
 				m_link = Link.Perform(persist, m_link);
 				// Local persistence stores PlotAreaOnly and RichText as separate entries,
 				// PlotAreaOnly defaulting to set; other targets store all flags as one value.
-				if ((persist.Flags & Persist.Local) != 0)
+				if ((persist.Flags & PersFlags.Local) != 0)
 				{
 					m_flags = (PlotFlags)AxisFormatHelper.Persist(persist, "PlotAreaOnly", (uint)m_flags, (uint)PlotFlags.PlotAreaOnly, true, true);
 					m_flags = (PlotFlags)AxisFormatHelper.Persist(persist, "RichText", (uint)m_flags, (uint)PlotFlags.RichText, false, true);
@@ -164,7 +164,7 @@ namespace DravoTec.WinForms
 				// Editing in place is offered only for plain text; rich text codes would appear
 				// raw in the box.
 				m_ambient.GetCommand(CommandId.EditTitle).Enabled = !RichText;
-				return MenuBars.EditElement;
+				return (int)PopupMenus.EditElement;
 			}
 			return -1;
 		}

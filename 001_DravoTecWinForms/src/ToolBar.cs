@@ -124,7 +124,7 @@ namespace DravoTec.WinForms
 		{
 			Serialize(save, persist);
 
-			if ((persist.Flags & PersistFlags.SerializeVersions)	!= 0)
+			if ((persist.Flags & PersFlags.SerializeVersions)	!= 0)
 				return;
 
 			#region Flags

@@ -248,17 +248,17 @@ namespace DravoTec.WinForms
 			// A Background paint covers the whole control. A paint without SnapDisable only picks
 			// up the chart back colour. Any other paint is a snapshot pass: it sets an offset and
 			// clears bIsClone, so only the original background is drawn.
-			if (((int)paintInfo.paintBar & (int)PaintBarFlags.Background) != 0)
+			if (((int)paintInfo.paintBar & (int)PaintBar.Background) != 0)
 			{
 				rcFrame = rcActual = (Rectangle)m_ambient.ScaleInfo.m_rcControl;
 			}
-			else if (((int)paintInfo.paintBar & (int)PaintBarFlags.SnapDisable) == 0)
+			else if (((int)paintInfo.paintBar & (int)PaintBar.SnapDisable) == 0)
 			{
 				clrBack = m_chart.BackColor;
 			}
 			else
 			{
-				if (((int)paintInfo.paintBar & (int)PaintBarFlags.SnapEnable) == 0)
+				if (((int)paintInfo.paintBar & (int)PaintBar.SnapEnable) == 0)
 				{
 					ptBackOffset.X = m_ambient.ScaleInfo.m_rcControl.left;
 					ptBackOffset.Y = m_ambient.ScaleInfo.m_rcControl.top;

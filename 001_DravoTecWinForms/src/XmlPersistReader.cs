@@ -29,14 +29,14 @@ namespace DravoTec.WinForms
             }
             catch (XmlException)
             {
-                // A malformed document leaves the reader without a document, so ResolveNode
+                // A malformed document leaves the reader without a document, so ResolveElement
                 // returns null for every name.
                 document = null;
             }
             this.document = document;
         }
 
-        protected override object ResolveNode(string name)
+        protected override object ResolveElement(string name)
         {
             string fullName;
             XmlNode node;
@@ -45,9 +45,9 @@ namespace DravoTec.WinForms
             {
                 return null;
             }
-            // When this.i() gives a value, it is put in front of the requested name, so the lookup
+            // When GetElementPath() gives a value, it is put in front of the requested name, so the lookup
             // matches the writer's concatenated element names.
-            fullName = this.i();
+            fullName = this.GetElementPath();
             if (fullName == null)
             {
                 fullName = name;
@@ -65,7 +65,7 @@ namespace DravoTec.WinForms
                 {
                     node = (XmlNode)enumerator.Current;
                     // The match ignores case because the writer upper-cases element names.
-                    if (string.Compare(fullName, node.Name, true, this.c()) == 0)
+                    if (string.Compare(fullName, node.Name, true, ((IPersistBase)this).Culture) == 0)
                     {
                         return node;
                     }
@@ -87,7 +87,7 @@ namespace DravoTec.WinForms
             XmlNode node = this.currentNode;
             if (name != null)
             {
-                node = (XmlNode)this.ResolveNode(name);
+                node = (XmlNode)this.ResolveElement(name);
                 if (node == null)
                 {
                     return null;
@@ -97,7 +97,7 @@ namespace DravoTec.WinForms
             return node.InnerText.Trim();
         }
 
-        protected override object ExchangeNode(object node)
+        protected override object ResolveObject(object node)
         {
             // The caller gets the previous node back, so it can restore it after reading a nested
             // element.
@@ -106,17 +106,17 @@ namespace DravoTec.WinForms
             return previous;
         }
 
-        protected override void SetNode(object node)
+        protected override void CloseItem(object node)
         {
             this.currentNode = (XmlNode)node;
         }
 
-        protected override string GetNodeName(object node)
+        protected override string NameOf(object node)
         {
             return ((XmlNode)node).Name;
         }
 
-        protected override string GetAttributeValue(string name)
+        protected override string ReadAttribute(string name)
         {
             XmlAttribute attribute = this.currentNode.Attributes[name];
             if (attribute != null)
@@ -127,13 +127,13 @@ namespace DravoTec.WinForms
         }
 
         [SpecialName]
-        protected override IEnumerable CreateChildEnumerator() =>
+        protected override IEnumerable GetChildren() =>
             new XmlNodeEnumerator(this.currentNode);
 
         /// <summary>
         /// Nothing is held per node, so there is nothing to release.
         /// </summary>
-        protected override void ReleaseNode(object node)
+        protected override void ReleaseObject(object node)
         {
         }
     }

@@ -18,7 +18,7 @@ namespace DravoTec.WinForms.Adornments
 			
 			public AdornmentElementDrawer( IResourceSource source )
 			{
-				this.element = (AdornmentElement)source.a();
+				this.element = (AdornmentElement)source.ReadShort();
 				this.bounds = ImageBorderHost.d( source );
 			}
 			

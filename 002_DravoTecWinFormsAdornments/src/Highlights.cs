@@ -189,21 +189,21 @@ namespace DravoTec.WinForms.Adornments
 			// index followed by x, y, width and height. Indexes must ascend; skipped slots stay
 			// empty. For example, length 5, count 1, index 3 gives slots 0 to 2 empty, slot 3
 			// filled and slot 4 untouched.
-			if ((count = stream.Read()) == -1)
+			if ((count = stream.ReadShort()) == -1)
 				return null;
 
 			arr = new Rectangle[count];
-			count = stream.Read();
+			count = stream.ReadShort();
 
 			r = 0;
 			for (int n = 0; n < count; ++n)
 			{
-				int index = stream.Read();
+				int index = stream.ReadShort();
 				while (r < index)
 					arr[r++] = Rectangle.Empty;
 
-				int x = stream.Read(), y = stream.Read();
-				int w = stream.Read(), h = stream.Read();
+				int x = stream.ReadShort(), y = stream.ReadShort();
+				int w = stream.ReadShort(), h = stream.ReadShort();
 
 				arr[r++] = new Rectangle(x, y, w, h);
 			}

@@ -31,14 +31,14 @@ namespace DravoTec.WinForms.Adornments {
         public abstract BorderPainterBase CreatePainter();
 
         /// <summary>
-        /// Uses four successive source.a() results as x, y, width and height, so every rectangle
+        /// Uses four successive source.ReadShort() results as x, y, width and height, so every rectangle
         /// takes exactly four entries.
         /// </summary>
         internal static Rectangle ReadRectangle(IResourceSource source) {
-            int x = source.a();
-            int y = source.a();
-            int cx = source.a();
-            int cy = source.a();
+            int x = source.ReadShort();
+            int y = source.ReadShort();
+            int cx = source.ReadShort();
+            int cy = source.ReadShort();
             return new Rectangle(x, y, cx, cy);
         }
 
@@ -71,7 +71,7 @@ namespace DravoTec.WinForms.Adornments {
         }
 
         internal static Color ReadColor(IResourceSource source) {
-            return ParseColor(source.b());
+            return ParseColor(source.ReadText());
         }
 
         /// <summary>
@@ -81,17 +81,17 @@ namespace DravoTec.WinForms.Adornments {
         /// BorderSegmentFlags.
         /// </summary>
         internal static BorderSegment[] ReadSegments(IResourceSource source) {
-            int length = source.a();
+            int length = source.ReadShort();
             if (length == 0) {
                 return null;
             }
             BorderSegment[] segments = new BorderSegment[length];
             for (int x = 0; x < length; x++) {
-                segments[x].e = (BorderSegmentFlags)source.a();
-                segments[x].a = source.a();
-                segments[x].b = source.a();
-                segments[x].c = source.a();
-                segments[x].d = source.a();
+                segments[x].e = (BorderSegmentFlags)source.ReadShort();
+                segments[x].a = source.ReadShort();
+                segments[x].b = source.ReadShort();
+                segments[x].c = source.ReadShort();
+                segments[x].d = source.ReadShort();
             }
             return segments;
         }
@@ -101,7 +101,7 @@ namespace DravoTec.WinForms.Adornments {
         /// values; text that matches no name makes Enum.Parse throw ArgumentException.
         /// </summary>
         private static Enum ReadEnum(IResourceSource source, Type enumType) {
-            string value = source.b();
+            string value = source.ReadText();
             return (Enum)Enum.Parse(enumType, value, true);
         }
 
@@ -110,10 +110,10 @@ namespace DravoTec.WinForms.Adornments {
                 return;
             }
             if (fileName == null) {
-                fileName = source.a(null, name, ".txt", PageNameOptions.c);
+                fileName = source.BuildFileName(null, name, ".txt", PageNameOptions.c);
             }
             // When this check is false nothing is read and every field keeps its current value.
-            if (!source.c(fileName)) {
+            if (!source.LoadResource(fileName)) {
                 return;
             }
             Flags = (PainterFlags)ReadEnum(source, typeof(PainterFlags));
@@ -124,7 +124,7 @@ namespace DravoTec.WinForms.Adornments {
             // text with a comma is parsed as a numeric color and sets SolidColor, so each load
             // changes only one of the two.
             if ((Flags & PainterFlags.BorderColor) != 0) {
-                string s = source.b();
+                string s = source.ReadText();
                 if (s.IndexOf(',') == -1) {
                     BaseColor = (Internal.ElementColor)Enum.Parse(typeof(Internal.ElementColor), s, true);
                 } else {
@@ -133,23 +133,23 @@ namespace DravoTec.WinForms.Adornments {
             }
             // From here on the entries are read unconditionally in this exact order, so adding,
             // removing or reordering a read shifts every later value.
-            Title = source.b();
-            Caption = source.b();
+            Title = source.ReadText();
+            Caption = source.ReadText();
             OuterBounds = ReadRectangle(source);
             InnerBounds = ReadRectangle(source);
             BorderBounds = ReadRectangle(source);
             ClientBounds = ReadRectangle(source);
             ShadowBounds = ReadRectangle(source);
-            BorderWidth = source.a();
+            BorderWidth = source.ReadShort();
             ImageBounds = ReadRectangle(source);
-            ShadowOffset = source.a();
+            ShadowOffset = source.ReadShort();
             ContentBounds = ReadRectangle(source);
             MarginBounds = ReadRectangle(source);
             Segments = ReadSegments(source);
             TextBounds = ReadRectangle(source);
             // Each drawer's constructor reads its own entries from the same source, so the
             // gradient entries come after all item data. A count of zero leaves Items as it was.
-            int length = source.a();
+            int length = source.ReadShort();
             if (length != 0) {
                 Items = new AdornmentElementDrawer[length];
                 for (int index = 0; index < length; index++) {
@@ -162,9 +162,9 @@ namespace DravoTec.WinForms.Adornments {
                 ColorStops = ReadSegments(source);
             }
             // Derived classes read their own entries here, after the gradient block and before the
-            // closing source.c() call.
+            // closing source.Close() call.
             LoadExtra(source);
-            source.c();
+            source.Close();
         }
 
         protected virtual void LoadExtra(IResourceSource source) { }
@@ -172,17 +172,17 @@ namespace DravoTec.WinForms.Adornments {
         /// <summary>
         /// Reads only the flag entry, and when InternalRectObj is set it discards the border type
         /// entry that follows. The name is always set to null, and the flags are zero when
-        /// source.c(fileName) returns false.
+        /// source.LoadResource(fileName) returns false.
         /// </summary>
         public static PainterFlags ReadFlags(IResourceSource source, string fileName, out string name) {
             PainterFlags flags = 0;
             name = null;
-            if (source.c(fileName)) {
+            if (source.LoadResource(fileName)) {
                 flags = (PainterFlags)ReadEnum(source, typeof(PainterFlags));
                 if ((flags & PainterFlags.InternalRectObj) != 0) {
-                    source.b();
+                    source.ReadText();
                 }
-                source.c();
+                source.Close();
             }
             return flags;
         }

@@ -111,7 +111,7 @@ namespace NeoFoxViewer
                 }
 
                 if (di.HOST_CONNECTION_STATUS != null)
-                    if (di.HOST_CONNECTION_STATUS != DeviceInterface.HostCommError.OK)
+                    if (Convert.ToInt32(di.HOST_CONNECTION_STATUS) != (int)DeviceInterface.HostCommError.OK)
                     {
                         HOST_STATUS_WARNING = DeviceInterface.HostWarningType.OFFLINE;
                         return;

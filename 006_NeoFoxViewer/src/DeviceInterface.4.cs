@@ -4,7 +4,6 @@ namespace NeoFoxViewer
     using System.IO.Ports;
     using System.Windows;
     using System.Windows.Forms;
-    using Utilities.PersistentProperties;
 
     public partial class DeviceInterface
     {

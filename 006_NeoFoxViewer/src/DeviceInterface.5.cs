@@ -229,7 +229,7 @@ namespace NeoFoxViewer
 		//************************************************
 		// Set a parameter, check its limits and send it to the device
 		//************************************************
-		public bool SetParameterValue(Parameter p, object oValue, bool DoScaling)
+		public bool SetParameterValue(Parameter p, object oValue, bool DoScaling = false)
 		{
 			SensorData.SettingValueClass setting = Sensor.SettingValue[(int)p];
 			DeviceSettings ds = Data[(int)p];

@@ -599,7 +599,7 @@ namespace NeoFoxViewer
             SetDataRates();
             // With interleave on, acquisition is not restarted here; that restart is left to the
             // interleave handling.
-            if (HOST_INTERLEAVE_ENA == DebugEnabledType.Disabled)
+            if (HOST_INTERLEAVE_ENA == EnabledType.Disabled)
                 PostDeviceCommand((int)Parameter.NEOFOX_ACQUISITION_RESTART, (object)1);
             return true;
         }
@@ -952,7 +952,7 @@ namespace NeoFoxViewer
         /// <summary>
         /// Returns the pointer to the current DSP data, ignoring over flow value 
         /// </summary>
-        public int DeviceGetCurrentDataPtr(WaveformType wType, bool Paused)
+        public int DeviceGetCurrentDataPtr(WaveformType wType, bool Paused = false)
         {
             return Sensor.DeviceGetCurrentDataPtr(wType, Paused);
         }
@@ -1003,7 +1003,7 @@ namespace NeoFoxViewer
         /// <summary>
         /// Reads a floating point parameter from the device using the vendor specific API.
         /// </summary>
-        public float GetBoardTrendParamFloat(Parameter p, bool HideZero)
+        public float GetBoardTrendParamFloat(Parameter p, bool HideZero = false)
         {
             StringBuilder retValue = new StringBuilder(256);
             float floatValue = DeviceGetParameterFloat(USBHandle, (int)p, retValue);

@@ -5,8 +5,8 @@ namespace NeoFoxViewer
 {
     public class MathChannelClass
     {
-        private Ciloci.Flee.IDynamicExpression equation;
-        private Ciloci.Flee.ExpressionContext context = new Ciloci.Flee.ExpressionContext();
+        private Flee.PublicTypes.IDynamicExpression equation;
+        private Flee.PublicTypes.ExpressionContext context = new Flee.PublicTypes.ExpressionContext();
         
         public bool bValid;
         string strEquation = "";

@@ -9,8 +9,6 @@ namespace NeoFoxViewer
     using Infragistics.Win.UltraWinTabbedMdi;
     using Infragistics.Win.UltraWinTabs;
     using Infragistics.Win;
-    using Ciloci.Flee;
-    using PropertyGridApp;
     using Infragistics.Shared;
     using Infragistics.Win.UltraWinGrid;
     using Infragistics.Win.UltraWinToolbars;
@@ -155,7 +153,7 @@ namespace NeoFoxViewer
             {
                 if (ChartSupport.DevInterface.ForFileViewing) return;
                 if (ChartSupport.DevInterface.HOST_CONNECTION_STATUS == null) return;
-                if (ChartSupport.DevInterface.HOST_CONNECTION_STATUS != DeviceInterface.HostConnectionStatusType.WAITING)
+                if (Convert.ToInt32(ChartSupport.DevInterface.HOST_CONNECTION_STATUS) != (int)DeviceInterface.HostConnectionStatusType.WAITING)
                 {
                     dtTimeoutStart = DateTime.Now;
                     return;
@@ -176,7 +174,7 @@ namespace NeoFoxViewer
                         MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
                 if (btnClicked == DialogResult.Yes)
                 {
-                    ChartSupport.DevInterface.SetStatusValue(DeviceInterface.Parameter.HOST_CONNECTION_RESTARTS, (double)(ChartSupport.DevInterface.HOST_CONNECTION_RESTARTS + 1), "F0");
+                    ChartSupport.DevInterface.SetStatusValue(DeviceInterface.Parameter.HOST_CONNECTION_RESTARTS, Convert.ToDouble(ChartSupport.DevInterface.HOST_CONNECTION_RESTARTS) + 1, "F0");
                     DeviceInterface.DeviceReset(ChartSupport.DevInterface.USBHandle);
                 }
                 // The clock restarts whatever the answer, so a "No" gives another 60 s before the

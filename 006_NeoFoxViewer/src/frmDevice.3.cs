@@ -11,9 +11,8 @@ using DravoTec.WinForms.Data;
 using Dundas.Gauges.WinControl;
 using System.Xml.XPath;
 using System.Xml.Xsl;
-using Ciloci.Flee;
 
-using DeviceInterface;
+using static NeoFoxViewer.DeviceInterface;
 
 namespace NeoFoxViewer
 {
@@ -525,7 +524,7 @@ namespace NeoFoxViewer
             {
                 ChartSupport.DevInterface.InterleaveRecoveryEndTime = DateTime.Now.AddMilliseconds(ChartSupport.DevInterface.HOST_INTERLEAVE_RECOVERY);
                 ChartSupport.DevInterface.InterleaveRecoveryEna = true;
-                DeviceInterface.DeviceHoldCurrentData(ChartSupport.DevInterface.USBHandle);
+                DeviceInterface.DeviceHoldCurrentData(ChartSupport.DevInterface.USBHandle, 1);
             }
             ChartSupport.DevInterface.SetParameterValue(Parameter.NEOFOX_LED_SEQUENCE_ON, TurnOn);
 

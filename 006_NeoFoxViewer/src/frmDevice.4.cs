@@ -2,7 +2,7 @@ namespace NeoFoxViewer
 {
     using System;
     using System.Windows.Forms;
-    using DeviceInterface;
+    using static NeoFoxViewer.DeviceInterface;
     using Infragistics.Win;
     using Infragistics.Win.UltraWinEditors;
     using Infragistics.Win.UltraWinGrid;

@@ -3,11 +3,9 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using DravoTec.WinForms;
-using Ciloci.Flee;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using System.Xml.Serialization;
-using Ciloci.Flee.PerCederberg.Grammatica.Runtime;
 
 namespace NeoFoxViewer
 {

@@ -13,7 +13,6 @@ namespace NeoFoxViewer
     using Infragistics.Win.UltraWinToolbars;
     using Infragistics.Win.UltraWinTabbedMdi;
     using CommandLine.Utility;
-    using NeoFoxViewer.Forms;
     using NeoFoxViewer.Properties;
     using SpecialServices;
     using vbAccelerator.Components.Win32;

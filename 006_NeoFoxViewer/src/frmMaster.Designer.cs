@@ -10,7 +10,7 @@ using System.Resources;
 
 namespace NeoFoxViewer
 {
-    partial class frmMaster
+    public partial class frmMaster : Form
 	{
         #region Variable Declarations
         #region Controls

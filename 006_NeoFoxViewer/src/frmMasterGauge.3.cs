@@ -6,12 +6,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 
-using Globals;
-using DataChart;
-using FormatConvert;
-using FPO2i;
+using static NeoFoxViewer.Globals;
+using static NeoFoxViewer.DataChart;
 using NeoFoxViewer;
-using mtUI;
 
 #endregion
 

@@ -147,7 +147,7 @@ namespace DravoTec.WinForms.Galleries {
 					A_0.CreateGDIObjects(false);
 				}
 				if (!A_0.m_hiddenLast && A_0.m_clippedFlagsLast == Outside.None) {
-					if (A_5 && A_0.m_nOriginalMarkerShape != MarkerType.None) {
+					if (A_5 && A_0.m_nOriginalMarkerShape != MarkerShape.None) {
 						A_0.DrawMarker(A_1, A_2, A_0.m_p3DMarker.z);
 					}
 					p3D.x = A_1;
@@ -170,7 +170,7 @@ namespace DravoTec.WinForms.Galleries {
 				return;
 			}
 
-			if (A_5 && A_0.m_attributesThis.markerShape != MarkerType.None) {
+			if (A_5 && A_0.m_attributesThis.markerShape != MarkerShape.None) {
 				A_0.DrawMarker(A_3, A_4, A_0.m_p3DMarker.z);
 			}
 

@@ -101,7 +101,7 @@ namespace DravoTec.WinForms.Galleries
 		/// </summary>
 		void IPersistable.Serialize( bool save, IPersistBase iPersist )
 		{
-			if ( ( iPersist.Flags & IPersistFlags.Style ) != 0 )
+			if ( ( iPersist.Flags & PersFlags.Compact ) != 0 )
 			{
 				uint f = (uint) flags;
 				f = AxisFormatHelper.a( iPersist, "Square", f, 1, true, true );

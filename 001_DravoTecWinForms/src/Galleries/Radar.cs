@@ -60,7 +60,7 @@ namespace DravoTec.WinForms.Galleries
         /// </summary>
         void IPersistable.Serialize(bool bSet, IPersistBase persBase)
         {
-            if ((persBase.Flags & Flags.Compact) != 0)
+            if ((persBase.Flags & PersFlags.Compact) != 0)
             {
                 uint config = (uint)_config;
                 config = AxisFormatHelper.a(persBase, "ShowLines", config, 1u, true, true);

@@ -570,7 +570,7 @@ namespace DravoTec.WinForms.Galleries
 		/// <summary>
 		/// This method is part of the ILegendItemCollection implementation and should not be called directly.
 		/// </summary>
-		bool ILegendItemCollection.GetHighlightArgs(Chart A_0, int A_1, Highlight.HighlightEventArgs A_2)
+		bool ILegendItemCollection.GetHighlightArgs(Chart A_0, int A_1, Internal.Highlight.HighlightEventArgs A_2)
 		{
 			return false;
 		}

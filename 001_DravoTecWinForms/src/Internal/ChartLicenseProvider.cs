@@ -120,7 +120,7 @@ namespace DravoTec.WinForms.Internal
         /// The resource name built from the type and "License.txt" becomes the subkey path below
         /// Licenses. licenseKey adds one further level when it is given.
         /// </summary>
-        string ILicenseResolver.ResolveLicense(Type type, string licenseKey, ref LicenseStatus status)
+        string ILicenseResolver.GetKey(Type type, string licenseKey, ref LicenseStatus status)
         {
             string path = LicenseHelper.BuildResourceName(type, "License.txt");
             return ChartLicenseProvider.ReadRegistryLicense(path, licenseKey, type, ref status);

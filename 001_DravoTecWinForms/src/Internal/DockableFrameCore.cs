@@ -14,7 +14,7 @@ namespace DravoTec.WinForms.Internal
 	using System.Drawing;
 	using DravoTec.WinForms;
 	using DravoTec.WinForms.Adornments;
-	public abstract class DockableFrameCore : DravoTec.WinForms.IPersistable, DravoTec.WinForms.IFrame
+	public abstract class DockableFrameCore : IPersistable, IFrame
 	{
 		/// <summary>
 		/// The client that supplies adornment info, lays out and paints the client area, and is
@@ -118,7 +118,7 @@ namespace DravoTec.WinForms.Internal
 				background = value;
 				if(background != null)
 				{
-					background.RecalcLayout((AdornmentItem)AdornmentItems.PaintBack,
+					background.RecalcLayout((AdornmentItem)AdornmentItem.PaintBack,
 						ref redoLayoutBack, ref redoLayoutBackWithoutBounds, 0);
 				}
 			}
@@ -186,7 +186,7 @@ namespace DravoTec.WinForms.Internal
 			}
 		}
 
-		public DravoTec.WinForms.RECT Gaps
+		public RECT Gaps
 		{
 			get
 			{
@@ -334,7 +334,7 @@ namespace DravoTec.WinForms.Internal
 			}
 			if (background != null)
 			{
-				background.RecalcLayout((AdornmentItem)(AdornmentItems.PaintBack), 
+				background.RecalcLayout((AdornmentItem)(AdornmentItem.PaintBack), 
 					ref redoLayoutBack, ref redoLayoutBackWithoutBounds, 0);
 			}
 			this.origin = evt.m_rect.Location;
@@ -364,7 +364,7 @@ namespace DravoTec.WinForms.Internal
 			// Same test as BeginPaint's BuiltinBorder case, so painting uses the temporary border
 			// the layout was built with, and noBack is forced.
 			if (((paintBarBase & (PaintBar)0x10) == 0) && ((paintBarBase & (PaintBar)0x3000) != 0) &&
-				(adornment != null) && ((adornment.Flags & AdornmentFlag.TestOnly) == 0))
+				(adornment != null) && ((adornment.Flags & AdornmentFlags.TestOnly) == 0))
 			{
 				adornment = CreateDefaultBorder();
 				noBack = true;
@@ -546,7 +546,7 @@ namespace DravoTec.WinForms.Internal
 			return paint;
 		}
 
-		void IPersistable.Serialize(bool bStoreOrLoad, DravoTec.WinForms.IPersistBase persistCtx)
+		void IPersistable.Serialize(bool bStoreOrLoad, IPersistBase persistCtx)
 		{
 			// Each stored bar is preceded by "_Pos" = 1 and the list ends with "_Pos" = 0. Loading
 			// reads bars until that 0 and adds each through Add, so ZOrder decides its place.
@@ -610,7 +610,7 @@ namespace DravoTec.WinForms.Internal
 			}
 			if((((int)paintBar & 0x0010) == 0) && ((paintBar & (PaintBar)0x3000) != 0))
 			{
-				if((border != null) && ((border.Flags & AdornmentFlag.TestOnly) == 0))
+				if((border != null) && ((border.Flags & AdornmentFlags.TestOnly) == 0))
 				{
 					layoutPaint |= LayoutFlag.BuiltinBorder;
 				}
@@ -667,12 +667,12 @@ namespace DravoTec.WinForms.Internal
 			{
 				// True clears only VisibleOnce2 and forgets the title. False clears all
 				// VisibleFlags and keeps it.
-				diagData.Flags &= ~DravoTec.WinForms.AdornmentFlags.VisibleOnce2;
+				diagData.Flags &= ~AdornmentFlags.VisibleOnce2;
 				diagData = null;
 			}
 			else
 			{
-				diagData.Flags &= ~DravoTec.WinForms.AdornmentFlags.VisibleFlags;
+				diagData.Flags &= ~AdornmentFlags.VisibleFlags;
 			}
 		}
 
@@ -724,7 +724,7 @@ namespace DravoTec.WinForms.Internal
 
 		protected void GetAdornmentInfo(IAdornment adornment)
 		{
-			if((adornment != null) && ((adornment.Flags & DravoTec.WinForms.AdornmentFlag.BackgroundEvent) != 0))
+			if((adornment != null) && ((adornment.Flags & AdornmentFlags.BackgroundEvent) != 0))
 			{
 				this.flags |= FrameFlags.a;
 			}

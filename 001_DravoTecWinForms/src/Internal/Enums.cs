@@ -1,0 +1,584 @@
+using System;
+
+namespace DravoTec.WinForms.Internal
+{
+	[Flags]
+	public enum ACCUMFLAG
+	{
+		None = 0, Accumulate = 0x1, PerSeries = 0x2, PerValue = 0x4, ReplacePercentage = 0x8
+	}
+
+	[Flags]
+	public enum AdornmentFlags
+	{
+		None = 0, Drawn = 0x1, Adorned = 0x2, Clip = 0x4, Containable = 0x8, DrawSkin = 0x10,
+		Flipped = 0x20, InternalLine = 0x40, Outer = 0x80, RectExtra = 0x100, Shadable = 0x200,
+		Transparent = 0x400, TestOnly = 0x800, BackgroundEvent = 0x1000, VisibleOnce2 = 0x2000,
+		VisibleFlags = VisibleOnce2 | 0x8000
+	}
+
+	public enum AdornmentItem
+	{
+		Whole, Frame, BarClient, Border, CoreArea, DockBorder, Inner, InternalBorder, Area, PaintBack,
+		None = -1, No = None
+	}
+
+	[Flags]
+	public enum AllowChanges
+	{
+		AllowDrag = 0x1, AxisScale = 0x2, AxisStep = 0x4, Clipboard = 0x8, Fonts = 0x10, Gallery = 0x20,
+		LogarithmicScale = 0x40, Print = 0x80, Rotate = 0x100, SeriesGallery = 0x200, Titles = 0x400,
+		View3D = 0x800
+	}
+
+	public enum AttributeCode
+	{
+		BarShape = 0, MarkerShape = 1, MarkerSize = 2, Picture = 3, MarkerStep = 4, Border_Color = 9,
+		FillMode = 12, Color = 14, AlternateColor = 15, Link = 16, Volume = 17, Stacked = 18, AxisY = 19,
+		AxisX = 20, Gallery = 21, SeparateSlice = 22, Visible = 23, PointLabels_Visible = 24,
+		Pattern = 26, PointLabels_TextColor = 27, PointLabels_Font = 31, Tag = 32, Text = 33,
+		MarkerFont = 37, DelayedMultiMask = 43
+	}
+
+	[Flags]
+	public enum AttributesFlags
+	{
+		None = 0, Cluster = 0x1, EachBar = 0x2, HideSeries = 0x4, Horizontal = 0x8,
+		InternalBorder = 0x10, NoBorders = 0x20, Show3D = 0x40, Show3DWalls = 0x80,
+		UseBorderForLines = 0x100
+	}
+
+	public enum AxesStyle
+	{
+		None, Math, FlatFrame, Frame3D
+	}
+
+	[Flags]
+	public enum AxisFlags
+	{
+		None = 0, NonLinear = 0x1, PointAttr = 0x2
+	}
+
+	[Flags]
+	public enum AxisPaint
+	{
+		None = 0, Before = 0x1, After = 0x2, Grid = 0x4, Labels = 0x8, Axis = 0x10, Title = 0x20,
+		CustomGrid = 0x40, Evaluated = 0x80, Detected = 0x100
+	}
+
+	[Flags]
+	public enum AxisStyles
+	{
+		None = 0, AutoScale = 0x1, AutoMinorStep = 0x2, RoundStep = 0x4, ForceZero = 0x8,
+		BreakZero = 0x10, AllowHalf = 0x20, AutoFirstLabel = 0x40, AutoLabelLayout = 0x80,
+		AutoCenter = 0x100, Corner = 0x200, DetectArea = 0x400, FixRightAligned = 0x800,
+		GridFront = 0x1000, Hide = 0x2000, HideText = 0x4000, HighlightValues = 0x8000,
+		IgnoreLabels = 0x10000, Invert = 0x20000, LeftAligned = 0x40000, NotClipped = 0x80000,
+		Notify = 0x100000, RotateText = 0x200000, Show2Levels = 0x400000,
+		ShowIntermediateLogLabels = 0x800000, SingleLine = 0x1000000, Staggered = 0x2000000,
+		Inverted = Invert,
+		Default = AutoScale | AutoMinorStep | RoundStep | AutoFirstLabel | AutoLabelLayout
+	}
+
+	public enum BarEvent
+	{
+		Init, BestSize, ChangeClient, ChangeColors, ChangeDock, FontChange, ParentVisible,
+		PrepareGraphics, Repaint, SetDoubleBuffer, ShowContextMenu, SizeChanged, VisibleChanged
+	}
+
+	[Flags]
+	public enum BarFlags
+	{
+		None = 0, New = 0x1, Compact = 0x2, CompactPaint = 0x4, InteractiveOnly = 0x8,
+		InternalLine = 0x10, AdornmentGrabber = 0x20, NoCreateLocalTitleCollection = 0x40,
+		PaintBackground = 0x80, PlotAreaOnly = 0x100, Resizeable = 0x200, SupportTitles = 0x400
+	}
+
+	public enum BarShape
+	{
+		Rectangle, Cylinder, Cone, Pyramid
+	}
+
+	[Flags]
+	public enum BorderCoreFlag
+	{
+		Left = 0x1, Top = 0x2, Right = 0x4, Bottom = 0x8, Rect = Left | Top | Right | Bottom,
+		Swap = 0x10, Middle = 0x800, Adjust = 0x2000
+	}
+
+	[Flags]
+	public enum BorderCoreType
+	{
+		RaisedOuter = 0x1, SunkenOuter = 0x2, RaisedInner = 0x4, SunkenInner = 0x8, DarkOuter = 0x10,
+		LightOuter = 0x20, Flat = 0x40, Outer = RaisedOuter | SunkenOuter | DarkOuter | LightOuter,
+		Inner = RaisedInner | SunkenInner, Frame3D = SunkenOuter | SunkenInner
+	}
+
+	[Flags]
+	public enum ChartStateFlags
+	{
+		None = 0, DisposeFlag = 0x1, IgnoreBackgroundFlag = 0x2, SynchCommands = 0x4
+	}
+
+	[Flags]
+	public enum ChartUpdateFlags
+	{
+		None = 0, Adornments = 0x1, AxisGridLines = 0x2, AxisSections = 0x4, Bars = 0x8, Commands = 0x10,
+		ConditionalAttributes = 0x20, DataSource = 0x40, Extensions = 0x80, Panes = 0x100,
+		PointAttributes = 0x200, ResetData = 0x400, SeriesAttributes = 0x800, SeriesText = 0x1000,
+		Titles = 0x2000
+	}
+
+	public enum CheckGlyph
+	{
+		Check, Arrow
+	}
+
+	[Flags]
+	public enum ColumnTypeFlags
+	{
+		None = 0, Numeric = 0x1, Quoted = 0x2, Text2 = 0x4
+	}
+
+	public enum CommandEventNotify
+	{
+		None, GetSize, Size
+	}
+
+	[Flags]
+	public enum CommandMenuFlags
+	{
+		None = 0, TopMenu = 0x1, ExternalHandler = 0x2
+	}
+
+	[Flags]
+	public enum CommandPaintFlags
+	{
+		None = 0, Toolbar = 0x1, MenuBar = 0x2, Combo = 0x4, ComboEdit = 0x8, List = 0x10, Horz = 0x20,
+		Text = 0x40, IndentText = 0x80, NoCheck = 0x100, NoImage = 0x200, NoListSel = 0x400,
+		NoSelector = 0x800, ForceDisabled = 0x1000, ForceOwnerDraw = 0x2000, MenuFixes = 0x4000
+	}
+
+	public enum CommandPaintStyle
+	{
+		Plain
+	}
+
+	[Flags]
+	public enum CommandStates
+	{
+		None = 0, Checked = 0x1, Disabled = 0x2, DropDown = 0x4, IsDefault = 0x8, Dirty = 0x10,
+		Searched = 0x20, Expanded = 0x40
+	}
+
+	[Flags]
+	public enum CustomGridLineStyles
+	{
+		None = 0, Hide = 0x1, HideLine = 0x2, HideText = 0x4, BackOnly = 0x8, ColorText = 0x10,
+		OutsideText = 0x20, ShowValue = 0x40
+	}
+
+	public enum DataElement
+	{
+		YValue, XValue, IniValue
+	}
+
+	[Flags]
+	public enum DockBarState
+	{
+		None = 0, fAutoSize = 0x1, fCalcRect = 0x2, fCapture = 0x4, fParentVisible = 0x8,
+		fAdornment = 0x10, fAdornLabel = 0x20, e = 0x40
+	}
+
+	[Flags]
+	public enum DrawItemCmdState
+	{
+		Default = 0x1, Selected = 0x2, Disabled = 0x4, Toolbar = 0x8, ComboBoxEdit = 0x10
+	}
+
+	[Flags]
+	public enum DrawTextStyles
+	{
+		None = 0, SingleLine = 0x1, WordBreak = 0x2, NoClip = 0x4, RichText = 0x8, PlainText = 0x10,
+		RightAlignBug = 0x20, WordWrap = WordBreak, NoClipping = NoClip
+	}
+
+	public enum ElementColor
+	{
+		Back, BackColor, Background, Border, ChartBorder, ChartData, ChartFont, Color, ActualColor,
+		AxisLine, AxisSection, AxisX, AxisZ, BkElement, Dark, Light, DataGridBack, DataGridData,
+		DataGridDataAlt, DataGridHeader, DataGridHeaderText, DataGridLines, DataGridValue,
+		DataGridValueAlt, Fill, ForeColor, Grid, GridInterlaced, GridLines, InsideColor, LabelsOutside,
+		ListBack, Loop, Pane, Scrollbar, ScrollbarText, Text, Transparency, _3DFace
+	}
+
+	public enum ExplodingMode
+	{
+		None, All, First, Last
+	}
+
+	public enum ExtensionId
+	{
+		Paint = 1
+	}
+
+	public enum FieldUsage
+	{
+		Default, NotUsed, Value, XValue, FromValue, Label, KeyLabel, Series, Point, ColumnHeading,
+		RowHeading
+	}
+
+	[Flags]
+	public enum FileContents
+	{
+		None = 0, General = 0x1, Scale = 0x2, ColorsAndStyles = 0x4, Fonts = 0x8, Text = 0x10,
+		Titles = 0x20, TitlesText = 0x40, SeriesAttributes = 0x80, PerPointAttributes = 0x100,
+		AxisSections = 0x200, CustomGridLines = 0x400, ScrollZoomInfo = 0x800
+	}
+
+	public enum FileFormat
+	{
+		Xml, BinaryTemplate, Bitmap, Metafile, Text
+	}
+
+	public enum FillMode
+	{
+		Solid, Pattern, Gradient, Monochrome, Normal
+	}
+
+	[Flags]
+	public enum Flag3D
+	{
+		None = 0, Horizontal = 0x1, PieHole = 0x2, CubeExactBorder = 0x4, InternalBorder = 0x8
+	}
+
+	[Flags]
+	public enum FrameFlags
+	{
+		a = 0x1, b = 0x2, c = 0x4, d = 0x8
+	}
+
+	[Flags]
+	public enum GalleryAttrFlag
+	{
+		None = 0, XData = 0x1, IniData = 0x2
+	}
+
+	public enum GalleryAttribute
+	{
+		Reset, NumTypes, NumSeriesPaint, InfoString, GalleryBitmap, GalleryStrings, DesignObject,
+		DesignString, DynamicSeries, DynamicSeriesOnMainGallery, Highlight
+	}
+
+	[Flags]
+	public enum GalleryProp : long
+	{
+		None = 0, Axis = 0x1, Horz = 0x2, Marker = 0x4, XY = 0x8, Centered = 0x10, Connected = 0x20,
+		ConnectedZAxis = 0x40, NeedPen = 0x80, Stacked = 0x100, Cylinder = 0x200, MustCluster = 0x400,
+		NoCluster = 0x800, No3D = 0x1000, No3DView = 0x2000, NoClip = 0x4000, ClipStraight = 0x8000,
+		NoCrossTab = 0x10000, NoDetect = 0x20000, NoMulti = 0x40000, NoTransparency = 0x80000,
+		OneSeries = 0x100000, Percentage = 0x200000, AcumScale = 0x400000, AcumSeries = 0x800000,
+		AlwaysHorz = 0x1000000, CustomLegend = 0x2000000, ForcePointLabel = 0x4000000,
+		ForcesZoom = 0x8000000, InfoString = 0x10000000, SideBySide = 0x20000000,
+		UseIniValues = 0x40000000
+	}
+
+	[Flags]
+	public enum GetInfoStringFlag
+	{
+		None = 0, Title = 0x1
+	}
+
+	[Flags]
+	public enum GraphicsExCaps
+	{
+		None = 0, DrawCurve = 0x1, UsePath = 0x2
+	}
+
+	public enum HighlightState
+	{
+		Normal, Highlighted, Dimmed, Always, Never
+	}
+
+	[Flags]
+	public enum HiliteFlags
+	{
+		None = 0, On = 0x1, Off = 0x2, Pushed = 0x4
+	}
+
+	public enum HitType
+	{
+		None, ChartArea, Pane, Axis, AxisSection, CustomGridLine, Point, PointAttribute, Between,
+		LegendItem, DataGridCell, Title, ToolBarBar, ScrollBar, SkinSensitive, Annotation, Other
+	}
+
+	public enum IPaintXMethod
+	{
+		PaintBefore, PaintAfter, PaintRecalc
+	}
+
+	public enum LayoutClientState
+	{
+		PreLayout, Layout, PreLayoutPaint, LayoutPaint
+	}
+
+	[Flags]
+	public enum LayoutFlag
+	{
+		None = 0, FullLayout = 0x1, NoVisible = 0x2, ClientImage = 0x4, IgnoreBars = 0x8, Print = 0x10,
+		PrintLike = 0x20, BuiltinBorder = 0x40
+	}
+
+	[Flags]
+	public enum LegendBoxStyles
+	{
+		None = 0, ShowMenu = 0x1, NoColor = 0x2, HidePartial = 0x4, RightAlign = 0x8, Wordbreak = 0x10
+	}
+
+	[Flags]
+	public enum LicenseKind
+	{
+		a = 0x1, b = 0x2, c = 0x4, d = 0x8
+	}
+
+	[Flags]
+	public enum LicenseStatus
+	{
+		NoFailure = 0, b = 0x1, c = 0x2, d = 0x4, e = 0x8, f = 0x10, g = 0x20, h = 0x40, i = 0x80,
+		j = 0x100, k = 0x200, l = 0x400, m = 0x800, n = 0x1000, o = 0x2000, p = 0x4000, q = 0x8000,
+		r = 0x10000, s = 0x20000, t = 0x40000, u = 0x80000, v = 0x100000, w = 0x200000, y = 0x400000,
+		z = 0x800000, aa = 0x1000000, Expired = 0x2000000, Invalid = 0x4000000,
+		CallerRestricted = 0x8000000, CallerVerified = 0x10000000, NotLicensed = 0x20000000,
+		HashCreation = 0x40000001, HashDecode = 0x40000002, HashFalse = 0x40000003,
+		HashVerify = 0x40000004, MissingSignature = 0x40000005, ae = 0x40000006, al = 0x40000007,
+		am = 0x40000008, an = 0x40000009, ao = 0x4000000A
+	}
+
+	[Flags]
+	public enum MultiFlag : long
+	{
+		None = 0, Color = 0x1, BkColor = 0x2, Gallery = 0x4, Visible = 0x8, Stacked = 0x10, AxisY = 0x20,
+		FillMode = 0x40, Pattern = 0x80, Picture = 0x100, BorderColor = 0x200, BorderEffect = 0x400,
+		BorderStyle = 0x800, BorderWidth = 0x1000, LineCap = 0x2000, MarkerFont = 0x4000,
+		MarkerShape = 0x8000, MarkerSize = 0x10000, PointLabelAlignment = 0x20000,
+		PointLabelAngle = 0x40000, PointLabelBackColor = 0x80000, PointLabelBorderColor = 0x100000,
+		PointLabelBorderWidth = 0x200000, PointLabelFont = 0x400000, PointLabelTextColor = 0x800000,
+		SeparateSlice = 0x1000000, SeriesOrder = 0x2000000, Shadow = 0x4000000
+	}
+
+	[Flags]
+	public enum ObjFlags : long
+	{
+		None = 0, Inline = 0x1, NoElement = 0x2, List = 0x4, Owned = 0x8, Notify = 0x10, Array = 0x20,
+		CreateInstance = 0x40, Collection = 0x80, IndexItems = 0x100, ItemTypes = 0x200,
+		KeepExisting = 0x400, NoType = 0x800, TypeAssembly = 0x1000, NotPureAssemblyQualified = 0x2000,
+		NonSerializable = 0x4000, GenericPersistable = 0x8000, NoProtobuf = 0x10000, ClearLoad = 0x20000,
+		ConstructorArgument = 0x40000, Member = 0x80000, UseAsCreator = 0x100000, TypeName = 0x200000,
+		SerializeAlways = 0x400000, SaveContent = 0x800000, Required = 0x1000000, Reference = 0x2000000,
+		Quotes = 0x4000000, Null = 0x8000000, NotNull = 0x10000000, NoSerProvider = 0x20000000,
+		NoItemType = 0x40000000, NoDefault = 0x80000000L, Index = 0x100000000L,
+		FromDesigner = 0x200000000L, Empty = 0x400000000L, Embeddable = 0x800000000L,
+		DotNet = 0x1000000000L, Defaultable = 0x2000000000L, Create = 0x4000000000L,
+		CameraDepend = 0x8000000000L
+	}
+
+	public enum OpenHighLowClose
+	{
+		Open, High, Low, Close
+	}
+
+	[Flags]
+	public enum Outside
+	{
+		None = 0, Left = 0x1, Right = 0x2, Up = 0x4, Down = 0x8, Horizontal = Left | Right,
+		Vertical = Up | Down
+	}
+
+	public enum PageOrientation
+	{
+		Default, Portrait, Landscape
+	}
+
+	[Flags]
+	public enum PaintBar
+	{
+		None = 0, Fill = 0x1, Background = 0x2, Adornment = 0x4, Back = 0x8, Client = 0x10,
+		Overlay = 0x20, Layout = 0x40, PaintParentFlips = 0x80, NoFocusRect = 0x100,
+		PaintBackColor = 0x200, Mini = 0x400, MiniAxis = 0x800, Printing = 0x1000,
+		HasDestination = 0x2000, OnlyPlot = 0x4000, SnapDisable = 0x8000, SnapEnable = 0x10000
+	}
+
+	[Flags]
+	public enum PaintMarkFlags
+	{
+		None = 0, UseXData = 0x1, InBetween = 0x2, NewBrush = 0x4, NewPen = 0x8, HighlightMarker = 0x10,
+		HighlightPoint = 0x20, HighlightSeries = 0x40, NoHighlightAttr = 0x80
+	}
+
+	[Flags]
+	public enum PersFlags
+	{
+		None = 0, Load = 0x1, Save = 0x2, Destructive = 0x4, Merge = 0x8, Compact = 0x10, VBIL = 0x20,
+		LoadAssemblies = 0x40, ReferenceOtherAssembly = 0x80, AssemblyCodeBase = 0x100, Popup = 0x200,
+		PropertyCollectionDesigner = 0x400, SerializeVersions = 0x800, Copy = 0x1000, Local = 0x2000,
+		Designer = 0x4000
+	}
+
+	[Flags]
+	public enum PersonalizeFlags
+	{
+		None = 0, Enabled = 0x1, AutoLoad = 0x2, AutoSave = 0x4, EnableRestore = 0x8,
+		Default = Enabled | AutoLoad | AutoSave | EnableRestore
+	}
+
+	[Flags]
+	public enum PlotFlags
+	{
+		None = 0, Hidden = 0x1, Collapsed = 0x2, DockLocked = 0x4, PlotAreaOnly = 0x8, RichText = 0x10
+	}
+
+	[Flags]
+	public enum RadarOptions
+	{
+		a = 0x1, b = 0x2, c = 0x4, d = 0x8, e = 0x10, f = 0x20, g = a | d | f
+	}
+
+	[Flags]
+	public enum RandomFlags
+	{
+		None = 0, Invalidate = 0x1
+	}
+
+	[Flags]
+	public enum RealTimeFlags
+	{
+		None = 0, AppendToEnd = 0x1, AppendToHead = 0x2, BufferFull = 0x4, FastScroll = 0x8
+	}
+
+	[Flags]
+	public enum RefreshFlags
+	{
+		None = 0, Layout = 0x1, DockChanged = 0x2
+	}
+
+	[Flags]
+	public enum RepaintFlags
+	{
+		None = 0, Left = 0x1, Top = 0x2, Right = 0x4, Bottom = 0x8, Recalc = 0x10, Redraw = 0x20,
+		Scale = 0x40, Attributes = 0x80, RecalcSize = 0x100, Layout = 0x200, GalleryCheck = 0x400,
+		Randomizing = 0x800, ResetObjects = 0x1000, RedrawMulti = 0x2000, OrderSeries = 0x4000,
+		UpdateLegendCache = 0x8000, Values = 0x10000, Labels = 0x20000, Series = 0x40000,
+		Points = 0x80000, Legend = 0x100000, Color = 0x200000, Rendering = 0x400000,
+		Vectorial = 0x800000, PropEvent = 0x1000000, CompletedPaint = 0x2000000,
+		UpdateMaskMargin = 0x4000000, RepaintEvenIfNotVisible = 0x8000000,
+		RefreshMarginAutoCalc = 0x10000000, SubControlsLayout = 0x20000000, MarginLeft = Left,
+		MarginTop = Top, MarginRight = Right, MarginBottom = Bottom, RedrawPlotAreaLeft = Left,
+		RedrawPlotAreaTop = Top, RedrawPlotAreaRight = Right, RedrawPlotAreaBottom = Bottom,
+		AxisLeft = Left, AxisBottom = Bottom, X2axisLeft = Right, X2axisBottom = Top, All = 0x3FFFFFFF,
+		ALL = All, ChartAll = All, ResetChart = All, Update = All, High = All, Setup = All,
+		LEGEND_BOX = Legend, LegendChanged = Legend, LegendView = Legend, RecalcLegend = Legend,
+		UpdateLegendSize = Legend, SerLegMinWidth = Legend, PreserveLegend = UpdateLegendCache,
+		Invalidate = Redraw, Repaint = Redraw, Draw = Redraw, RedrawGraphics = Redraw,
+		RepaintObject = Redraw, RepaintPoint = Redraw, RepaintAxes = Redraw, RepaintData = Redraw,
+		RequiresRepaint = Redraw, InvalidatePlot = Redraw, InvalidateOther = Redraw,
+		InvalidateLabels = Labels | Redraw, Plot = Redraw, Plots = Redraw, Background = Redraw,
+		CachedImage = Redraw, ChartVisual = Redraw, AxesView = Redraw, SeriesView = Redraw,
+		PanesView = Redraw, Avoid3D = Redraw, VisualStyles = Redraw, Dirty_Colors = Color | Redraw,
+		Volatile = Redraw, SaveMetafile = Redraw, RepaintAccumulator = Redraw, NoChart = Redraw,
+		Low = Redraw, NoRecalc = Redraw, DoubleBufferBckgStatusChanged = Redraw,
+		Medium = Recalc | Redraw, DelegateOnly = PropEvent, VarsChanged = PropEvent,
+		AllCalcs = Recalc | Scale | RecalcSize | Layout, SoftRecalc = Recalc, CalcVolumes = Recalc,
+		ForceRepackage = Recalc, ModifiesFunctions = Recalc, FormulaBased = Recalc,
+		Axes = Scale | Layout, AxesLayout = Layout, CleanLayout = Layout,
+		RequiresRelayout = Layout | RecalcSize, RecalcFrameLayout = Layout,
+		ShowMarginsAndBordersChanged = Layout, CalcPreferredSize = RecalcSize, SizeChanged = RecalcSize,
+		NewSeriesSize = RecalcSize, MeasureGaugeDimension = RecalcSize, ScaleChanged = Scale,
+		ScalingChanged = Scale, Zoom = Scale, Scroll = Scale, XAxis = Scale, RequiresSetupXAxes = Scale,
+		RequiresSetupYAxes = Scale, UpdateDataBounds = Scale, NewMM = Scale, OnAxisData = Scale,
+		FormatChanged = Labels, Data = Values | Labels | Series | Points, ChartData = Data,
+		DataChanged = Data, PreserveData = Data, OnPreData = Data, DataUpdateLogic = Data,
+		LabelsData = Labels, LayoutData = Layout | Data, OnSerData = Series, RebuildSeries = Series,
+		VisibleSeries = Series, OnPointData = Points, DataUpdateBasePoints = Points,
+		DataUpdatePoints = Points, DataUpdateRefLine = Values, DataUpdateStats = Values,
+		Gallery = GalleryCheck | Attributes, SeriesAttributes = Attributes,
+		UpdateAttributes = Attributes
+	}
+
+	[Flags]
+	public enum ScaleFlags
+	{
+		None = 0, AutoLoaded = 0x1, EvenSpacing = 0x2, Floor = 0x4, IgnoreInvalDraw = 0x8,
+		InvalidGallery = 0x10, MatrixConsistent = 0x20, PersLoading = 0x40, Print = 0x80
+	}
+
+	public enum Shadow
+	{
+		None
+	}
+
+	[Flags]
+	public enum SmoothFlags
+	{
+		None = 0, Antialias = 0x1, HighQuality = 0x2, Text = 0x4
+	}
+
+	[Flags]
+	public enum ToolBarFlags
+	{
+		a = 0x1, b = 0x2, c = 0x4, d = 0x8, e = 0x10, f = 0x20
+	}
+
+	public enum UIString
+	{
+		Name, Label, Description, ElementName, EnumName, HelpHint, ID, ObjHelp, ObjName, ObjectId,
+		ObjectLink, Tag, Tip, Title, Xml
+	}
+
+	public enum UITrackDirection
+	{
+		Both, XOnly, YOnly
+	}
+
+	public enum UIValue
+	{
+		Object, Index, Series, Color, TextColor, BackColor, Link, NavigateUrl, UIClick,
+		A_SERIES = Series, BI_POINT = Index, A_LEGENDMARK_COLOR = Color, ObjectColor = Color,
+		TitleColor = TextColor, A_LINK = Link, ObjLink = Link
+	}
+
+	[Flags]
+	public enum UsedMargins
+	{
+		None = 0, Left = 0x1, Top = 0x2, Right = 0x4, Bottom = 0x8
+	}
+
+	public enum VisualStyle
+	{
+		Classic, Professional
+	}
+
+	public enum CommandId
+	{
+		ContextMenuAxis = 35, MenuGrid = 37, FirstPredefined = 29440, ExportFile = 29441,
+		ExportData = 29442, ExportBitmap = 29443, ExportMetafile = 29444, Print = 29445,
+		PrintDialog = 29446, PrintPreview = 29447, PageSetup = 29448, Options = 29449,
+		AxesOptionsDialog = 29450, LoadPersonalized = 29451, SavePersonalized = 29452,
+		RestoreDefaults = 29453, ToolBar = 29454, MenuBar = 29455, LegendBox = 29456, DataGrid = 29457,
+		EditTitle = 29458, Gallery = 29459, Color = 29460, ColorCombo = 29461, ColorSelector = 29462,
+		PaletteSelector = 29463, TextColor = 29464, Font = 29465, FillModeSolid = 29466, Line = 29467,
+		Show3D = 29468, View3D = 29469, Rotate = 29470, RotateX = 29471, RotateY = 29472,
+		Cluster = 29473, StackedNo = 29474, AxesNone = 29475, PointLabels = 29476, ShowText = 29477,
+		BringSeriesToFront = 29478, SendSeriesToBack = 29479, Zoom = 29480, Zoom100 = 29501,
+		Zoom150 = 29502, Zoom200 = 29503, Zoom400 = 29504, Antialiasing = 29505, Compact = 29506,
+		CompactNone = 29507, CompactDay = 29508, CompactMonth = 29509, CompactQuarter = 29510,
+		CompactYear = 29511, AxisGrid = 29523, AxisInterlaced = 29524, AxisVisible = 29525,
+		AxisShowLabels = 29526, AxisVertical = 29527, Axis2Levels = 29528, AxisXGrid = 29529,
+		AxisXInterlaced = 29530, AxisXVisible = 29531, AxisXShowLabels = 29532, AxisXVertical = 29533,
+		AxisX2Levels = 29534, ToolLeft = 29540
+	}
+
+	public enum PopupMenus
+	{
+		Pane = 34, EditElement = 36
+	}
+}

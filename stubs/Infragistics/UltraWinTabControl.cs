@@ -1,0 +1,152 @@
+// Stand-in for Infragistics.Win.UltraWinTabControl: UltraTabControl as a WinForms TabControl whose pages are
+// given keys, captions, order and visibility by UltraTab objects.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace Infragistics.Win.UltraWinTabControl
+{
+    public enum UltraTabControlStyle { Default, Office2007Ribbon }
+
+    public class UltraTabControl : TabControl, ISupportInitialize
+    {
+        private readonly UltraTabsCollection tabs;
+        private Infragistics.Win.Appearance appearance, tabHeaderAreaAppearance;
+
+        public UltraTabControl()
+        {
+            tabs = new UltraTabsCollection(this);
+        }
+
+        public new Infragistics.Win.Appearance Appearance
+        {
+            get { return appearance ?? (appearance = new Infragistics.Win.Appearance()); }
+            set { appearance = value; }
+        }
+        public Infragistics.Win.Appearance TabHeaderAreaAppearance
+        {
+            get { return tabHeaderAreaAppearance ?? (tabHeaderAreaAppearance = new Infragistics.Win.Appearance()); }
+            set { tabHeaderAreaAppearance = value; }
+        }
+        public UltraTabsCollection Tabs { get { return tabs; } }
+        public UltraTabSharedControlsPage SharedControlsPage { get; set; }
+        public UltraTabControlStyle Style { get; set; }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+            ShowTabs();
+        }
+
+        /// The shared controls page is no tab: the collection keeps it out of the tab pages.
+        protected override Control.ControlCollection CreateControlsInstance()
+        {
+            return new TabControlCollection(this);
+        }
+
+        /// Shows the pages of the visible tabs, in the order of Tabs, keeping the selection where it can.
+        internal void ShowTabs()
+        {
+            List<TabPage> pages = new List<TabPage>();
+            foreach (UltraTab tab in tabs)
+                if (tab.Visible && tab.TabPage != null)
+                {
+                    tab.TabPage.Text = tab.Text;
+                    pages.Add(tab.TabPage);
+                }
+            bool same = pages.Count == TabPages.Count;
+            for (int i = 0; same && i < pages.Count; i++)
+                same = TabPages[i] == pages[i];
+            if (same)
+                return;
+            TabPage selected = SelectedTab;
+            SuspendLayout();
+            TabPages.Clear();
+            TabPages.AddRange(pages.ToArray());
+            if (selected != null && pages.Contains(selected))
+                SelectedTab = selected;
+            ResumeLayout();
+        }
+
+        private class TabControlCollection : TabControl.ControlCollection
+        {
+            public TabControlCollection(TabControl owner) : base(owner)
+            {
+            }
+
+            public override void Add(Control value)
+            {
+                if (value is TabPage)
+                    base.Add(value);
+            }
+        }
+    }
+
+    public class UltraTabsCollection : IEnumerable<UltraTab>
+    {
+        private readonly List<UltraTab> tabs = new List<UltraTab>();
+        private readonly UltraTabControl owner;
+
+        internal UltraTabsCollection(UltraTabControl owner)
+        {
+            this.owner = owner;
+        }
+
+        public UltraTab this[int index] { get { return tabs[index]; } }
+        public UltraTab this[string key] { get { return tabs.Find(t => t.Key == key); } }
+
+        public void AddRange(UltraTab[] newTabs)
+        {
+            foreach (UltraTab tab in newTabs)
+                tab.Owner = owner;
+            tabs.AddRange(newTabs);
+            owner.ShowTabs();
+        }
+
+        public IEnumerator<UltraTab> GetEnumerator()
+        {
+            return tabs.GetEnumerator();
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return tabs.GetEnumerator();
+        }
+    }
+
+    public class UltraTab
+    {
+        private Infragistics.Win.Appearance appearance;
+        private string text;
+        private bool visible = true;
+        internal UltraTabControl Owner;
+
+        public Infragistics.Win.Appearance Appearance
+        {
+            get { return appearance ?? (appearance = new Infragistics.Win.Appearance()); }
+            set { appearance = value; }
+        }
+        public string Key { get; set; }
+        public UltraTabPageControl TabPage { get; set; }
+        public string Text { get { return text; } set { text = value; Changed(); } }
+        public bool Visible { get { return visible; } set { visible = value; Changed(); } }
+
+        private void Changed()
+        {
+            if (Owner != null)
+                Owner.ShowTabs();
+        }
+    }
+
+    public class UltraTabPageControl : TabPage
+    {
+    }
+
+    public class UltraTabSharedControlsPage : Panel
+    {
+    }
+}
