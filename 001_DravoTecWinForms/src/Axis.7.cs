@@ -13,6 +13,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
+using SfxDescription = DravoTec.WinForms.Internal.EldevexDescriptionAttribute;
 
 
 namespace DravoTec.WinForms

@@ -13,6 +13,7 @@ namespace DravoTec.WinForms
     using DravoTec.WinForms.Internal.Highlight;
     using System;
     using System.ComponentModel;
+    using SfxDescription = DravoTec.WinForms.Internal.EldevexDescriptionAttribute;
 
     public abstract partial class Axis : AxisSectionBase, IPersistable, ILegendItemCollection, IScrollBarContainer, IUIObjPaint, IUIObjectTrack, IHighlightObject, IRequiresAmbient, IRequiresIndex, IDisposable
     {

@@ -8,6 +8,7 @@ namespace DravoTec.WinForms
     using DravoTec.WinForms.Adornments;
     using DravoTec.WinForms.Internal;
     using DravoTec.WinForms.Internal.Highlight;
+    using SfxDescription = DravoTec.WinForms.Internal.EldevexDescriptionAttribute;
 
     /// <summary>
     /// Represents an  Area of an  <see cref="Axis" />
@@ -361,11 +362,11 @@ namespace DravoTec.WinForms
             get { return mText; }
             set
             {
-                mText = value;
-                // The owning collection is told about the change before repainting so its cached
-                // label count and text sizes stay correct.
+                // The owning collection compares the new text with the current one, so it is told
+                // before the text is stored; its cached label count and text sizes stay correct.
                 if (mParentNotify != null)
-                    mParentNotify.OnTextChanged(mIndex, mText);
+                    mParentNotify.OnTextChanged(mIndex, value);
+                mText = value;
                 Repaint();
             }
         }

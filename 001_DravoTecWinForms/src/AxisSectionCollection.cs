@@ -311,7 +311,7 @@ namespace DravoTec.WinForms
                 pmb.m_attributesThis.color = axsec.TextColor;
 
             pmb.m_attributesThis.flags |= AttributesFlags.NoBorders;
-            if (pmb.m_modeHighlight != HighlightState.Normal)
+            if (pmb.m_modeHighlight != HighlightModes.None)
                 pmb.DimOrHighlight(axsec.Series, axsec.Point, false);
 
             pmb.CreateGDIObjects(false);

@@ -4,6 +4,8 @@ namespace DravoTec.WinForms
 	/// Ids of the chart's predefined commands. Id 29440 is the first entry of the command table,
 	/// so an id less 29440 is the command's position; runs such as the axis commands, the
 	/// galleries (from Line), stacking, axes style, fill mode and compaction are consecutive.
+	/// MenuGrid is a position, as the context menus of the UI objects are (series 33, pane 34,
+	/// axis 35, title 36, grid line 37, legend and data grid 99).
 	/// </summary>
 	public enum CommandId
 	{
@@ -11,6 +13,7 @@ namespace DravoTec.WinForms
 		PrintDialog = 29442,
 		Print = 29443,
 		PrintPreview = 29444,
+		PageSetup = 29544,
 		Show3D = 29445,
 		FirstPredefined = 29446,
 		Cluster = 29447,
@@ -37,12 +40,12 @@ namespace DravoTec.WinForms
 		ShowText = 29469,
 		BringSeriesToFront = 29470,
 		SendSeriesToBack = 29471,
-		Zoom100 = 29473,
-		Zoom150 = 29474,
-		Zoom200 = 29475,
-		Zoom400 = 29476,
-		ContextMenuAxis = 29477,
-		MenuGrid = 29479,
+		Zoom100 = 29540,
+		Zoom150 = 29541,
+		Zoom200 = 29542,
+		Zoom400 = 29543,
+		ContextMenuAxis = 29475,
+		MenuGrid = 37,
 		Line = 29481,
 		StackedNo = 29501,
 		AxesNone = 29504,

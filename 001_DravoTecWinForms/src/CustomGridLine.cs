@@ -104,7 +104,7 @@ namespace DravoTec.WinForms
             }
             this.m_alignment = (StringAlignment)(object)A_1.Serialize("Alignment", (Enum)this.m_alignment, (Enum)StringAlignment.Near);
             this.m_lineAlignment = (StringAlignment)(object)A_1.Serialize("LineAlignment", (Enum)this.m_lineAlignment, (Enum)StringAlignment.Near);
-            this.m_link = Link.a(A_1, this.m_link);
+            this.m_link = Link.SerializeLink(A_1, this.m_link);
             m_highlight = (ConditionalHighlightAttributes)A_1.Serialize("Highlight", m_highlight, "ConditionalHighlightAttributes", ObjFlags.None);
          }
          if ((u & FileContents.Fonts) != 0)
@@ -447,9 +447,9 @@ namespace DravoTec.WinForms
          get { return m_text; }
          set
          {
-            // The store is handed the old text before it is replaced.
+            // The store compares the new text with the current one, so it is told first.
             if (m_textStore != null)
-               m_textStore.OnTextChanged(m_index, m_text);
+               m_textStore.OnTextChanged(m_index, value);
             m_text = value;
             // Text changes can alter label size and margins, so the whole chart is repainted
             // instead of just this line.

@@ -73,7 +73,7 @@ namespace DravoTec.WinForms
                     SeriesPointInfo info = new SeriesPointInfo();
                     info.Series = type == HighlightType.Point ? -1 : iSeries;
                     info.Point = type == HighlightType.Series ? -1 : iPoint;
-                    hs = grid.ambient.HighlightManager.GetState(type, info);
+                    hs = painter.m_highlightManager.GetState(type, info);
                 }
                 if (hs == HighlightState.Highlighted)
                     PaintCellStyle(gx, rc, ref font, ref color, highlighted);

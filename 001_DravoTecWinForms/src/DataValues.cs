@@ -190,15 +190,17 @@ namespace DravoTec.WinForms {
 		}
 
 		/// <summary>
-		/// Sets the size of the sample data (0 keeps a size) and, with Invalidate, regenerates it
-		/// while the chart shows sample data.
+		/// Sets the size of the sample data (0 keeps a size) and, with Invalidate, shows newly
+		/// generated sample data in place of the data.
 		/// </summary>
 		internal void FlagRandom(int series, int points, RandomFlags flags) {
 			if (series > 0)
 				randomSeries = series;
 			if (points > 0)
 				randomPoints = points;
-			if (random && (flags & RandomFlags.Invalidate) != 0) {
+			if ((flags & RandomFlags.Invalidate) != 0) {
+				UndoCompactData();
+				random = true;
 				Generate();
 				Changed();
 			}
@@ -337,6 +339,16 @@ namespace DravoTec.WinForms {
 				negative += value;
 		}
 
+		/// <summary>Where the real-time buffer starts, 0 when there is none.</summary>
+		int IData.RealTimeHeadPosition {
+			get {
+				RealTimeSettings rt = chart.RealTime;
+				return rt == null || rt.BufferSize == 0 ? 0 : rt.BufferHead;
+			}
+		}
+
+		bool IData.IsHidden(int series, int point) { return IsHiddenValue(y[series, point]); }
+
 		ILabelCollection IData.GetValuesLegend(bool key) {
 			return key ? chart.AxisX.KeyLabels : chart.AxisX.Labels;
 		}
@@ -376,7 +388,7 @@ namespace DravoTec.WinForms {
 				}
 			}
 
-			public double this[int point] { get { return this[0, point]; } }
+			public double this[int point] { get { return this[0, point]; } set { this[0, point] = value; } }
 
 			public bool HasData { get { return hasData; } }
 

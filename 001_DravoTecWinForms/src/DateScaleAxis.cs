@@ -53,6 +53,12 @@ namespace DravoTec.WinForms
 		{
 		}
 
+		string AxisCache.a(double value, ValueFormat format) { return FormatDateValue(value, format); }
+		void AxisCache.a(ref double min, ref double max) { AdjustDateScaleRange(ref min, ref max); }
+		bool AxisCache.a() { return HasDataValues(); }
+		void AxisCache.a(double range, ref double step, ref double minorStep) { ComputeDateTickSteps(range, ref step, ref minorStep); }
+
+
 		public void AdjustDateScaleRange(ref double min, ref double max)
 		{
 		}

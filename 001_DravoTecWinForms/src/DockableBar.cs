@@ -15,6 +15,7 @@ using System.Windows.Forms;
 using DravoTec.WinForms;
 using DravoTec.WinForms.Adornments;
 using DravoTec.WinForms.Internal;
+using SfxDescription = DravoTec.WinForms.Internal.EldevexDescriptionAttribute;
 
 namespace DravoTec.WinForms
 {

@@ -79,7 +79,7 @@ namespace DravoTec.WinForms
 			if (orientation != PageOrientation.Default)
 				doc.DefaultPageSettings.Landscape = orientation==PageOrientation.Landscape;
 			if (margins != null)
-				doc.DefaultPageSettings.Margins = (Margins)margins;
+				doc.DefaultPageSettings.Margins = (System.Drawing.Printing.Margins)margins;
 			doc.BeginPrint += new PrintEventHandler(PrintDoc_BeginPrint);
 			doc.EndPrint += new PrintEventHandler(PrintDoc_EndPrint);
 			doc.PrintPage += new PrintPageEventHandler(PrintDoc_PrintPage);
@@ -210,7 +210,7 @@ namespace DravoTec.WinForms
 			// the next document created, not the current one.
 			PageSettings pageSettings = new PageSettings();
 			if (Margins!=null){
-				pageSettings.Margins = (Margins)Margins;
+				pageSettings.Margins = (System.Drawing.Printing.Margins)Margins;
 			}
 			if (orientation != PageOrientation.Default)
 				pageSettings.Landscape = orientation==PageOrientation.Landscape;
@@ -410,7 +410,7 @@ namespace DravoTec.WinForms
 		/// <summary>
 		///  Gets or sets the page print margins.
 		/// </summary>
-		public Margins Margins {
+		public System.Drawing.Printing.Margins Margins {
 			get { return this.margins; }
 			set { this.margins = new MarginSettings(value); }
 		}

@@ -1,4 +1,5 @@
 using System;using System.Drawing.Drawing2D;using System.ComponentModel;using System.Windows.Forms;using System.Drawing;using DravoTec.WinForms.Galleries;using DravoTec.WinForms.Internal;
+using SfxDescription = DravoTec.WinForms.Internal.EldevexDescriptionAttribute;
 namespace DravoTec.WinForms
 
 {

@@ -13,6 +13,11 @@ namespace DravoTec.WinForms
 		{
 		}
 
+		string AxisCache.a(double value, ValueFormat format) { return FormatLogValue(value, format); }
+		void AxisCache.a(ref double min, ref double max) { AdjustLogScaleRange(ref min, ref max); }
+		bool AxisCache.a() { return HasDataValues(); }
+		void AxisCache.a(double range, ref double step, ref double minorStep) { ComputeLogTickSteps(range, ref step, ref minorStep); }
+
 		public virtual void AdjustLogScaleRange(ref double min, ref double max)
 		{
 			bool autoMin = (axis.Style & AxisStyles.ForceZero) != 0;

@@ -16,6 +16,7 @@ namespace DravoTec.WinForms {
 	using System.Drawing.Drawing2D;
 	using System.Resources;
 	using DravoTec.WinForms.Internal;
+	using SfxDescription = DravoTec.WinForms.Internal.EldevexDescriptionAttribute;
 
 	/// <summary>
 	/// Represents a pane of the chart.

@@ -62,9 +62,9 @@ namespace DravoTec.WinForms {
 		///    Paints a horizontal line in position pos.
 		/// </summary>
 		public void DrawBaseLines(Pen pen, int pos, bool back) {
-			// The sign of m_x3DSig flips which side the depth edge goes on; when it is negative
+			// The sign of X3DSign flips which side the depth edge goes on; when it is negative
 			// the back line uses the left edge.
-			bool l_bRightSide = m_scaleInfo.m_x3DSig >= 0 ? back : !back;
+			bool l_bRightSide = m_scaleInfo.X3DSign >= 0 ? back : !back;
 			foreach (Rectangle l_rcSurrounding in new PaneEnumerator(m_scaleInfo.m_bHorizontal ? m_chart.Panes : null, m_scaleInfo))
 				if (!IsFlag(AttributesFlags.Show3D))
 					m_gx.DrawLine(pen, l_rcSurrounding.Left, pos, l_rcSurrounding.Right, pos);

@@ -5,7 +5,7 @@
  * one that holds it.
  */
 using System.Drawing;
-using System.Drawing.Drawing2D;
+using HatchStyle = System.Drawing.Drawing2D.HatchStyle;
 using DravoTec.WinForms.Internal;
 using DravoTec.WinForms.Internal.Highlight;
 

@@ -481,13 +481,13 @@ namespace DravoTec.WinForms
             int depth = m_scaleInfo.LogicalToPhysical(m_scaleInfo.m_wallWidth);
             m_engine3D.Resize(ref m_scaleInfo.m_rcControl, -depth, m_scaleInfo.m_zMax + depth, 1);
             // A copy of the chart rectangle gains the wall depth at the bottom when there is a
-            // floor, and on the right or left side by the sign of m_x3DSig.
+            // floor, and on the right or left side by the sign of X3DSign.
             RECT rotated = m_scaleInfo.m_rcChart;
 
             if (m_scaleInfo.HasFloor)
                 rotated.bottom = rotated.bottom + depth;
 
-            if (m_scaleInfo.m_x3DSig >= 0)
+            if (m_scaleInfo.X3DSign >= 0)
                 rotated.right = rotated.right + depth;
             else
                 rotated.left = rotated.left - depth;

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 using DravoTec.WinForms.Internal;
+using SfxDescription = DravoTec.WinForms.Internal.EldevexDescriptionAttribute;
 namespace DravoTec.WinForms
 {
 
@@ -100,7 +101,7 @@ namespace DravoTec.WinForms
 				m_area = (DockArea)persist.Serialize("Dock", m_area, DefaultDock);
 				m_alignment = (StringAlignment)persist.Serialize("Alignment", m_alignment, m_alignmentDefault);
 				m_lineAlignment = (StringAlignment)persist.Serialize("LineAlignment", m_lineAlignment, m_lineAlignmentDefault);
-				m_link = Link.Perform(persist, m_link);
+				m_link = Link.SerializeLink(persist, m_link);
 				// Local persistence stores PlotAreaOnly and RichText as separate entries,
 				// PlotAreaOnly defaulting to set; other targets store all flags as one value.
 				if ((persist.Flags & PersFlags.Local) != 0)

@@ -11,7 +11,7 @@ namespace DravoTec.WinForms
         /// time.
         /// </summary>
         [Conditional("SERVER")]
-        public static void WriteTrace(s contextClass, string contextMethod, params object[] parameters)
+        public static void WriteTrace(object contextClass, string contextMethod, params object[] parameters)
         {
         }
     }

@@ -4,6 +4,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
+using PaintBarFlag = DravoTec.WinForms.Internal.PaintBar;
 
 namespace DravoTec.WinForms.Adornments {
 

@@ -3,10 +3,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Collections;
+using EldevexDescription = DravoTec.WinForms.Internal.EldevexDescriptionAttribute;
 
 namespace DravoTec.WinForms.Adornments
 {
-	[TypeConverter(typeof(InstanceDescriptorConverter))]
+	[TypeConverter(typeof(DravoTec.WinForms.Internal.InstanceDescriptorConverter))]
 	public class GradientBackground : MarshalByRefObject, DravoTec.WinForms.Internal.IAdornment, DravoTec.WinForms.Internal.IPersistable, IBackgroundAdornment
 	{
 		public class ColorCollection : ICollection

@@ -73,7 +73,7 @@ namespace DravoTec.WinForms.Adornments
 				MaskSheet.PrepareSide(idx, true);
 		}
 
-		protected override void LoadImages(IResourceSource stream)
+		protected override void LoadExtra(IResourceSource stream)
 		{
 			Bitmap image;
 			Bitmap mask;

@@ -87,11 +87,11 @@ namespace DravoTec.WinForms.Adornments {
             }
             BorderSegment[] segments = new BorderSegment[length];
             for (int x = 0; x < length; x++) {
-                segments[x].e = (BorderSegmentFlags)source.ReadShort();
-                segments[x].a = source.ReadShort();
-                segments[x].b = source.ReadShort();
-                segments[x].c = source.ReadShort();
-                segments[x].d = source.ReadShort();
+                segments[x].Mode = (BorderSegmentFlags)source.ReadShort();
+                segments[x].Left = source.ReadShort();
+                segments[x].Top = source.ReadShort();
+                segments[x].Right = source.ReadShort();
+                segments[x].Bottom = source.ReadShort();
             }
             return segments;
         }

@@ -5,6 +5,7 @@ using Microsoft.Win32;
 
 using DravoTec.WinForms;
 using DravoTec.WinForms.Internal;
+using SfxDescription = DravoTec.WinForms.Internal.EldevexDescriptionAttribute;
 
 namespace DravoTec.WinForms.Adornments
 {

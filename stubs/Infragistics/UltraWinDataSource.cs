@@ -15,13 +15,11 @@ namespace Infragistics.Win.UltraWinDataSource
 
     public class CellDataUpdatedEventArgs : EventArgs
     {
-        public CellDataUpdatedEventArgs(UltraDataRow row, UltraDataColumn column)
+        public CellDataUpdatedEventArgs(UltraDataColumn column)
         {
-            Row = row;
             Column = column;
         }
 
-        public UltraDataRow Row { get; private set; }
         public UltraDataColumn Column { get; private set; }
     }
 
@@ -62,10 +60,10 @@ namespace Infragistics.Win.UltraWinDataSource
         {
         }
 
-        internal void OnCellDataUpdated(UltraDataRow row, UltraDataColumn column)
+        internal void OnCellDataUpdated(UltraDataColumn column)
         {
             if (CellDataUpdated != null)
-                CellDataUpdated(this, new CellDataUpdatedEventArgs(row, column));
+                CellDataUpdated(this, new CellDataUpdatedEventArgs(column));
         }
 
         /// Writes every row, its set values (with their types) and its child rows.
@@ -230,7 +228,7 @@ namespace Infragistics.Win.UltraWinDataSource
                 if (Owner != null)
                     Owner.OnRowChanged(this);
                 if (source != null)
-                    source.OnCellDataUpdated(this, column);
+                    source.OnCellDataUpdated(column);
             }
         }
 

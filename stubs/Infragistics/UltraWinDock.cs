@@ -19,14 +19,10 @@ namespace Infragistics.Win.UltraWinDock
 
     public class CancelablePaneEventArgs : CancelEventArgs
     {
-        public CancelablePaneEventArgs(DockablePaneBase pane) { Pane = pane; }
-        public DockablePaneBase Pane { get; private set; }
     }
 
     public class BeforeDockChangeEventArgs : CancelEventArgs
     {
-        public BeforeDockChangeEventArgs(DockablePaneBase pane) { Pane = pane; }
-        public DockablePaneBase Pane { get; private set; }
     }
 
     public class UltraDockManager : Component, ISupportInitialize
@@ -73,14 +69,20 @@ namespace Infragistics.Win.UltraWinDock
             }
         }
 
-        internal bool Allowed(DockablePaneBase pane, bool toggle)
+        /// Asks the handlers whether the user may toggle (float/dock) or close a pane.
+        internal bool Allowed(bool toggle)
         {
-            CancelEventArgs e = toggle ? (CancelEventArgs)new CancelablePaneEventArgs(pane) : new BeforeDockChangeEventArgs(pane);
-            if (toggle && BeforeToggleDockState != null)
-                BeforeToggleDockState(this, (CancelablePaneEventArgs)e);
-            if (!toggle && BeforeDockChange != null)
-                BeforeDockChange(this, (BeforeDockChangeEventArgs)e);
-            return !e.Cancel;
+            if (toggle)
+            {
+                CancelablePaneEventArgs e = new CancelablePaneEventArgs();
+                if (BeforeToggleDockState != null)
+                    BeforeToggleDockState(this, e);
+                return !e.Cancel;
+            }
+            BeforeDockChangeEventArgs change = new BeforeDockChangeEventArgs();
+            if (BeforeDockChange != null)
+                BeforeDockChange(this, change);
+            return !change.Cancel;
         }
 
         /// Puts each dock area on the host's side it names, inside the host's other docked controls.
@@ -116,26 +118,27 @@ namespace Infragistics.Win.UltraWinDock
                 if (window != null)
                     return window;
                 window = new DockableWindow { Dock = DockStyle.Fill };
-                Label caption = new Label { Text = Text ?? Key, Dock = DockStyle.Top, Height = 18, BackColor = SystemColors.ActiveCaption, ForeColor = SystemColors.ActiveCaptionText, TextAlign = ContentAlignment.MiddleLeft };
-                Button close = new Button { Text = "\u00d7", Dock = DockStyle.Right, Width = 18, FlatStyle = FlatStyle.Flat };
-                close.FlatAppearance.BorderSize = 0;
+                Panel bar = new Panel { Dock = DockStyle.Top, Height = 18, BackColor = SystemColors.ActiveCaption };
+                Label caption = new Label { Text = Text ?? Key, Dock = DockStyle.Fill, ForeColor = SystemColors.ActiveCaptionText, TextAlign = ContentAlignment.MiddleLeft };
+                Label close = new Label { Text = "\u00d7", Dock = DockStyle.Right, Width = 18, ForeColor = SystemColors.ActiveCaptionText, TextAlign = ContentAlignment.MiddleCenter };
                 close.Click += delegate
                 {
-                    if (Area.Manager.Allowed(this, false))
+                    if (Area.Manager.Allowed(false))
                         Close();
                 };
                 caption.DoubleClick += delegate
                 {
-                    if (Area.Manager.Allowed(this, true))
+                    if (Area.Manager.Allowed(true))
                         ToggleFloating();
                 };
-                caption.Controls.Add(close);
+                bar.Controls.Add(caption);
+                bar.Controls.Add(close);
                 if (Control != null)
                 {
                     Control.Dock = DockStyle.Fill;
                     window.Controls.Add(Control);
                 }
-                window.Controls.Add(caption);
+                window.Controls.Add(bar);
                 return window;
             }
         }
@@ -318,9 +321,6 @@ namespace Infragistics.Win.UltraWinDock
         {
             this.panes = panes.ToList();
         }
-
-        public int Count { get { return panes.Count; } }
-        public DockableControlPane this[int index] { get { return panes[index]; } }
 
         public DockableControlPane this[string key]
         {

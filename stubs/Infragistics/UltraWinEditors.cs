@@ -197,7 +197,7 @@ namespace Infragistics.Win.UltraWinEditors
             }
             set
             {
-                decimal number = value == null ? 0 : Convert.ToDecimal(value);
+                decimal number = value == null ? 0 : Math.Round(Convert.ToDecimal(value), DecimalPlaces);
                 base.Value = Math.Max(Minimum, Math.Min(Maximum, number));
             }
         }

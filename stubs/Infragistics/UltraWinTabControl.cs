@@ -13,36 +13,59 @@ namespace Infragistics.Win.UltraWinTabControl
     {
         private readonly UltraTabsCollection tabs;
         private Infragistics.Win.Appearance appearance, tabHeaderAreaAppearance;
+        private bool initializing;
 
         public UltraTabControl()
         {
             tabs = new UltraTabsCollection(this);
         }
 
+        /// The look of the pages.
         public new Infragistics.Win.Appearance Appearance
         {
-            get { return appearance ?? (appearance = new Infragistics.Win.Appearance()); }
-            set { appearance = value; }
+            get { return appearance ?? Infragistics.Win.Appearance.Hook(ref appearance, null, Restyle); }
+            set { Infragistics.Win.Appearance.Hook(ref appearance, value, Restyle); }
         }
+        /// The look of the strip behind the tab captions.
         public Infragistics.Win.Appearance TabHeaderAreaAppearance
         {
-            get { return tabHeaderAreaAppearance ?? (tabHeaderAreaAppearance = new Infragistics.Win.Appearance()); }
-            set { tabHeaderAreaAppearance = value; }
+            get { return tabHeaderAreaAppearance ?? Infragistics.Win.Appearance.Hook(ref tabHeaderAreaAppearance, null, Restyle); }
+            set { Infragistics.Win.Appearance.Hook(ref tabHeaderAreaAppearance, value, Restyle); }
         }
         public UltraTabsCollection Tabs { get { return tabs; } }
         public UltraTabSharedControlsPage SharedControlsPage { get; set; }
         public UltraTabControlStyle Style { get; set; }
 
+        /// Until EndInit the pages wait outside, so they are not sized to a control that has no size yet.
         public void BeginInit()
         {
+            initializing = true;
         }
 
         public void EndInit()
         {
+            initializing = false;
             ShowTabs();
         }
 
-        /// The shared controls page is no tab: the collection keeps it out of the tab pages.
+        private void Restyle(object sender, EventArgs e)
+        {
+            if (tabHeaderAreaAppearance != null && !tabHeaderAreaAppearance.BackColor.IsEmpty)
+                BackColor = tabHeaderAreaAppearance.BackColor;
+            if (appearance == null)
+                return;
+            foreach (UltraTab tab in tabs)
+                if (tab.TabPage != null)
+                {
+                    if (!appearance.BackColor.IsEmpty)
+                        tab.TabPage.BackColor = appearance.BackColor;
+                    if (!appearance.ForeColor.IsEmpty)
+                        tab.TabPage.ForeColor = appearance.ForeColor;
+                }
+        }
+
+        /// The shared controls page is no tab, and pages come in through Tabs: the collection keeps both out
+        /// while the designer adds them.
         protected override Control.ControlCollection CreateControlsInstance()
         {
             return new TabControlCollection(this);
@@ -51,6 +74,8 @@ namespace Infragistics.Win.UltraWinTabControl
         /// Shows the pages of the visible tabs, in the order of Tabs, keeping the selection where it can.
         internal void ShowTabs()
         {
+            if (initializing)
+                return;
             List<TabPage> pages = new List<TabPage>();
             foreach (UltraTab tab in tabs)
                 if (tab.Visible && tab.TabPage != null)
@@ -61,6 +86,7 @@ namespace Infragistics.Win.UltraWinTabControl
             bool same = pages.Count == TabPages.Count;
             for (int i = 0; same && i < pages.Count; i++)
                 same = TabPages[i] == pages[i];
+            Restyle(this, EventArgs.Empty);
             if (same)
                 return;
             TabPage selected = SelectedTab;
@@ -80,7 +106,7 @@ namespace Infragistics.Win.UltraWinTabControl
 
             public override void Add(Control value)
             {
-                if (value is TabPage)
+                if (value is TabPage && !((UltraTabControl)Owner).initializing)
                     base.Add(value);
             }
         }
@@ -96,7 +122,6 @@ namespace Infragistics.Win.UltraWinTabControl
             this.owner = owner;
         }
 
-        public UltraTab this[int index] { get { return tabs[index]; } }
         public UltraTab this[string key] { get { return tabs.Find(t => t.Key == key); } }
 
         public void AddRange(UltraTab[] newTabs)

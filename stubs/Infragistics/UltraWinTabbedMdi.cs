@@ -170,7 +170,10 @@ namespace Infragistics.Win.UltraWinTabbedMdi
         {
             Infragistics.Win.Appearance look = tabSettings.TabAppearance;
             if (!look.BackColor.IsEmpty)
+            {
                 target.BackColor = look.BackColor;
+                target.RenderMode = ToolStripRenderMode.System;
+            }
             if (!look.ForeColor.IsEmpty)
                 target.ForeColor = look.ForeColor;
             Font font = look.FontData.ToFont(target.Font);
@@ -230,7 +233,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
                 if (!tab.Form.Visible)
                     continue;
                 MdiTab current = tab;
-                ToolStripButton button = new ToolStripButton(tab.Text ?? tab.Form.Text) { Checked = tab.IsSelected, ToolTipText = tab.Form.Text };
+                ToolStripButton button = new ToolStripButton(tab.Text ?? tab.Form.Text) { Checked = tab.IsSelected, ToolTipText = tab.Form.Text, ForeColor = strip.ForeColor };
                 button.Image = tab.Image;
                 if (tabGroupSettings.MaxTabWidth > 0 && button.GetPreferredSize(Size.Empty).Width > tabGroupSettings.MaxTabWidth)
                 {
@@ -241,7 +244,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
                 strip.Items.Add(button);
                 if (tab.CanClose)
                 {
-                    ToolStripButton close = new ToolStripButton("\u00d7") { ToolTipText = "Close" };
+                    ToolStripButton close = new ToolStripButton("\u00d7") { ToolTipText = "Close", ForeColor = strip.ForeColor };
                     close.Click += delegate { current.Close(); };
                     strip.Items.Add(close);
                 }
@@ -396,9 +399,6 @@ namespace Infragistics.Win.UltraWinTabbedMdi
             if (group != null)
                 groups.Add(group);
         }
-
-        public int Count { get { return groups.Count; } }
-        public MdiTabGroup this[int index] { get { return groups[index]; } }
 
         public IEnumerator GetEnumerator()
         {

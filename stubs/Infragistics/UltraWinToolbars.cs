@@ -167,8 +167,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     strip.ForeColor = fore;
                 UltraToolbarsDockArea area = dockAreas.Find(a => a.DockedPosition == DockedPosition.Top);
                 (area ?? DockWithinContainer).Controls.Add(strip);
-                if (area == null)
-                    strip.SendToBack();
+                (area ?? (Control)strip).SendToBack();   // outermost: above whatever else is docked at the top
                 Form form = DockWithinContainer as Form;
                 if (bar.IsMainMenuBar && form != null)
                     form.MainMenuStrip = (MenuStrip)strip;
@@ -278,7 +277,6 @@ namespace Infragistics.Win.UltraWinToolbars
         private readonly List<UltraToolbar> bars = new List<UltraToolbar>();
 
         public int Count { get { return bars.Count; } }
-        public UltraToolbar this[int index] { get { return bars[index]; } }
         public UltraToolbar this[string key] { get { return bars.Find(b => b.Key == key); } }
 
         public void AddRange(UltraToolbar[] toolbars)
@@ -302,8 +300,6 @@ namespace Infragistics.Win.UltraWinToolbars
     {
         private readonly List<ToolBase> tools = new List<ToolBase>();
 
-        public int Count { get { return tools.Count; } }
-        public ToolBase this[int index] { get { return tools[index]; } }
         public ToolBase this[string key] { get { return tools.Find(t => t.Key == key); } }
 
         public void AddRange(ToolBase[] newTools)
@@ -694,9 +690,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// Enter in the box raises ToolClick.
         internal override ToolStripItem CreateItem(ToolBase instance, ToolStrip strip, bool inMenu)
         {
-            ToolStripTextBox box = new ToolStripTextBox();
-            if (instance.InstanceProps.Width > 0)
-                box.Width = instance.InstanceProps.Width;
+            ToolStripTextBox box = new SizedTextBox(instance.InstanceProps.Width > 0 ? instance.InstanceProps.Width : 100);
             Appearance look = ((TextBoxTool)instance).editAppearance ?? editAppearance;
             if (look != null && !look.BackColor.IsEmpty)
                 box.BackColor = look.BackColor;
@@ -712,6 +706,22 @@ namespace Infragistics.Win.UltraWinToolbars
             SharedProps.Show(box, instance);
             box.Text = "";
             return box;
+        }
+    }
+
+    /// A strip text box that keeps its width in every strip layout.
+    internal class SizedTextBox : ToolStripTextBox
+    {
+        private readonly int width;
+
+        public SizedTextBox(int width)
+        {
+            this.width = width;
+        }
+
+        public override Size GetPreferredSize(Size constrainingSize)
+        {
+            return new Size(width, base.GetPreferredSize(constrainingSize).Height);
         }
     }
 

@@ -9,6 +9,10 @@ using System.Windows.Forms;
 
 namespace Infragistics.Shared
 {
+    // Nothing of this namespace is used but its using directive; a type makes the namespace exist.
+    internal static class NamespaceMarker
+    {
+    }
 }
 
 namespace Infragistics.Win

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 
 using DravoTec.WinForms.Internal;
+using SfxDescriptionAttribute = DravoTec.WinForms.Internal.EldevexDescriptionAttribute;
 
 namespace DravoTec.WinForms.Galleries
 {

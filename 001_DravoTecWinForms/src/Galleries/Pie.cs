@@ -15,6 +15,7 @@ namespace DravoTec.WinForms.Galleries
 	using System.ComponentModel;
 	
 	using DravoTec.WinForms.Internal;
+	using SfxDescription = DravoTec.WinForms.Internal.EldevexDescriptionAttribute;
 
 	/// <summary>
     /// Provides settings to display different graphical elements

@@ -14,6 +14,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
 using DravoTec.WinForms;
 using DravoTec.WinForms.Internal;
+using SfxDescription = DravoTec.WinForms.Internal.EldevexDescriptionAttribute;
 
 namespace DravoTec.WinForms.Galleries
 {

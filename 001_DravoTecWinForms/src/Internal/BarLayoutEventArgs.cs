@@ -49,7 +49,7 @@ namespace DravoTec.WinForms.Internal
 					// A copy is passed so the adornment cannot change m_rect through the
 					// full-rectangle argument.
 					Rectangle rFullBackup = m_rect;
-					m_adornment.RecalcLayout(AdornmentItem.None, ref m_rect, ref rFullBackup, true);
+					m_adornment.RecalcLayout(AdornmentItem.None, ref m_rect, ref rFullBackup, 1);
 				}
 			}
 		}

@@ -667,12 +667,12 @@ namespace DravoTec.WinForms.Internal
 			{
 				// True clears only VisibleOnce2 and forgets the title. False clears all
 				// VisibleFlags and keeps it.
-				diagData.Flags &= ~AdornmentFlags.VisibleOnce2;
+				diagData.Flags &= ~PlotFlags.VisibleOnce2;
 				diagData = null;
 			}
 			else
 			{
-				diagData.Flags &= ~AdornmentFlags.VisibleFlags;
+				diagData.Flags &= ~PlotFlags.VisibleFlags;
 			}
 		}
 

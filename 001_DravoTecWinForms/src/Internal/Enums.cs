@@ -13,8 +13,7 @@ namespace DravoTec.WinForms.Internal
 	{
 		None = 0, Drawn = 0x1, Adorned = 0x2, Clip = 0x4, Containable = 0x8, DrawSkin = 0x10,
 		Flipped = 0x20, InternalLine = 0x40, Outer = 0x80, RectExtra = 0x100, Shadable = 0x200,
-		Transparent = 0x400, TestOnly = 0x800, BackgroundEvent = 0x1000, VisibleOnce2 = 0x2000,
-		VisibleFlags = VisibleOnce2 | 0x8000
+		Transparent = 0x400, TestOnly = 0x800, BackgroundEvent = 0x1000
 	}
 
 	public enum AdornmentItem
@@ -33,19 +32,20 @@ namespace DravoTec.WinForms.Internal
 
 	public enum AttributeCode
 	{
-		BarShape = 0, MarkerShape = 1, MarkerSize = 2, Picture = 3, MarkerStep = 4, Border_Color = 9,
-		FillMode = 12, Color = 14, AlternateColor = 15, Link = 16, Volume = 17, Stacked = 18, AxisY = 19,
-		AxisX = 20, Gallery = 21, SeparateSlice = 22, Visible = 23, PointLabels_Visible = 24,
-		Pattern = 26, PointLabels_TextColor = 27, PointLabels_Font = 31, Tag = 32, Text = 33,
-		MarkerFont = 37, DelayedMultiMask = 43
+		BarShape = 0, MarkerShape = 1, MarkerSize = 2, Picture = 3, MarkerStep = 4, Border_Width = 5,
+		Border_Style = 6, Line_Width = 7, Line_Style = 8, Border_Color = 9, FillMode = 12,
+		Border_Effect = 13, Color = 14, AlternateColor = 15, Link = 16, Volume = 17, Stacked = 18,
+		AxisY = 19, AxisX = 20, Gallery = 21, SeparateSlice = 22, Visible = 23, PointLabels_Visible = 24,
+		Border_Visible = 25, Pattern = 26, PointLabels_TextColor = 27, PointLabels_Font = 31, Tag = 32,
+		Text = 33, Border_UseForLines = 36, MarkerFont = 37, DelayedMultiMask = 43
 	}
 
 	[Flags]
 	public enum AttributesFlags
 	{
-		None = 0, Cluster = 0x1, EachBar = 0x2, HideSeries = 0x4, Horizontal = 0x8,
-		InternalBorder = 0x10, NoBorders = 0x20, Show3D = 0x40, Show3DWalls = 0x80,
-		UseBorderForLines = 0x100
+		None = 0, UseBorderForLines = 0x1, Cluster = 0x2, HideSeries = 0x4, Show3D = 0x8,
+		Show3DWalls = 0x10, Horizontal = 0x200, EachBar = 0x10000, InternalBorder = 0x2000000,
+		NoBorders = 0x4000000
 	}
 
 	public enum AxesStyle
@@ -64,20 +64,6 @@ namespace DravoTec.WinForms.Internal
 	{
 		None = 0, Before = 0x1, After = 0x2, Grid = 0x4, Labels = 0x8, Axis = 0x10, Title = 0x20,
 		CustomGrid = 0x40, Evaluated = 0x80, Detected = 0x100
-	}
-
-	[Flags]
-	public enum AxisStyles
-	{
-		None = 0, AutoScale = 0x1, AutoMinorStep = 0x2, RoundStep = 0x4, ForceZero = 0x8,
-		BreakZero = 0x10, AllowHalf = 0x20, AutoFirstLabel = 0x40, AutoLabelLayout = 0x80,
-		AutoCenter = 0x100, Corner = 0x200, DetectArea = 0x400, FixRightAligned = 0x800,
-		GridFront = 0x1000, Hide = 0x2000, HideText = 0x4000, HighlightValues = 0x8000,
-		IgnoreLabels = 0x10000, Invert = 0x20000, LeftAligned = 0x40000, NotClipped = 0x80000,
-		Notify = 0x100000, RotateText = 0x200000, Show2Levels = 0x400000,
-		ShowIntermediateLogLabels = 0x800000, SingleLine = 0x1000000, Staggered = 0x2000000,
-		Inverted = Invert,
-		Default = AutoScale | AutoMinorStep | RoundStep | AutoFirstLabel | AutoLabelLayout
 	}
 
 	public enum BarEvent
@@ -159,9 +145,10 @@ namespace DravoTec.WinForms.Internal
 		NoSelector = 0x800, ForceDisabled = 0x1000, ForceOwnerDraw = 0x2000, MenuFixes = 0x4000
 	}
 
+	[Flags]
 	public enum CommandPaintStyle
 	{
-		Plain
+		None = 0, Plain = 0x1
 	}
 
 	[Flags]
@@ -241,11 +228,6 @@ namespace DravoTec.WinForms.Internal
 		Xml, BinaryTemplate, Bitmap, Metafile, Text
 	}
 
-	public enum FillMode
-	{
-		Solid, Pattern, Gradient, Monochrome, Normal
-	}
-
 	[Flags]
 	public enum Flag3D
 	{
@@ -273,13 +255,13 @@ namespace DravoTec.WinForms.Internal
 	[Flags]
 	public enum GalleryProp : long
 	{
-		None = 0, Axis = 0x1, Horz = 0x2, Marker = 0x4, XY = 0x8, Centered = 0x10, Connected = 0x20,
-		ConnectedZAxis = 0x40, NeedPen = 0x80, Stacked = 0x100, Cylinder = 0x200, MustCluster = 0x400,
-		NoCluster = 0x800, No3D = 0x1000, No3DView = 0x2000, NoClip = 0x4000, ClipStraight = 0x8000,
-		NoCrossTab = 0x10000, NoDetect = 0x20000, NoMulti = 0x40000, NoTransparency = 0x80000,
-		OneSeries = 0x100000, Percentage = 0x200000, AcumScale = 0x400000, AcumSeries = 0x800000,
-		AlwaysHorz = 0x1000000, CustomLegend = 0x2000000, ForcePointLabel = 0x4000000,
-		ForcesZoom = 0x8000000, InfoString = 0x10000000, SideBySide = 0x20000000,
+		None = 0, NoMulti = 0x1, Horz = 0x2, Marker = 0x4, AcumSeries = 0x8, Stacked = 0x10,
+		Centered = 0x20, Connected = 0x40, NeedPen = 0x80, Cylinder = 0x100, MustCluster = 0x200,
+		NoClip = 0x400, ClipStraight = 0x800, Axis = 0x1000, AcumScale = 0x2000, No3D = 0x4000,
+		No3DView = 0x8000, NoCrossTab = 0x10000, Percentage = 0x20000, NoDetect = 0x40000,
+		NoTransparency = 0x80000, OneSeries = 0x100000, AlwaysHorz = 0x200000, ConnectedZAxis = 0x400000,
+		SideBySide = 0x800000, ForcePointLabel = 0x1000000, ForcesZoom = 0x2000000,
+		InfoString = 0x4000000, NoCluster = 0x8000000, XY = 0x10000000, CustomLegend = 0x20000000,
 		UseIniValues = 0x40000000
 	}
 
@@ -295,21 +277,10 @@ namespace DravoTec.WinForms.Internal
 		None = 0, DrawCurve = 0x1, UsePath = 0x2
 	}
 
-	public enum HighlightState
-	{
-		Normal, Highlighted, Dimmed, Always, Never
-	}
-
 	[Flags]
 	public enum HiliteFlags
 	{
 		None = 0, On = 0x1, Off = 0x2, Pushed = 0x4
-	}
-
-	public enum HitType
-	{
-		None, ChartArea, Pane, Axis, AxisSection, CustomGridLine, Point, PointAttribute, Between,
-		LegendItem, DataGridCell, Title, ToolBarBar, ScrollBar, SkinSensitive, Annotation, Other
 	}
 
 	public enum IPaintXMethod
@@ -327,12 +298,6 @@ namespace DravoTec.WinForms.Internal
 	{
 		None = 0, FullLayout = 0x1, NoVisible = 0x2, ClientImage = 0x4, IgnoreBars = 0x8, Print = 0x10,
 		PrintLike = 0x20, BuiltinBorder = 0x40
-	}
-
-	[Flags]
-	public enum LegendBoxStyles
-	{
-		None = 0, ShowMenu = 0x1, NoColor = 0x2, HidePartial = 0x4, RightAlign = 0x8, Wordbreak = 0x10
 	}
 
 	[Flags]
@@ -402,10 +367,11 @@ namespace DravoTec.WinForms.Internal
 	[Flags]
 	public enum PaintBar
 	{
-		None = 0, Fill = 0x1, Background = 0x2, Adornment = 0x4, Back = 0x8, Client = 0x10,
-		Overlay = 0x20, Layout = 0x40, PaintParentFlips = 0x80, NoFocusRect = 0x100,
+		None = 0, Layout = 0x1, Background = 0x2, Adornment = 0x4, Back = 0x8, Client = 0x10,
+		Overlay = 0x20, Fill = 0x40, PaintParentFlips = 0x80, NoFocusRect = 0x100,
 		PaintBackColor = 0x200, Mini = 0x400, MiniAxis = 0x800, Printing = 0x1000,
-		HasDestination = 0x2000, OnlyPlot = 0x4000, SnapDisable = 0x8000, SnapEnable = 0x10000
+		HasDestination = 0x2000, OnlyPlot = 0x4000, SnapDisable = 0x8000, SnapEnable = 0x10000,
+		Clip = 0x20000, DrawItself = 0x40000
 	}
 
 	[Flags]
@@ -418,7 +384,7 @@ namespace DravoTec.WinForms.Internal
 	[Flags]
 	public enum PersFlags
 	{
-		None = 0, Load = 0x1, Save = 0x2, Destructive = 0x4, Merge = 0x8, Compact = 0x10, VBIL = 0x20,
+		None = 0, Load = 0x1, Compact = 0x2, Save = 0x4, Destructive = 0x8, Merge = 0x10, VBIL = 0x20,
 		LoadAssemblies = 0x40, ReferenceOtherAssembly = 0x80, AssemblyCodeBase = 0x100, Popup = 0x200,
 		PropertyCollectionDesigner = 0x400, SerializeVersions = 0x800, Copy = 0x1000, Local = 0x2000,
 		Designer = 0x4000
@@ -434,7 +400,8 @@ namespace DravoTec.WinForms.Internal
 	[Flags]
 	public enum PlotFlags
 	{
-		None = 0, Hidden = 0x1, Collapsed = 0x2, DockLocked = 0x4, PlotAreaOnly = 0x8, RichText = 0x10
+		None = 0, Hidden = 0x1, Collapsed = 0x2, DockLocked = 0x4, PlotAreaOnly = 0x8, RichText = 0x10,
+		VisibleOnce2 = 0x40, VisibleFlags = 0xC0
 	}
 
 	[Flags]
@@ -453,12 +420,6 @@ namespace DravoTec.WinForms.Internal
 	public enum RealTimeFlags
 	{
 		None = 0, AppendToEnd = 0x1, AppendToHead = 0x2, BufferFull = 0x4, FastScroll = 0x8
-	}
-
-	[Flags]
-	public enum RefreshFlags
-	{
-		None = 0, Layout = 0x1, DockChanged = 0x2
 	}
 
 	[Flags]
@@ -557,28 +518,32 @@ namespace DravoTec.WinForms.Internal
 		Classic, Professional
 	}
 
-	public enum CommandId
-	{
-		ContextMenuAxis = 35, MenuGrid = 37, FirstPredefined = 29440, ExportFile = 29441,
-		ExportData = 29442, ExportBitmap = 29443, ExportMetafile = 29444, Print = 29445,
-		PrintDialog = 29446, PrintPreview = 29447, PageSetup = 29448, Options = 29449,
-		AxesOptionsDialog = 29450, LoadPersonalized = 29451, SavePersonalized = 29452,
-		RestoreDefaults = 29453, ToolBar = 29454, MenuBar = 29455, LegendBox = 29456, DataGrid = 29457,
-		EditTitle = 29458, Gallery = 29459, Color = 29460, ColorCombo = 29461, ColorSelector = 29462,
-		PaletteSelector = 29463, TextColor = 29464, Font = 29465, FillModeSolid = 29466, Line = 29467,
-		Show3D = 29468, View3D = 29469, Rotate = 29470, RotateX = 29471, RotateY = 29472,
-		Cluster = 29473, StackedNo = 29474, AxesNone = 29475, PointLabels = 29476, ShowText = 29477,
-		BringSeriesToFront = 29478, SendSeriesToBack = 29479, Zoom = 29480, Zoom100 = 29501,
-		Zoom150 = 29502, Zoom200 = 29503, Zoom400 = 29504, Antialiasing = 29505, Compact = 29506,
-		CompactNone = 29507, CompactDay = 29508, CompactMonth = 29509, CompactQuarter = 29510,
-		CompactYear = 29511, AxisGrid = 29523, AxisInterlaced = 29524, AxisVisible = 29525,
-		AxisShowLabels = 29526, AxisVertical = 29527, Axis2Levels = 29528, AxisXGrid = 29529,
-		AxisXInterlaced = 29530, AxisXVisible = 29531, AxisXShowLabels = 29532, AxisXVertical = 29533,
-		AxisX2Levels = 29534, ToolLeft = 29540
-	}
-
 	public enum PopupMenus
 	{
 		Pane = 34, EditElement = 36
+	}
+
+	[Flags]
+	public enum DataProviderFlags
+	{
+		None = 0, ChangedEvent = 0x1, ColumnNames = 0x2, DelayReadToBind = 0x4, FixedCount = 0x8,
+		ItemPropertiesFixed = 0x10, Observable = 0x20, Repeatable = 0x40, RequiredDataSize = 0x80
+	}
+
+	[Flags]
+	public enum DataSourceStyles
+	{
+		None = 0, DatesAsLabels = 0x1, KeepLabels = 0x2, KeepScale = 0x4, KeepSeriesLegend = 0x8,
+		ReadXValues = 0x10, ReadYFromValues = 0x20, RewindBeforeReading = 0x40, Transpose = 0x80
+	}
+
+	public enum ImageMode
+	{
+		Normal, Disabled, Grayscale, Stretch, Clipped, Tile, Center, Watermark
+	}
+
+	public enum AdornmentElement
+	{
+		Adornment
 	}
 }

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Globalization;
-using System.IO;
 using System.Resources;
 using System.Windows.Forms;
 using DravoTec.WinForms.Internal.Highlight;
@@ -199,6 +198,7 @@ namespace DravoTec.WinForms.Internal
 		void RecalcLayout(bool now);
 		void OnAdornmentDirty(bool layout, bool repaint);
 		void DrawElement(IGraphicsEx gx, AdornmentElement element, ref Rectangle r);
+		void PaintBackground(ref PaintInfo paintInfo, ref Rectangle r, DockBorder border);
 		void SetElementInfo(AdornmentElement element, ElementColor color);
 	}
 
@@ -216,6 +216,7 @@ namespace DravoTec.WinForms.Internal
 		void DrawRectangle(Pen pen, int x, int y, int width, int height);
 		void FillRectangle(Brush brush, Rectangle r);
 		void FillRectangle(Brush brush, int x, int y, int width, int height);
+		void FillRectangles(Brush brush, Rectangle[] rects);
 		void DrawEllipse(Pen pen, int x, int y, int width, int height);
 		void FillEllipse(Brush brush, int x, int y, int width, int height);
 		void FillPie(Brush brush, Rectangle r, double startAngle, double sweepAngle);
@@ -406,6 +407,7 @@ namespace DravoTec.WinForms.Internal
 		ICommandPaint Painter { get; set; }
 		ILinkHost LinkHost { get; }
 		Font Font { get; }
+		Command this[int commandId] { get; }
 		bool IgnoreDirty { get; set; }
 		bool Interactive { get; set; }
 		bool DelayedInit(bool forceLoad);
@@ -604,7 +606,7 @@ namespace DravoTec.WinForms.Internal
 
 	// Licensing
 
-	public interface ILicense
+	internal interface ILicense
 	{
 		string Serial { get; }
 		bool Trial { get; }
@@ -614,7 +616,7 @@ namespace DravoTec.WinForms.Internal
 		string Extra { get; }
 	}
 
-	public interface ILicenseResolver
+	internal interface ILicenseResolver
 	{
 		string GetKey(Type type, string licenseKey, ref LicenseStatus status);
 	}

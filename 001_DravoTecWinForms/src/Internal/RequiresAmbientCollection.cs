@@ -76,6 +76,11 @@ namespace DravoTec.WinForms.Internal
 			}
 		}
 
+		public void Repaint()
+		{
+			Repaint(repaintFlags);
+		}
+
 		public void Repaint(RepaintFlags flags)
 		{
 			if (ambient != null)

@@ -81,7 +81,7 @@ namespace DravoTec.WinForms.Annotation
 				cmdsTmp = commands;
 				commands = toolBar.Commands;
 
-				if( commands != null && ( ( persist.Flags & ObjFlags.Read ) == 0 || commands != cmdsTmp ) )
+				if( commands != null && ( ( persist.Flags & PersFlags.Load ) == 0 || commands != cmdsTmp ) )
 					CreateCommands( );
 
 				InitToolBar( );

@@ -6,8 +6,9 @@ using System.Globalization;
 using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
+using DravoTec.WinForms.Internal;
 
-namespace DravoTec.WinForms.Internal
+namespace DravoTec.WinForms
 {
 	// Shared static helpers of the chart: geometry, colours and pens, dates, the persistence flag
 	// helper and the fill helpers of the dialogs. Some keep their short names (a, b, c, d, e).
@@ -94,14 +95,17 @@ namespace DravoTec.WinForms.Internal
 			return Math.Log(value, logBase);
 		}
 
+		// A depth of at least one pixel, within the drawable range.
 		public static int LimitDepth(int depth)
 		{
-			return Math.Max(1, Math.Min(depth, 500));
+			return Math.Max(1, a(depth));
 		}
 
+		// Where series index of count sits within its depth slot when the series form one
+		// connected surface: spread so the last one reaches the back.
 		public static int GetClusterOffset(int separation, int index, int count)
 		{
-			return separation / 2;
+			return MulDiv(separation, index, count);
 		}
 
 		public static bool IsVertical(DockArea area)
@@ -132,29 +136,35 @@ namespace DravoTec.WinForms.Internal
 		// Takes size from the side(s) of rect whose margin bit (1 << DockArea) is set in what.
 		public static void InflateShrink(ref Rectangle rect, RepaintFlags what, int size)
 		{
-			if (((int)what & (1 << (int)DockArea.Left)) != 0)
-			{
-				rect.X += size;
-				rect.Width -= size;
-			}
-			if (((int)what & (1 << (int)DockArea.Top)) != 0)
-			{
-				rect.Y += size;
-				rect.Height -= size;
-			}
-			if (((int)what & (1 << (int)DockArea.Right)) != 0)
-			{
-				rect.Width -= size;
-			}
-			if (((int)what & (1 << (int)DockArea.Bottom)) != 0)
-			{
-				rect.Height -= size;
-			}
+			a(ref rect, what, new Size(size, size));
 		}
 
 		public static void a(ref Rectangle rect, RepaintFlags what, int size)
 		{
 			InflateShrink(ref rect, what, size);
+		}
+
+		// The same with the width taken from the left or right, the height from the top or bottom.
+		public static void a(ref Rectangle rect, RepaintFlags what, Size size)
+		{
+			if (((int)what & (1 << (int)DockArea.Left)) != 0)
+			{
+				rect.X += size.Width;
+				rect.Width -= size.Width;
+			}
+			if (((int)what & (1 << (int)DockArea.Top)) != 0)
+			{
+				rect.Y += size.Height;
+				rect.Height -= size.Height;
+			}
+			if (((int)what & (1 << (int)DockArea.Right)) != 0)
+			{
+				rect.Width -= size.Width;
+			}
+			if (((int)what & (1 << (int)DockArea.Bottom)) != 0)
+			{
+				rect.Height -= size.Height;
+			}
 		}
 
 		// Places size inside bounds by the two alignments. Vertical (rotated) text runs upwards,
@@ -289,11 +299,12 @@ namespace DravoTec.WinForms.Internal
 			return Color.FromArgb(color.A, c);
 		}
 
-		// Shadow and light tones of a back colour, keeping its alpha.
-		public static void b(Color color, out Color shadow, out Color light)
+		// A back colour as a control can show it (translucent when it is) and a tone that stands
+		// out against it.
+		public static void b(Color color, out Color back, out Color contrast)
 		{
-			shadow = Color.FromArgb(color.A, ControlPaint.Dark(color));
-			light = Color.FromArgb(color.A, ControlPaint.LightLight(color));
+			back = color;
+			contrast = GetContrastColor(BorderEffect.Opposite, color);
 		}
 
 		public static Pen CreatePen(Brush brush)

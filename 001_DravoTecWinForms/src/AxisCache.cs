@@ -1,0 +1,16 @@
+namespace DravoTec.WinForms
+{
+	/// <summary>
+	/// The tick source of an axis (linear/logarithmic, dates, custom steps): it rounds the range,
+	/// rounds the step, formats labels and tells whether it walks data values.
+	/// a(value, format): label text; a(ref min, ref max): rounds the range; a(): whether ticks
+	/// follow data values; a(range, ref step, ref minorStep): rounds the steps.
+	/// </summary>
+	internal interface AxisCache
+	{
+		string a(double value, ValueFormat format);
+		void a(ref double min, ref double max);
+		bool a();
+		void a(double range, ref double step, ref double minorStep);
+	}
+}
