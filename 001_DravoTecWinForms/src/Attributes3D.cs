@@ -15,6 +15,8 @@ namespace DravoTec.WinForms
 		int angleX = 30, angleY = 45, perspective, depth = 100, boxThickness = 8;
 		Shadow shadow = Shadow.None;
 
+		Attributes3D() : this(null) { }
+
 		internal Attributes3D(IAmbient ambient)
 		{
 			this.ambient = ambient;

@@ -258,7 +258,7 @@ namespace DravoTec.WinForms
             if ((skipFlags & FileContents.General) != 0)
             {
                 axisStyles = (AxisStyles)ibase.Serialize("Style", axisStyles, AxisStyles.Default);
-                // Under the Arc flag, each separate boolean property is folded into one bit of the
+                // Under the Compact flag, each separate boolean property is folded into one bit of the
                 // style value in turn, and the result is cast back to AxisStyles.
                 if ((ibase.Flags & PersFlags.Compact) != 0)
                 {
@@ -332,7 +332,7 @@ namespace DravoTec.WinForms
                 ibase.Serialize("ScaleUnit", ref tickOffset, 1d);
                 ibase.Serialize("LabelValue", ref pixelsPerUnit, 1d);
                 ibase.Serialize("PixelsPerUnit", ref logicalOrigin, 0d);
-                // Under the Arc flag, an empty array is placed here before the CustomSteps entry
+                // Under the Compact flag, an empty array is placed here before the CustomSteps entry
                 // is processed when no steps exist and the call is not seeking.
                 if (!seeking && tickPositions == null && (ibase.Flags & PersFlags.Compact) != 0)
                 {

@@ -61,6 +61,8 @@ namespace DravoTec.WinForms
 		IAmbient ambient;
 		ArrayList items = new ArrayList();
 
+		CellAttributesCollection() : this(null) { }
+
 		internal CellAttributesCollection(IAmbient ambient)
 		{
 			this.ambient = ambient;

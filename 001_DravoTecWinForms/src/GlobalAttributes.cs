@@ -415,7 +415,7 @@ namespace DravoTec.WinForms
 
 				case DravoTec.WinForms.Gallery.Lines:
 				case DravoTec.WinForms.Gallery.Step:
-					newType = new Line();
+					newType = new Galleries.Line();
 					break;
 				case DravoTec.WinForms.Gallery.OpenHighLowClose:
 				case DravoTec.WinForms.Gallery.HighLowClose:

@@ -19,6 +19,8 @@ namespace DravoTec.WinForms
 		Control control;
 		bool enabled = true;
 
+		internal HighlightLegendAttributes() : this(null) { }
+
 		internal HighlightLegendAttributes(IHighlightTarget target)
 		{
 			this.target = target;
@@ -142,6 +144,8 @@ namespace DravoTec.WinForms
 	{
 		DataGridHighlightStyle dataCells = DataGridHighlightStyle.Auto;
 		bool immediate;
+
+		HighlightDataGridAttributes() : base(null) { }
 
 		internal HighlightDataGridAttributes(IHighlightTarget target) : base(target) { }
 

@@ -58,6 +58,8 @@ namespace DravoTec.WinForms
 		IAmbient ambient;
 		ArrayList items = new ArrayList();
 
+		LegendItemAttributesCollection() : this(null) { }
+
 		internal LegendItemAttributesCollection(IAmbient ambient)
 		{
 			this.ambient = ambient;

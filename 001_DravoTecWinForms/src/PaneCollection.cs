@@ -8,6 +8,8 @@ namespace DravoTec.WinForms
 	/// </summary>
 	public sealed class PaneCollection : RequiresAmbientCollection, IListPersist
 	{
+		PaneCollection() : this(null) { }
+
 		internal PaneCollection(IAmbient ambient) : base(ambient, true, RepaintFlags.PanesView | RepaintFlags.Update)
 		{
 			Add(new Pane(ambient));
@@ -92,7 +94,7 @@ namespace DravoTec.WinForms
 			if (total == 0)
 				return;
 			int stage = (horizontal ? length : height) - extra;
-			int decMin = extra, decMax = 0;
+			int decMin = 0, decMax = extra;
 			double cumulative = 0;
 			foreach (Pane pane in this)
 			{

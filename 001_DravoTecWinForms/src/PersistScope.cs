@@ -9,16 +9,15 @@ namespace DravoTec.WinForms
 	// reads from it when the file has no element for an object.
 	internal sealed class PersistScope : IPersistBase, IDisposable
 	{
-		private int depth;
 		private PersFlags flags;
 		private int fileContents = -1;
 		private int fileVersion;
 		private CultureInfo culture = CultureInfo.CurrentCulture;
 		private EventHandler createObjectDelegate;
 
-		public PersistScope(int depth)
+		public PersistScope(PersFlags flags)
 		{
-			this.depth = depth;
+			this.flags = flags;
 		}
 
 		public PersFlags Flags { get { return flags; } set { flags = value; } }
@@ -49,20 +48,19 @@ namespace DravoTec.WinForms
 			return obj;
 		}
 
+		// Every element is there, holding defaults only.
 		public bool OpenElement(string name)
 		{
-			depth++;
 			return true;
 		}
 
 		public void CloseElement()
 		{
-			depth--;
 		}
 
+		// Holds nothing to release.
 		public void Dispose()
 		{
-			depth = 0;
 		}
 	}
 }

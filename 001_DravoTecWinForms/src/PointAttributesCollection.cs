@@ -13,6 +13,8 @@ namespace DravoTec.WinForms
 		IAmbient ambient;
 		Hashtable items = new Hashtable();
 
+		PointAttributesCollection() : this(null) { }
+
 		internal PointAttributesCollection(IAmbient ambient)
 		{
 			this.ambient = ambient;

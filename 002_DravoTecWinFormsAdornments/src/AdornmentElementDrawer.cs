@@ -19,7 +19,7 @@ namespace DravoTec.WinForms.Adornments
 			public AdornmentElementDrawer( IResourceSource source )
 			{
 				this.element = (AdornmentElement)source.ReadShort();
-				this.bounds = ImageBorderHost.d( source );
+				this.bounds = ImageBorderHost.ReadRectangle( source );
 			}
 			
 		#endregion

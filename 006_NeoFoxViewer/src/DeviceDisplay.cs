@@ -15,7 +15,7 @@ namespace NeoFoxViewer
         public DeviceInterface Device;
         public ArrayList formDevice = new ArrayList();
         public int DeviceNum;
-        bool DisableRestore;
+        public bool DisableRestore;
         public bool DeviceForFileViewing;
         //--------------------------------------------
         public DeviceDisplay(frmMain frmParent, int devNum, bool disRestore, bool bAutoDetect, bool bForFileViewing)

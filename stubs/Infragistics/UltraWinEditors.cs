@@ -5,6 +5,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinMaskedEdit;
 
@@ -173,8 +174,8 @@ namespace Infragistics.Win.UltraWinEditors
                 if (mask.IndexOf('n') < 0)
                     return;
                 int point = mask.IndexOf('.');
-                int decimals = point < 0 ? 0 : mask.Length - point - 1 - mask.Substring(point + 1).Replace("n", "").Length;
-                int digits = (point < 0 ? mask : mask.Substring(0, point)).Replace("-", "").Replace(",", "").Length;
+                int digits = (point < 0 ? mask : mask.Substring(0, point)).Count(c => c == 'n');
+                int decimals = point < 0 ? 0 : mask.Substring(point + 1).Count(c => c == 'n');
                 decimal largest = (decimal)Math.Pow(10, digits) - (decimal)Math.Pow(10, -decimals);
                 DecimalPlaces = decimals;
                 Maximum = largest;

@@ -200,7 +200,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             foreach (ToolStripItem item in items)
             {
-                if (!fore.IsEmpty)
+                if (!fore.IsEmpty && !(item is ToolStripControlHost))
                     item.ForeColor = fore;
                 ToolStripMenuItem menu = item as ToolStripMenuItem;
                 if (menu == null)

@@ -97,7 +97,7 @@ namespace DravoTec.WinForms.Galleries
 
 		/// <summary>
 		/// One method both saves and loads, because fields go by ref or through returned values.
-		/// With the Style flag each bit is persisted as its own named boolean; otherwise the whole
+		/// With the Compact flag each bit is persisted as its own named boolean; otherwise the whole
 		/// enum goes under "Flags".
 		/// </summary>
 		void IPersistable.Serialize( bool save, IPersistBase iPersist )

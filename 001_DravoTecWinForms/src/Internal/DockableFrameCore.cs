@@ -288,7 +288,7 @@ namespace DravoTec.WinForms.Internal
 								// another. The first one after which m_bCalcDraw is false supplies
 								// the background rectangle from m_rectDraw, unless a
 								// BackgroundEvent border already claimed it.
-								if (db.Visible && db.PaintTest(layoutFlags))
+								if (db.Visible && db.PaintTest((PaintBar)layoutFlags))
 								{
 									db.RecalcLayout(evt);
 									if (!rectangle3 && !evt.m_bCalcDraw)

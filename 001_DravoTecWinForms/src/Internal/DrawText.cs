@@ -30,7 +30,7 @@ namespace DravoTec.WinForms.Internal
 		{
 		}
 
-		// rotateBounds: a rectangle given for a quarter-turned text is laid out turned with it.
+		// rotateBounds: rectangles for a quarter-turned text come transposed.
 		public DrawText(Color color, StringAlignment alignment, StringAlignment lineAlignment, DrawTextStyles styles, int angle, bool rotateBounds)
 		{
 			brush = new SolidBrush(color);
@@ -92,14 +92,22 @@ namespace DravoTec.WinForms.Internal
 			Draw(gx, font, text, r, point.X, point.Y);
 		}
 
+		// Text laid out in r, turned with it. For a quarter-turned text r is the screen
+		// rectangle, or with transposed bounds that rectangle transposed (x and y swapped).
 		public void DrawString(IGraphicsEx gx, Font font, string text, ref Rectangle r)
 		{
 			text = Prepare(text);
-			float cx = r.X + r.Width / 2f;
-			float cy = r.Y + r.Height / 2f;
-			bool quarter = rotateBounds && (angle / 900) % 2 != 0;
-			float w = quarter ? r.Height : r.Width;
-			float h = quarter ? r.Width : r.Height;
+			bool quarter = (angle / 900) % 2 != 0;
+			bool swap = quarter && !rotateBounds;
+			float w = swap ? r.Height : r.Width;
+			float h = swap ? r.Width : r.Height;
+			float cx = r.X + r.Width / 2f, cy = r.Y + r.Height / 2f;
+			if (quarter && rotateBounds)
+			{
+				float t = cx;
+				cx = cy;
+				cy = t;
+			}
 			Draw(gx, font, text, new RectangleF(-w / 2, -h / 2, w, h), cx, cy);
 		}
 

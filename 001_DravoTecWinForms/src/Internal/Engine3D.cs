@@ -45,6 +45,7 @@ namespace DravoTec.WinForms.Internal
 		private readonly bool rotated;
 		private readonly int angleX;
 		private readonly int angleY;
+		private readonly int perspective;
 		private readonly Shadow shadow;
 		private RECT world;
 		private int zMin;
@@ -63,6 +64,7 @@ namespace DravoTec.WinForms.Internal
 				rotated = attributes.Rotated;
 				angleX = attributes.AngleX;
 				angleY = attributes.AngleY;
+				perspective = attributes.Perspective;
 				shadow = attributes.Shadow;
 			}
 		}
@@ -127,13 +129,22 @@ namespace DravoTec.WinForms.Internal
 			offsetY = (view.top + view.bottom) / 2.0 - scale * (top + bottom) / 2;
 		}
 
-		// Turns a point about the centre of the box (rotated view only).
+		// Turns a point about the centre of the box (rotated view only); with perspective (in
+		// percent) far points come closer to the centre, from a viewer 100/perspective box sizes
+		// away.
 		private void Rotate(double x, double y, double z, out double rx, out double ry, out double rz)
 		{
 			x -= (world.left + world.right) / 2.0;
 			y -= (world.top + world.bottom) / 2.0;
 			z -= (zMin + zMax) / 2.0;
 			RotateVector(x, y, z, out rx, out ry, out rz);
+			if (perspective > 0)
+			{
+				double distance = Math.Max(Math.Max(world.Width, world.Height), zMax - zMin) * 100.0 / perspective;
+				double f = distance / Math.Max(distance + rz, 1);
+				rx *= f;
+				ry *= f;
+			}
 		}
 
 		private void RotateVector(double x, double y, double z, out double rx, out double ry, out double rz)

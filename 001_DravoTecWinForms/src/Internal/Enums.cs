@@ -502,7 +502,7 @@ namespace DravoTec.WinForms.Internal
 
 	public enum UIValue
 	{
-		Object, Index, Series, Color, TextColor, BackColor, Link, NavigateUrl, UIClick,
+		Object, Index, Series, Color, TextColor, Link, NavigateUrl, UIClick, BackColor = Color,
 		A_SERIES = Series, BI_POINT = Index, A_LEGENDMARK_COLOR = Color, ObjectColor = Color,
 		TitleColor = TextColor, A_LINK = Link, ObjLink = Link
 	}

@@ -94,7 +94,7 @@ namespace DravoTec.WinForms.Internal
 			graphics.ScaleTransform(sx, sy, order);
 		}
 
-		public void TranslateTransform(int dx, int dy, MatrixOrder order)
+		public void TranslateTransform(float dx, float dy, MatrixOrder order)
 		{
 			graphics.TranslateTransform(dx, dy, order);
 		}
