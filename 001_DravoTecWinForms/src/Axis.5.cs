@@ -84,7 +84,7 @@ namespace DravoTec.WinForms
 		/// Turns a label size into the footprint of the rotated text; an angle of 0 leaves it
 		/// unchanged.
 		/// </summary>
-		private static void RotateSize(bool horizontal, ref Size size, int angle)
+		private void RotateSize(bool horizontal, ref Size size, int angle)
 		{
 			if (angle!=0)
 			{

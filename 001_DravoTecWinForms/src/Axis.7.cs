@@ -281,7 +281,7 @@ namespace DravoTec.WinForms
 			if (axisTitle == null)
 				return;
 
-			axisTitle.Flags &= ~AdornmentFlags.Adorned;
+			axisTitle.Flags &= ~PlotFlags.Adorned;
 
 			if (!IsFarSide(si))
 			{
@@ -292,7 +292,7 @@ namespace DravoTec.WinForms
 				axisTitle.Dock = IsHorizontal(si) ? DockArea.Top : DockArea.Left;
 			}	
 
-			axisTitle.Flags |= AdornmentFlags.Flipped;
+			axisTitle.Flags |= PlotFlags.Flipped;
 		}
 
 		#endregion
@@ -503,7 +503,7 @@ namespace DravoTec.WinForms
 		/// <summary>
 		/// double.MaxValue and double.MinValue act as the unset markers.
 		/// </summary>
-		static bool IsValidValue(double value)
+		bool IsValidValue(double value)
 		{
 			return value != double.MaxValue && value != double.MinValue;
 		}

@@ -25,62 +25,62 @@ namespace DravoTec.WinForms
 		const int TICK_WALL = 4;
 		const double STRETCH = 1.5;
 
-		bool _isYAxis;
-		int _index;
-		AmbientFont _font;
-		Line _line;
-		AxisPosition _axisPos;
-		int _position;
-		bool _axisVisible;
-		RepaintFlags _pendingRepaint;
-		AxisStyles _styles;
-		double _min;
-		double _max;
-		double _minwind;
-		double _maxwind;
-		double _minsc;
-		double _maxsc;
-		double _interval;
-		double _scaleOrigin;
-		double _logBase;
-		AxisCache _cache;
-		double _phase;
-		double _delta;
-		double _alphaInc;
-		double[] _ticks;
-		int _tick;
-		int _scrollPos;
-		EmbeddedScrollBar _esb;
-		bool _firstPaint;
-		double _bandCoord;
-		ValueFormat _labelFormat;
-		ValueFormat _dataFormat;
-		double _labelInterval;
-		double _labelPhase;
-		int _labelStep;
-		short _labelAngle;
-		double _labelMinGap;
-		int _minTickGap;
-		StringTrimming _trim;
-		Title _title;
-		ILabelCollection _labels;
-		ILabelCollection _numLabels;
-		AxisSectionCollection _sections;
-		CustomGridLineCollection _gridLines;
+		bool isYAxis;
+		int axisIndex;
+		AmbientFont ambientFont;
+		Line tickLine;
+		AxisPosition axisPosition;
+		int groupIndex;
+		bool isLayoutValid;
+		RepaintFlags repaintFlags;
+		AxisStyles axisStyles;
+		double valueRange;
+		double scaleOrigin;
+		double minimumValue;
+		double maximumValue;
+		double visibleMinimum;
+		double visibleMaximum;
+		double stepBase;
+		double logicalOrigin;
+		double stepSize;
+		AxisCache layoutCache;
+		double tickOffset;
+		double minimumStep;
+		double zoomStart;
+		double[] tickPositions;
+		int scrollMode;
+		int scrollBarPosition;
+		EmbeddedScrollBar scrollBar;
+		bool isScrollEnabled;
+		double labelOffset;
+		ValueFormat valueFormat;
+		ValueFormat labelFormat;
+		double pixelsPerUnit;
+		double tickSpacing;
+		int lastWidth;
+		short angleDegrees;
+		double labelSpacing;
+		int maxLabelLines;
+		StringTrimming labelTrimming;
+		Title axisTitle;
+		ILabelCollection majorLabels;
+		ILabelCollection customLabels;
+		AxisSectionCollection sections;
+		CustomGridLineCollection customGridLines;
 
-		int _outer, _inner;
-		Rectangle _paintRect;
-		bool _over;
-		double _context;
+		int leftPadding, rightPadding;
+		Rectangle paintBounds;
+		bool isMouseTracking;
+		double contextValue;
 		#endregion
 
 		#region Metodi privati
 
-		double GetMinimumStep(ScaleInfoBase scaleInfo, double min, int l)
+		double ComputeScaledValue(ScaleInfoBase scaleInfo, double min, int l)
 		{
 			if (this.c(scaleInfo))
 			{
-				double pix = scaleInfo.LogicalToPhysical(this._scaleOrigin);
+				double pix = scaleInfo.LogicalToPhysical(this.logicalOrigin);
 				double value = l / pix;
 
 				if (value < min)
@@ -92,18 +92,18 @@ namespace DravoTec.WinForms
 			return min;
 		}
 
-		int GetVisibleCount(ScaleInfoBase scaleInfo, int l, double max)
+		int ComputeMaxLabelCount(ScaleInfoBase scaleInfo, int l, double max)
 		{
 			int i = 0;
 
 			if (this.c(scaleInfo))
 			{
-				double delta = Math.Abs(this.e(this._maxwind) - this.e(this._minwind));
+				double delta = Math.Abs(this.e(this.maximumValue) - this.e(this.minimumValue));
 
 				// A zero step would divide by zero, so the count stays 0.
 				if (max != 0)
 				{
-					double pix = scaleInfo.LogicalToPhysical(this._scaleOrigin);
+					double pix = scaleInfo.LogicalToPhysical(this.logicalOrigin);
 					// Counts how many steps of size max are still needed to cover the span, less
 					// the room taken by l pixels; negative results are clamped to zero.
 					i = (int)GeometryHelper.CeilingWithTolerance((delta - l / pix) / max);
@@ -114,7 +114,7 @@ namespace DravoTec.WinForms
 			return i;
 		}
 
-		bool UsesEmbeddedScrollBar(ScaleInfoBase scaleInfo)
+		bool ShouldShowScrollBar(ScaleInfoBase scaleInfo)
 		{
 			if (scaleInfo.IsPrinting)
 			{
@@ -126,17 +126,17 @@ namespace DravoTec.WinForms
 				return false;
 			}
 
-			// A zero _tick means there is nothing to scroll, so no bar is used.
-			return this._tick != 0;
+			// A zero scrollMode means there is nothing to scroll, so no bar is used.
+			return this.scrollMode != 0;
 		}
 
-		void InitScrollBar(ScaleInfoBase scaleInfo, int phase)
+		void UpdateScrollBar(ScaleInfoBase scaleInfo, int phase)
 		{
 			EmbeddedScrollBar.Flags flags;
 
-			if (this._esb == null)
+			if (this.scrollBar == null)
 			{
-				this._esb = new EmbeddedScrollBar(this);
+				this.scrollBar = new EmbeddedScrollBar(this);
 			}
 
 			flags = EmbeddedScrollBar.Flags.DrawBox;
@@ -146,13 +146,13 @@ namespace DravoTec.WinForms
 				flags |= EmbeddedScrollBar.Flags.Horz;
 			}
 
-			this._esb.Position = this._scrollPos;
+			this.scrollBar.Position = this.scrollBarPosition;
 			// The second argument is the share of the window that the scaled range covers, used by
 			// the bar as its proportion.
-			this._esb.Initialize(phase, (this._maxsc - this._minsc) / (this._maxwind - this._minwind), this._tick, flags);
+			this.scrollBar.Initialize(phase, (this.visibleMaximum - this.visibleMinimum) / (this.maximumValue - this.minimumValue), this.scrollMode, flags);
 		}
 
-		void PaintScrollBar(SeriesMarkPainter w, Rectangle rect, ref AxisPaintInfo pi)
+		void PaintEmbeddedScrollBar(SeriesMarkPainter w, Rectangle rect, ref AxisPaintInfo pi)
 		{
 			ScaleInfoBase scaleInfo;
 
@@ -168,13 +168,13 @@ namespace DravoTec.WinForms
 			// margins.
 			if (scaleInfo.m_bHorizontal)
 			{
-				rect.X += this._outer;
-				rect.Width -= this._outer + this._inner;
+				rect.X += this.leftPadding;
+				rect.Width -= this.leftPadding + this.rightPadding;
 			}
 			else
 			{
-				rect.Y += this._inner;
-				rect.Height -= this._outer + this._inner;
+				rect.Y += this.rightPadding;
+				rect.Height -= this.leftPadding + this.rightPadding;
 			}
 
 			iLine = pi.xyAxis;
@@ -236,19 +236,19 @@ namespace DravoTec.WinForms
 				backColor = ((IAmbientDisplay)this.Ambient).GetElementColor(ElementColor.Background);
 			}
 
-			if (this._line != null)
+			if (this.tickLine != null)
 			{
-				color = this._line.Color;
+				color = this.tickLine.Color;
 			}
 			else
 			{
 				color = ((IAmbientDisplay)this.Ambient).GetElementColor(ElementColor.Scrollbar);
 			}
 
-			this._esb.Paint(w.m_gx, backColor, color, ref rect1);
+			this.scrollBar.Paint(w.m_gx, backColor, color, ref rect1);
 		}
 
-		Size MeasureLargestDate(IGraphicsEx qgr, Font pLogFont, ValueFormat vf)
+		Size MeasureLabels(IGraphicsEx qgr, Font pLogFont, ValueFormat vf)
 		{
 			Size size;
 			Size sizeTest;
@@ -349,9 +349,9 @@ namespace DravoTec.WinForms
 			return labs;
 		}
 
-		void SnapScaleToStep()
+		void CalculateVisibleRange()
 		{
-			double step = Math.Abs(this._delta);
+			double step = Math.Abs(this.minimumStep);
 
 			// A zero step would divide by zero below, so the scale is left as it is.
 			if (step == 0)
@@ -361,25 +361,25 @@ namespace DravoTec.WinForms
 
 			// On a log scale the ends snap to whole exponents, clamped to the visible window
 			// mapped by e.
-			if (this._logBase != 0)
+			if (this.stepSize != 0)
 			{
-				this._minsc = Math.Max(this.e(this._minwind), Math.Floor(this._minsc));
-				this._maxsc = Math.Min(this.e(this._maxwind), Math.Ceiling(this._maxsc));
+				this.visibleMinimum = Math.Max(this.e(this.minimumValue), Math.Floor(this.visibleMinimum));
+				this.visibleMaximum = Math.Min(this.e(this.maximumValue), Math.Ceiling(this.visibleMaximum));
 				return;
 			}
 
 			// The window may run from high to low; the floor and ceiling swap so the snapped range
 			// still grows outward from the data. Example: window starting at 0, step 10, range
 			// 3..27 gives 0..30.
-			if (this._minwind < this._maxwind)
+			if (this.minimumValue < this.maximumValue)
 			{
-				this._minsc = this._minwind + GeometryHelper.FloorWithTolerance((this._minsc - this._minwind) / step) * step;
-				this._maxsc = this._minwind + GeometryHelper.CeilingWithTolerance((this._maxsc - this._minwind) / step) * step;
+				this.visibleMinimum = this.minimumValue + GeometryHelper.FloorWithTolerance((this.visibleMinimum - this.minimumValue) / step) * step;
+				this.visibleMaximum = this.minimumValue + GeometryHelper.CeilingWithTolerance((this.visibleMaximum - this.minimumValue) / step) * step;
 			}
 			else
 			{
-				this._minsc = this._minwind + GeometryHelper.CeilingWithTolerance((this._minsc - this._minwind) / step) * step;
-				this._maxsc = this._minwind + GeometryHelper.FloorWithTolerance((this._maxsc - this._minwind) / step) * step;
+				this.visibleMinimum = this.minimumValue + GeometryHelper.CeilingWithTolerance((this.visibleMinimum - this.minimumValue) / step) * step;
+				this.visibleMaximum = this.minimumValue + GeometryHelper.FloorWithTolerance((this.visibleMaximum - this.minimumValue) / step) * step;
 			}
 		}
 
@@ -392,7 +392,7 @@ namespace DravoTec.WinForms
 		void IUIObjPaint.GetPaintLocation(out object uiObj, out Rectangle rc)
 		{
 			uiObj = ((IContainerX)this.Ambient).Window;
-			rc = this._paintRect;
+			rc = this.paintBounds;
 		}
 
 		#endregion
@@ -401,12 +401,12 @@ namespace DravoTec.WinForms
 
 		HitType IHitTestElement.HitType
 		{
-			get { return this._over ? HitType.ScrollBar : HitType.Axis; }
+			get { return this.isMouseTracking ? HitType.ScrollBar : HitType.Axis; }
 		}
 
 		object IHitTestElement.ContextData
 		{
-			get { return this._context; }
+			get { return this.contextValue; }
 		}
 
 		#endregion
@@ -422,15 +422,15 @@ namespace DravoTec.WinForms
 
 			Ambient.GetCommand(CommandId.AxisGrid).Checked = this.Grids.Major.Visible;
 			Ambient.GetCommand(CommandId.Axis2Levels).Checked = this.a(AxisStyles.Show2Levels);
-			Ambient.GetCommand(CommandId.AxisVertical).Checked = (this._labelAngle == 90);
+			Ambient.GetCommand(CommandId.AxisVertical).Checked = (this.angleDegrees == 90);
 			Ambient.GetCommand(CommandId.AxisInterlaced).Checked = this.Grids.Interlaced;
 
-			Ambient.GetCommand(CommandId.EditTitle).Enabled = (this._title == null) ? true : !this._title.RichText;
+			Ambient.GetCommand(CommandId.EditTitle).Enabled = (this.axisTitle == null) ? true : !this.axisTitle.RichText;
 
 			commandMenu = Ambient.GetCommand(CommandId.ContextMenuAxis);
 			idx = commandMenu.SubCommands.IndexOf((int)CommandId.Compact);
 
-			isDate = this.h() && this._labelFormat.IsDate;
+			isDate = this.h() && this.valueFormat.IsDate;
 
 			// Edits to the menu structure are made with dirty tracking turned off, and the
 			// previous setting is put back afterwards.
@@ -498,7 +498,7 @@ namespace DravoTec.WinForms
 			case CommandId.CompactMonth:
 			case CommandId.CompactQuarter:
 			case CommandId.CompactYear:
-				if (this.h() && this._labelFormat.IsDate)
+				if (this.h() && this.valueFormat.IsDate)
 				{
 					// Compact commands are passed on to further handlers only when the labels are
 					// dates.
@@ -537,26 +537,26 @@ namespace DravoTec.WinForms
 				{
 					// The name is invariant-culture text: 'Y',pane,index for Y axes and 'X',index
 					// otherwise.
-					return string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", 'Y', pAY.Pane.Index, this._index);
+					return string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", 'Y', pAY.Pane.Index, this.axisIndex);
 				}
 
-				return string.Format(CultureInfo.InvariantCulture, "{0},{1}", 'X', this._index);
+				return string.Format(CultureInfo.InvariantCulture, "{0},{1}", 'X', this.axisIndex);
 
 			case UIString.ObjHelp:
-				if (!double.IsNaN(this._context) && HasLegends)
+				if (!double.IsNaN(this.contextValue) && HasLegends)
 				{
 					// Rounds the hovered value to the nearest label slot. Example: context 3.6,
 					// window start 0, interval 1 gives slot 4.
-					int pos = (int)GeometryHelper.FloorWithTolerance((this._context - this._minwind) / this._labelInterval + 0.5);
-					return this._numLabels[pos];
+					int pos = (int)GeometryHelper.FloorWithTolerance((this.contextValue - this.minimumValue) / this.pixelsPerUnit + 0.5);
+					return this.customLabels[pos];
 				}
 
-				if (this._title != null)
+				if (this.axisTitle != null)
 				{
-					return this._title.Text;
+					return this.axisTitle.Text;
 				}
 
-				return ((IAmbient)Ambient).GetStringFromTable(this._isYAxis ? "YAxis" : "XAxis");
+				return ((IAmbient)Ambient).GetStringFromTable(this.isYAxis ? "YAxis" : "XAxis");
 			}
 
 			return null;
@@ -568,23 +568,23 @@ namespace DravoTec.WinForms
 
 		bool IUIObject.MouseTrack(int x, int y)
 		{
-			return(this._over);
+			return(this.isMouseTracking);
 		}
 
 		UITrackDirection IUIObjectTrack.BeginMouseTrack(int x, int y)
 		{
-			return(this._esb.BeginTrack(x, y));
+			return(this.scrollBar.BeginTrack(x, y));
 		}
 
 		void IUIObjectTrack.MouseTracking(int x, int y)
 		{
-			this._esb.Track(x, y);
+			this.scrollBar.Track(x, y);
 		}
 
 		void IUIObjectTrack.EndMouseTrack(int x, int y)
 		{
-			this._esb.EndTrack();
-			this._over = false;
+			this.scrollBar.EndTrack();
+			this.isMouseTracking = false;
 		}
 
 		#endregion
@@ -601,7 +601,7 @@ namespace DravoTec.WinForms
 			int index;
 
 			// While the pointer is over the scroll bar, nothing is highlighted.
-			if (this._over)
+			if (this.isMouseTracking)
 			{
 				return false;
 			}
@@ -624,7 +624,7 @@ namespace DravoTec.WinForms
 			if (!this.a(Ambient.ScaleInfo.m_bUseXData))
 			{
 				e.Resolver = new AxisValueResolver(ownerChart, this, pos,
-					((this._styles & AxisStyles.HighlightValues) != 0) ? HighlightCondition.Value : HighlightCondition.None, true);
+					((this.axisStyles & AxisStyles.HighlightValues) != 0) ? HighlightCondition.Value : HighlightCondition.None, true);
 				e.Mode |= HighlightModes.Immediate;
 				return true;
 			}

@@ -80,6 +80,12 @@ namespace DravoTec.WinForms
 			}
 		}
 
+		// The text colour is the value an axis and its sections give the command UI.
+		public object GetValue(UIValue what)
+		{
+			return what == UIValue.TextColor ? (object)TextColor : null;
+		}
+
 		protected void a(object sender, CommandsEventArgs e)
 		{
 			OnCommand(sender, e);

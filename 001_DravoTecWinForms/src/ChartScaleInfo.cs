@@ -16,7 +16,7 @@ using DravoTec.WinForms.Internal;
 
 namespace DravoTec.WinForms
 {
-	internal sealed class ChartScaleInfo: ScaleInfoBase
+	internal sealed partial class ChartScaleInfo: ScaleInfoBase
 	{
 		/// <summary>
 		/// The four per-side margin bits: any of them set makes ComputeChartRect and GetPlotMargins
@@ -873,7 +873,7 @@ namespace DravoTec.WinForms
 
 		#region << overridden methods >>
 
-		public override bool IsXYChart()
+		public bool IsXYChart()
 		{
 			// A forced data-driven style or missing X values always mean not XY; otherwise the
 			// gallery's XY property decides.

@@ -210,6 +210,8 @@ namespace DravoTec.WinForms
 
 			public int IndexOf(int id) { return ids.IndexOf(id); }
 
+			public bool Contains(int id) { return ids.Contains(id); }
+
 			public int SelectedIndex
 			{
 				get { return selectedIndex; }

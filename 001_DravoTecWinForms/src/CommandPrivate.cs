@@ -29,9 +29,9 @@ namespace DravoTec.WinForms
 
 			// In a virtual list, nID is a position within the parent command rather than a command
 			// index, so the parent command is drawn and clicked.
-			if ((context.styleGroup & CommandStyles.VirtualList) != 0) {
+			if ((context.Style & CommandStyles.VirtualList) != 0) {
 				this.nID = nID;
-				this.cmd = context.parent;
+				this.cmd = context.Command;
 				return;
 				}
 
@@ -49,7 +49,7 @@ namespace DravoTec.WinForms
 			// Sub-commands turn this item into a submenu, built recursively with the same
 			// handlers.
 			if (scl != null && scl.Count != 0)
-				BuildMenuItems(commands, this.cmd, this, context.onClick, context.checkItem, context.dynamicMenu, context.uiObject);
+				BuildMenuItems(commands, this.cmd, this, context.ClickHandler, context.IsExternalHandler, context.ItemHandler, context.UIObject);
 			}
 
 		internal static void  BuildMenuItems(ICommandCollection commands, ICommand cmd, Menu parent, CommandEventHandler onClick, bool bCheckItem, CommandEventHandler dynamicMenu, IUIObject uiObject) {
@@ -58,18 +58,18 @@ namespace DravoTec.WinForms
 			Int32 nSize = 0;
 
 			int cWi, cHt;
-			ISubCommandList	scl			= menu.parent.SubCommands;
+			ISubCommandList	scl			= menu.Command.SubCommands;
 			Int32			cCmd		= scl.Count;
 
-			bool fTransposed = (menu.styleGroup & CommandStyles.Transposed) != 0;
+			bool fTransposed = (menu.Style & CommandStyles.Transposed) != 0;
 			bool fGrid;
 
-			if ((menu.styleGroup & CommandStyles.PreferImage) == 0)
+			if ((menu.Style & CommandStyles.PreferImage) == 0)
 				{ fGrid = false; cWi = cCmd; cHt = 1; }
 			else
 				{
 				/////////////////////
-				CommandsEventArgs commmandsEventArgs = new CommandsEventArgs(menu.parent.ID, -1);
+				CommandsEventArgs commmandsEventArgs = new CommandsEventArgs(menu.Command.ID, -1);
 				commmandsEventArgs.nNotify = CommandEventNotify.Size;
 
 				if (dynamicMenu != null)
@@ -100,7 +100,7 @@ namespace DravoTec.WinForms
 
 				Command	cmdItem;
 				Int32	nCmd;
-				if (nCmdID == -1 || (menu.styleGroup & CommandStyles.VirtualList) != 0) {
+				if (nCmdID == -1 || (menu.Style & CommandStyles.VirtualList) != 0) {
 					cmdItem = null;
 					nCmd = nCmdID;
 					}
@@ -138,20 +138,20 @@ namespace DravoTec.WinForms
 			}
 
 		protected override void  OnDrawItem(DrawItemEventArgs e) {
-			CommandPaintFlags flags = context.paintFlags;
+			CommandPaintFlags flags = context.PaintFlags;
 
 			if (nSize != 0)
 				flags |= CommandPaintFlags.IndentText;
 
-			context.commands.Painter.OnDrawItem(context.commands, AxisFormatHelper.CreateDrawItemArgs(e, null, nID), flags, cmd, nID);
+			context.Commands.Painter.OnDrawItem(context.Commands, AxisFormatHelper.CreateDrawItemArgs(e, null, nID), flags, cmd, nID);
 			}
 
 		private void CommandQuery(out ICommand cmd, out int nID) {
 			// For smart contexts, measurement uses the parent command and its virtual ID instead
 			// of this item's own values.
-			if (context.smart) {
-				cmd			= context.parent;
-				nID			= context.virtualID;
+			if (context.IsOwnerDraw) {
+				cmd			= context.Command;
+				nID			= context.CommandId;
 				return;
 				}
 			cmd			= this.cmd;
@@ -164,12 +164,12 @@ namespace DravoTec.WinForms
 			CommandQuery(out cmd, out nID);
 
 			MeasureItemCmdEventArgs me = AxisFormatHelper.CreateMeasureItemArgs(e, null, nID, e.Index);
-			CommandPaintFlags flags = context.paintFlags;
+			CommandPaintFlags flags = context.PaintFlags;
 
 			if (nSize != 0) 
 				flags |= CommandPaintFlags.IndentText;
 
-			context.commands.Painter.OnMeasureItem(context.commands, me, flags, cmd, nID);
+			context.Commands.Painter.OnMeasureItem(context.Commands, me, flags, cmd, nID);
 			e.ItemWidth = me.ItemWidth;
 			e.ItemHeight = me.ItemHeight;
 			}
@@ -182,22 +182,22 @@ namespace DravoTec.WinForms
 			virtualIndex = this.nID;
 			// Virtual-list positions are passed as negative values so the receiver can tell them
 			// apart from command indexes.
-			if ((context.styleGroup & CommandStyles.VirtualList) != 0)
+			if ((context.Style & CommandStyles.VirtualList) != 0)
 				virtualIndex = -this.nID;
 
 			// Without a click handler, the command is pushed straight to the command collection.
-			if (context.onClick == null) {
-				context.commands.PushCommand(null, virtualIndex, cmd, true, context.uiObject);
+			if (context.ClickHandler == null) {
+				context.Commands.PushCommand(null, virtualIndex, cmd, true, context.UIObject);
 				return;
 				}
 
-			if (!context.checkItem) {
+			if (!context.IsExternalHandler) {
 				commandsEventArgs = new CommandsEventArgs(null, cmd.ID, this.nID, -1, -1);
 				sender = null;
 				}
 			else {
 				int nPushIndex;
-				int nPushID = context.commands.ProcessPush(this, virtualIndex, cmd, out nPushIndex);
+				int nPushID = context.Commands.ProcessPush(this, virtualIndex, cmd, out nPushIndex);
 				ISubCommandList scl = cmd.SubCommands;
 				if (scl != null && scl.Count != 0)
 					commandsEventArgs = new CommandsEventArgs(cmd.ID, nPushID);
@@ -207,8 +207,8 @@ namespace DravoTec.WinForms
 				sender = GetContextMenu().SourceControl;
 				}
 
-			commandsEventArgs.uiObject = context.uiObject;
-			context.onClick(sender, commandsEventArgs);
+			commandsEventArgs.uiObject = context.UIObject;
+			context.ClickHandler(sender, commandsEventArgs);
 			}
 		}
 

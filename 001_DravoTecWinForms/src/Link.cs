@@ -8,7 +8,7 @@ namespace DravoTec.WinForms
 	/// when the element is clicked, or a post back to the program that handles the click.
 	/// </summary>
 	[TypeConverter(typeof(ExpandableObjectConverter))]
-	public sealed class Link : IPersistable
+	public sealed class Link : IPersistable, ILink
 	{
 		string url;
 		bool postBack;

@@ -29,8 +29,8 @@ namespace DravoTec.WinForms
 				if (autoMin)
 					min = 0;
 				else
-					min = Math.Pow(logBase, GeometryHelper.FloorWithTolerance(axis.LogValue(min)));
-				max = Math.Pow(logBase, GeometryHelper.CeilingWithTolerance(axis.LogValue(max)));
+					min = Math.Pow(logBase, GeometryHelper.FloorWithTolerance(axis.ToLogScale(min)));
+				max = Math.Pow(logBase, GeometryHelper.CeilingWithTolerance(axis.ToLogScale(max)));
 				return;
 			}
 			if (autoMin)

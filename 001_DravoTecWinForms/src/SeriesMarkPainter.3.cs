@@ -21,7 +21,7 @@ namespace DravoTec.WinForms {
 			int nThisCluster=m_currentSeries;
 			// Clipping flags and the hidden-point countdown carry over only within one series.
 			if (m_currentSeries!=m_previousSeries){
-				int nRadarIndex=m_axisY.Pane.Index;
+				int nRadarIndex=m_axisY.GetPane().Index;
 				m_clippedFlags=Outside.None;
 				m_clippedFlagsLast=Outside.None;
 				m_hiddenCount=0;

@@ -219,7 +219,7 @@ namespace DravoTec.WinForms{
 			else
 				m_scaleInfo.m_zMax=0;
 			// Refreshes m_minY and m_maxY, which ComputeMarkerValue clamps to.
-			m_axisY.GetVisibleRange(out m_minY,out m_maxY,true);
+			m_axisY.GetRange(out m_minY,out m_maxY,true);
 			return yThickness;
 		}
 		/// <summary>
@@ -234,7 +234,7 @@ namespace DravoTec.WinForms{
 				return;
 			paneStates[previousPane].side=this.m_nSide;
 			paneStates[previousPane].cluster=this.m_nCluster;
-			int panesIndex=m_axisY.Pane.Index;
+			int panesIndex=m_axisY.GetPane().Index;
 			if(panesIndex==previousPane)
 				return;
 			m_dAcumMax=m_dAcumMin=0; 
@@ -252,8 +252,8 @@ namespace DravoTec.WinForms{
 			info = new PercLabelInfo();
 			info.m_sb = new StringBuilder(128);
 			// Decimals come from the Y scale: 2 gives "f2", so 0.1234 prints as 12.34.
-			info.m_sFormat = "f" + m_axisY.GetValueScale().Decimals;
-			info.m_pLabel = m_axisX.GetLabels(); 
+			info.m_sFormat = "f" + m_axisY.GetActiveFormat().Decimals;
+			info.m_pLabel = m_axisX.GetActiveLabels(); 
 			info.m_nLabelCount = info.m_pLabel.Count; 
 			// Point labels are applied before their visibility is read.
 			this.ApplyPointLabels(true); 
@@ -276,7 +276,7 @@ namespace DravoTec.WinForms{
 			else if(m_scaleInfo.m_data.X.HasData && this.m_scaleInfo.m_data.X.Shared) { 
 				// With shared X values, the widest X-axis label is added so the category prefix
 				// fits.
-				FormatSize = m_axisX.MeasureMaxLabel(m_gx,m_labelFont,true);
+				FormatSize = m_axisX.MeasureRange(m_gx,m_labelFont,true);
 			}
 			info.m_szSizeLabel.Width += FormatSize.Width;
 		}
@@ -297,7 +297,7 @@ namespace DravoTec.WinForms{
 				if(info.m_nLabelCount>0)
 					sb.Append(info.m_pLabel[point]);
 				else if(m_scaleInfo.m_data.X.HasData && m_scaleInfo.m_data.X.Shared)
-					sb.Append(m_axisX.GetValueScale().FormatNumber(m_scaleInfo.m_data.X[point]));
+					sb.Append(m_axisX.GetActiveFormat().FormatNumber(m_scaleInfo.m_data.X[point]));
 			}
 			if(m_attributesThis.pointLabels.visible){
 				if(sb.Length>0)

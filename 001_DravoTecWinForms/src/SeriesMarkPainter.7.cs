@@ -13,8 +13,8 @@ namespace DravoTec.WinForms
 		{
 			if(m_bAxis)
 			{
-				m_axisY.GetMinMax(out m_minY, out m_maxY, true);
-				m_axisX.GetMinMax(out m_minX, out m_maxX, true);
+				m_axisY.GetRange(out m_minY, out m_maxY, true);
+				m_axisX.GetRange(out m_minX, out m_maxX, true);
 				if((m_axisY.Style & AxisStyles.BreakZero) != 0)
 				{
 					// With BreakZero, the baseline is zero when the Y range spans it; otherwise it
@@ -282,7 +282,7 @@ namespace DravoTec.WinForms
 			// fill property.
 			if(!bLoadedRect || (yn & masked) != 0)
 			{
-				Rectangle rc = m_scaleInfo.m_paneInfo != null ? m_scaleInfo.m_paneInfo[m_axisY.Pane.Index].bounds : m_rcChart;
+				Rectangle rc = m_scaleInfo.m_paneInfo != null ? m_scaleInfo.m_paneInfo[m_axisY.GetPane().Index].bounds : m_rcChart;
 				this.ApplyFill(ref rc, true);
 			}
 			maskAxis = MultiFlag.BorderWidth | MultiFlag.BorderStyle | MultiFlag.BorderColor | MultiFlag.BorderEffect | MultiFlag.Color | MultiFlag.LineCap;

@@ -100,7 +100,7 @@ namespace DravoTec.WinForms {
 		/// </summary>
 		public void FillAxisBar(Brush brush, Color color, double from, double to, Axis axis) {
 			double l_min, l_max;
-			axis.GetScaleLimits(out l_min, out l_max, true);
+			axis.GetRange(out l_min, out l_max, true);
 			from = AxisFormatHelper.ClampValue(from, l_min, l_max);
 			to = AxisFormatHelper.ClampValue(to, l_min, l_max);
 			// After clamping to the scale limits, a band that is empty or lies wholly out of range

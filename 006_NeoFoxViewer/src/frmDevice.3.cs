@@ -7,7 +7,6 @@ using Infragistics.Win.UltraWinDock;
 using DravoTec.WinForms;
 using DravoTec.WinForms.Adornments;
 using DravoTec.WinForms.Annotation;
-using DravoTec.WinForms.Data;
 using Dundas.Gauges.WinControl;
 using System.Xml.XPath;
 using System.Xml.Xsl;

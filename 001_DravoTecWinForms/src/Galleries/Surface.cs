@@ -451,7 +451,7 @@ namespace DravoTec.WinForms.Galleries
 		{
 			Axis l_axis = m_ambient.GlobalAttributes.axisY;
 			double l_min, l_max;
-			l_axis.GetMinMax(out l_min, out l_max, true);
+			l_axis.GetRange(out l_min, out l_max, true);
 			// Get the step
 			double l_step = GetAxisCurrentStepAbs(l_axis, l_min, l_max);
 			double l_delta = (l_axis.Max - l_axis.Min);
@@ -524,7 +524,7 @@ namespace DravoTec.WinForms.Galleries
 			A_5 = A_0.m_currentSeries;
 			Axis l_axis = A_0.m_axisY;
 			double l_step = GetAxisCurrentStepAbs(l_axis, A_0.m_minY, A_0.m_maxY);
-			ValueFormat l_label_format = l_axis.GetValueFormat();
+			ValueFormat l_label_format = l_axis.GetActiveFormat();
 			System.Text.StringBuilder l_sb = new System.Text.StringBuilder();
 			int l_maxWidthMin = Math.Max(
 				l_label_format.FormatNumber(l_axis.Max).Length,
@@ -556,7 +556,7 @@ namespace DravoTec.WinForms.Galleries
 			A_3 = Size.Empty;
 
 			Axis l_axis = m_ambient.GlobalAttributes.axisY;
-			ValueFormat l_label_format = l_axis.GetValueFormat();
+			ValueFormat l_label_format = l_axis.GetActiveFormat();
 			int l_maxWidthMin = Math.Max(
 				l_label_format.FormatNumber(l_axis.Max).Length,
 				l_label_format.FormatNumber(l_axis.Min).Length);

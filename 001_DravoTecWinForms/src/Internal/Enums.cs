@@ -180,7 +180,7 @@ namespace DravoTec.WinForms.Internal
 	[Flags]
 	public enum DrawItemCmdState
 	{
-		Default = 0x1, Selected = 0x2, Disabled = 0x4, Toolbar = 0x8, ComboBoxEdit = 0x10
+		Default = 0, Selected = 0x1, Disabled = 0x2, Toolbar = 0x4, ComboBoxEdit = 0x8
 	}
 
 	[Flags]
@@ -401,7 +401,7 @@ namespace DravoTec.WinForms.Internal
 	public enum PlotFlags
 	{
 		None = 0, Hidden = 0x1, Collapsed = 0x2, DockLocked = 0x4, PlotAreaOnly = 0x8, RichText = 0x10,
-		VisibleOnce2 = 0x40, VisibleFlags = 0xC0
+		VisibleOnce2 = 0x40, VisibleFlags = 0xC0, Adorned = 0x100, Flipped = 0x200
 	}
 
 	[Flags]
@@ -491,8 +491,9 @@ namespace DravoTec.WinForms.Internal
 
 	public enum UIString
 	{
-		Name, Label, Description, ElementName, EnumName, HelpHint, ID, ObjHelp, ObjName, ObjectId,
-		ObjectLink, Tag, Tip, Title, Xml
+		Name, Label, Tip, ObjName = Name, Xml = Name, Tag = Name, ObjectLink = Name, ObjectId = Name,
+		ElementName = Name, HelpHint = Name, ID = Label, EnumName = Label, Description = Label,
+		Title = Tip, ObjHelp = Tip
 	}
 
 	public enum UITrackDirection

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Globalization;
+using System.IO;
 using System.Resources;
 using System.Windows.Forms;
 using DravoTec.WinForms.Internal.Highlight;
@@ -143,6 +144,28 @@ namespace DravoTec.WinForms.Internal
 		object Window { get; }
 		string[] PaletteNames { get; }
 		bool ValidateSeriesGallery { get; }
+		CommandCollection Commands { get; }
+		Rectangle PlotArea { get; }
+		void AddBar(IDockableBar bar, bool designMode);
+		void RemoveBar(IDockableBar bar);
+		Color[] GetPaletteColors();
+		Font DefaultFont();
+		Graphics CreateGraphics();
+		void Invalidate(Rectangle r);
+		IPersistBase CreateBinaryWriter(Stream stream);
+		IPersistBase CreateBinaryReader(Stream stream);
+		void NavigateToHyperlink(ILink link, bool hover);
+		bool SolveAttach(AttachOperation operation, ref int x, ref int y, ref double dx, ref double dy);
+	}
+
+	public interface ILink
+	{
+		bool IsEmpty { get; }
+	}
+
+	public interface ILinkedExtension
+	{
+		Chart Chart { get; set; }
 	}
 
 	public interface IExtensionX
@@ -211,6 +234,9 @@ namespace DravoTec.WinForms.Internal
 		SmoothFlags Smooth { get; set; }
 		GraphicsExCaps Caps { get; }
 		Region Clip { get; set; }
+		Matrix Transform { get; set; }
+		void ScaleTransform(float sx, float sy, MatrixOrder order);
+		void TranslateTransform(float dx, float dy, MatrixOrder order);
 		void DrawLine(Pen pen, int x1, int y1, int x2, int y2);
 		void DrawRectangle(Pen pen, Rectangle r);
 		void DrawRectangle(Pen pen, int x, int y, int width, int height);
@@ -218,6 +244,7 @@ namespace DravoTec.WinForms.Internal
 		void FillRectangle(Brush brush, int x, int y, int width, int height);
 		void FillRectangles(Brush brush, Rectangle[] rects);
 		void DrawEllipse(Pen pen, int x, int y, int width, int height);
+		void DrawArc(Pen pen, int x, int y, int width, int height, double startAngle, double sweepAngle);
 		void FillEllipse(Brush brush, int x, int y, int width, int height);
 		void FillPie(Brush brush, Rectangle r, double startAngle, double sweepAngle);
 		void DrawPolygon(Pen pen, Point[] points);
@@ -396,8 +423,10 @@ namespace DravoTec.WinForms.Internal
 		int this[int index] { get; }
 		int SelectedIndex { get; set; }
 		int IndexOf(int commandId);
+		bool Contains(int commandId);
 		void Insert(int index, int commandId);
 		void RemoveAt(int index);
+		void Add(int commandId);
 		void AddRange(int[] commandIds);
 		void c(int position);
 	}

@@ -282,15 +282,15 @@ namespace DravoTec.WinForms.Annotation
 				case AnnCommandID.FillColor:
 				case AnnCommandID.BorderColor:
 					if( e.nNotify == 0 )
-						annotations.List.a( e.nID2, e.nID == 25865 );
+						annotations.List.SetPaletteColor( e.nID2, e.nID == 25865 );
 					return;
 				case AnnCommandID.BorderWidth:
 					if( e.nNotify == 0 )
 					{
 						// Sub-item index is zero-based while widths begin at 1, so sub 0 gives a
 						// 1-pixel border.
-						annotations.List.q.a( StdAttr.BorderWidth, 0, e.nID2 + 1 );
-						annotations.List.a( true );
+						annotations.List.Selection.SetAttribute( StdAttr.BorderWidth, 0, e.nID2 + 1 );
+						annotations.List.ClearSelection( true );
 						return;
 					}
 					if( e.nNotify == CommandEventNotify.GetSize )
@@ -298,10 +298,10 @@ namespace DravoTec.WinForms.Annotation
 					return;
 				case AnnCommandID.FirstCommand:
 					// The sub-item index selects the tool type; 0 maps to null.
-					annotations.List.bh = objectTypes[e.nID2];
+					annotations.List.DefaultObjectType = objectTypes[e.nID2];
 					return;
 				case AnnCommandID.Delete :
-					annotations.List.e( );
+					annotations.List.DeleteSelection( );
 					annotations.OnSelectionDeleted( EventArgs.Empty );
 					UpdateCommandStates( );
 					return;
@@ -311,7 +311,7 @@ namespace DravoTec.WinForms.Annotation
 					// so the menu command does nothing.
 					try
 					{
-						AnnotationText asTex = (AnnotationText)(annotations.List.q[0]);
+						AnnotationText asTex = (AnnotationText)(annotations.List.Selection[0]);
 						FontDialog f = new FontDialog( );
 						f.ShowColor = true;
 						f.Color = asTex.TextColor;
@@ -330,10 +330,10 @@ namespace DravoTec.WinForms.Annotation
 					return;
 				}
 				case AnnCommandID.Detach:
-					annotations.List.q.a( (AttachMode)e.nID2 );
+					annotations.List.Selection.Attach( (AttachMode)e.nID2 );
 					return;
 				case AnnCommandID.Copy:
-					annotations.List.j( );
+					annotations.List.CopySelectionToClipboard( );
 					UpdateCommandStates( );
 					// After a copy, Paste is enabled again from the clipboard contents.
 					OnPasteCommand( );
@@ -342,8 +342,8 @@ namespace DravoTec.WinForms.Annotation
 				{
 					if( e.nNotify == 0 )
 					{
-						annotations.List.q.a( StdAttr.BorderStyle, 0, (DashStyle)e.nID2 );
-						annotations.List.a( true );
+						annotations.List.Selection.SetAttribute( StdAttr.BorderStyle, 0, (DashStyle)e.nID2 );
+						annotations.List.ClearSelection( true );
 						return;
 					}
 					if( e.nNotify == CommandEventNotify.GetSize )
@@ -351,38 +351,38 @@ namespace DravoTec.WinForms.Annotation
 					return;
 				}
 				case AnnCommandID.Ungroup:
-					annotations.List.l( );
+					annotations.List.UngroupSelection( );
 					annotations.OnSelectionChanged( EventArgs.Empty );
 					UpdateCommandStates( );
 					return;
 				case AnnCommandID.FlipVertical:
-					annotations.List.a( true );
-					annotations.List.q.a( false, -1 );
-					annotations.List.a( false );
+					annotations.List.ClearSelection( true );
+					annotations.List.Selection.UpdateState( false, -1 );
+					annotations.List.ClearSelection( false );
 					return;
 				case AnnCommandID.BringToFront:
-					annotations.List.k( );
+					annotations.List.BringSelectionToFront( );
 					return;
 				// Copies to the clipboard before deleting, so the selection can still be pasted
 				// back.
 				case AnnCommandID.Cut:
-					annotations.List.j( );
-					annotations.List.e( );
+					annotations.List.CopySelectionToClipboard( );
+					annotations.List.DeleteSelection( );
 					annotations.OnSelectionDeleted( EventArgs.Empty );
 					UpdateCommandStates( );
 					return;
 				case AnnCommandID.Paste:
 					if( !OnPasteCommand( ) )
 						return;
-					annotations.List.f( );
+					annotations.List.PasteFromClipboard( );
 					annotations.OnSelectionChanged( EventArgs.Empty );
 					UpdateCommandStates( );
 					return;
 				case AnnCommandID.SendToBack:
-					annotations.List.n( );
+					annotations.List.SendSelectionToBack( );
 					return;
 				case AnnCommandID.Group:
-					annotations.List.g( );
+					annotations.List.GroupSelection( );
 					annotations.OnSelectionChanged( EventArgs.Empty );
 					UpdateCommandStates( );
 					return;
@@ -397,30 +397,30 @@ namespace DravoTec.WinForms.Annotation
 					else
 						val = ScaleMode.Scale1 | ScaleMode.Scale2;
 
-					annotations.List.q.a( StdAttr.Enable, 0, val );
+					annotations.List.Selection.SetAttribute( StdAttr.Enable, 0, val );
 					UpdateCommandStates( );
 					return;
 				}
 				case AnnCommandID.RotateRight:
-					annotations.List.a( true );
-					annotations.List.q.a( true, Point.Empty );
-					annotations.List.a( false );
+					annotations.List.ClearSelection( true );
+					annotations.List.Selection.SetStateAt( true, Point.Empty );
+					annotations.List.ClearSelection( false );
 					return;
 				case AnnCommandID.RotateLeft:
-					annotations.List.a( true );
-					annotations.List.q.a( false, Point.Empty );
-					annotations.List.a( false );
+					annotations.List.ClearSelection( true );
+					annotations.List.Selection.SetStateAt( false, Point.Empty );
+					annotations.List.ClearSelection( false );
 					return;
 				case AnnCommandID.FlipHorizontal:
-					annotations.List.a( true );
-					annotations.List.q.a( true, -1 );
-					annotations.List.a( false );
+					annotations.List.ClearSelection( true );
+					annotations.List.Selection.UpdateState( true, -1 );
+					annotations.List.ClearSelection( false );
 					return;
 				case AnnCommandID.LoadPicture:
 				{
 					try
 					{
-						AnnotationPicture asPic = (AnnotationPicture)(annotations.List.q[0]);
+						AnnotationPicture asPic = (AnnotationPicture)(annotations.List.Selection[0]);
 						OpenFileDialog d = new OpenFileDialog( );
 						d.Filter = annotations.GetString( "PictureFilter" );
 
@@ -434,7 +434,7 @@ namespace DravoTec.WinForms.Annotation
 						asPic.LoadFromStream( str );
 						
 						// A frameless picture takes the size of the loaded image.
-						if( asPic.Mode == AnnPictureMode.NoFrame )
+						if( asPic.Mode == AnnImageMode.Original )
 							asPic.SizeToFit( );
 
 						asPic.Refresh( );
@@ -486,9 +486,9 @@ namespace DravoTec.WinForms.Annotation
 
 			rct.Width = rct.Height;
 
-			// A pressed split button shows only a 5-pixel strip at the bottom instead of the full
-			// square.
-			if( ( e.State & DrawItemStates.Pressed ) == 0 )
+			// On the toolbar button the colour shows only as a 5-pixel strip at the bottom instead of
+			// the full square.
+			if( ( e.State & DrawItemCmdState.Toolbar ) == 0 )
 				rct.Inflate( -3, -3);
 			else
 			{
@@ -514,7 +514,7 @@ namespace DravoTec.WinForms.Annotation
 
 			rct = e.Bounds;
 
-			if( ( e.State & DrawItemStates.Pressed ) != 0 )
+			if( ( e.State & DrawItemCmdState.Toolbar ) != 0 )
 				rct.Width = rct.Height;
 
 			// Width samples follow the same offset as BorderWidth: sub 0 is drawn 1 pixel wide.
@@ -558,7 +558,7 @@ namespace DravoTec.WinForms.Annotation
 			Color cFill, cBorder;
 			Color[ ] aColors;
 
-			nIndex = Array.IndexOf( objectTypes, annotations.List.bh );
+			nIndex = Array.IndexOf( objectTypes, annotations.List.DefaultObjectType );
 
 			if( nIndex >= 0 )
 				commands[ 25856 + nIndex ].Checked = true;
@@ -566,11 +566,11 @@ namespace DravoTec.WinForms.Annotation
 			gEnable = ScaleMode.Scale1 | ScaleMode.Scale2;
 			// Items whose Enable attribute lacks Scale2 are locked, and any locked item in the
 			// selection disables the editing commands.
-			bool bAct = annotations.List.i( );
+			bool bAct = annotations.List.HasSelection( );
 
 			if( bAct )
 			{
-				foreach( AnnotationObject obj in annotations.List.q )
+				foreach( AnnotationObject obj in annotations.List.Selection )
 				{
 					ScaleMode gObj = (ScaleMode)obj.GetAttribute( StdAttr.Enable, 0 );
 					gEnable &= gObj;
@@ -595,7 +595,7 @@ namespace DravoTec.WinForms.Annotation
 			commands[ 25865 ].Enabled = bTmp;
 			commands[ 25866 ].Enabled = bTmp;
 
-			bool bSel = annotations.List.m( );
+			bool bSel = annotations.List.HasMultipleObjects( );
 
 			// Swatches only show a single item's colours, or the defaults when nothing can be
 			// edited; a multiple selection leaves them unchanged.
@@ -603,14 +603,14 @@ namespace DravoTec.WinForms.Annotation
 			{
 				if( bAct )
 				{
-					AnnotationObject asFirst = annotations.List.q[0];
+					AnnotationObject asFirst = annotations.List.Selection[0];
 					cFill = asFirst.Color;
 					cBorder = asFirst.Border.Color;
 				}
 				else
 				{
-					cFill = annotations.List.bi;
-					cBorder = annotations.List.bj;
+					cFill = annotations.List.DefaultFillColor;
+					cBorder = annotations.List.DefaultBorderColor;
 				}
 
 				if( container != null )
@@ -631,7 +631,7 @@ namespace DravoTec.WinForms.Annotation
 			if( !bAct )
 				return;
 
-			bool bDel = annotations.List.d( );
+			bool bDel = annotations.List.CanModifySelection( );
 
 			commands[ 25872 ].Enabled = bSel;
 			commands[ 25873 ].Enabled = bDel;
@@ -640,7 +640,7 @@ namespace DravoTec.WinForms.Annotation
 
 			if( !bSel )
 			{
-				AnnotationObject asObj = annotations.List.q[0];
+				AnnotationObject asObj = annotations.List.Selection[0];
 				int nAtt = (int)(asObj.AttachedPosition);
 				// Attach commands from 25879 follow the order of the AttachedPosition values.
 				commands[ 25879 + nAtt ].Checked = true;

@@ -45,7 +45,18 @@ namespace DravoTec.WinForms.Annotation {
 		Activate = 0x2000,
 		Modify = 0x4000,
 		Capture = 0x8000,
-		Cursor = 0xF
+		Locked = 0x10000,
+		Cursor = 0xF,
+		// Cursor codes index AnnotationList's cursor table: 1 size-all, 6 cross, 7 I-beam.
+		Resize = Move | 1,
+		Pen = 6,
+		Text = 7,
+		EndPoint = SizeUp | SizeLeft,
+		Sizable = SizeDown | SizeRight | 1,
+		ReverseX = 0x800,
+		ReverseY = 0x200,
+		NoMove = Size,
+		ModifyText = Modify | Activate
 	};
 
 	public enum AttachMode {

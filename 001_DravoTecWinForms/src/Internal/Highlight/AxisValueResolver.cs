@@ -22,7 +22,7 @@ namespace DravoTec.WinForms.Internal.Highlight
             // Shift state is captured once at construction; afterwards only OnKey changes it, so
             // the inversion follows key events rather than polling.
             ShiftPressed = (Control.ModifierKeys & Keys.Shift) != 0;
-            _pane = _axis.ActualPane;
+            _pane = _axis.GetPane();
         }
 
         public override bool Equals(object obj)
@@ -105,10 +105,10 @@ namespace DravoTec.WinForms.Internal.Highlight
 
                     // Axes of the other orientation, or on another pane, are left normal; only
                     // parallel axes on the same pane are dimmed.
-                    if (_axis.IsY() != testAxis.IsY())
+                    if (_axis.IsYAxis() != testAxis.IsYAxis())
                         return HighlightState.Normal;
 
-                    if (_axis.ActualPane != testAxis.ActualPane)
+                    if (_axis.GetPane() != testAxis.GetPane())
                         return HighlightState.Normal;
 
                     return HighlightState.Dimmed;
@@ -135,8 +135,8 @@ namespace DravoTec.WinForms.Internal.Highlight
                     if (_pane != null && _pane != test1Attr.Pane)
                         return HighlightState.Normal;
 
-                    Axis axis = _axis.IsY() ? test1Attr.AxisY : test1Attr.AxisX;
-                    IDataArray data = _axis.IsY() ? _chart.Data.Y : _chart.Data.X;
+                    Axis axis = _axis.IsYAxis() ? test1Attr.AxisY : test1Attr.AxisX;
+                    IDataArray data = _axis.IsYAxis() ? _chart.Data.Y : _chart.Data.X;
                     if (axis != _axis)
                         return HighlightState.Dimmed;
 
@@ -174,7 +174,7 @@ namespace DravoTec.WinForms.Internal.Highlight
                     return HighlightState.Dimmed;
 
                 case HighlightType.CustomGridLine:
-                    if (((CustomGridLine)item).Axis.ActualPane != _axis.ActualPane)
+                    if (((CustomGridLine)item).Axis.GetPane() != _axis.GetPane())
                         return HighlightState.Normal;
                     return HighlightState.Dimmed;
             }

@@ -24,9 +24,10 @@ namespace DravoTec.WinForms.Internal.Highlight
 		CustomGridLine, Pane
 	}
 
+	[Flags]
 	public enum Highlightable
 	{
-		Unknown, No, Yes
+		No = 0, Yes = 0x1, Unknown = 0x2
 	}
 
 	public enum DataGridHighlightStyle

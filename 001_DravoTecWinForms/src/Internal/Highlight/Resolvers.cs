@@ -521,7 +521,7 @@ namespace DravoTec.WinForms.Internal.Highlight {
 						// if this axis is the one
 						return HighlightState.Highlighted;
 					}
-					else if ( av.Axis.IsY() != axis.IsY() ) {
+					else if ( av.Axis.IsYAxis() != axis.IsYAxis() ) {
 						// an axis of the other orientation is left normal
 						return HighlightState.Normal;
 					}
