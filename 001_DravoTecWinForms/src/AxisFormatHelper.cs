@@ -324,6 +324,11 @@ namespace DravoTec.WinForms
 			return pen;
 		}
 
+		public static bool IsSolidPen(this Pen pen)
+		{
+			return pen.DashStyle == DashStyle.Solid;
+		}
+
 		// Hit detection draws with a copy of the detection border pen, which callers may dispose.
 		public static Pen GetDetectionPen(Pen pen)
 		{

@@ -622,7 +622,7 @@ namespace DravoTec.WinForms
 					{
 						this.chart.Titles.Add(new TitleDockable());
 					}
-					this.chart.Titles[0].c();
+					this.chart.Titles[0].BeginEdit();
 					return;
 				case CommandId.PrintPreview:
 					A_1 = false;

@@ -641,7 +641,7 @@ namespace DravoTec.WinForms {
         /// have a matching series entry.
         /// </summary>
         private static void updateSeriesAttributes(IData iData) {
-            iData.GetSeriesAttributes().Initialize(iData);
+            iData.GetSeriesAttributes().SyncWithData(iData);
         }
 
         /// <summary>

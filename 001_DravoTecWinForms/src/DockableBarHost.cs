@@ -219,7 +219,7 @@ namespace DravoTec.WinForms
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			IGraphicsEx r_g = new GraphicsEx(e.Graphics);
-			this.bar.a(r_g, PaintBar.Background | PaintBar.Overlay);
+			this.bar.DoPaint(r_g, PaintBar.Background | PaintBar.Overlay);
 		}
 		/// <summary>
 		/// Left empty because OnPaint has the bar paint its own background.
@@ -243,7 +243,7 @@ namespace DravoTec.WinForms
 			// rectangle in place.
 			if (r_r.Width == 0 || r_r.Height == 0)
 				return r_r;
-			this.bar.a(ref r_r, false);
+			this.bar.DeflateMargins(ref r_r, false);
 			return r_r;
 		}
 		bool IsOverSplitter(int x, int y)
@@ -316,9 +316,9 @@ namespace DravoTec.WinForms
 		HitTestEventArgs CreateHitTestArgs(MouseEventArgs e)
 		{
 			IHitTestElement r_hitElement = null;
-			// Hit-tests only when bar.d accepts the point; otherwise the args carry a null
+			// Hit-tests only when bar.HitTest accepts the point; otherwise the args carry a null
 			// element.
-			if (this.bar.d(e.X, e.Y))
+			if (this.bar.HitTest(e.X, e.Y))
 				r_hitElement = ((IHitTest)this.bar).HitTest(e.X, e.Y);
 			return CreateHitTestArgs(e, r_hitElement);
 		}

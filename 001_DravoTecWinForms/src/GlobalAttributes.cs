@@ -262,7 +262,7 @@ namespace DravoTec.WinForms
 		protected internal override object GetAttribute(AttributeCode attributeCode, bool fallback)
 		{
 			if (fallback)
-				return GetInheritedAttribute(attributeCode, -1, -1, this);
+				return ResolveAttribute(attributeCode, -1, -1, this);
 
 			return attributes.GetAttribute(attributeCode);
 		}
@@ -627,7 +627,7 @@ namespace DravoTec.WinForms
 				{
 					attributes.SetFlag(AttributesFlags.Horizontal, value);
                     Ambient.ScaleInfo.m_bHorizontal = ComputeHorizontal();
-					RequestRepaint((RepaintFlags)2031679);
+					Repaint((RepaintFlags)2031679);
 				}
 			}
 		}
@@ -651,7 +651,7 @@ namespace DravoTec.WinForms
 				if (attributes.stacked != value)
 				{
 					SetAttribute (AttributeCode.Stacked, value);
-					RequestRepaint((RepaintFlags)2097184);
+					Repaint((RepaintFlags)2097184);
 				}
 			}
 		}
@@ -706,7 +706,7 @@ namespace DravoTec.WinForms
 				// repaints, even if the value is unchanged.
 				attributes.SetFlag(AttributesFlags.EachBar, value); 
 				Ambient.ReloadLegendBox();
-				RequestRepaint((RepaintFlags)4912);
+				Repaint((RepaintFlags)4912);
 			}
 		}
 

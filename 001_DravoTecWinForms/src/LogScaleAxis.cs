@@ -17,6 +17,8 @@ namespace DravoTec.WinForms
 		void AxisCache.a(ref double min, ref double max) { AdjustLogScaleRange(ref min, ref max); }
 		bool AxisCache.a() { return HasDataValues(); }
 		void AxisCache.a(double range, ref double step, ref double minorStep) { ComputeLogTickSteps(range, ref step, ref minorStep); }
+		double AxisCache.GetTickPosition(double value, double origin, double step, ref bool centered) { return GetLogTickPosition(value, origin, step, ref centered); }
+		double AxisCache.GetTickRange(double value, double limit, out bool hasData, out bool showLabel, ref double position) { return GetLogTickRange(value, limit, out hasData, out showLabel, ref position); }
 
 		public virtual void AdjustLogScaleRange(ref double min, ref double max)
 		{

@@ -152,7 +152,7 @@ namespace DravoTec.WinForms {
 		void IDisposable.Dispose () {
 			axes.Dispose();
 			if (title != null)
-				title.Dispose();
+				((IDisposable)title).Dispose();
 		}
 
 		/// <summary>

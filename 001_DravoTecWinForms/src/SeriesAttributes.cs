@@ -12,7 +12,7 @@ namespace DravoTec.WinForms
 	/// Represents a series of points defined in the Chart.
 	/// </summary>
 	[TypeConverter(typeof(DravoTec.WinForms.Internal.InstanceDescriptorConverter))]
-	public class SeriesAttributes : PointAttributes,
+	public partial class SeriesAttributes : PointAttributes,
 		DravoTec.WinForms.Internal.IRequiresIndex,
 		DravoTec.WinForms.Internal.IRequiresAmbient,
 		IAttributesOwner,
@@ -327,7 +327,7 @@ namespace DravoTec.WinForms
 			set
 			{
 				SetAttribute(DravoTec.WinForms.Internal.AttributeCode.AxisX, value);
-				RepaintView(DravoTec.WinForms.Internal.RepaintFlags.AxesView | DravoTec.WinForms.Internal.RepaintFlags.SeriesView);
+				Repaint(DravoTec.WinForms.Internal.RepaintFlags.AxesView | DravoTec.WinForms.Internal.RepaintFlags.SeriesView);
 			}
 		}
 
@@ -342,7 +342,7 @@ namespace DravoTec.WinForms
 			set
 			{
 				SetAttribute(DravoTec.WinForms.Internal.AttributeCode.AxisY, value);
-				RepaintView(DravoTec.WinForms.Internal.RepaintFlags.PanesView | DravoTec.WinForms.Internal.RepaintFlags.AxesView | DravoTec.WinForms.Internal.RepaintFlags.SeriesView);
+				Repaint(DravoTec.WinForms.Internal.RepaintFlags.PanesView | DravoTec.WinForms.Internal.RepaintFlags.AxesView | DravoTec.WinForms.Internal.RepaintFlags.SeriesView);
 			}
 		}
 
@@ -364,7 +364,7 @@ namespace DravoTec.WinForms
 				if (value == null)
 				{
 					RemoveAttribute(DravoTec.WinForms.Internal.AttributeCode.AxisY);
-					RepaintView(DravoTec.WinForms.Internal.RepaintFlags.PanesView | DravoTec.WinForms.Internal.RepaintFlags.AxesView | DravoTec.WinForms.Internal.RepaintFlags.SeriesView);
+					Repaint(DravoTec.WinForms.Internal.RepaintFlags.PanesView | DravoTec.WinForms.Internal.RepaintFlags.AxesView | DravoTec.WinForms.Internal.RepaintFlags.SeriesView);
 				}
 				else
 				{
@@ -376,7 +376,7 @@ namespace DravoTec.WinForms
 					// Moving to another pane always selects that pane's first axis.
 					axisy = value.Axes[0];
 					SetAttribute(DravoTec.WinForms.Internal.AttributeCode.AxisY, axisy);
-					RepaintView(DravoTec.WinForms.Internal.RepaintFlags.PanesView | DravoTec.WinForms.Internal.RepaintFlags.AxesView | DravoTec.WinForms.Internal.RepaintFlags.SeriesView);
+					Repaint(DravoTec.WinForms.Internal.RepaintFlags.PanesView | DravoTec.WinForms.Internal.RepaintFlags.AxesView | DravoTec.WinForms.Internal.RepaintFlags.SeriesView);
 				}
 			}
 		}
@@ -396,7 +396,7 @@ namespace DravoTec.WinForms
 				SetAttribute(DravoTec.WinForms.Internal.AttributeCode.Stacked, value ? DravoTec.WinForms.Stacked.Yes : DravoTec.WinForms.Stacked.No);
 				// Stacking changes computed values as well as drawing, so formula-based data is
 				// flagged for recalculation.
-				RepaintView(DravoTec.WinForms.Internal.RepaintFlags.FormulaBased | DravoTec.WinForms.Internal.RepaintFlags.AxesView | DravoTec.WinForms.Internal.RepaintFlags.SeriesView);
+				Repaint(DravoTec.WinForms.Internal.RepaintFlags.FormulaBased | DravoTec.WinForms.Internal.RepaintFlags.AxesView | DravoTec.WinForms.Internal.RepaintFlags.SeriesView);
 			}
 		}
 
@@ -410,7 +410,7 @@ namespace DravoTec.WinForms
 			set
 			{
 				SetAttribute(DravoTec.WinForms.Internal.AttributeCode.MarkerStep, value);
-				RepaintView(DravoTec.WinForms.Internal.RepaintFlags.SeriesView);
+				Repaint(DravoTec.WinForms.Internal.RepaintFlags.SeriesView);
 			}
 		}
 
@@ -431,7 +431,7 @@ namespace DravoTec.WinForms
 			set
 			{
 				SetAttribute(DravoTec.WinForms.Internal.AttributeCode.Visible, value);
-				RepaintView(DravoTec.WinForms.Internal.RepaintFlags.LegendView | DravoTec.WinForms.Internal.RepaintFlags.PanesView | DravoTec.WinForms.Internal.RepaintFlags.VisibleSeries | DravoTec.WinForms.Internal.RepaintFlags.AxesView | DravoTec.WinForms.Internal.RepaintFlags.SeriesView);
+				Repaint(DravoTec.WinForms.Internal.RepaintFlags.LegendView | DravoTec.WinForms.Internal.RepaintFlags.PanesView | DravoTec.WinForms.Internal.RepaintFlags.VisibleSeries | DravoTec.WinForms.Internal.RepaintFlags.AxesView | DravoTec.WinForms.Internal.RepaintFlags.SeriesView);
 			}
 		}
 
@@ -446,7 +446,7 @@ namespace DravoTec.WinForms
 			{
 				// An empty colour removes the stored value instead of storing Color.Empty.
 				SetAttribute(DravoTec.WinForms.Internal.AttributeCode.Color, value.IsEmpty ? null : (object)value);
-				RepaintView(DravoTec.WinForms.Internal.RepaintFlags.LegendView | DravoTec.WinForms.Internal.RepaintFlags.SeriesView);
+				Repaint(DravoTec.WinForms.Internal.RepaintFlags.LegendView | DravoTec.WinForms.Internal.RepaintFlags.SeriesView);
 			}
 		}
 
@@ -461,7 +461,7 @@ namespace DravoTec.WinForms
 			set
 			{
 				SetAttribute(DravoTec.WinForms.Internal.AttributeCode.MarkerFont, value);
-				RepaintView(DravoTec.WinForms.Internal.RepaintFlags.SeriesView);
+				Repaint(DravoTec.WinForms.Internal.RepaintFlags.SeriesView);
 			}
 		}
 		#endregion
@@ -513,7 +513,7 @@ namespace DravoTec.WinForms
 			set
 			{
 				_originalPosition = value;
-				RepaintView(DravoTec.WinForms.Internal.RepaintFlags.VarsChanged);
+				Repaint(DravoTec.WinForms.Internal.RepaintFlags.VarsChanged);
 			}
 		}
 		#endregion

@@ -264,7 +264,7 @@ namespace DravoTec.WinForms
 				}
 				rc = new Rectangle(pt.X - nx, pt.Y - ny, nx * 2, ny * 2);
 			}
-			hit.a(rc, m_dwTypeProp, m_attributesThis.markerSize);
+			hit.SetTrackInfo(rc, m_dwTypeProp, m_attributesThis.markerSize);
 			return hit;
 		}
 	}

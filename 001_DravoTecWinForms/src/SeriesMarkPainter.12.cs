@@ -273,7 +273,7 @@ namespace DravoTec.WinForms
 						return true;
 
 					m_pane = m_vec[m_iPos];
-					m_rcChart = m_pane.b(m_scaleInfo);
+					m_rcChart = m_pane.GetBounds(m_scaleInfo);
 					if (m_pane.Proportion != 0)
 					{
 						return true;

@@ -689,7 +689,7 @@ namespace DravoTec.WinForms
 		#region IPainter interface implementation
 		void IPainter.Paint(IGraphicsEx gx, Rectangle region)
 		{
-			c(gx, region);
+			DoPaint(gx, region);
 		}
 		#endregion
 

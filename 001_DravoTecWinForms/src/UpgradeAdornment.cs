@@ -128,7 +128,7 @@ namespace DravoTec.WinForms
 			// The license reset, key flag, layout and invalidate steps together bring the chart
 			// display back after the prompt.
 			chart.License.Reset();
-			LicenseChecker.SetKeyPressed(true);	// to show the chart again
+			LicenseChecker.SetUsageCounted(true);	// to show the chart again
 			chart.RecalcLayout();
 			chart.Invalidate();
 		}

@@ -50,7 +50,7 @@ namespace DravoTec.WinForms.Adornments
 		{
 			int diff;
 
-			if (it.borders.Top > 0)
+			if (it.BorderBounds.Top > 0)
 			{
 				Size size = GetSideSize(AdornmentPosition.TopLeft);
 				int full = rect.Width - size.Width;
@@ -58,10 +58,10 @@ namespace DravoTec.WinForms.Adornments
 				Size right = GetSideSize(AdornmentPosition.TopRight);
 				diff = full - right.Width;
 
-				rect.Width -= diff % it.borders.Top;
+				rect.Width -= diff % it.BorderBounds.Top;
 			}
 
-			if (it.borders.Left > 0)
+			if (it.BorderBounds.Left > 0)
 			{
 				Size size = GetSideSize(AdornmentPosition.TopLeft);
 				int full = rect.Height - size.Height;
@@ -69,7 +69,7 @@ namespace DravoTec.WinForms.Adornments
 				Size bottom = GetSideSize(AdornmentPosition.BottomLeft);
 				diff = full - bottom.Height;
 
-				rect.Height -= diff % it.borders.Left;
+				rect.Height -= diff % it.BorderBounds.Left;
 			}
 		}
 
@@ -158,10 +158,10 @@ namespace DravoTec.WinForms.Adornments
 
 			// MaskExternal always uses the colour passed in. Otherwise the ambient element colour
 			// is used only when no base colour is set.
-			if (it != null && (it.flags & PainterFlags.MaskExternal) != 0)
+			if (it != null && (it.Flags & PainterFlags.MaskExternal) != 0)
 				col = color;
 			else if (it != null && FrameAmbient != null && BaseColor.IsEmpty)
-				col = FrameAmbient.GetElementColor(it.id);
+				col = FrameAmbient.GetElementColor(it.BaseColor);
 			else
 				col = BaseColor;
 
@@ -188,10 +188,10 @@ namespace DravoTec.WinForms.Adornments
 
 			// A zero inset width is treated as having no inset at all, and the rectangle is left
 			// uncut.
-			if (it.insets.Width == 0)
+			if (it.ContentMargins.Width == 0)
 				return false;
 
-			rect = InsetRectangle(ref rect, ref it.insets);
+			rect = InsetRectangle(ref rect, ref it.ContentMargins);
 			return true;
 		}
 
@@ -199,7 +199,7 @@ namespace DravoTec.WinForms.Adornments
 		{
 			if (FrameAmbient == null || !BaseColor.IsEmpty)
 				return BaseColor;
-			return FrameAmbient.GetElementColor(pool.id);
+			return FrameAmbient.GetElementColor(pool.BaseColor);
 		}
 
 		public virtual void SetBorderColor(Color value)

@@ -20,25 +20,25 @@ namespace DravoTec.WinForms.Adornments
 		public BitmapBorderPainter(IResourceSource origin, IResourceSource stream, IResourceSource bounds, string allow_borders,
 			string trait, Bitmap bitmap)
 		{
-			InitCommon(bounds, allow_borders, trait);
+			Load(bounds, allow_borders, trait);
 
-			if ((flags & PainterFlags.InternalRectObj) != 0)
+			if ((Flags & PainterFlags.InternalRectObj) != 0)
 			{
-				flags |= PainterFlags.InternalMask;
+				Flags |= PainterFlags.InternalMask;
 			}
-			else if ((flags & (PainterFlags.BorderMask | PainterFlags.AllowZeroWidthSide)) != 0)
+			else if ((Flags & (PainterFlags.BorderMask | PainterFlags.AllowZeroWidthSide)) != 0)
 			{
 				LoadStockFigures();
-				flags |= PainterFlags.InternalMask;
+				Flags |= PainterFlags.InternalMask;
 
 				// RoundedRectStock picks the round figure set, otherwise the square one; both come
 				// from LoadStockFigures just above.
-				BorderImageSet stock = ((flags & PainterFlags.RoundedRectStock) != 0) ? support_center : support_corner;
+				BorderImageSet stock = ((Flags & PainterFlags.RoundedRectStock) != 0) ? support_center : support_corner;
 				this.BorderSheet.ApplyImageSet(stock, false);
 				this.MaskSheet.ApplyImageSet(stock, true);
 			}
 
-			if ((flags & PainterFlags.ExtractBitmaps) != 0)
+			if ((Flags & PainterFlags.ExtractBitmaps) != 0)
 			{
 				// Walks every position from CenterLeft up to index 26, cutting a per-side copy
 				// from both the border and the mask sheet.
@@ -51,13 +51,13 @@ namespace DravoTec.WinForms.Adornments
 			else
 			{
 				// stock outer frame
-				if (borders.Left != 0)
+				if (BorderBounds.Left != 0)
 					FillComponentsStock(AdornmentPosition.MiddleLeft);
-				if (borders.Right != 0)
+				if (BorderBounds.Right != 0)
 					FillComponentsStock(AdornmentPosition.MiddleRight);
-				if (borders.Top != 0)
+				if (BorderBounds.Top != 0)
 					FillComponentsStock(AdornmentPosition.TopCenter);
-				if (borders.Bottom != 0)
+				if (BorderBounds.Bottom != 0)
 					FillComponentsStock(AdornmentPosition.BottomCenter);
 			}
 		}
@@ -69,7 +69,7 @@ namespace DravoTec.WinForms.Adornments
 		void FillComponentsStock(AdornmentPosition idx)
 		{
 			BorderSheet.PrepareSide(idx, true);
-			if ((flags & PainterFlags.MaskScale) != 0)
+			if ((Flags & PainterFlags.MaskScale) != 0)
 				MaskSheet.PrepareSide(idx, true);
 		}
 
@@ -122,8 +122,8 @@ namespace DravoTec.WinForms.Adornments
 		{
 			ImageAdornmentPainter info = new ImageAdornmentPainter(this);
 
-			if (!color.IsEmpty)
-				info.BaseColor = color;
+			if (!SolidColor.IsEmpty)
+				info.BaseColor = SolidColor;
 
 			return info;
 		}

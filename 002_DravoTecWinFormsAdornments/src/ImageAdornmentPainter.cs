@@ -29,12 +29,12 @@ namespace DravoTec.WinForms.Adornments
 				this.owner = owner;
 				this.leftStrip = this.owner.BorderSheet;
 				this.rightStrip = this.owner.MaskSheet;
-				this.flags = this.owner.l;
+				this.flags = this.owner.Flags;
 				// When InternalRectObj is set, the simple border setting is taken from the owner
 				// at construction.
 				if ( ( this.flags & PainterFlags.InternalRectObj ) != 0 )
 				{
-					this.SetSimpleBorder( this.owner.q );
+					this.SetSimpleBorder( this.owner.BorderType );
 				}
 			}
 			

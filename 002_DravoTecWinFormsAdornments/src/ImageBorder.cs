@@ -202,7 +202,7 @@ namespace DravoTec.WinForms.Adornments
 				IResourceSource resourcesBase = resources;
 
 				string strRedirect;
-				ImageBorderHost.ReadResourceText(resources, "border.txt", out strRedirect);
+				ImageBorderHost.ReadFlags(resources, "border.txt", out strRedirect);
 				if (!string.IsNullOrEmpty(strRedirect))
 					resources = BorderHelpers.Redirect(resources, strRedirect);
 
@@ -415,7 +415,7 @@ namespace DravoTec.WinForms.Adornments
 				{
 					Color clrStart;
 					if (objPainter.BaseColor.IsEmpty)
-						clrStart = ((IAmbientDisplay)objPainter.FrameAmbient).GetElementColor(painter.GradientStart);
+						clrStart = ((IAmbientDisplay)objPainter.FrameAmbient).GetElementColor(painter.BaseColor);
 					else
 						clrStart = objPainter.BaseColor;
 
@@ -1064,7 +1064,7 @@ namespace DravoTec.WinForms.Adornments
 
 			ElementColor m = ElementColor.Back;
 			if ((painter.Flags & PainterFlags.UseHost) == PainterFlags.UseHost)
-				m = painter.GradientStart;
+				m = painter.BaseColor;
 
 			surface.SetElementInfo(AdornmentElement.Adornment, m);
 		}

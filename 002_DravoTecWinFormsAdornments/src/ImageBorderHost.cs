@@ -11,19 +11,19 @@ using System.Drawing.Drawing2D;
 
 namespace DravoTec.WinForms.Adornments {
     internal abstract class ImageBorderHost : IDisposable {
-        internal Rectangle ClientBounds, OuterBounds, InnerBounds, TextBounds;
-        internal Rectangle BorderBounds, ImageBounds, ShadowBounds;
-        internal int BorderWidth;
-        internal int ShadowOffset;
+        internal Rectangle ExternalInsets, OuterMargins, InnerMargins, HorizontalMargins;
+        internal Rectangle BorderBounds, TileOffsets, ExternalOffsets;
+        internal int ExternalWidth;
+        internal int ExternalHeight;
         internal string Caption, Title;
         internal PainterFlags Flags;
-        internal AdornmentElementDrawer[] Items;
-        internal BorderSegment[] Segments;
-        internal Rectangle ContentBounds, MarginBounds;
+        internal AdornmentElementDrawer[] Elements;
+        internal BorderSegment[] InnerCells;
+        internal Rectangle ContentMargins, VerticalMargins;
         internal SimpleBorderType BorderType;
-        internal BorderSegment[] ColorStops;
+        internal BorderSegment[] GradientCells;
         internal LinearGradientMode GradientMode;
-        internal Internal.ElementColor GradientColor;
+        internal Internal.ElementColor GradientEnd;
         internal Color SolidColor;
         internal Internal.ElementColor BaseColor = Internal.ElementColor.Color;
 
@@ -75,8 +75,8 @@ namespace DravoTec.WinForms.Adornments {
         }
 
         /// <summary>
-        /// A count of zero returns null rather than an empty array, so code that uses Segments or
-        /// ColorStops must test for null. A negative count makes the array allocation throw
+        /// A count of zero returns null rather than an empty array, so code that uses InnerCells or
+        /// GradientCells must test for null. A negative count makes the array allocation throw
         /// OverflowException. Each segment takes five entries, and the first of them is cast to
         /// BorderSegmentFlags.
         /// </summary>
@@ -135,31 +135,31 @@ namespace DravoTec.WinForms.Adornments {
             // removing or reordering a read shifts every later value.
             Title = source.ReadText();
             Caption = source.ReadText();
-            OuterBounds = ReadRectangle(source);
-            InnerBounds = ReadRectangle(source);
+            OuterMargins = ReadRectangle(source);
+            InnerMargins = ReadRectangle(source);
             BorderBounds = ReadRectangle(source);
-            ClientBounds = ReadRectangle(source);
-            ShadowBounds = ReadRectangle(source);
-            BorderWidth = source.ReadShort();
-            ImageBounds = ReadRectangle(source);
-            ShadowOffset = source.ReadShort();
-            ContentBounds = ReadRectangle(source);
-            MarginBounds = ReadRectangle(source);
-            Segments = ReadSegments(source);
-            TextBounds = ReadRectangle(source);
+            ExternalInsets = ReadRectangle(source);
+            ExternalOffsets = ReadRectangle(source);
+            ExternalWidth = source.ReadShort();
+            TileOffsets = ReadRectangle(source);
+            ExternalHeight = source.ReadShort();
+            ContentMargins = ReadRectangle(source);
+            VerticalMargins = ReadRectangle(source);
+            InnerCells = ReadSegments(source);
+            HorizontalMargins = ReadRectangle(source);
             // Each drawer's constructor reads its own entries from the same source, so the
-            // gradient entries come after all item data. A count of zero leaves Items as it was.
+            // gradient entries come after all item data. A count of zero leaves Elements as it was.
             int length = source.ReadShort();
             if (length != 0) {
-                Items = new AdornmentElementDrawer[length];
+                Elements = new AdornmentElementDrawer[length];
                 for (int index = 0; index < length; index++) {
-                    Items[index] = new AdornmentElementDrawer(source);
+                    Elements[index] = new AdornmentElementDrawer(source);
                 }
             }
             if ((Flags & PainterFlags.GradientList) != 0) {
                 GradientMode = (LinearGradientMode)ReadEnum(source, typeof(LinearGradientMode));
-                GradientColor = (Internal.ElementColor)ReadEnum(source, typeof(Internal.ElementColor));
-                ColorStops = ReadSegments(source);
+                GradientEnd = (Internal.ElementColor)ReadEnum(source, typeof(Internal.ElementColor));
+                GradientCells = ReadSegments(source);
             }
             // Derived classes read their own entries here, after the gradient block and before the
             // closing source.Close() call.

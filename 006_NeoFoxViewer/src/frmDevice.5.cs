@@ -174,6 +174,9 @@ namespace NeoFoxViewer
 			SetReadout(gaugePressure, Trend(TrendStorage.AIR_PRESSURE));
 			SetReadout(gaugePressureAtm, Trend(TrendStorage.AIR_PRESSURE) / 101.325);
 			SetReadout(gaugePhase, Trend(TrendStorage.TAU));
+			// An open calibration dialog takes its tau from here.
+			if (frmCal != null)
+				SetReadout(frmCal.gaugeTau, Trend(TrendStorage.TAU));
 			SetReadout(gaugeSNR, Trend(TrendStorage.BLUE_WAVEFORM_SNR));
 			SetReadout(gaugeAPD, Trend(TrendStorage.APD_VOLTAGE));
 			SetReadout(gaugeSlope, O2Slope());

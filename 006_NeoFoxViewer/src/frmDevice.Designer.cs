@@ -369,12 +369,12 @@ namespace NeoFoxViewer
 			// 
 			// gaugeOxygen, gaugeTempC, gaugePressureAtm, gaugePhase, gaugeSNR, gaugeSlope
 			// 
-			this.InitReadout(this.gaugeOxygen, "Oxygen", 5, 2);
-			this.InitReadout(this.gaugeTempC, "TempC", 4, 1);
-			this.InitReadout(this.gaugePressureAtm, "PressureAtm", 4, 3);
-			this.InitReadout(this.gaugePhase, "Phase", 4, 3);
-			this.InitReadout(this.gaugeSNR, "SNR", 4, 1);
-			this.InitReadout(this.gaugeSlope, "Slope", 5, 2);
+			this.InitReadout(this.gaugeOxygen, "gaugeOxygen", 5, 2);
+			this.InitReadout(this.gaugeTempC, "gaugeTempC", 4, 1);
+			this.InitReadout(this.gaugePressureAtm, "gaugePressureAtm", 4, 3);
+			this.InitReadout(this.gaugePhase, "gaugePhase", 4, 3);
+			this.InitReadout(this.gaugeSNR, "gaugeSNR", 4, 1);
+			this.InitReadout(this.gaugeSlope, "gaugeSlope", 5, 2);
 			// 
 			// ultraLabel5, ultraLabel8, ultraLabel34, ultraLabel23, ultraLabel31, ultraLabel43
 			// 
@@ -740,7 +740,9 @@ namespace NeoFoxViewer
 			this.chartBlueFFT.Location = new System.Drawing.Point(112, 20);
 			this.chartBlueFFT.Name = "chartBlueFFT";
 			this.chartBlueFFT.Size = new System.Drawing.Size(280, 260);
-			this.chartRedFFT.Anchor = this.chartBlueFFT.Anchor;
+			this.chartRedFFT.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+						| System.Windows.Forms.AnchorStyles.Left)
+						| System.Windows.Forms.AnchorStyles.Right)));
 			this.chartRedFFT.Location = new System.Drawing.Point(112, 20);
 			this.chartRedFFT.Name = "chartRedFFT";
 			this.chartRedFFT.Size = new System.Drawing.Size(280, 260);
@@ -757,17 +759,17 @@ namespace NeoFoxViewer
 			// 
 			// SetupGroupBox: the manual gain sliders (APD, LED currents, PGA gains)
 			// 
-			this.InitSlider(this.gaugeAPD_HV, "APD", 1000);
-			this.InitSlider(this.gaugeBlueLED, "BlueLED", 1000);
-			this.InitSlider(this.gaugeRedLED, "RedLED", 1000);
-			this.InitSlider(this.gaugeBlueGainPGA, "BlueGain", 7);
-			this.InitSlider(this.gaugeRedGainPGA, "RedGain", 7);
+			this.InitSlider(this.gaugeAPD_HV, "gaugeAPD_HV", "APD", 1000);
+			this.InitSlider(this.gaugeBlueLED, "gaugeBlueLED", "BlueLED", 1000);
+			this.InitSlider(this.gaugeRedLED, "gaugeRedLED", "RedLED", 1000);
+			this.InitSlider(this.gaugeBlueGainPGA, "gaugeBlueGainPGA", "BlueGain", 7);
+			this.InitSlider(this.gaugeRedGainPGA, "gaugeRedGainPGA", "RedGain", 7);
 			this.gaugeAPD_HV.PointerPositionChange += this.gaugeAPD_HV_PointerPositionChange;
 			this.gaugeBlueLED.PointerPositionChange += this.gaugeAPD_HV_PointerPositionChange;
 			this.gaugeRedLED.PointerPositionChange += this.gaugeAPD_HV_PointerPositionChange;
 			this.gaugeBlueGainPGA.PointerPositionChange += this.gaugeAPD_HV_PointerPositionChange;
 			this.gaugeRedGainPGA.PointerPositionChange += this.gaugeAPD_HV_PointerPositionChange;
-			this.InitReadout(this.gaugeAPD, "APD", 4, 1);
+			this.InitReadout(this.gaugeAPD, "gaugeAPD", 4, 1);
 			this.ultraLabel9.Name = "ultraLabel9";
 			this.ultraLabel9.Text = "APD (V)";
 			this.ultraLabel10.Name = "ultraLabel10";
@@ -807,8 +809,8 @@ namespace NeoFoxViewer
 			this.butLedRateUp.Size = new System.Drawing.Size(24, 24);
 			this.butLedRateUp.Text = "+";
 			this.butLedRateUp.Click += new System.EventHandler(this.butLedRateUp_Click);
-			this.InitReadout(this.gaugeLedCycle, "LedCycle", 5, 1);
-			this.InitReadout(this.gaugeAdcSample, "AdcSample", 5, 1);
+			this.InitReadout(this.gaugeLedCycle, "gaugeLedCycle", 5, 1);
+			this.InitReadout(this.gaugeAdcSample, "gaugeAdcSample", 5, 1);
 			this.ultraLabel3.Name = "ultraLabel3";
 			this.ultraLabel3.Text = "ADC Sample Rate (kHz)";
 			this.ultraLabel3.Click += new System.EventHandler(this.ultraLabel3_Click);
@@ -829,12 +831,12 @@ namespace NeoFoxViewer
 			// 
 			// tableLayoutPanel2: device readouts
 			// 
-			this.InitReadout(this.gaugeBoardTemp, "BoardTemp", 4, 1);
-			this.InitReadout(this.gaugeSensorTemp, "SensorTemp", 4, 1);
-			this.InitReadout(this.gaugePressure, "Pressure", 5, 1);
-			this.InitReadout(this.gaugeAverage, "Average", 4, 0);
-			this.InitReadout(this.gaugeBaseline, "Baseline", 5, 2);
-			this.InitReadout(this.gaugeFirmware, "Firmware", 5, 2);
+			this.InitReadout(this.gaugeBoardTemp, "gaugeBoardTemp", 4, 1);
+			this.InitReadout(this.gaugeSensorTemp, "gaugeSensorTemp", 4, 1);
+			this.InitReadout(this.gaugePressure, "gaugePressure", 5, 1);
+			this.InitReadout(this.gaugeAverage, "gaugeAverage", 4, 0);
+			this.InitReadout(this.gaugeBaseline, "gaugeBaseline", 5, 2);
+			this.InitReadout(this.gaugeFirmware, "gaugeFirmware", 5, 2);
 			this.ultraLabel14.Name = "ultraLabel14";
 			this.ultraLabel14.Text = "Board Temp (ºC)";
 			this.ultraLabel15.Name = "ultraLabel15";
@@ -926,7 +928,7 @@ namespace NeoFoxViewer
 			this.butLedRateUp2.Size = new System.Drawing.Size(24, 24);
 			this.butLedRateUp2.Text = "+";
 			this.butLedRateUp2.Click += new System.EventHandler(this.butLedRateUp_Click);
-			this.InitReadout(this.gaugeLedCycle2, "LedCycle2", 5, 1);
+			this.InitReadout(this.gaugeLedCycle2, "gaugeLedCycle2", 5, 1);
 			this.tableLayoutPanel3.ColumnCount = 4;
 			this.tableLayoutPanel3.Controls.Add(this.ultraLabel16, 0, 0);
 			this.tableLayoutPanel3.Controls.Add(this.butLedRateDown2, 1, 0);
@@ -1043,7 +1045,7 @@ namespace NeoFoxViewer
 		/// A digital readout: one mechanical numeric indicator filling the gauge, as the gauge
 		/// view's gauges have.
 		/// </summary>
-		private void InitReadout(GaugeContainer gauge, string name, int digits, int decimals)
+		private void InitReadout(GaugeContainer gauge, string gaugeName, int digits, int decimals)
 		{
 			NumericIndicator numericIndicator = new NumericIndicator();
 			gauge.BackColor = System.Drawing.Color.Transparent;
@@ -1054,8 +1056,8 @@ namespace NeoFoxViewer
 			gauge.BackFrame.FrameStyle = BackFrameStyle.Simple;
 			gauge.Dock = System.Windows.Forms.DockStyle.Fill;
 			gauge.MinimumSize = new System.Drawing.Size(60, 30);
-			gauge.Name = "gauge" + name;
-			numericIndicator.Name = name;
+			gauge.Name = gaugeName;
+			numericIndicator.Name = "Default";
 			numericIndicator.IndicatorStyle = NumericIndicatorStyle.Mechanical;
 			numericIndicator.Digits = digits;
 			numericIndicator.Decimals = decimals;
@@ -1070,11 +1072,11 @@ namespace NeoFoxViewer
 		/// PointerPositionChange handler switches on) runs 0..max, with a readout of the value
 		/// below it.
 		/// </summary>
-		private void InitSlider(GaugeContainer gauge, string name, double max)
+		private void InitSlider(GaugeContainer gauge, string gaugeName, string name, double max)
 		{
 			LinearGauge linearGauge = new LinearGauge();
 			LinearPointer linearPointer = new LinearPointer();
-			this.InitReadout(gauge, name, 4, 1);
+			this.InitReadout(gauge, gaugeName, 4, 1);
 			gauge.NumericIndicators[0].Location.Y = 82F;
 			gauge.NumericIndicators[0].Size.Height = 18F;
 			linearGauge.Name = name;

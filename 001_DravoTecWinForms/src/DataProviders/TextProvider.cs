@@ -104,7 +104,7 @@ namespace DravoTec.WinForms.DataProviders
 				for (j=0;j<colCount;j++) 
 				{
 					ColumnTypeFlags format = AddField(text, len, ref index, false);
-					fields[j] = field;
+					fields[j] = this.field;
 					if ((format & ColumnTypeFlags.Quoted) != 0) 
 					{
 						for (j++;j<colCount;j++)

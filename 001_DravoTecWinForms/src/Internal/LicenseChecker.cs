@@ -17,7 +17,7 @@ using DravoTec.WinForms;
 
 namespace DravoTec.WinForms.Internal
 {
-	internal sealed class LicenseChecker : License, ILicense
+	internal sealed partial class LicenseChecker : License, ILicense
 	{
 		internal const string KeySeed = "a1878e2052c08dce";
 		const int ReservedValue = 6;

@@ -638,8 +638,8 @@ namespace DravoTec.WinForms.Internal.Highlight {
 			else {
 				b = false;
 			}
-			// reverseComparison flips the result, highlighting everything outside the section.
-			if ( reverseComparison ) {
+			// ShiftPressed flips the result, highlighting everything outside the section.
+			if ( ShiftPressed ) {
 				b = !b;
 			}
 			if ( b )	{

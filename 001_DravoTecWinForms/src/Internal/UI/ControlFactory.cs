@@ -18,7 +18,7 @@ namespace DravoTec.WinForms.Internal.UI
   using System.Text;
   using System.Windows.Forms;
   
-  sealed internal class ControlFactory : System.Windows.Forms.Form
+  sealed internal partial class ControlFactory : System.Windows.Forms.Form
   {
     /// <summary>
     /// Command id carried by the CommandUIEventArgs that TransferDataToObject sends to the chart

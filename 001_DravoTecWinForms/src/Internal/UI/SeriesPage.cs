@@ -125,7 +125,7 @@ namespace DravoTec.WinForms.Internal.UI
 			this.lbBorderColor = ControlFactory.CreateLabel(lookup, "lbBorderColor");
 			this.checkUseBorderForLines = ControlFactory.CreateCheckBox(lookup, "checkUseBorderForLines");
 			this.lbFillColor = ControlFactory.CreateLabel(lookup, "lbFillColor");
-			this.cbFillColor = ControlFactory.CreateColorDropDown(lookup, "cbFillColor", commands, 19, this.series.Color.ToArgb());
+			this.cbFillColor = ControlFactory.CreateCommandEditor(lookup, "cbFillColor", commands, 19, this.series.Color.ToArgb());
 			this.checkPointLabels = ControlFactory.CreateCheckBox(lookup, "checkPointLabels");
 			this.udMarkerSize = ControlFactory.CreateNumericUpDown(lookup, "udMarkerSize");
 			this.lbMarkerSize = ControlFactory.CreateLabel(lookup, "lbMarkerSize");
@@ -134,7 +134,7 @@ namespace DravoTec.WinForms.Internal.UI
 			this.lbGallery = ControlFactory.CreateLabel(lookup, "lbGallery");
 			this.cbGallery = ControlFactory.CreateCommandComboBox(lookup, "cbGallery", commands, 27, 41, -1);
 			this.cbBorderStyle = ControlFactory.CreateComboBox(lookup, "cbBorderStyle");
-			this.cbBorderColor = ControlFactory.CreateColorDropDown(lookup, "cbBorderColor", commands, 19, this.series.Border.Color.ToArgb());
+			this.cbBorderColor = ControlFactory.CreateCommandEditor(lookup, "cbBorderColor", commands, 19, this.series.Border.Color.ToArgb());
 			this.lbBorderWeight = ControlFactory.CreateLabel(lookup, "lbBorderWeight");
 			this.lbBorderStyle = ControlFactory.CreateLabel(lookup, "lbBorderStyle");
 			this.cbBorderWeight = ControlFactory.CreateComboBox(lookup, "cbBorderWeight");
@@ -146,7 +146,7 @@ namespace DravoTec.WinForms.Internal.UI
 			this.lbPattern = ControlFactory.CreateLabel(lookup, "lbPattern");
 			this.cbPattern = ControlFactory.CreateComboBox(lookup, "cbPattern");
 			this.lbAlternateColor = ControlFactory.CreateLabel(lookup, "lbAlternateColor");
-			this.cbAlternateColor = ControlFactory.CreateColorDropDown(lookup, "cbAlternateColor", commands, 19, this.series.AlternateColor.ToArgb());
+			this.cbAlternateColor = ControlFactory.CreateCommandEditor(lookup, "cbAlternateColor", commands, 19, this.series.AlternateColor.ToArgb());
 			this.checkBorder = ControlFactory.CreateCheckBox(lookup, "checkBorder");
 			this.lbGapWidth = ControlFactory.CreateLabel(lookup, "lbGapWidth");
 			this.udGapWidth = ControlFactory.CreateNumericUpDown(lookup, "udGapWidth");

@@ -112,44 +112,44 @@ namespace DravoTec.WinForms.Internal.UI
 
 			SuspendLayout();
 
-			m_lblTickmarks = ControlFactory.GetLabel(srm, "lbTickmark");
-			m_lblGridColor = ControlFactory.GetLabel(srm, "lbGridColor");
-			m_lblGridStyle = ControlFactory.GetLabel(srm, "lbGridStyle");
-			m_lblGridWeight = ControlFactory.GetLabel(srm, "lbGridWeight");
-			m_cbTickmarks   = ControlFactory.GetComboBox(srm, "cbTickmark");            
-            m_cbGridColor   = ControlFactory.GetColorCombo(srm, "cbGridColor", commands, 19, m_Axis.Grids.Major.Color.ToArgb());
-			m_cbGridStyle   = ControlFactory.GetComboBox(srm, "cbGridStyle");
-			m_cbGridWeight  = ControlFactory.GetComboBox(srm, "cbGridWeight");
-			m_checkGridlines= ControlFactory.GetCheckBox(srm, "checkGridlines");
-            m_checkInterlaced = ControlFactory.GetCheckBox(srm, "checkInterlaced");
-            m_lblInterlacedColor = ControlFactory.GetLabel(srm, "lbInterlacedColor");
-            m_cbInterlacedColor = ControlFactory.GetColorCombo(srm, "cbInterlacedColor", commands, 19, m_Axis.Grids.InterlacedColor.ToArgb());
+			m_lblTickmarks = ControlFactory.CreateLabel(srm, "lbTickmark");
+			m_lblGridColor = ControlFactory.CreateLabel(srm, "lbGridColor");
+			m_lblGridStyle = ControlFactory.CreateLabel(srm, "lbGridStyle");
+			m_lblGridWeight = ControlFactory.CreateLabel(srm, "lbGridWeight");
+			m_cbTickmarks   = ControlFactory.CreateComboBox(srm, "cbTickmark");            
+            m_cbGridColor   = ControlFactory.CreateCommandEditor(srm, "cbGridColor", commands, 19, m_Axis.Grids.Major.Color.ToArgb());
+			m_cbGridStyle   = ControlFactory.CreateComboBox(srm, "cbGridStyle");
+			m_cbGridWeight  = ControlFactory.CreateComboBox(srm, "cbGridWeight");
+			m_checkGridlines= ControlFactory.CreateCheckBox(srm, "checkGridlines");
+            m_checkInterlaced = ControlFactory.CreateCheckBox(srm, "checkInterlaced");
+            m_lblInterlacedColor = ControlFactory.CreateLabel(srm, "lbInterlacedColor");
+            m_cbInterlacedColor = ControlFactory.CreateCommandEditor(srm, "cbInterlacedColor", commands, 19, m_Axis.Grids.InterlacedColor.ToArgb());
 			
-            m_grpGrid = ControlFactory.GetGroupBox(srm, "groupGridlines", new Control[] {
+            m_grpGrid = ControlFactory.CreateGroupBox(srm, "groupGridlines", new Control[] {
 				m_checkGridlines, m_lblTickmarks, m_cbTickmarks,
 				m_lblGridColor, m_cbGridColor, m_lblGridStyle, m_cbGridStyle, m_lblGridWeight, m_cbGridWeight,
 				m_checkInterlaced, m_lblInterlacedColor, m_cbInterlacedColor });
 			
-			m_lblStep = ControlFactory.GetLabel(srm, "lbStep");
-			m_lblMin = ControlFactory.GetLabel(srm, "lbMin");
-            m_lblMax = ControlFactory.GetLabel(srm, "lbMax");
-            m_lblFormat = ControlFactory.GetLabel(srm, "lbFormat");
-			m_lblPrecision = ControlFactory.GetLabel(srm, "lbDecimals");
-            m_textStep = ControlFactory.GetTextBox(srm, "textStep");
-            m_textMin = ControlFactory.GetTextBox(srm, "textMin");
-            m_textMax = ControlFactory.GetTextBox(srm, "textMax");
-            m_upPrecision = ControlFactory.GetNumericUpDown(srm, "udDecimals");
-			m_cbFormat = ControlFactory.GetComboBox(srm, "cbFormat");
-			m_checkLog = ControlFactory.GetCheckBox(srm, "checkLog");
+			m_lblStep = ControlFactory.CreateLabel(srm, "lbStep");
+			m_lblMin = ControlFactory.CreateLabel(srm, "lbMin");
+            m_lblMax = ControlFactory.CreateLabel(srm, "lbMax");
+            m_lblFormat = ControlFactory.CreateLabel(srm, "lbFormat");
+			m_lblPrecision = ControlFactory.CreateLabel(srm, "lbDecimals");
+            m_textStep = ControlFactory.CreateTextBox(srm, "textStep");
+            m_textMin = ControlFactory.CreateTextBox(srm, "textMin");
+            m_textMax = ControlFactory.CreateTextBox(srm, "textMax");
+            m_upPrecision = ControlFactory.CreateNumericUpDown(srm, "udDecimals");
+			m_cbFormat = ControlFactory.CreateComboBox(srm, "cbFormat");
+			m_checkLog = ControlFactory.CreateCheckBox(srm, "checkLog");
             
-			m_grpScale = ControlFactory.GetGroupBox(srm, "groupScale", new Control[] {
+			m_grpScale = ControlFactory.CreateGroupBox(srm, "groupScale", new Control[] {
 				m_lblStep, m_textStep, m_lblMin, m_textMin, m_lblMax, m_textMax,
 				m_lblPrecision, m_upPrecision, m_lblFormat, m_cbFormat, m_checkLog } );
 			
-			m_check2Levels = ControlFactory.GetCheckBox(srm, "check2Levels");
-			m_cbAngle = ControlFactory.GetComboBox(srm, "cbLabelAngle");
-			m_lblAngle = ControlFactory.GetLabel(srm, "lbLabelAngle");
-            m_grpLabels = ControlFactory.GetGroupBox(srm, "groupLabels", new Control[] { m_check2Levels, m_lblAngle, m_cbAngle });
+			m_check2Levels = ControlFactory.CreateCheckBox(srm, "check2Levels");
+			m_cbAngle = ControlFactory.CreateComboBox(srm, "cbLabelAngle");
+			m_lblAngle = ControlFactory.CreateLabel(srm, "lbLabelAngle");
+            m_grpLabels = ControlFactory.CreateGroupBox(srm, "groupLabels", new Control[] { m_check2Levels, m_lblAngle, m_cbAngle });
 
             AxisFormatHelper.InitEnumComboBox(m_cbGridStyle, typeof(DashStyle));
             // The last DashStyle value is dropped from the list, leaving only values that map
