@@ -158,11 +158,11 @@ namespace DravoTec.WinForms
 			if (((int)A_0 & 65536) != 0)
 			{
 				command = dCommands.GetCommandFromIndex(0x19);
-				command.Enabled = this.chart.a(AllowChanges.Fonts);
-				bool dAllowClipboard = this.chart.a(AllowChanges.Clipboard);
+				command.Enabled = this.chart.IsAllowed(AllowChanges.Fonts);
+				bool dAllowClipboard = this.chart.IsAllowed(AllowChanges.Clipboard);
 				command = dCommands.GetCommandFromIndex(0x11);
 				command.Enabled = dAllowClipboard;
-				bool dAllowPrint = this.chart.a(AllowChanges.Print);
+				bool dAllowPrint = this.chart.IsAllowed(AllowChanges.Print);
 				command = dCommands.GetCommandFromIndex(0x02);
 				command.Enabled = dAllowPrint;
 				command = dCommands.GetCommandFromIndex(0x03);
@@ -204,7 +204,7 @@ namespace DravoTec.WinForms
 				command = dCommands.GetCommandFromIndex(10);
 				// Title editing is enabled only when titles may be changed and either no title
 				// exists yet or the first one is not rich text.
-				command.Enabled = this.chart.a(AllowChanges.Titles) && (this.chart.Titles.Count == 0 || !this.chart.Titles[0].RichText);
+				command.Enabled = this.chart.IsAllowed(AllowChanges.Titles) && (this.chart.Titles.Count == 0 || !this.chart.Titles[0].RichText);
 				command = dCommands.GetCommandFromIndex(97);
 				((ICommand)command).State = (CommandStates)6;
 				command = dCommands.GetCommandFromIndex(98);
@@ -242,10 +242,10 @@ namespace DravoTec.WinForms
 				bool dFlag1 = this.chart.View3D.Enabled;
 				command = dCommands.GetCommandFromIndex(5);
 				command.Checked = dFlag1;
-				command.Enabled = (this.ambient.GlobalAttributes.typeProp & (GalleryProp.No3D)) == (GalleryProp)0 && this.chart.a(AllowChanges.View3D);
+				command.Enabled = (this.ambient.GlobalAttributes.typeProp & (GalleryProp.No3D)) == (GalleryProp)0 && this.chart.IsAllowed(AllowChanges.View3D);
 				// Rotation is offered only when 3D is on, rotating is allowed, and the gallery
 				// type forbids neither 3D nor the 3D view.
-				bool dFlag2 = dFlag1 && this.chart.a(AllowChanges.Rotate) && (this.ambient.GlobalAttributes.typeProp & (GalleryProp.No3D | GalleryProp.No3DView)) == (GalleryProp)0;
+				bool dFlag2 = dFlag1 && this.chart.IsAllowed(AllowChanges.Rotate) && (this.ambient.GlobalAttributes.typeProp & (GalleryProp.No3D | GalleryProp.No3DView)) == (GalleryProp)0;
 				command = dCommands.GetCommandFromIndex(0x51);
 				command.Enabled = dFlag2;
 				command.Checked = this.chart.View3D.Rotated;
@@ -585,7 +585,7 @@ namespace DravoTec.WinForms
 					}
 					catch (InvalidPrinterException dex1)
 					{
-						this.chart.b(dex1.Message, null);
+						this.chart.DisplayError(dex1.Message, null);
 					}
 					return;
 				case CommandId.PrintDialog:
@@ -606,7 +606,7 @@ namespace DravoTec.WinForms
 					}
 					catch (InvalidPrinterException dex2)
 					{
-						this.chart.b(dex2.Message, null);
+						this.chart.DisplayError(dex2.Message, null);
 					}
 					return;
 				case CommandId.Rotate:
@@ -632,7 +632,7 @@ namespace DravoTec.WinForms
 					}
 					catch (InvalidPrinterException dex3)
 					{
-						this.chart.b(dex3.Message, null);
+						this.chart.DisplayError(dex3.Message, null);
 					}
 					return;
 				case CommandId.ExportBitmap:
@@ -694,7 +694,7 @@ namespace DravoTec.WinForms
 
 		internal void ShowPermissionError(Exception A_0)
 		{
-			this.chart.b(this.ambient.GetStringFromTable("NoPermission"), null);
+			this.chart.DisplayError(this.ambient.GetStringFromTable("NoPermission"), null);
 		}
 
 		internal void OnDrawItem(object A_0, _pb.DrawItemCmdEventArgs A_1)
@@ -812,7 +812,7 @@ namespace DravoTec.WinForms
 				}
 				catch (Exception dex)
 				{
-					this.chart.b(this.ambient.GetStringFromTable("ErrRead"), dex.Message);
+					this.chart.DisplayError(this.ambient.GetStringFromTable("ErrRead"), dex.Message);
 				}
 				// Every exception from Import is caught, so the stream is always closed once
 				// opened.
@@ -847,7 +847,7 @@ namespace DravoTec.WinForms
 				}
 				catch (Exception dex)
 				{
-					this.chart.b(this.ambient.GetStringFromTable("ErrWrite"), dex.Message);
+					this.chart.DisplayError(this.ambient.GetStringFromTable("ErrWrite"), dex.Message);
 				}
 				dStream.Close();
 			}

@@ -268,7 +268,7 @@ namespace DravoTec.WinForms
 				}
 
 				wp.AdjustView3D();
-				aag.AxesX.a(this,gx,nLength-1,nHeight-1);
+				aag.AxesX.LayoutAxes(this,gx,nLength-1,nHeight-1);
 				aag.Panes.a(this,gx,nLength-1,nHeight-1);
 				UpdatePaneBounds();
 
@@ -492,7 +492,7 @@ namespace DravoTec.WinForms
 			if(m_paneInfo==null)
 				return;
 			for(int i=0;i<m_paneInfo.Length;i++)
-				m_paneInfo[i].bounds=aag.Panes[i].b(this);
+				m_paneInfo[i].bounds=aag.Panes[i].GetBounds(this);
 		}
 
 		/// <summary>
@@ -722,12 +722,12 @@ namespace DravoTec.WinForms
 			else
 			{
 				m_pendingUpdates&=~RepaintFlags.Randomizing;
-				aag.DataSourceSettings.e();
+				aag.DataSourceSettings.RefreshChartData();
 				bChanged = true;
 			}
 
 			// The counts are read after the series collection has been updated from m_data.
-			aag.Series.a(m_data);
+			aag.Series.SyncWithData(m_data);
 			m_seriesCount=m_data.Series;
 			m_pointCount=m_data.Points;
 
@@ -933,7 +933,7 @@ namespace DravoTec.WinForms
 			if(hasAxis)
 			{
 				aag.Panes.a(this, gx, pu, ref rc);
-				aag.AxesX.a(this, gx, pu, ref rc);
+				aag.AxesX.LayoutAxes(this, gx, pu, ref rc);
 
 				// In 3D the wall thickness is added to the left or right according to X3DSign, and
 				// to the bottom when there is a floor; with scroll bars, an autoscrolling axis

@@ -248,7 +248,7 @@ namespace DravoTec.WinForms {
         /// </summary>
         private void dataProvider_DataChanged(object sender, DataChangedEventArgs e) {
             if ((this.settingDataSource & SettingsFlags.Updating) == 0)
-                this.chart.Refresh(RepaintFlags.CachedImage | RepaintFlags.Recalc);
+                this.chart.RePaint(RepaintFlags.CachedImage | RepaintFlags.Recalc);
         }
 
         internal void DetachDataChangedEvent() {
@@ -769,7 +769,7 @@ namespace DravoTec.WinForms {
                 // At run time, with nothing to reload, the chart only repaints with a
                 // recalculation.
                 if (!this.chart.IsDesignMode) {
-                    this.chart.Refresh(RepaintFlags.CachedImage | RepaintFlags.Recalc);
+                    this.chart.RePaint(RepaintFlags.CachedImage | RepaintFlags.Recalc);
                     return;
                 }
 

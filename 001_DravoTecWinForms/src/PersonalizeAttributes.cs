@@ -200,7 +200,7 @@ namespace DravoTec.WinForms
 				this.m_stream.Position = 0;
 			this.m_chart.Export(FileFormat.BinaryTemplate, this.m_stream);
 			this.m_chart.RecalcLayout();
-			this.m_chart.DoRepaint(RepaintFlags.Draw);
+			this.m_chart.RePaint(RepaintFlags.Draw);
 		}
 		/// <summary>
 		/// Saves the style of the current Chart.

@@ -67,6 +67,20 @@ namespace DravoTec.WinForms
 			return a(series, point);
 		}
 
+		/// <summary>
+		/// Applies a point's attributes to the painter's copy: those set for the point in every
+		/// series first, then those of this series, which win. False when the point has none.
+		/// </summary>
+		internal bool Highlight(int series, int point, AttributesBase attributes)
+		{
+			PointAttributes all = a(-1, point), own = a(series, point);
+			if (all != null)
+				all.Apply(attributes);
+			if (own != null)
+				own.Apply(attributes);
+			return all != null || own != null;
+		}
+
 		public int Count { get { return items.Count; } }
 
 		public void Clear()

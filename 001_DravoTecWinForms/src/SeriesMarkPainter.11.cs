@@ -109,7 +109,7 @@ namespace DravoTec.WinForms
 			if (bCheckAxes && !IsStyle(ChartStyles.OnlyChart))
 			{
 				// Axes are checked before panes, so an axis overlapping a pane wins.
-				uio = yi.AxesX.a(this, xChart, x, y, false);
+				uio = yi.AxesX.FindObjectAt(this, xChart, x, y, false);
 				if (uio != null)
 					return uio;
 				uio = yi.Panes.a(this, xChart, x, y, false);
@@ -133,7 +133,7 @@ namespace DravoTec.WinForms
 				return null;
 			if (IsStyle(ChartStyles.OnlyChart))
 				return null;
-			IUIObject uio = yi.AxesX.a(this, xChart, x, y, true);
+			IUIObject uio = yi.AxesX.FindObjectAt(this, xChart, x, y, true);
 			if (uio != null)
 				return uio;
 			return yi.Panes.a(this, xChart, x, y, true);

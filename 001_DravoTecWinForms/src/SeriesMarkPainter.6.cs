@@ -289,7 +289,7 @@ namespace DravoTec.WinForms{
 		{
 			StringBuilder sb;
 			if(m_attributesThis.pointLabels.format!=null)
-				return chart.GetInfoString(m_attributesThis.pointLabels.format,HitType.Point,m_currentSeries,m_currentPoint,GetInfoStringFlag.None);
+				return chart.GetInfo(m_attributesThis.pointLabels.format,HitType.Point,m_currentSeries,m_currentPoint,GetInfoStringFlag.None);
 			sb = info.m_sb;
 			// The shared builder still holds the previous label, so it is cleared first.
 			sb.Length = 0;

@@ -398,13 +398,13 @@ namespace DravoTec.WinForms
             if (hasAxis && !IsStyle(ChartStyles.OnlyChart))
             {
                 chart.Panes.a(this, chart.PlotAreaBackground, !isContour);
-                chart.AxesX.a(this);
+                chart.AxesX.ApplyAmbient(this);
 
                 AxisPaint panePaint = isContour
                     ? AxisPaint.Before
                     : AxisPaint.Axis | AxisPaint.Grid | AxisPaint.Labels | AxisPaint.Title | AxisPaint.CustomGrid | AxisPaint.Before;
                 noaxis = chart.Panes.a(this, rectMargins, panePaint);
-                noaxis |= chart.AxesX.a(this, rectMargins, AxisPaint.Axis | AxisPaint.Grid | AxisPaint.Labels | AxisPaint.Title | AxisPaint.CustomGrid | AxisPaint.Before);
+                noaxis |= chart.AxesX.PaintAxes(this, rectMargins, AxisPaint.Axis | AxisPaint.Grid | AxisPaint.Labels | AxisPaint.Title | AxisPaint.CustomGrid | AxisPaint.Before);
 
                 if (is3d && IsFlag(AttributesFlags.Cluster))
                     DrawZAxisLabels();
@@ -440,7 +440,7 @@ namespace DravoTec.WinForms
                 if ((axisPaint & AxisPaint.After) != 0)
                 {
                     Rectangle[] rcMargins = m_scaleInfo.GetMarginsArray();
-                    chart.AxesX.a(this, rcMargins, axisPaint);
+                    chart.AxesX.PaintAxes(this, rcMargins, axisPaint);
                     chart.Panes.a(this, rcMargins, isContour ? AxisPaint.None : axisPaint);
                 }
 

@@ -148,7 +148,7 @@ namespace DravoTec.WinForms
                 case AttributeCode.Color:
                     if (this.chart.AllSeries.UsesEachBarColoring())
                     {
-                        this.chart.Points[this.pointIndex].Color = (Color) value;
+                        this.chart.Points[-1, this.pointIndex].Color = (Color) value;
                     }
                     else
                     {
@@ -227,7 +227,7 @@ namespace DravoTec.WinForms
                     }
                     if (this.pointIndex >= 0)
                     {
-                        return this.chart.a(this.chart.ToolTipFormat, this.hitType, this.seriesIndex, this.pointIndex, GetInfoStringFlag.Title);
+                        return this.chart.GetInfo(this.chart.ToolTipFormat, this.hitType, this.seriesIndex, this.pointIndex, GetInfoStringFlag.Title);
                     }
                     return null;
 
@@ -495,7 +495,7 @@ namespace DravoTec.WinForms
             ScaleInfoBase scaleInfo = this.ambient.ScaleInfo;
             // Single-series galleries, a series count within the limit given by AllSeries, or a
             // miss on the series highlight the point across every series, applied immediately.
-            if (((scaleInfo.m_dwTypeProp & GalleryProp.OneSeries) != GalleryProp.None) || (scaleInfo.m_seriesCount <= this.chart.AllSeries.i()) || (series < 0))
+            if (((scaleInfo.m_dwTypeProp & GalleryProp.OneSeries) != GalleryProp.None) || (scaleInfo.m_seriesCount <= this.chart.AllSeries.RequiredSeries) || (series < 0))
             {
                 args.Mode = HighlightModes.Immediate;
                 series = -1;

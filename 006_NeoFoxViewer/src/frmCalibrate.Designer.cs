@@ -161,6 +161,7 @@ namespace NeoFoxViewer
 			this.multiDataSource.Band.ChildBands.AddRange(new object[] {
             ultraDataBand1,
             ultraDataBand2});
+			this.multiDataSource.Rows.ListChanged += new System.ComponentModel.ListChangedEventHandler(this.ShowRecord);
 			this.multiDataSource.CellDataUpdated += new Infragistics.Win.UltraWinDataSource.CellDataUpdatedEventHandler(this.multiDataSource_CellDataUpdated);
 			// 
 			// constantsDataSource: the multipoint constants A, B, C and T, each as squared, slope and offset
@@ -177,7 +178,7 @@ namespace NeoFoxViewer
 			this.ultraLabel26.Name = "ultraLabel26";
 			this.ultraLabel26.Size = new System.Drawing.Size(130, 20);
 			this.ultraLabel26.Text = "Serial Number";
-			this.txtCalSerialNum.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.multiDataSource, "SerialNumber", true));
+			this.BindCell(this.txtCalSerialNum, "SerialNumber");
 			this.txtCalSerialNum.Location = new System.Drawing.Point(150, 12);
 			this.txtCalSerialNum.Name = "txtCalSerialNum";
 			this.txtCalSerialNum.Size = new System.Drawing.Size(200, 21);
@@ -194,7 +195,7 @@ namespace NeoFoxViewer
 			this.ultraLabel23.Name = "ultraLabel23";
 			this.ultraLabel23.Size = new System.Drawing.Size(130, 20);
 			this.ultraLabel23.Text = "Notes";
-			this.txtCalNotes.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.multiDataSource, "Notes", true));
+			this.BindCell(this.txtCalNotes, "Notes");
 			this.txtCalNotes.Location = new System.Drawing.Point(150, 68);
 			this.txtCalNotes.Multiline = true;
 			this.txtCalNotes.Name = "txtCalNotes";
@@ -204,20 +205,20 @@ namespace NeoFoxViewer
 			this.ultraLabel27.Name = "ultraLabel27";
 			this.ultraLabel27.Size = new System.Drawing.Size(130, 20);
 			this.ultraLabel27.Text = "Calibration Method";
-			valueListItem1.DataValue = 0;
+			valueListItem1.DataValue = DeviceInterface.CalMethod.NONE;
 			valueListItem1.DisplayText = "None";
-			valueListItem2.DataValue = 1;
+			valueListItem2.DataValue = DeviceInterface.CalMethod.TWO_POINT;
 			valueListItem2.DisplayText = "Two point linear";
-			valueListItem3.DataValue = 2;
+			valueListItem3.DataValue = DeviceInterface.CalMethod.MULTI_POINT;
 			valueListItem3.DisplayText = "Multipoint";
-			valueListItem4.DataValue = 3;
+			valueListItem4.DataValue = DeviceInterface.CalMethod.SINGLE_POINT;
 			valueListItem4.DisplayText = "Single point";
 			this.optionCal.Items.AddRange(new Infragistics.Win.ValueListItem[] {
             valueListItem1,
             valueListItem2,
             valueListItem3,
             valueListItem4});
-			this.optionCal.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.multiDataSource, "CalibrationMethod", true));
+			this.BindCell(this.optionCal, "CalibrationMethod");
 			this.optionCal.ItemSpacingVertical = 4;
 			this.optionCal.Location = new System.Drawing.Point(150, 138);
 			this.optionCal.Name = "optionCal";
@@ -228,17 +229,17 @@ namespace NeoFoxViewer
 			this.ultraLabel11.Name = "ultraLabel11";
 			this.ultraLabel11.Size = new System.Drawing.Size(90, 20);
 			this.ultraLabel11.Text = "Sensor Type";
-			valueListItem5.DataValue = 0;
+			valueListItem5.DataValue = DeviceInterface.CalSensor.FOXY;
 			valueListItem5.DisplayText = "FOXY";
-			valueListItem6.DataValue = 1;
+			valueListItem6.DataValue = DeviceInterface.CalSensor.HIOXY;
 			valueListItem6.DisplayText = "HIOXY";
-			valueListItem7.DataValue = 2;
+			valueListItem7.DataValue = DeviceInterface.CalSensor.FOSPOR;
 			valueListItem7.DisplayText = "FOSPOR";
 			this.optionSensorType.Items.AddRange(new Infragistics.Win.ValueListItem[] {
             valueListItem5,
             valueListItem6,
             valueListItem7});
-			this.optionSensorType.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.multiDataSource, "SensorType", true));
+			this.BindCell(this.optionSensorType, "SensorType");
 			this.optionSensorType.ItemSpacingVertical = 4;
 			this.optionSensorType.Location = new System.Drawing.Point(430, 138);
 			this.optionSensorType.Name = "optionSensorType";
@@ -249,13 +250,13 @@ namespace NeoFoxViewer
 			// 
 			this.ultraLabel16.Name = "ultraLabel16";
 			this.ultraLabel16.Text = "Temperature Source (1 = onboard, 2 = fixed)";
-			this.ultraNumericEditor2.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.multiDataSource, "TemperatureMethod", true));
+			this.BindCell(this.ultraNumericEditor2, "TemperatureMethod");
 			this.ultraNumericEditor2.MaskInput = "n";
 			this.ultraNumericEditor2.Name = "ultraNumericEditor2";
 			this.ultraNumericEditor2.ReadOnly = true;
 			this.ultraLabel1.Name = "ultraLabel1";
 			this.ultraLabel1.Text = "Fixed Temperature (ºC)";
-			this.ultraNumericEditor1.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.multiDataSource, "FixedTemperature", true));
+			this.BindCell(this.ultraNumericEditor1, "FixedTemperature");
 			this.ultraNumericEditor1.MaskInput = "-nnn.nn";
 			this.ultraNumericEditor1.Name = "ultraNumericEditor1";
 			this.ultraNumericEditor1.NumericType = Infragistics.Win.UltraWinEditors.NumericType.Double;
@@ -651,6 +652,49 @@ namespace NeoFoxViewer
 			this.ResumeLayout(false);
 		}
 
+		/// <summary>
+		/// The calibration record's cells that editors show, as bound controls: each editor shows
+		/// its cell whenever the record changes, and an edit goes back to the cell when the editor
+		/// is left.
+		/// </summary>
+		private readonly System.Collections.Generic.Dictionary<Control, string> RecordEditors = new System.Collections.Generic.Dictionary<Control, string>();
+
+		private void BindCell(Control editor, string column)
+		{
+			RecordEditors.Add(editor, column);
+			editor.Validated += delegate
+			{
+				object value = EditorValue(editor);
+				if (multiDataSource.Rows.Count > 0 && System.Convert.ToString(multiDataSource.Rows[0][column]) != System.Convert.ToString(value))
+					multiDataSource.Rows[0][column] = value;
+			};
+		}
+
+		private void ShowRecord(object sender, System.ComponentModel.ListChangedEventArgs e)
+		{
+			if (multiDataSource.Rows.Count == 0)
+				return;
+			foreach (System.Collections.Generic.KeyValuePair<Control, string> cell in RecordEditors)
+			{
+				object value = multiDataSource.Rows[0][cell.Value];
+				if (cell.Key is Infragistics.Win.UltraWinEditors.UltraNumericEditor)
+					((Infragistics.Win.UltraWinEditors.UltraNumericEditor)cell.Key).Value = value;
+				else if (cell.Key is Infragistics.Win.UltraWinEditors.UltraOptionSet)
+					((Infragistics.Win.UltraWinEditors.UltraOptionSet)cell.Key).Value = value;
+				else
+					cell.Key.Text = System.Convert.ToString(value);
+			}
+		}
+
+		private static object EditorValue(Control editor)
+		{
+			if (editor is Infragistics.Win.UltraWinEditors.UltraNumericEditor)
+				return ((Infragistics.Win.UltraWinEditors.UltraNumericEditor)editor).Value;
+			if (editor is Infragistics.Win.UltraWinEditors.UltraOptionSet)
+				return ((Infragistics.Win.UltraWinEditors.UltraOptionSet)editor).Value;
+			return editor.Text;
+		}
+
 		private static Infragistics.Win.UltraWinDataSource.UltraDataColumn Column(string key, System.Type type, object defaultValue)
 		{
 			Infragistics.Win.UltraWinDataSource.UltraDataColumn column = new Infragistics.Win.UltraWinDataSource.UltraDataColumn(key);
@@ -660,12 +704,12 @@ namespace NeoFoxViewer
 		}
 
 		/// <summary>
-		/// A calibration value: a number editor of doubles bound to its column of the calibration
+		/// A calibration value: a number editor of doubles showing its cell of the calibration
 		/// record.
 		/// </summary>
 		private void InitNumeric(Infragistics.Win.UltraWinEditors.UltraNumericEditor editor, string name, string column, string mask)
 		{
-			editor.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.multiDataSource, column, true));
+			this.BindCell(editor, column);
 			editor.Dock = System.Windows.Forms.DockStyle.Fill;
 			editor.MaskInput = mask;
 			editor.Name = name;

@@ -93,7 +93,7 @@ namespace DravoTec.WinForms.Galleries
 					designString = left as string;
 					return null;
 				case GalleryAttribute.Highlight:
-					return Chart.SetHighlightColors(Gallery.Lines, left);
+					return Chart.GenerateHighlight(Gallery.Lines, left);
 			}
 			return null;
 		}

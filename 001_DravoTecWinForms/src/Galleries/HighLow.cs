@@ -163,7 +163,7 @@ namespace DravoTec.WinForms.Galleries
 
 					return m_ambient.GetStringFromTable(key);
 				case GalleryAttribute.Highlight:
-					return Chart.GetHighlightDesign(Gallery.Bar, attrValue);
+					return Chart.GenerateHighlight(Gallery.Bar, attrValue);
 				case GalleryAttribute.DesignObject:
 					return new HighLowRandomDesign(gallery, m_bHighLowClose4Series);
 				case GalleryAttribute.DesignString:

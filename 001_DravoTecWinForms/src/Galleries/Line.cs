@@ -37,7 +37,7 @@ namespace DravoTec.WinForms.Galleries {
 		object IGalleryType.GetAttr(int A_0, GalleryAttribute A_1, object A_2, PaintMarkBase A_3) {
 			switch (A_1) {
 				case GalleryAttribute.Highlight:
-					return Chart.GetMarkerRegion(Gallery.Lines, A_2);
+					return Chart.GenerateHighlight(Gallery.Lines, A_2);
 				case GalleryAttribute.NumSeriesPaint:
 					return null;
 				case GalleryAttribute.DesignString:

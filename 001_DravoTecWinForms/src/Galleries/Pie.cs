@@ -150,7 +150,7 @@ namespace DravoTec.WinForms.Galleries
 					break;
 
 				case GalleryAttribute.Highlight:
-					return Chart.a( Gallery.Pie, oValue );
+					return Chart.GenerateHighlight( Gallery.Pie, oValue );
 					
 				case GalleryAttribute.DesignString:
 					designString = oValue as string;

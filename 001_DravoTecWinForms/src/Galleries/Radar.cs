@@ -107,7 +107,7 @@ namespace DravoTec.WinForms.Galleries
                     Initialize();
                     break;
                 case GalleryAttribute.Highlight:
-                    return Chart.a(Gallery.Lines, data);
+                    return Chart.GenerateHighlight(Gallery.Lines, data);
             }
             return null;
         }

@@ -67,7 +67,7 @@ namespace DravoTec.WinForms.Internal {
         chart = name.Substring(0, index);
         subName = name.Substring(index + 1);
       }
-      byte[] data = (byte[]) Chart.a(chart + ".pal", true);
+      byte[] data = (byte[]) Chart.LoadImage(chart + ".pal", true);
       if (data != null) return data;
       ResourceSet rset = null;
       try {

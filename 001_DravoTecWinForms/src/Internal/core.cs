@@ -65,7 +65,7 @@ namespace DravoTec.WinForms.Internal {
             ResourceSet resources;
 
             EnsureCommandUI();
-            resources = chart.m_createResourceSet("Tools.Commands", (Type) null);
+            resources = chart.CreateResourceSet("Tools.Commands", (Type) null);
             chart.m_disconnectCommands(fullReset);
             collection = chart.Commands;
             ((ICommandCollection) collection).Init(resources, 16, 29440, 30207, 29952, chart);
@@ -73,7 +73,7 @@ namespace DravoTec.WinForms.Internal {
             // Extension commands are wired only when the chart has extensions to serialize and the
             // caller has not asked to skip them.
             if (chart.ShouldSerializeExtensions() && !skipExtensions) {
-                chart.Extensions.m_connectCommands(collection);
+                chart.Extensions.InitializeAllCommands(collection);
             }
         }
 
@@ -206,7 +206,7 @@ namespace DravoTec.WinForms.Internal {
                     gtype.ImageIndex = imagesIndex++;
                     gtype.Text = galleryStrings[i];
                     // Each new command is linked to the gallery type together with its ordinal i.
-                    chart.Extensions.m_connectGallery(commandIndex, galleryType, i);
+                    chart.Extensions.MapGalleryType(commandIndex, galleryType, i);
 
                     galleries[i] = commandIndex;
                     commandIndex++;
@@ -301,7 +301,7 @@ namespace DravoTec.WinForms.Galleries {
         Object IGalleryType.GetAttr(int index, GalleryAttribute attribute, Object value, PaintMarkBase marker) {
             switch (attribute) {
                 case GalleryAttribute.Highlight:
-                    return Chart.m_nativeHighlight(Gallery.Lines, value);
+                    return Chart.GenerateHighlight(Gallery.Lines, value);
             }
 
             return null;

@@ -384,7 +384,7 @@ namespace DravoTec.WinForms.Internal.Highlight {
 
 					// Looks up the attributes assigned to that data point; it highlights only if
 					// it is the same instance as the hovered set.
-					a = chart.Points.GetPointAttributes(spt.Series, spt.Point);
+					a = chart.Points.GetAttributesAt(spt.Series, spt.Point);
 					// if a has already the point attributes assigned to the datapoint then return highlighted
 					if ( a == attr ) {
 						return HighlightState.Highlighted;

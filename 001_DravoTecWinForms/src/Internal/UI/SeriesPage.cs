@@ -328,7 +328,7 @@ namespace DravoTec.WinForms.Internal.UI
 			{
 				this.RemoveDefaultAttributes(seriesAttributes);
 			}
-			this.chart.RequestRepaint(RepaintFlags.Repaint);
+			this.chart.RePaint(RepaintFlags.Repaint);
 		}
 		private void RemoveDefaultAttributes(SeriesAttributes seriesAttributes)
 		{
@@ -441,7 +441,7 @@ namespace DravoTec.WinForms.Internal.UI
 				this.radioCylinder.Checked = true;
 			}
 			// All-series mode checks the Gallery permission. A single series checks SeriesGallery.
-			this.cbGallery.Enabled = this.chart.IsChangeAllowed(this.seriesIndex == -1 ? AllowChanges.Gallery : AllowChanges.SeriesGallery);
+			this.cbGallery.Enabled = this.chart.IsAllowed(this.seriesIndex == -1 ? AllowChanges.Gallery : AllowChanges.SeriesGallery);
 			this.UpdateGalleryControls();
 			this.UpdateFillControls();
 			this.UpdateBorderControls();
@@ -482,7 +482,7 @@ namespace DravoTec.WinForms.Internal.UI
 			if ((int)this.gallery <= 20)
 			{
 				IGalleryTypeEx galleryTypeEx;
-				this.chart.AllSeries.GetGalleryType(this.gallery, out galleryType, out galleryTypeEx);
+				this.chart.AllSeries.ResolveGalleryType(this.gallery, out galleryType, out galleryTypeEx);
 				type = (int)this.gallery;
 			}
 			else

@@ -228,7 +228,7 @@ namespace DravoTec.WinForms.Internal.UI
 			m_Axis.LabelAngle = ( aid == 0 ) ? (short)0 : ( aid == 1 ) ? (short)90 : (short)45;
 
 			// now repaint
-			m_Chart.Repaint( RepaintFlags.ALL & ~RepaintFlags.LEGEND_BOX );
+			m_Chart.RePaint( RepaintFlags.ALL & ~RepaintFlags.LEGEND_BOX );
 		}
 
 		private void FillData()

@@ -14,7 +14,7 @@ namespace DravoTec.WinForms.Internal.UI {
 		public bool MoreInfoSelected;
 
 		public DevStudioPromptDialog(Chart ch) {
-			ResourceSet set = ch.b("UI.DevStudioPrompt", typeof(ResourceSetOptimized));
+			ResourceSet set = ch.CreateResourceSet("UI.DevStudioPrompt", typeof(ResourceSetOptimized));
 			ResourceLookup mng = new ResourceLookup(set, typeof(DevStudioPromptDialog));
 
 			ControlFactory.a(mng, this);
@@ -140,9 +140,9 @@ namespace DravoTec.WinForms.Internal.UI {
 			this.yAngleUpDown.Increment = new decimal(5);
 			this.yAngleUpDown.Maximum = new decimal(180);
 			this.yAngleUpDown.Minimum = new decimal(-180);
-			this.rotatePicture.Image = (Image) Chart.a("Rotate.png", true);
+			this.rotatePicture.Image = (Image) Chart.LoadImage("Rotate.png", true);
 			((Bitmap) this.rotatePicture.Image).MakeTransparent(Color.Magenta);
-			this.ballsBitmap = (Bitmap) Chart.a("RotateBalls.png", true);
+			this.ballsBitmap = (Bitmap) Chart.LoadImage("RotateBalls.png", true);
 			this.ballsBitmap.MakeTransparent(Color.Magenta);
 			this.ballSize = this.ballsBitmap.Height;
 			this.rotatePicture.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -266,9 +266,9 @@ namespace DravoTec.WinForms.Internal.UI {
 		private void UpdateEnabledState()
 		{
 			bool is3D = this.view3DCheck.Checked;
-			this.view3DCheck.Enabled = chart.a(AllowChanges.View3D) && (chart.AllSeries.TypeProp & GalleryProp.No3D) == 0L;
+			this.view3DCheck.Enabled = chart.IsAllowed(AllowChanges.View3D) && (chart.AllSeries.TypeProp & GalleryProp.No3D) == 0L;
 
-			bool canRotate = chart.a(AllowChanges.Rotate) && (chart.AllSeries.TypeProp & (GalleryProp.No3D | GalleryProp.No3DView)) == 0L;
+			bool canRotate = chart.IsAllowed(AllowChanges.Rotate) && (chart.AllSeries.TypeProp & (GalleryProp.No3D | GalleryProp.No3DView)) == 0L;
 			this.rotatedCheck.Enabled = is3D && canRotate;
 
 			bool anglesEnabled = canRotate && is3D && this.rotatedCheck.Checked;

@@ -1,0 +1,367 @@
+/*
+ * The chart's state and the members its parts call: the fields behind the properties (sc flags,
+ * sn scale info, sr/ss/st/sx attributes, sv panes, sq X axes, su titles, tf frame, tg commands,
+ * th/ti tool and menu bar, te legend, td data grid, sz tooltips, ta extensions, rp/ro data), the
+ * ambient interfaces, painting through the frame into a SeriesMarkPainter, hit-testing, events,
+ * persistence and export. The licence checker is taken from the licence provider once, in the
+ * constructor; without a licence the chart keeps an unvalidated checker and its error stands.
+ */
+namespace DravoTec.WinForms
+{
+	using System;
+	using System.Collections;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Drawing.Imaging;
+	using System.Globalization;
+	using System.IO;
+	using System.Reflection;
+	using System.Resources;
+	using System.Runtime.Serialization;
+	using System.Windows.Forms;
+	using DravoTec.WinForms.Internal;
+	using DravoTec.WinForms.Internal.UI;
+
+	[LicenseProvider(typeof(ChartLicenseProvider))]
+	public partial class Chart : IAmbient, MouseRouter
+	{
+		#region Fields
+		ChartStateFlags sc;
+		ChartScaleInfo sn;
+		IAdornment sp;
+		AxisXCollection sq;
+		GlobalAttributes sr;
+		SeriesAttributesCollection ss;
+		PointAttributesCollection st;
+		TitleCollection su;
+		PaneCollection sv;
+		ConditionalAttributesCollection sx;
+		ToolTipController sz;
+		ExtensionCollection ta;
+		DataGrid td;
+		LegendBox te;
+		DockableFrame tf;
+		CommandCollection tg;
+		ToolBar th;
+		ToolBar ti;
+		IUIObject tj;
+		string[] tk;
+		static DravoTec.WinForms.Internal.Palette tp = new DravoTec.WinForms.Internal.Palette();
+		static string[] tq;
+		DataValues rp, ro;
+		DataSourceSettings rq;
+		ChartStyles rs;
+		SmoothFlags ru = SmoothFlags.Text;
+		Attributes3D rt;
+		DravoTec.WinForms.Internal.Palette rv = new DravoTec.WinForms.Internal.Palette(DravoTec.WinForms.Internal.Palette.DefaultPaletteName);
+		HighlightAttributes highlightAttributes;
+		LicenseChecker licenseChecker;
+		Control colorSource;
+		EventHandler backColorChangedHandler;
+		DialogOwner dialogOwner = new DialogOwner();
+		Hashtable stringCache;
+		ResourceSet resourceSet;
+		PersonalizeAttributes personalize;
+		ChartCommandHandler commandHandler;
+		Printer printer;
+		RealTimeSettings realTime;
+		Margins plotAreaMargin;
+		AllowChanges allowChanges = (AllowChanges)(-1);
+		Color plotAreaColor = Color.Empty;
+		Size exportImageSize;
+		bool zoom, painting;
+		int updateCount, initCount, serializing;
+		string toolTipFormat;
+		AxesStyle axesStyle = AxesStyle.Frame3D;
+		ProcessUrlEventHandler processUrlHandler;
+		HitTestEventHandler mouseClickHandler, mouseDoubleClickHandler, mouseDownHandler, mouseUpHandler, mouseMoveHandler;
+		GetTipEventHandler getTipHandler;
+		PointLabelEventHandler dataChangedByUserHandler;
+		const double Hidden = DataValues.Hidden;
+		#endregion
+
+		#region Construction
+		/// <summary>
+		/// Creates a chart with one pane, its main axes, default adornments and random sample data.
+		/// </summary>
+		public Chart()
+		{
+			// A missing licence leaves an unvalidated checker, so HasLicenseError holds and the
+			// painter shows the reason instead of the plot.
+			try { licenseChecker = (LicenseChecker)LicenseManager.Validate(typeof(Chart), this); }
+			catch (LicenseException) { }
+			if (licenseChecker == null)
+				licenseChecker = new LicenseChecker(typeof(Chart), null, false, LicenseStatus.NoFailure);
+			SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.Selectable, true);
+			tf = new DockableFrame(this);
+			rt = new Attributes3D(this);
+			sn = new ChartScaleInfo(this);
+			sv = new PaneCollection(this);
+			sq = new AxisXCollection(this);
+			sr = new GlobalAttributes(this);
+			highlightAttributes = new HighlightAttributes(this);
+			plotAreaMargin = new Margins(this);
+			rp = ro = new DataValues(this);
+			// A new chart shows lines until a gallery is chosen; the first type is applied the
+			// way a loaded one is, with nothing to deactivate.
+			IGalleryType lines;
+			IGalleryTypeEx linesEx;
+			sr.ResolveGalleryType(Gallery.Lines, out lines, out linesEx);
+			sr.ApplyGalleryType(Gallery.Lines, (int)Gallery.Lines, lines, linesEx, true);
+			AmbientUtils.SetAmbient(lines, this);
+			setDefaultBorder();
+			setDefaultBackground();
+		}
+		#endregion
+
+		#region Internal state
+		internal bool AllowEvents { get { return initCount == 0 && serializing == 0; } }
+		internal bool IsSerializing { get { return serializing != 0; } }
+		bool IFrameAmbient.IsSerializing { get { return IsSerializing; } }
+		internal bool IsDesignMode { get { return DesignMode; } }
+		internal bool IsInitializingFromDesignerOutput { get { return initCount != 0; } }
+		internal ScaleInfoBase ScaleInfo { get { return sn; } }
+		internal LicenseChecker License { get { return licenseChecker; } }
+		/// <summary>
+		/// Any failure bit in the licence outcome; the watermark and verified bits are no error.
+		/// </summary>
+		internal bool HasLicenseError { get { return (licenseChecker.d() & ~(LicenseStatus.aa | LicenseStatus.z)) != 0; } }
+		internal DataValues dataValues { get { return rp; } }
+		internal GlobalAttributes globalAttributes { get { return sr; } }
+		internal PointAttributesCollection pointAttributes { get { return st; } }
+		internal CultureInfo Culture { get { return CultureInfo.CurrentCulture; } }
+		internal Chart DrawWindow { get { return this; } }
+		internal DockableFrame Frame { get { return tf; } }
+		internal Size ExportImageSize { get { return exportImageSize; } set { exportImageSize = value; } }
+		internal IAdornment PlotAreaBackground { get { return sp; } }
+		internal int NagMessageHeight { get { return HasLicenseError ? 0 : (licenseChecker.i() != null ? Font.Height : 0); } }
+		internal string ToolTipFormat { get { return toolTipFormat; } set { toolTipFormat = value; } }
+		/// <summary>
+		/// The chart's path among its named parents, e.g. "/Form1/chart1", naming its stored
+		/// settings.
+		/// </summary>
+		internal string UniqueID
+		{
+			get
+			{
+				string id = string.IsNullOrEmpty(Name) ? GetType().Name : Name;
+				for (Control c = Parent; c != null; c = c.Parent)
+					if (!string.IsNullOrEmpty(c.Name))
+						id = c.Name + "/" + id;
+				return "/" + id;
+			}
+		}
+		internal SeriesAttributes GetAttr(int series) { return e(series); }
+		internal SeriesAttributes GetSeries(int series) { return e(series); }
+		internal SeriesAttributes GetSeriesAttributes(int series) { return e(series); }
+		internal SeriesAttributes GetSeriesEntry(int series) { return e(series); }
+		internal bool HasSeriesAttributes() { return ss != null; }
+		internal bool HasSeries() { return ss != null && ss.Count != 0; }
+		internal bool b(ChartStyles style) { return (rs & style) != 0; }
+		internal void a(ChartStyles style) { rs = style; }
+		internal bool b(IGraphicsEx gx) { return !((ScaleInfoBase)sn).IsPrinting; }
+		internal bool IsAllowed(AllowChanges change) { return (allowChanges & change) != 0; }
+		internal AllowChanges AllowChanges { get { return allowChanges; } set { allowChanges = value; } }
+
+		/// <summary>
+		/// The series attributes of one series, or the chart-wide ones when it has none of its own.
+		/// </summary>
+		internal SeriesAttributes e(int series)
+		{
+			if (ss != null && series >= 0 && series < ss.Count)
+				return ss[series];
+			return sr;
+		}
+
+		/// <summary>
+		/// Every axis: the X axes, then the Y axes of each pane; nulls are skipped by the callers.
+		/// </summary>
+		internal Axis[] e(bool all)
+		{
+			ArrayList list = new ArrayList();
+			foreach (Axis a in sq)
+				list.Add(a);
+			foreach (Pane p in sv)
+				foreach (Axis a in p.Axes)
+					list.Add(a);
+			return (Axis[])list.ToArray(typeof(Axis));
+		}
+		internal Axis[] GetAllAxes(bool all) { return e(all); }
+
+		internal void GetSeriesGroupSize(int series, out int first, out int size)
+		{
+			int last;
+			sn.GetSeriesRange(series, out first, out last);
+			size = last - first + 1;
+		}
+		internal void a(int series, out int first, out int last) { sn.GetSeriesRange(series, out first, out last); }
+
+		internal string GetInfo(string format, HitType hitType, int series, int point, GetInfoStringFlag flags)
+		{
+			return BuildLabel(format, hitType, series, point, flags, null);
+		}
+		#endregion
+
+		#region Repaint and update
+		/// <summary>
+		/// Widens the flags, queues them on the scale info and invalidates unless an update is
+		/// pending; layout flags relayout the frame first.
+		/// </summary>
+		internal void d(RepaintFlags rf)
+		{
+			insertCalls(ref rf);
+			if ((rf & ~(RepaintFlags.Redraw | RepaintFlags.Rendering)) != 0)
+				sn.m_pendingUpdates |= RepaintFlags.Recalc;
+			if (commandHandler != null)
+				commandHandler.RefreshCommands(rf);
+			// Changes made while painting are already in the picture being painted.
+			if (updateCount != 0 || painting)
+				return;
+			if ((rf & (RepaintFlags.Layout | RepaintFlags.RecalcSize | RepaintFlags.Legend)) != 0)
+				RecalcLayout();
+			Invalidate();
+		}
+		internal void a(RepaintFlags rf) { sn.m_pendingUpdates |= rf; }
+		internal void RePaint(RepaintFlags rf) { d(rf); }
+		void a(bool disposing) { tf.DeleteAll(disposing, this); }
+		internal void d(bool now) { if (now) Update(); else Invalidate(); }
+		internal void e() { RecalcLayout(); Invalidate(); }
+		void f() { ((IAdornmentHost)this).RecalcLayout(true); }
+		internal void RecalculateData(RepaintFlags rf) { a(rf | RepaintFlags.Recalc); sn.UpdateScale(); }
+		internal void RefreshAttributes(AttributeCode code) { d(RepaintFlags.Attributes); }
+		internal void Rebuild() { d(RepaintFlags.All); }
+		internal void bq() { Invalidate(); }
+		internal void au() { }
+		void CalcSize() { RecalcLayout(); }
+
+		/// <summary>
+		/// Update calls nest; the last EndUpdate repaints everything asked for meanwhile.
+		/// </summary>
+		public void BeginUpdate() { updateCount++; }
+		public void EndUpdate()
+		{
+			if (updateCount > 0 && --updateCount == 0)
+				d(RepaintFlags.Redraw);
+		}
+		public void CancelUpdate() { if (updateCount > 0) updateCount--; }
+
+		/// <summary>
+		/// Recomputes the scale from the current data on the next paint.
+		/// </summary>
+		public void RecalculateScale() { RecalculateData(RepaintFlags.All); Invalidate(); }
+
+		public void RecalcLayout()
+		{
+			if (!IsHandleCreated)
+				return;
+			using (Graphics g = CreateGraphics())
+			using (GraphicsEx gx = new GraphicsEx(g))
+			{
+				tf.HasSize = true;
+				tf.RecalcLayout(gx, LayoutFlag.FullLayout);
+			}
+			sn.m_pendingUpdates |= RepaintFlags.Recalc;
+		}
+		#endregion
+
+		#region Painting and hit testing
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			painting = true;
+			using (GraphicsEx gx = new GraphicsEx(e.Graphics))
+			try
+			{
+				Rectangle r = ClientRectangle;
+				if (!tf.HasSize)
+				{
+					tf.HasSize = true;
+					tf.RecalcLayout(gx, LayoutFlag.FullLayout | LayoutFlag.NoVisible);
+				}
+				PaintBar pb = tf.Paint(gx, ref r, PaintBar.Background | PaintBar.Adornment);
+				((IFrameClient)this).PaintClient(pb | PaintBar.Client, gx, ref r);
+			}
+			finally
+			{
+				painting = false;
+			}
+		}
+		protected override void OnPaintBackground(PaintEventArgs e) { }
+
+		/// <summary>
+		/// Text is always null; the window gets an empty caption instead, which Mono's X11 driver
+		/// needs.
+		/// </summary>
+		protected override CreateParams CreateParams
+		{
+			get
+			{
+				CreateParams cp = base.CreateParams;
+				cp.Caption = string.Empty;
+				return cp;
+			}
+		}
+
+		protected override void OnSizeChanged(EventArgs e)
+		{
+			base.OnSizeChanged(e);
+			RecalcLayout();
+			Invalidate();
+		}
+
+		void IFrameClient.PaintClient(PaintBar paintBar, IGraphicsEx gx, ref Rectangle r)
+		{
+			if (r.Width <= 0 || r.Height <= 0)
+				return;
+			sn.UpdateScale();
+			sn.PaintScale(gx, (paintBar & PaintBar.Printing) != 0, ref r);
+			int marks;
+			SeriesMarkPainter painter = new SeriesMarkPainter(this, gx);
+			painter.PaintFrame(tf, out marks);
+		}
+
+		void IFrameClient.LayoutClient(BarLayoutEventArgs e, LayoutClientState state)
+		{
+			sn.m_pendingUpdates |= RepaintFlags.Recalc;
+		}
+
+		void IFrameClient.GetAdornmentInfo(ref AdornmentInfo info)
+		{
+			info.clrBack = BackColor;
+			info.adornmentBack = tf.Background;
+		}
+
+		/// <summary>
+		/// The UI object under a point of the plot, with what was hit.
+		/// </summary>
+		internal IUIObject HitTest(int x, int y, out HitType type)
+		{
+			return new SeriesMarkPainter(this, true, true).HitTest(x, y, out type);
+		}
+
+		HitTestEventArgs MakeHitArgs(MouseEventArgs e)
+		{
+			HitType type;
+			IUIObject uio = HitTest(e.X, e.Y, out type);
+			tj = uio;
+			return new HitTestEventArgs(e, null, uio as IHitTestElement);
+		}
+		protected override void OnMouseDown(MouseEventArgs e) { base.OnMouseDown(e); OnMouseDown(MakeHitArgs(e)); }
+		protected override void OnMouseUp(MouseEventArgs e) { base.OnMouseUp(e); OnMouseUp(MakeHitArgs(e)); }
+		protected override void OnMouseMove(MouseEventArgs e) { base.OnMouseMove(e); if (mouseMoveHandler != null) OnMouseMove(MakeHitArgs(e)); }
+		protected override void OnMouseClick(MouseEventArgs e) { base.OnMouseClick(e); OnMouseClick(MakeHitArgs(e)); }
+		protected override void OnMouseDoubleClick(MouseEventArgs e) { base.OnMouseDoubleClick(e); OnMouseDoubleClick(MakeHitArgs(e)); }
+		void MouseRouter.a(HitTestEventArgs args) { OnMouseDown(args); }
+		void MouseRouter.b(HitTestEventArgs args) { OnMouseUp(args); }
+		void MouseRouter.c(HitTestEventArgs args) { OnMouseMove(args); }
+		void MouseRouter.d(HitTestEventArgs args) { OnMouseClick(args); }
+		void MouseRouter.e(HitTestEventArgs args) { OnMouseDoubleClick(args); }
+
+		/// <summary>
+		/// The UI object last hit by the mouse, and the tooltip shown for it.
+		/// </summary>
+		internal IUIObject q() { return tj; }
+		internal void a(string tip) { if (sz == null) sz = new ToolTipController(this, null, 500, 5000); sz.ShowTip(tip); }
+		internal void m() { if (sz != null) sz.HideTip(); }
+		#endregion
+	}
+}

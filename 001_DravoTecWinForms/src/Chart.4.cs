@@ -1,0 +1,257 @@
+/*
+ * The chart's public parts, created on first use where the chart can do without them, and the
+ * ambient members its parts reach it through: palette and element colors, strings, graphics
+ * preparation, scale updates, bars and adornments.
+ */
+namespace DravoTec.WinForms
+{
+	using System;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Globalization;
+	using System.IO;
+	using System.Resources;
+	using System.Windows.Forms;
+	using DravoTec.WinForms.Internal;
+	using DravoTec.WinForms.Internal.UI;
+
+	public partial class Chart
+	{
+		#region Public parts
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public GlobalAttributes AllSeries { get { return sr; } }
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public PaneCollection Panes { get { return sv; } }
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public Pane MainPane { get { return sv[0]; } }
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public AxisXCollection AxesX { get { return sq; } }
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public AxisYCollection AxesY { get { return MainPane.Axes; } }
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public AxisX AxisX { get { return (AxisX)sq[0]; } }
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public AxisY AxisY { get { return MainPane.AxisY; } }
+		/// <summary>
+		/// The secondary Y axis of the main pane, added on first use.
+		/// </summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public AxisY AxisY2
+		{
+			get
+			{
+				if (AxesY.Count < 2)
+					AxesY.Add(new AxisY());
+				return AxesY[1];
+			}
+		}
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public SeriesAttributesCollection Series
+		{
+			get
+			{
+				if (ss == null)
+				{
+					ss = new SeriesAttributesCollection(this);
+					ss.SyncWithData((IData)rp);
+				}
+				return ss;
+			}
+		}
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public PointAttributesCollection Points { get { if (st == null) st = new PointAttributesCollection(this); return st; } }
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public ConditionalAttributesCollection ConditionalAttributes { get { if (sx == null) sx = new ConditionalAttributesCollection(this, Points); return sx; } }
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public TitleCollection Titles { get { if (su == null) su = new TitleCollection(this); return su; } }
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public LegendBox LegendBox { get { if (te == null) { te = new LegendBox(this); AddBar(te, false); } return te; } }
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public DataGrid DataGrid { get { if (td == null) { td = new DataGrid(this); td.Visible = false; AddBar(td, false); } return td; } }
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public ToolBar ToolBar { get { if (th == null) { th = new ToolBar(this); th.Visible = false; ((IToolBar)th).Commands = Commands; AddBar(th, false); } return th; } }
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public ToolBar MenuBar { get { if (ti == null) { ti = new ToolBar(this); ti.Visible = false; ((IToolBar)ti).Commands = Commands; AddBar(ti, false); } return ti; } }
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public CommandCollection Commands { get { if (tg == null) b(false, false, false); return tg; } }
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public ExtensionCollection Extensions { get { if (ta == null) ta = new ExtensionCollection(this); return ta; } }
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public DataValues Data { get { return rp; } }
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public RandomData RandomData { get { return new RandomData(rp); } }
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public RealTimeSettings RealTime { get { if (realTime == null) realTime = new RealTimeSettings(rp); return realTime; } }
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public DataSourceSettings DataSourceSettings { get { if (rq == null) rq = new DataSourceSettings(this); return rq; } }
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public HighlightAttributes Highlight { get { return highlightAttributes; } }
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public PersonalizeAttributes Personalize { get { if (personalize == null) personalize = new PersonalizeAttributes(this); return personalize; } }
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public Printer Printer { get { if (printer == null) printer = new Printer(this); return printer; } }
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public Attributes3D View3D { get { return rt; } }
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public Margins PlotAreaMargin { get { return plotAreaMargin; } }
+		public AxesStyle AxesStyle { get { return axesStyle; } set { axesStyle = value; d(RepaintFlags.AllCalcs | RepaintFlags.Redraw); } }
+		public Color PlotAreaColor { get { return plotAreaColor.IsEmpty ? SystemColors.Window : plotAreaColor; } set { plotAreaColor = value; d(RepaintFlags.Redraw); } }
+		public IAdornment Background { get { return tf.Background; } set { SetBackgroundAdornment(value); } }
+		public IAdornment Border { get { return tf.Border; } set { SetBorderAdornment(value); } }
+
+		/// <summary>
+		/// The palette name; a change reloads the colors and repaints everything colored.
+		/// </summary>
+		public string Palette
+		{
+			get { return rv.Name; }
+			set { rv = new Palette(value); d(RepaintFlags.Color | RepaintFlags.Redraw); }
+		}
+
+		/// <summary>
+		/// Zoom lets the user drag a rectangle to zoom; turning it off shows every value again.
+		/// </summary>
+		public bool Zoom
+		{
+			get { return zoom; }
+			set
+			{
+				zoom = value;
+				if (!value)
+					foreach (Axis a in e(true))
+						a.Zoom(double.NaN, double.NaN);
+				d(RepaintFlags.AllCalcs | RepaintFlags.Redraw);
+			}
+		}
+
+		/// <summary>
+		/// Shows 100 divided by the percentage of the X values, e.g. 200 shows half of them.
+		/// </summary>
+		public void ZoomToPercentage(int percentage)
+		{
+			double min = AxisX.Min, max = AxisX.Max;
+			AxisX.Zoom(min, min + (max - min) * 100 / percentage);
+			zoom = true;
+			d(RepaintFlags.AllCalcs | RepaintFlags.Redraw);
+		}
+
+		public bool ShouldSerializeCommands() { return tg != null; }
+		public bool ShouldSerializeConditionalAttributes() { return sx != null && sx.Count != 0; }
+		public bool ShouldSerializeDataGrid() { return td != null; }
+		public bool ShouldSerializeExtensions() { return ta != null && ta.Count != 0; }
+		public bool ShouldSerializeLegendBox() { return te != null; }
+		public bool ShouldSerializeMenuBar() { return ti != null; }
+		public bool ShouldSerializePanes() { return sv.Count > 1; }
+		public bool ShouldSerializePoint() { return st != null && st.Count != 0; }
+		public bool ShouldSerializeTitles() { return su != null && su.Count != 0; }
+		public bool ShouldSerializeToolBar() { return th != null; }
+		public bool ShouldSerializeBackColor() { return BackColor != DefaultBackColor; }
+		#endregion
+
+		#region Internal helpers
+		internal AttributesBase GlobalAttributes { get { return sr.Attributes; } }
+		internal string GetStringFromTable(string key) { return LookupString(key); }
+		internal void PrepareGraphics(IGraphicsEx gx) { gx.Smooth = ru; }
+		internal bool OverridesSeriesAttributes(AttributeCode code) { return ss != null && ss.Count != 0; }
+		internal MessageBoxOptions GetOwnerWindow() { return RightToLeft == RightToLeft.Yes ? MessageBoxOptions.RtlReading | MessageBoxOptions.RightAlign : 0; }
+		internal void Hook(IAdornment background) { tf.Background = background; }
+		internal void SetSeriesGallery(int series, int gallery) { a(series, gallery); }
+
+		/// <summary>
+		/// A gallery command: ids from 29481 (the Line command base) pick a line style, others a
+		/// gallery, for one series or, with -1, all of them.
+		/// </summary>
+		internal void a(int series, int command)
+		{
+			SeriesAttributes attributes = series < 0 ? (SeriesAttributes)sr : Series[series];
+			if (command >= 29481)
+				attributes.Line.Style = (System.Drawing.Drawing2D.DashStyle)(command - 29481);
+			else
+				attributes.Gallery = (Gallery)command;
+		}
+
+		/// <summary>
+		/// Builds the command collection and the handler that carries its commands out.
+		/// </summary>
+		internal void b(bool fullReset, bool skipExtensions, bool reserved)
+		{
+			tg = new CommandCollection();
+			CommandBuilder.InitCommands(this, fullReset, skipExtensions);
+			commandHandler = new ChartCommandHandler();
+			commandHandler.Attach(this);
+			commandHandler.RefreshCommands(RepaintFlags.All);
+		}
+		internal void m_disconnectCommands(bool fullReset) { commandHandler = null; }
+		internal void m_setRepaintFlags(RepaintFlags rf) { a(rf); }
+
+		/// <summary>
+		/// The named resource set from this assembly's resources.
+		/// </summary>
+		internal ResourceSet CreateResourceSet(string name, Type type)
+		{
+			Stream stream = typeof(Chart).Assembly.GetManifestResourceStream("DravoTec.WinForms." + name + ".resources");
+			if (stream == null)
+				return null;
+			return type == typeof(ResourceSetOptimized) ? new ResourceSetOptimized(stream) : new ResourceSet(stream);
+		}
+		void a4() { resourceSet = CreateResourceSet("CfxStrings", null); }
+		internal static ResourceManager a(string name, Type type) { return new ResourceManager("DravoTec.WinForms." + name, typeof(Chart).Assembly); }
+
+		/// <summary>
+		/// A resource of this assembly by file name: a .png as an Image, anything else as its
+		/// bytes; null when it is missing.
+		/// </summary>
+		internal static Image GetResourceImage(string name, bool required) { return (Image)LoadImage(name, required); }
+		internal static object LoadImage(string name, bool required)
+		{
+			Stream stream = typeof(Chart).Assembly.GetManifestResourceStream("DravoTec.WinForms.Res." + name);
+			if (stream == null)
+				return null;
+			if (name.EndsWith(".png", StringComparison.OrdinalIgnoreCase))
+				return Image.FromStream(stream);
+			byte[] data = new byte[stream.Length];
+			stream.Read(data, 0, data.Length);
+			return data;
+		}
+
+		internal void DisplayError(string message, string detail)
+		{
+			MessageBox.Show(detail == null ? message : message + "\n" + detail, ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, GetOwnerWindow());
+		}
+
+		/// <summary>
+		/// The look a gallery gives a highlighted point: a thicker border or line in the
+		/// highlight manager's color.
+		/// </summary>
+		internal static PointAttributes GenerateHighlight(Gallery gallery, object manager)
+		{
+			PointAttributes attributes = new PointAttributes();
+			if (gallery == Gallery.Lines)
+				attributes.Line.Width = 3;
+			else
+				attributes.Border.Width = 2;
+			return attributes;
+		}
+
+		internal Bitmap GetBitmap(object parameter)
+		{
+			Size size = exportImageSize.IsEmpty ? ClientSize : exportImageSize;
+			return tf.PaintToBitmap(size, PaintBar.Background | PaintBar.Adornment | PaintBar.Client);
+		}
+
+		internal System.Drawing.Imaging.Metafile GetMetafile(object parameter)
+		{
+			Size size = exportImageSize.IsEmpty ? ClientSize : exportImageSize;
+			System.Drawing.Imaging.Metafile mf;
+			using (Graphics g = CreateGraphics())
+			{
+				IntPtr hdc = g.GetHdc();
+				mf = new System.Drawing.Imaging.Metafile(hdc, new Rectangle(Point.Empty, size), System.Drawing.Imaging.MetafileFrameUnit.Pixel);
+				g.ReleaseHdc(hdc);
+			}
+			tf.PaintToMetafile(mf, size);
+			return mf;
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,278 @@
+/*
+ * The chart as the ambient of its parts (IAmbient, IAdornmentHost, IContainerX, IDataAmbient),
+ * its events, persistence, export and import.
+ */
+namespace DravoTec.WinForms
+{
+	using System;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Globalization;
+	using System.IO;
+	using System.Runtime.Serialization;
+	using System.Windows.Forms;
+	using DravoTec.WinForms.Internal;
+
+	public partial class Chart
+	{
+		#region Events
+		public event CustomPaintEventHandler PrePaint;
+		public event CustomPaintEventHandler PostPaint;
+		public event CommandUIEventHandler UserCommand;
+		public event CommandUIEventHandler InternalCommand;
+		public event PointLabelEventHandler GetPointLabel;
+		public event EventHandler<AxisLabelEventArgs> GetAxisLabel;
+		public event EventHandler<PaintMarkerEventArgs> PrePaintMarker;
+		public event EventHandler<PaintMarkerEventArgs> PaintMarker;
+		public event EventHandler<ConditionalAttributesEventArgs> GetConditionalAttributes;
+		public event EventHandler<AxisEventArgs> UserScroll;
+		public event EventHandler<UserZoomingEventArgs> UserZooming;
+		public event EventHandler UserZoom;
+		public event EventHandler AttributesChanged;
+
+		internal void OnPrePaint(CustomPaintEventArgs e) { if (PrePaint != null && AllowEvents) PrePaint(this, e); }
+		internal void OnPostPaint(CustomPaintEventArgs e) { if (PostPaint != null && AllowEvents) PostPaint(this, e); }
+		internal void OnUserCommand(CommandUIEventArgs e) { if (UserCommand != null && AllowEvents) UserCommand(this, e); }
+		internal void OnInternalCommand(CommandUIEventArgs e) { if (InternalCommand != null && AllowEvents) InternalCommand(this, e); }
+		internal void OnGetPointLabel(PointLabelEventArgs e) { if (GetPointLabel != null && AllowEvents) GetPointLabel(this, e); }
+		internal void OnGetAxisLabel(AxisLabelEventArgs e) { if (GetAxisLabel != null && AllowEvents) GetAxisLabel(this, e); }
+		internal void OnPrePaintMarker(PaintMarkerEventArgs e) { if (PrePaintMarker != null && AllowEvents) PrePaintMarker(this, e); }
+		internal void OnPaintMarker(PaintMarkerEventArgs e) { if (PaintMarker != null && AllowEvents) PaintMarker(this, e); }
+		internal void OnConditionalAttributes(ConditionalAttributesEventArgs e) { if (GetConditionalAttributes != null && AllowEvents) GetConditionalAttributes(this, e); }
+		internal void OnUserScroll(AxisEventArgs e) { if (UserScroll != null && AllowEvents) UserScroll(this, e); }
+		void OnUserZooming(UserZoomingEventArgs e) { if (UserZooming != null && AllowEvents) UserZooming(this, e); }
+		void OnUserZoom(EventArgs e) { if (UserZoom != null && AllowEvents) UserZoom(this, e); }
+		void OnAttributesChanged(EventArgs e) { if (AttributesChanged != null && AllowEvents) AttributesChanged(this, e); }
+		#endregion
+
+		#region IAmbient
+		ScaleInfoBase IAmbient.ScaleInfo { get { return sn; } }
+		AttributesBase IAmbient.GlobalAttributes { get { return GlobalAttributes; } }
+		CultureInfo IAmbient.Culture { get { return Culture; } }
+		bool IAmbient.DesignMode { get { return DesignMode; } }
+		bool IAmbient.RightToLeft { get { return RightToLeft == RightToLeft.Yes; } }
+		bool IAmbient.HasEvent { get { return true; } }
+		bool IAmbient.HasExtensions { get { return ShouldSerializeExtensions(); } }
+		HighlightAttributes IAmbient.HighlightManager { get { return highlightAttributes; } }
+		ILegendItemCollection[] IAmbient.LegendBoxItems
+		{
+			get { return new ILegendItemCollection[] { (ILegendItemCollection)(ss != null ? (object)ss : sr), (ILegendItemCollection)AxisX }; }
+		}
+		void IAmbient.Repaint(RepaintFlags flags) { d(flags); }
+		string IAmbient.GetStringFromTable(string key) { return GetStringFromTable(key); }
+		Color IAmbient.GetPaletteColor(int index) { return rv.GetSeriesColor(index); }
+		Color IAmbient.GetDefaultSeriesColor(int index) { return rv.GetSeriesColor(index); }
+		ICommand IAmbient.GetCommand(CommandId id) { return Commands[(int)id]; }
+		void IAmbient.GetSeriesAxes(int series, out AxisX axisX, out AxisY axisY)
+		{
+			SeriesAttributes attributes = e(series);
+			axisX = attributes.AxisX;
+			axisY = attributes.AxisY;
+		}
+		bool IAmbient.IsSeriesVisible(int series) { return e(series).Visible; }
+		void IAmbient.PrepareGraphics(IGraphicsEx gx) { PrepareGraphics(gx); }
+		/// <summary>
+		/// Brings the scale up to date outside a paint too; without graphics or rectangle the
+		/// control's own and its last client rectangle are used.
+		/// </summary>
+		void IAmbient.UpdateScaleInfo(IGraphicsEx gx, bool printing, Rectangle r)
+		{
+			if (r.IsEmpty)
+				r = tf.InsideRectangle;
+			if (r.Width <= 0 || r.Height <= 0 || (gx == null && !IsHandleCreated))
+				return;
+			sn.UpdateScale();
+			if (gx != null)
+				sn.PaintScale(gx, printing, ref r);
+			else
+				using (Graphics g = CreateGraphics())
+				using (GraphicsEx gxScreen = new GraphicsEx(g))
+					sn.PaintScale(gxScreen, printing, ref r);
+		}
+		void IAmbient.ReloadLegendBox() { if (te != null) te.Repaint(); }
+		void IAmbient.SetFocus() { Focus(); }
+		void IAmbient.AfterUserChange() { d(RepaintFlags.Redraw); }
+		void IAmbient.ReplaceAxis(Axis axis, Axis newAxis)
+		{
+			foreach (SeriesAttributes attributes in Series)
+			{
+				if (attributes.AxisX == axis)
+					attributes.AxisX = (AxisX)newAxis;
+				if (attributes.AxisY == axis)
+					attributes.AxisY = (AxisY)newAxis;
+			}
+		}
+		#endregion
+
+		#region IAmbientDisplay, IFrameAmbient, IAdornmentHost
+		Font IAmbientDisplay.AmbientFont { get { return Font; } }
+		void IAmbientDisplay.Repaint() { Invalidate(); }
+		Color IAmbientDisplay.GetElementColor(ElementColor element)
+		{
+			switch (element)
+			{
+				case ElementColor.Background: return BackColor;
+				case ElementColor.Text: case ElementColor.ChartFont: return ForeColor;
+				case ElementColor.Pane: case ElementColor.InsideColor: return PlotAreaColor;
+				case ElementColor.GridLines: return SystemColors.ControlDark;
+				case ElementColor.Scrollbar: return SystemColors.Control;
+				case ElementColor.ScrollbarText: return SystemColors.ControlText;
+			}
+			// The palette holds the first 28 elements; the rest are plain system colors.
+			if ((int)element < 28)
+				return rv.GetElementColor(element);
+			return element == ElementColor.Transparency ? Color.Transparent : SystemColors.Window;
+		}
+		int IAmbientDisplay.LogicalToPhysical(int value) { return ScaleInfoBase.LogicalToScreen(value); }
+		void IAmbientDisplay.ShowContextMenu(Point point, IUIObject uiObject, bool keyboard)
+		{
+			ICommandCollection commands = Commands;
+			ICommand menu = commands.GetCommandFromIndex(commands.GetCommandIndexFromID((int)CommandId.ContextMenuAxis));
+			commands.ShowCommandMenu(menu, 0, this, PointToScreen(point), null, CommandMenuFlags.TopMenu, uiObject);
+		}
+		void IFrameAmbient.UpdateMargin(RepaintFlags repaint) { d(repaint | RepaintFlags.Layout); }
+		void IFrameAmbient.GetMargins(ref Size ptMinGap, ref Size ptMaxGap) { sn.GetPlotMargins(ref ptMinGap, ref ptMaxGap); }
+		IFrameAmbient IAdornmentHost.FrameAmbient { get { return this; } }
+		void IAdornmentHost.RecalcLayout(bool now) { RecalcLayout(); Invalidate(); }
+		void IAdornmentHost.OnAdornmentDirty(bool layout, bool repaint)
+		{
+			if (layout)
+				RecalcLayout();
+			if (repaint)
+				Invalidate();
+		}
+		void IAdornmentHost.DrawElement(IGraphicsEx gx, AdornmentElement element, ref Rectangle r) { }
+		void IAdornmentHost.PaintBackground(ref PaintInfo paintInfo, ref Rectangle r, DockBorder border)
+		{
+			AxisFormatHelper.FillBackground(paintInfo.gx, ref r, tf.Background, BackColor);
+		}
+		void IAdornmentHost.SetElementInfo(AdornmentElement element, ElementColor color) { }
+		#endregion
+
+		#region IContainerX, IDualData, IDataAmbient
+		object IContainerX.Window { get { return this; } }
+		string[] IContainerX.PaletteNames { get { loadPaletteNames(); return tk; } }
+		bool IContainerX.ValidateSeriesGallery { get { return true; } }
+		CommandCollection IContainerX.Commands { get { return Commands; } }
+		Rectangle IContainerX.PlotArea { get { return (Rectangle)sn.m_rcChart; } }
+		void IContainerX.AddBar(IDockableBar bar, bool designMode) { AddBar(bar, designMode); }
+		void IContainerX.RemoveBar(IDockableBar bar) { tf.RemoveBar(bar); RecalcLayout(); }
+		Color[] IContainerX.GetPaletteColors() { return rv.Colors; }
+		Font IContainerX.DefaultFont() { return Font; }
+		IPersistBase IContainerX.CreateBinaryWriter(Stream stream) { return new BinaryPersister(stream); }
+		IPersistBase IContainerX.CreateBinaryReader(Stream stream) { return new BinaryPersistReader(stream); }
+		void IContainerX.NavigateToHyperlink(ILink link, bool hover) { }
+		bool IContainerX.SolveAttach(AttachOperation operation, ref int x, ref int y, ref double dx, ref double dy) { return false; }
+		void AddBar(IDockableBar bar, bool designMode) { tf.Add(bar, designMode); tf.PostAdd(bar); }
+		IDataEx IDualData.Data { get { return rp; } }
+		IDataEx IDualData.RawData { get { return ro; } }
+		void IDataAmbient.InvalidatePoint(int point, GalleryProp galleryProp, bool connected, bool scrollLabels, int offset) { d(RepaintFlags.Values); }
+		void IDataAmbient.ScrollPlotArea(int points, bool scrollLabels, bool invalidate) { if (invalidate) d(RepaintFlags.Values); }
+		void IDataAmbient.ResetAxesScale() { d(RepaintFlags.Scale); }
+		void IDataAmbient.ChangeDataSourceAtDesignTime() { d(RepaintFlags.All); }
+		#endregion
+
+		#region Persistence
+		void IPersistable.Serialize(bool writeMode, IPersistBase persist)
+		{
+			serializing++;
+			try
+			{
+				persist.Serialize("AllSeries", sr, null, ObjFlags.Owned | ObjFlags.Embeddable);
+				persist.Serialize("View3D", rt, null, ObjFlags.Owned | ObjFlags.Embeddable);
+				persist.Serialize("Panes", sv, null, ObjFlags.Owned | ObjFlags.Embeddable);
+				persist.Serialize("AxesX", sq, null, ObjFlags.Owned | ObjFlags.Embeddable);
+				persist.Serialize("Series", Series, null, ObjFlags.Owned | ObjFlags.Embeddable);
+				persist.Serialize("Titles", Titles, null, ObjFlags.Owned | ObjFlags.Embeddable);
+				persist.Serialize("Frame", tf, null, ObjFlags.Owned | ObjFlags.Embeddable);
+				axesStyle = (AxesStyle)persist.Serialize("AxesStyle", (Enum)axesStyle, (Enum)AxesStyle.Frame3D);
+			}
+			finally
+			{
+				serializing--;
+			}
+			if (!writeMode)
+				d(RepaintFlags.All);
+		}
+
+		/// <summary>
+		/// Writes the chart in a format: a binary template, XML, the data as text, or an image.
+		/// Without a stream the result goes to the clipboard.
+		/// </summary>
+		public void Export(FileFormat format)
+		{
+			if (format == FileFormat.Bitmap)
+				Clipboard.SetImage(GetBitmap(null));
+			else if (format == FileFormat.Metafile)
+				Clipboard.SetData(DataFormats.EnhancedMetafile, GetMetafile(null));
+			else
+			{
+				MemoryStream stream = new MemoryStream();
+				Export(format, stream);
+				Clipboard.SetText(System.Text.Encoding.UTF8.GetString(stream.ToArray()));
+			}
+		}
+
+		public void Export(FileFormat format, Stream stream)
+		{
+			switch (format)
+			{
+				case FileFormat.Bitmap:
+					GetBitmap(null).Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+					return;
+				case FileFormat.Metafile:
+					GetMetafile(null).Save(stream, System.Drawing.Imaging.ImageFormat.Emf);
+					return;
+				case FileFormat.Text:
+					StreamWriter writer = new StreamWriter(stream);
+					IData data = rp;
+					for (int i = 0; i < data.Points; i++)
+					{
+						for (int s = 0; s < data.Series; s++)
+							writer.Write((s == 0 ? "" : "\t") + data.Y[s, i].ToString(CultureInfo.InvariantCulture));
+						writer.WriteLine();
+					}
+					writer.Flush();
+					return;
+				case FileFormat.Xml:
+					((IPersistable)this).Serialize(true, new PersistWriter(stream, CultureInfo.InvariantCulture, (PersFlags)0));
+					return;
+				default:
+					IPersistBase persist = ((IContainerX)this).CreateBinaryWriter(stream);
+					((IPersistable)this).Serialize(true, persist);
+					((BinaryPersister)persist).Dispose();
+					return;
+			}
+		}
+
+		public void Import(FileFormat format, Stream stream)
+		{
+			IPersistBase persist = format == FileFormat.Xml ? (IPersistBase)new XmlPersistReader(stream, this, CultureInfo.InvariantCulture) : ((IContainerX)this).CreateBinaryReader(stream);
+			((IPersistable)this).Serialize(false, persist);
+		}
+
+		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			MemoryStream stream = new MemoryStream();
+			Export(FileFormat.BinaryTemplate, stream);
+			info.AddValue("Chart", stream.ToArray());
+		}
+		void IDeserializationCallback.OnDeserialization(object sender) { d(RepaintFlags.All); }
+		void ISupportInitialize.BeginInit() { initCount++; }
+		void ISupportInitialize.EndInit()
+		{
+			if (initCount > 0 && --initCount == 0)
+				d(RepaintFlags.All);
+		}
+
+		void FreeResources()
+		{
+			sc |= ChartStateFlags.DisposeFlag;
+			customDispose((ChartUpdateFlags)(-1));
+			if (sz != null)
+				sz.Dispose();
+			tf.Dispose();
+		}
+		#endregion
+	}
+}
