@@ -23,7 +23,7 @@ namespace DravoTec.WinForms
 	using DravoTec.WinForms.Internal.UI;
 
 	[LicenseProvider(typeof(ChartLicenseProvider))]
-	public partial class Chart : IAmbient, MouseRouter
+	public partial class Chart : IAmbient, MouseRouter, IToolTipProvider
 	{
 		#region Fields
 		ChartStateFlags sc;
@@ -65,11 +65,14 @@ namespace DravoTec.WinForms
 		ChartCommandHandler commandHandler;
 		Printer printer;
 		RealTimeSettings realTime;
+		RandomData randomData;
 		Margins plotAreaMargin;
 		AllowChanges allowChanges = (AllowChanges)(-1);
 		Color plotAreaColor = Color.Empty;
 		Size exportImageSize;
-		bool zoom, painting;
+		bool zoom, painting, layoutPending = true;
+		IUIObjectTrack tracking;
+		Point? zoomStart;
 		int updateCount, initCount, serializing;
 		string toolTipFormat;
 		AxesStyle axesStyle = AxesStyle.Frame3D;
@@ -134,7 +137,10 @@ namespace DravoTec.WinForms
 		internal DockableFrame Frame { get { return tf; } }
 		internal Size ExportImageSize { get { return exportImageSize; } set { exportImageSize = value; } }
 		internal IAdornment PlotAreaBackground { get { return sp; } }
-		internal int NagMessageHeight { get { return HasLicenseError ? 0 : (licenseChecker.i() != null ? Font.Height : 0); } }
+		/// <summary>
+		/// Room for the licence notice the painter draws at the bottom, when there is one.
+		/// </summary>
+		internal int NagMessageHeight { get { return licenseChecker.i() != null && !licenseChecker.b(true) ? Font.Height : 0; } }
 		internal string ToolTipFormat { get { return toolTipFormat; } set { toolTipFormat = value; } }
 		/// <summary>
 		/// The chart's path among its named parents, e.g. "/Form1/chart1", naming its stored
@@ -205,7 +211,7 @@ namespace DravoTec.WinForms
 		#region Repaint and update
 		/// <summary>
 		/// Widens the flags, queues them on the scale info and invalidates unless an update is
-		/// pending; layout flags relayout the frame first.
+		/// pending; layout flags have the frame laid out again before the next paint.
 		/// </summary>
 		internal void d(RepaintFlags rf)
 		{
@@ -214,25 +220,32 @@ namespace DravoTec.WinForms
 				sn.m_pendingUpdates |= RepaintFlags.Recalc;
 			if (commandHandler != null)
 				commandHandler.RefreshCommands(rf);
+			if ((rf & (RepaintFlags.Layout | RepaintFlags.RecalcSize | RepaintFlags.Legend)) != 0)
+				layoutPending = true;
 			// Changes made while painting are already in the picture being painted.
 			if (updateCount != 0 || painting)
 				return;
-			if ((rf & (RepaintFlags.Layout | RepaintFlags.RecalcSize | RepaintFlags.Legend)) != 0)
-				RecalcLayout();
 			Invalidate();
 		}
 		internal void a(RepaintFlags rf) { sn.m_pendingUpdates |= rf; }
 		internal void RePaint(RepaintFlags rf) { d(rf); }
 		void a(bool disposing) { tf.DeleteAll(disposing, this); }
 		internal void d(bool now) { if (now) Update(); else Invalidate(); }
-		internal void e() { RecalcLayout(); Invalidate(); }
+		internal void e() { RecalcLayout(); }
 		void f() { ((IAdornmentHost)this).RecalcLayout(true); }
 		internal void RecalculateData(RepaintFlags rf) { a(rf | RepaintFlags.Recalc); sn.UpdateScale(); }
 		internal void RefreshAttributes(AttributeCode code) { d(RepaintFlags.Attributes); }
 		internal void Rebuild() { d(RepaintFlags.All); }
-		internal void bq() { Invalidate(); }
-		internal void au() { }
-		void CalcSize() { RecalcLayout(); }
+		/// <summary>
+		/// Around a command the chart runs itself: au hides the tooltip first, bq repaints after.
+		/// </summary>
+		internal void au() { m(); }
+		internal void bq() { d(RepaintFlags.Redraw); }
+		void CalcSize()
+		{
+			layoutPending = true;
+			LayoutNow();
+		}
 
 		/// <summary>
 		/// Update calls nest; the last EndUpdate repaints everything asked for meanwhile.
@@ -252,15 +265,31 @@ namespace DravoTec.WinForms
 
 		public void RecalcLayout()
 		{
+			layoutPending = true;
+			Invalidate();
+		}
+
+		/// <summary>
+		/// Lays the frame and its bars out when that was asked for since the last layout. The flag
+		/// is cleared first, so a layout that asks for another waits for the next paint.
+		/// </summary>
+		void DoLayout(IGraphicsEx gx)
+		{
+			if (!layoutPending)
+				return;
+			layoutPending = false;
+			tf.HasSize = true;
+			tf.RecalcLayout(gx, LayoutFlag.FullLayout | LayoutFlag.NoVisible);
+			sn.m_pendingUpdates |= RepaintFlags.Recalc;
+		}
+
+		void LayoutNow()
+		{
 			if (!IsHandleCreated)
 				return;
 			using (Graphics g = CreateGraphics())
 			using (GraphicsEx gx = new GraphicsEx(g))
-			{
-				tf.HasSize = true;
-				tf.RecalcLayout(gx, LayoutFlag.FullLayout);
-			}
-			sn.m_pendingUpdates |= RepaintFlags.Recalc;
+				DoLayout(gx);
 		}
 		#endregion
 
@@ -272,11 +301,7 @@ namespace DravoTec.WinForms
 			try
 			{
 				Rectangle r = ClientRectangle;
-				if (!tf.HasSize)
-				{
-					tf.HasSize = true;
-					tf.RecalcLayout(gx, LayoutFlag.FullLayout | LayoutFlag.NoVisible);
-				}
+				DoLayout(gx);
 				PaintBar pb = tf.Paint(gx, ref r, PaintBar.Background | PaintBar.Adornment);
 				((IFrameClient)this).PaintClient(pb | PaintBar.Client, gx, ref r);
 			}
@@ -305,7 +330,6 @@ namespace DravoTec.WinForms
 		{
 			base.OnSizeChanged(e);
 			RecalcLayout();
-			Invalidate();
 		}
 
 		void IFrameClient.PaintClient(PaintBar paintBar, IGraphicsEx gx, ref Rectangle r)
@@ -345,9 +369,93 @@ namespace DravoTec.WinForms
 			tj = uio;
 			return new HitTestEventArgs(e, null, uio as IHitTestElement);
 		}
-		protected override void OnMouseDown(MouseEventArgs e) { base.OnMouseDown(e); OnMouseDown(MakeHitArgs(e)); }
-		protected override void OnMouseUp(MouseEventArgs e) { base.OnMouseUp(e); OnMouseUp(MakeHitArgs(e)); }
-		protected override void OnMouseMove(MouseEventArgs e) { base.OnMouseMove(e); if (mouseMoveHandler != null) OnMouseMove(MakeHitArgs(e)); }
+
+		/// <summary>
+		/// Offers a mouse event to the extensions that take the mouse, e.g. annotations; true when
+		/// one of them handled it.
+		/// </summary>
+		bool ExtensionsHandle(MouseEventArgs e, int which)
+		{
+			if (!ShouldSerializeExtensions())
+				return false;
+			foreach (object extension in ta)
+			{
+				IMouseX mouse = extension as IMouseX;
+				if (mouse != null && (which == 0 ? mouse.MouseDown(e) : which == 1 ? mouse.MouseMove(e) : mouse.MouseUp(e)))
+					return true;
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// A press on an element that can be dragged (a point, an axis) starts tracking it; with
+		/// Zoom on, a press elsewhere starts the zoom rectangle.
+		/// </summary>
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			base.OnMouseDown(e);
+			HitTestEventArgs args = MakeHitArgs(e);
+			OnMouseDown(args);
+			if (args.Handled || ExtensionsHandle(e, 0) || e.Button != MouseButtons.Left)
+				return;
+			IUIObjectTrack track = tj as IUIObjectTrack;
+			if (track != null && track.MouseTrack(e.X, e.Y))
+			{
+				tracking = track;
+				tracking.BeginMouseTrack(e.X, e.Y);
+			}
+			else if (zoom)
+				zoomStart = e.Location;
+		}
+
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			base.OnMouseMove(e);
+			if (tracking != null)
+			{
+				tracking.MouseTracking(e.X, e.Y);
+				return;
+			}
+			if (ExtensionsHandle(e, 1))
+				return;
+			if (((IToolTipProvider)this).a())
+			{
+				if (sz == null)
+					sz = new ToolTipController(this, this, -1, 0);
+				sz.TryReleaseTip();
+			}
+			if (mouseMoveHandler != null)
+				OnMouseMove(MakeHitArgs(e));
+		}
+
+		/// <summary>
+		/// Ends a drag or applies the zoom rectangle; a right click that no handler claimed opens
+		/// the context menu of what was hit.
+		/// </summary>
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+			base.OnMouseUp(e);
+			if (tracking != null)
+			{
+				tracking.EndMouseTrack(e.X, e.Y);
+				tracking = null;
+				return;
+			}
+			if (zoomStart.HasValue)
+			{
+				Point start = zoomStart.Value;
+				zoomStart = null;
+				if (start.X != e.X && start.Y != e.Y)
+					ApplyUserZoom(start.X, start.Y, e.X, e.Y);
+				return;
+			}
+			if (ExtensionsHandle(e, 2))
+				return;
+			HitTestEventArgs args = MakeHitArgs(e);
+			OnMouseUp(args);
+			if (!args.Handled && e.Button == MouseButtons.Right)
+				((IAmbientDisplay)this).ShowContextMenu(PointToScreen(e.Location), tj, false);
+		}
 		protected override void OnMouseClick(MouseEventArgs e) { base.OnMouseClick(e); OnMouseClick(MakeHitArgs(e)); }
 		protected override void OnMouseDoubleClick(MouseEventArgs e) { base.OnMouseDoubleClick(e); OnMouseDoubleClick(MakeHitArgs(e)); }
 		void MouseRouter.a(HitTestEventArgs args) { OnMouseDown(args); }
@@ -360,8 +468,23 @@ namespace DravoTec.WinForms
 		/// The UI object last hit by the mouse, and the tooltip shown for it.
 		/// </summary>
 		internal IUIObject q() { return tj; }
-		internal void a(string tip) { if (sz == null) sz = new ToolTipController(this, null, 500, 5000); sz.ShowTip(tip); }
+		internal void a(string tip) { if (sz == null) sz = new ToolTipController(this, this, -1, 0); sz.ShowTip(tip); }
 		internal void m() { if (sz != null) sz.HideTip(); }
+
+		/// <summary>
+		/// Tooltips show with the ToolTips style or a GetTip handler: the hit element's title,
+		/// which the handler may change.
+		/// </summary>
+		bool IToolTipProvider.a() { return b(ChartStyles.ToolTips) || getTipHandler != null; }
+		string IToolTipProvider.a(Point point)
+		{
+			HitType type;
+			IUIObject uio = HitTest(point.X, point.Y, out type);
+			SeriesPointHitElement hit = uio as SeriesPointHitElement;
+			GetTipEventArgs args = new GetTipEventArgs(uio, hit != null ? hit.GetSeriesIndex() : -1, hit != null ? hit.GetPointIndex() : -1, uio != null ? uio.GetString(UIString.Title) : null);
+			OnGetTip(args);
+			return args.Text;
+		}
 		#endregion
 	}
 }

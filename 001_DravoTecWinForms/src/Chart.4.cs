@@ -79,7 +79,7 @@ namespace DravoTec.WinForms
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public DataValues Data { get { return rp; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public RandomData RandomData { get { return new RandomData(rp); } }
+		public RandomData RandomData { get { if (randomData == null) randomData = new RandomData(rp); randomData.Attach(rp); return randomData; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public RealTimeSettings RealTime { get { if (realTime == null) realTime = new RealTimeSettings(rp); return realTime; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
@@ -155,20 +155,20 @@ namespace DravoTec.WinForms
 		internal bool OverridesSeriesAttributes(AttributeCode code) { return ss != null && ss.Count != 0; }
 		internal MessageBoxOptions GetOwnerWindow() { return RightToLeft == RightToLeft.Yes ? MessageBoxOptions.RtlReading | MessageBoxOptions.RightAlign : 0; }
 		internal void Hook(IAdornment background) { tf.Background = background; }
-		internal void SetSeriesGallery(int series, int gallery) { a(series, gallery); }
 
 		/// <summary>
-		/// A gallery command: ids from 29481 (the Line command base) pick a line style, others a
-		/// gallery, for one series or, with -1, all of them.
+		/// Applies a gallery command to one series or, with -1, to all of them: the built-in
+		/// galleries' commands follow Line (Lines) in gallery order; an extension's gallery is
+		/// known by its command id.
 		/// </summary>
 		internal void a(int series, int command)
 		{
-			SeriesAttributes attributes = series < 0 ? (SeriesAttributes)sr : Series[series];
-			if (command >= 29481)
-				attributes.Line.Style = (System.Drawing.Drawing2D.DashStyle)(command - 29481);
-			else
-				attributes.Gallery = (Gallery)command;
+			int gallery = command - (int)CommandId.Line + (int)Gallery.Lines;
+			if (gallery < (int)Gallery.Lines || gallery > (int)Gallery.Gantt)
+				gallery = command;
+			SetSeriesGallery(series, gallery);
 		}
+		internal void SetSeriesGallery(int series, int gallery) { (series < 0 ? sr : Series[series]).Gallery = (Gallery)gallery; }
 
 		/// <summary>
 		/// Builds the command collection and the handler that carries its commands out.

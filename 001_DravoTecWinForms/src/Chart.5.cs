@@ -62,7 +62,7 @@ namespace DravoTec.WinForms
 		string IAmbient.GetStringFromTable(string key) { return GetStringFromTable(key); }
 		Color IAmbient.GetPaletteColor(int index) { return rv.GetSeriesColor(index); }
 		Color IAmbient.GetDefaultSeriesColor(int index) { return rv.GetSeriesColor(index); }
-		ICommand IAmbient.GetCommand(CommandId id) { return Commands[(int)id]; }
+		ICommand IAmbient.GetCommand(CommandId id) { return Commands[id]; }
 		void IAmbient.GetSeriesAxes(int series, out AxisX axisX, out AxisY axisY)
 		{
 			SeriesAttributes attributes = e(series);
@@ -78,7 +78,10 @@ namespace DravoTec.WinForms
 		void IAmbient.UpdateScaleInfo(IGraphicsEx gx, bool printing, Rectangle r)
 		{
 			if (r.IsEmpty)
+			{
+				LayoutNow();
 				r = tf.InsideRectangle;
+			}
 			if (r.Width <= 0 || r.Height <= 0 || (gx == null && !IsHandleCreated))
 				return;
 			sn.UpdateScale();
@@ -124,16 +127,18 @@ namespace DravoTec.WinForms
 			return element == ElementColor.Transparency ? Color.Transparent : SystemColors.Window;
 		}
 		int IAmbientDisplay.LogicalToPhysical(int value) { return ScaleInfoBase.LogicalToScreen(value); }
+		/// <summary>
+		/// Opens the context menu of a UI object at a point given in screen coordinates.
+		/// </summary>
 		void IAmbientDisplay.ShowContextMenu(Point point, IUIObject uiObject, bool keyboard)
 		{
-			ICommandCollection commands = Commands;
-			ICommand menu = commands.GetCommandFromIndex(commands.GetCommandIndexFromID((int)CommandId.ContextMenuAxis));
-			commands.ShowCommandMenu(menu, 0, this, PointToScreen(point), null, CommandMenuFlags.TopMenu, uiObject);
+			if (uiObject != null)
+				((ICommandCollection)Commands).ShowCommandMenu(null, uiObject.GetCommandMenu(), this, PointToClient(point), null, CommandMenuFlags.TopMenu, uiObject);
 		}
 		void IFrameAmbient.UpdateMargin(RepaintFlags repaint) { d(repaint | RepaintFlags.Layout); }
 		void IFrameAmbient.GetMargins(ref Size ptMinGap, ref Size ptMaxGap) { sn.GetPlotMargins(ref ptMinGap, ref ptMaxGap); }
 		IFrameAmbient IAdornmentHost.FrameAmbient { get { return this; } }
-		void IAdornmentHost.RecalcLayout(bool now) { RecalcLayout(); Invalidate(); }
+		void IAdornmentHost.RecalcLayout(bool now) { RecalcLayout(); }
 		void IAdornmentHost.OnAdornmentDirty(bool layout, bool repaint)
 		{
 			if (layout)
@@ -176,6 +181,9 @@ namespace DravoTec.WinForms
 		void IPersistable.Serialize(bool writeMode, IPersistBase persist)
 		{
 			serializing++;
+			// Every group of settings travels unless the caller chose some.
+			if (persist.FileContents == 0)
+				persist.FileContents = -1;
 			try
 			{
 				persist.Serialize("AllSeries", sr, null, ObjFlags.Owned | ObjFlags.Embeddable);
@@ -184,7 +192,6 @@ namespace DravoTec.WinForms
 				persist.Serialize("AxesX", sq, null, ObjFlags.Owned | ObjFlags.Embeddable);
 				persist.Serialize("Series", Series, null, ObjFlags.Owned | ObjFlags.Embeddable);
 				persist.Serialize("Titles", Titles, null, ObjFlags.Owned | ObjFlags.Embeddable);
-				persist.Serialize("Frame", tf, null, ObjFlags.Owned | ObjFlags.Embeddable);
 				axesStyle = (AxesStyle)persist.Serialize("AxesStyle", (Enum)axesStyle, (Enum)AxesStyle.Frame3D);
 			}
 			finally
@@ -235,21 +242,39 @@ namespace DravoTec.WinForms
 					writer.Flush();
 					return;
 				case FileFormat.Xml:
-					((IPersistable)this).Serialize(true, new PersistWriter(stream, CultureInfo.InvariantCulture, (PersFlags)0));
+					PersistWriter xml = new PersistWriter(stream, CultureInfo.InvariantCulture, (PersFlags)0);
+					xml.Start(this, "CHART", (PersFlags)0);
+					((IPersistable)this).Serialize(true, xml);
+					xml.Dispose();
 					return;
 				default:
-					IPersistBase persist = ((IContainerX)this).CreateBinaryWriter(stream);
-					((IPersistable)this).Serialize(true, persist);
-					((BinaryPersister)persist).Dispose();
+					BinaryPersister binary = new BinaryPersister(stream);
+					binary.Start(this, TemplateSignature, (PersFlags)0);
+					((IPersistable)this).Serialize(true, binary);
+					binary.Dispose();
 					return;
 			}
 		}
 
+		/// <summary>
+		/// Reads what Export wrote, as XML or as a binary template, whose signature must match.
+		/// </summary>
 		public void Import(FileFormat format, Stream stream)
 		{
-			IPersistBase persist = format == FileFormat.Xml ? (IPersistBase)new XmlPersistReader(stream, this, CultureInfo.InvariantCulture) : ((IContainerX)this).CreateBinaryReader(stream);
-			((IPersistable)this).Serialize(false, persist);
+			if (format == FileFormat.Xml)
+			{
+				XmlPersistReader xml = new XmlPersistReader(stream, this, CultureInfo.InvariantCulture);
+				xml.Start(this, "CHART", (PersFlags)0);
+				((IPersistable)this).Serialize(false, xml);
+				xml.Dispose();
+				return;
+			}
+			BinaryPersistReader binary = new BinaryPersistReader(stream);
+			if (!binary.Start(this, TemplateSignature, (PersFlags)0))
+				throw new InvalidDataException(GetStringFromTable("ErrRead"));
+			((IPersistable)this).Serialize(false, binary);
 		}
+		const string TemplateSignature = "CHF";
 
 		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 		{

@@ -211,6 +211,9 @@ namespace NeoFoxViewer
 			((System.ComponentModel.ISupportInitialize)(this.chartBlueFFT)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.chartRedFFT)).BeginInit();
 			this.TrendGroup.SuspendLayout();
+			this.groupWaveform.SuspendLayout();
+			this.DecayWaveformGroup.SuspendLayout();
+			this.groupFFT.SuspendLayout();
 			this.tableLeftSide.SuspendLayout();
 			this.SuspendLayout();
 			// 
@@ -365,6 +368,7 @@ namespace NeoFoxViewer
 			this.TrendGroup.Controls.Add(this.TimeScrollBar);
 			this.TrendGroup.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.TrendGroup.Name = "TrendGroup";
+			this.TrendGroup.Size = new System.Drawing.Size(630, 470);
 			this.TrendGroup.TabIndex = 1;
 			// 
 			// gaugeOxygen, gaugeTempC, gaugePressureAtm, gaugePhase, gaugeSNR, gaugeSlope
@@ -974,6 +978,9 @@ namespace NeoFoxViewer
 			this.grpSettings.Name = "grpSettings";
 			this.grpSettings.Size = new System.Drawing.Size(400, 290);
 			this.grpSettings.Text = "Device Settings";
+			this.groupWaveform.ResumeLayout(false);
+			this.DecayWaveformGroup.ResumeLayout(false);
+			this.groupFFT.ResumeLayout(false);
 			// 
 			// ultraDockManager
 			// 
