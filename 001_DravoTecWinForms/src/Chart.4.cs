@@ -185,17 +185,12 @@ namespace DravoTec.WinForms
 		internal void m_setRepaintFlags(RepaintFlags rf) { a(rf); }
 
 		/// <summary>
-		/// The named resource set from this assembly's resources.
+		/// The named resource set of this assembly for the UI culture, read into the given set type
+		/// (null for the plain one) by a resource manager, which picks the reader the file needs.
 		/// </summary>
-		internal ResourceSet CreateResourceSet(string name, Type type)
-		{
-			Stream stream = typeof(Chart).Assembly.GetManifestResourceStream("DravoTec.WinForms." + name + ".resources");
-			if (stream == null)
-				return null;
-			return type == typeof(ResourceSetOptimized) ? new ResourceSetOptimized(stream) : new ResourceSet(stream);
-		}
+		internal ResourceSet CreateResourceSet(string name, Type type) { return a(name, type).GetResourceSet(CultureInfo.CurrentUICulture, true, true); }
 		void a4() { resourceSet = CreateResourceSet("CfxStrings", null); }
-		internal static ResourceManager a(string name, Type type) { return new ResourceManager("DravoTec.WinForms." + name, typeof(Chart).Assembly); }
+		internal static ResourceManager a(string name, Type type) { return new ResourceManager("DravoTec.WinForms." + name, typeof(Chart).Assembly, type); }
 
 		/// <summary>
 		/// A resource of this assembly by file name: a .png as an Image, anything else as its

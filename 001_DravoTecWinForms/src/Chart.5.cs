@@ -292,7 +292,10 @@ namespace DravoTec.WinForms
 
 		void FreeResources()
 		{
+			// Nothing repaints or refreshes commands while the parts are taken down.
 			sc |= ChartStateFlags.DisposeFlag;
+			commandHandler = null;
+			updateCount++;
 			customDispose((ChartUpdateFlags)(-1));
 			if (sz != null)
 				sz.Dispose();

@@ -218,6 +218,22 @@ namespace NeoFoxViewer
             // analog output group.
             Data[(int)Parameter.NEOFOX_SALINITY_CORRECTION] = new DeviceSettings(this, typeof(float), 0f, true, false, false, false, Parameter.NEOFOX_SALINITY_CORRECTION, 1.0, "Salinity Correction", "Calibration Settings", PropType.Main, "Salinity Correction Factor");
 
+            // Host-only analyte and SelriDex calibration limits
+            Data[(int)Parameter.HOST_ANALYTE_LIST] = new DeviceSettings(this, typeof(MyBindingList<string>), new MyBindingList<string>(), true, true, false, true, Parameter.HOST_ANALYTE_LIST, 1.0, "Analyte List", "Analyte", PropType.Main, "Analytes a sensor may measure");
+            Data[(int)Parameter.HOST_ANALYTE_NAME] = new DeviceSettings(this, typeof(string), "", true, true, true, true, Parameter.HOST_ANALYTE_NAME, 1.0, "Analyte", "Analyte", PropType.Main, "Analyte this sensor measures");
+            Data[(int)Parameter.HOST_OPTI_R2_MIN_ANA1] = new DeviceSettings(this, typeof(float), 0.95f, true, true, true, true, Parameter.HOST_OPTI_R2_MIN_ANA1, 1.0, "R2 Min 1", "SelriDex Calibration", PropType.Main, "Minimum R² of the calibration fit, analyte 1");
+            Data[(int)Parameter.HOST_OPTI_R2_MIN_ANA2] = new DeviceSettings(this, typeof(float), 0.95f, true, true, true, true, Parameter.HOST_OPTI_R2_MIN_ANA2, 1.0, "R2 Min 2", "SelriDex Calibration", PropType.Main, "Minimum R² of the calibration fit, analyte 2");
+            Data[(int)Parameter.HOST_OPTI_R2_MIN_ANA3] = new DeviceSettings(this, typeof(float), 0.95f, true, true, true, true, Parameter.HOST_OPTI_R2_MIN_ANA3, 1.0, "R2 Min 3", "SelriDex Calibration", PropType.Main, "Minimum R² of the calibration fit, analyte 3");
+            Data[(int)Parameter.HOST_OPTI_SLOPE_MIN_ANA1] = new DeviceSettings(this, typeof(float), 0.5f, true, true, true, true, Parameter.HOST_OPTI_SLOPE_MIN_ANA1, 1.0, "Slope Min 1", "SelriDex Calibration", PropType.Main, "Minimum calibration slope, analyte 1");
+            Data[(int)Parameter.HOST_OPTI_SLOPE_MIN_ANA2] = new DeviceSettings(this, typeof(float), 0.5f, true, true, true, true, Parameter.HOST_OPTI_SLOPE_MIN_ANA2, 1.0, "Slope Min 2", "SelriDex Calibration", PropType.Main, "Minimum calibration slope, analyte 2");
+            Data[(int)Parameter.HOST_OPTI_SLOPE_MIN_ANA3] = new DeviceSettings(this, typeof(float), 0.5f, true, true, true, true, Parameter.HOST_OPTI_SLOPE_MIN_ANA3, 1.0, "Slope Min 3", "SelriDex Calibration", PropType.Main, "Minimum calibration slope, analyte 3");
+            Data[(int)Parameter.HOST_OPTI_SLOPE_MAX_ANA1] = new DeviceSettings(this, typeof(float), 2.0f, true, true, true, true, Parameter.HOST_OPTI_SLOPE_MAX_ANA1, 1.0, "Slope Max 1", "SelriDex Calibration", PropType.Main, "Maximum calibration slope, analyte 1");
+            Data[(int)Parameter.HOST_OPTI_SLOPE_MAX_ANA2] = new DeviceSettings(this, typeof(float), 2.0f, true, true, true, true, Parameter.HOST_OPTI_SLOPE_MAX_ANA2, 1.0, "Slope Max 2", "SelriDex Calibration", PropType.Main, "Maximum calibration slope, analyte 2");
+            Data[(int)Parameter.HOST_OPTI_SLOPE_MAX_ANA3] = new DeviceSettings(this, typeof(float), 2.0f, true, true, true, true, Parameter.HOST_OPTI_SLOPE_MAX_ANA3, 1.0, "Slope Max 3", "SelriDex Calibration", PropType.Main, "Maximum calibration slope, analyte 3");
+            Data[(int)Parameter.HOST_OPTI_ERROR_MAX_ANA1] = new DeviceSettings(this, typeof(float), 0.5f, true, true, true, true, Parameter.HOST_OPTI_ERROR_MAX_ANA1, 1.0, "Error Max 1", "SelriDex Calibration", PropType.Main, "Maximum O2 error in Tight mode");
+            Data[(int)Parameter.HOST_OPTI_ERROR_MAX_ANA2] = new DeviceSettings(this, typeof(float), 2.0f, true, true, true, true, Parameter.HOST_OPTI_ERROR_MAX_ANA2, 1.0, "Error Max 2", "SelriDex Calibration", PropType.Main, "Maximum O2 error in Loose mode");
+            Data[(int)Parameter.HOST_OPTI_ERROR_MAX_ANA3] = new DeviceSettings(this, typeof(float), 1.0f, true, true, true, true, Parameter.HOST_OPTI_ERROR_MAX_ANA3, 1.0, "Error Max 3", "SelriDex Calibration", PropType.Main, "Maximum O2 error in Standby mode");
+
             // Blank item for empty spaces in the data grids
             Data[(int)Parameter.BLANK] = new DeviceSettings(this, typeof(int), 0, false, false, true, false, Parameter.BLANK, 1.0, "", "Blank", PropType.Main, "");
         }

@@ -315,8 +315,9 @@ namespace NeoFoxViewer
         }
 
         /// <summary>
-        /// Fills what one chart setup lacks: an oxygen and a tau pane of trends, the blue and red
-        /// waveforms and decays, room for eight math channels, and a data log of 10 seconds.
+        /// Fills what one chart setup lacks: an oxygen and a tau pane of trends, a pane of every
+        /// waveform and one of every decay, room for eight math channels, and a data log of 10
+        /// seconds.
         /// </summary>
         public void SetDefaults(ref DeviceSetupClass d)
         {
@@ -333,8 +334,8 @@ namespace NeoFoxViewer
             if (d.DataLog.IntervalUnits == ExportUnitType.NONE)
                 d.DataLog.IntervalUnits = ExportUnitType.SECONDS;
             d.SetupTrend = DefaultGraph(d.SetupTrend, true, (int)DeviceInterface.TrendStorage.OXYGEN, (int)DeviceInterface.TrendStorage.TAU);
-            d.SetupWave = DefaultGraph(d.SetupWave, false, (int)DeviceInterface.WaveStorage.BLUE_LED, (int)DeviceInterface.WaveStorage.RED_LED);
-            d.SetupINVFFT = DefaultGraph(d.SetupINVFFT, false, (int)DeviceInterface.InvFFTStorage.INVERSE_FFT_BLUE, (int)DeviceInterface.InvFFTStorage.INVERSE_FFT_RED);
+            d.SetupWave = DefaultGraph(d.SetupWave, false, 0, 1, 2);
+            d.SetupINVFFT = DefaultGraph(d.SetupINVFFT, false, 0, 1, 2, 3);
             if (d.SetupTrend.MathSetup == null || d.SetupTrend.MathSetup.Length < 8)
             {
                 d.SetupTrend.MathSetup = NewArray<MathChannelSetup>(8);
@@ -346,8 +347,8 @@ namespace NeoFoxViewer
         // Capacity of the saved pane and series lists.
         const int MaxPanes = 16, MaxSeries = 64;
 
-        // Trends get one pane per data type; waveforms and decays one pane for both.
-        static DeviceGraphSetup DefaultGraph(DeviceGraphSetup g, bool trend, int first, int second)
+        // Trends get one pane per data type; waveforms and decays one pane for all.
+        static DeviceGraphSetup DefaultGraph(DeviceGraphSetup g, bool trend, params int[] types)
         {
             if (g == null)
                 g = new DeviceGraphSetup();
@@ -359,10 +360,9 @@ namespace NeoFoxViewer
                 g.PaneSetup[i].PaneID = i;
             if (g.NumPanes <= 0 || g.NumSeries <= 0)
             {
-                g.NumPanes = trend ? 2 : 1;
-                g.NumSeries = 2;
-                int[] types = { first, second };
-                for (int i = 0; i < 2; i++)
+                g.NumPanes = trend ? types.Length : 1;
+                g.NumSeries = types.Length;
+                for (int i = 0; i < types.Length; i++)
                 {
                     GraphSeriesSetup s = g.SeriesSetup[i];
                     s.SeriesID = i;

@@ -723,6 +723,13 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             return new Size(width, base.GetPreferredSize(constrainingSize).Height);
         }
+
+        /// Mono's finalizer would dispose the box and lay out its strip with fonts already freed.
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                base.Dispose(disposing);
+        }
     }
 
     /// A list of entries (the recent files) shown in its menu; a click makes the entry SelectedItem.
