@@ -105,6 +105,8 @@ namespace DravoTec.WinForms
 			highlightAttributes = new HighlightAttributes(this);
 			plotAreaMargin = new Margins(this);
 			rp = ro = new DataValues(this);
+			// Labels read the data through the scale info before the first paint.
+			sn.LoadData();
 			// A new chart shows lines until a gallery is chosen; the first type is applied the
 			// way a loaded one is, with nothing to deactivate.
 			IGalleryType lines;

@@ -210,9 +210,9 @@ namespace DravoTec.WinForms
 				command = dCommands.GetCommandFromIndex(98);
 				((ICommand)command).State = (CommandStates)6;
 			}
-			// Both axes are synced here, and for date labels the compaction command nearest the
-			// current interval is checked.
-			if (((int)A_0 & 524288) != 0)
+			// Both axes are synced here (none while the Y axes are cleared for a rebuild), and for
+			// date labels the compaction command nearest the current interval is checked.
+			if (((int)A_0 & 524288) != 0 && this.chart.AxesY.Count > 0)
 			{
 				this.UpdateCommandStates(dCommands, true);
 				this.UpdateCommandStates(dCommands, false);

@@ -263,6 +263,8 @@ namespace DravoTec.WinForms {
 			this.series = series;
 			this.points = points;
 			y.Trim(); x.Trim(); yFrom.Trim();
+			// Each series has its attributes from now on, not only from the next paint.
+			chart.Series.SyncWithData(this);
 			Changed();
 		}
 
@@ -274,10 +276,11 @@ namespace DravoTec.WinForms {
 				Repaint();
 		}
 
+		/// <summary>New values repaint the chart and rescale its auto-scaled axes.</summary>
 		void Repaint() {
 			IAmbient ambient = chart as IAmbient;
 			if (ambient != null)
-				ambient.Repaint(RepaintFlags.ChartData);
+				ambient.Repaint(RepaintFlags.ChartData | RepaintFlags.UpdateDataBounds);
 		}
 
 		#region IData, IDataEx
@@ -287,8 +290,42 @@ namespace DravoTec.WinForms {
 			return ret;
 		}
 
+		/// <summary>
+		/// Fits each auto-scaled axis to the visible series on it: their Y values (stacked ones
+		/// summed per point, each sign apart, or 0 to 100 when stacked to 100%), their "from"
+		/// values and, on an XY chart, their X values; the axes then round their ranges.
+		/// </summary>
 		void IDataEx.RecalculateScale() {
-			((IDataAmbient)chart).ResetAxesScale();
+			Axis[] axes = chart.GetAllAxes(true);
+			foreach (Axis axis in axes)
+				if (axis.AutoScale)
+					axis.ResetScale();
+			Stacked stacked = chart.AllSeries.Stacked;
+			bool xy = ((IAmbient)chart).ScaleInfo.UseXData;
+			for (int p = 0; p < points; p++) {
+				double positive = 0, negative = 0;
+				for (int s = 0; s < series; s++) {
+					SeriesAttributes attributes = chart.GetSeries(s);
+					if (!attributes.Visible)
+						continue;
+					AxisY axisY = attributes.AxisY;
+					double value = y[s, p];
+					if (stacked == Stacked.Stacked100) {
+						axisY.ExpandRange(0);
+						axisY.ExpandRange(100);
+					} else if (stacked != Stacked.No && !IsHiddenValue(value))
+						axisY.ExpandRange(value >= 0 ? positive += value : negative += value);
+					else
+						axisY.ExpandRange(value);
+					if (yFrom.HasData)
+						axisY.ExpandRange(yFrom[s, p]);
+					if (xy)
+						attributes.AxisX.ExpandRange(x[s, p]);
+				}
+			}
+			foreach (Axis axis in axes)
+				if (axis.AutoScale)
+					axis.AdjustScale();
 		}
 
 		/// <summary>Series k takes the values series order[k] had.</summary>

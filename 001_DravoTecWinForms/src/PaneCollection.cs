@@ -75,7 +75,8 @@ namespace DravoTec.WinForms
 
 		/// <summary>
 		/// Shares the plot length (height, or width when horizontal) among the visible panes by
-		/// their proportions, after each takes the room for its title and separator.
+		/// their proportions, after each takes the room for its title and separator, and lays
+		/// their Y axes out in their slices.
 		/// </summary>
 		internal void a(ScaleInfoBase si, IGraphicsEx gx, int length, int height)
 		{
@@ -102,6 +103,7 @@ namespace DravoTec.WinForms
 					continue;
 				cumulative += pane.Proportion;
 				pane.UpdateOffsets(stage, cumulative, total, ref decMin, ref decMax);
+				pane.PaintAxisItems(si, gx, length, height);
 			}
 		}
 

@@ -537,8 +537,8 @@ namespace DravoTec.WinForms.DataProviders
 		{
 			get
 			{
-				// RequiredDataSize means the chart takes the grid size from Series and Points
-				// rather than setting it. That is why their setters throw.
+				// RequiredDataSize: the chart hands its starting size to Series and Points; the grid
+				// then grows as each record is written at its own series and point.
 				return DataProviderFlags.Observable| DataProviderFlags.RequiredDataSize | DataProviderFlags.Repeatable;
 			}
 		}
@@ -623,7 +623,6 @@ namespace DravoTec.WinForms.DataProviders
 			}
 			set
 			{
-				throw new NotSupportedException("Needs DataProviderFlags.RequiredDataSize in IDataProvider.Flags");
 			}
 		}
 
@@ -635,7 +634,6 @@ namespace DravoTec.WinForms.DataProviders
 			}
 			set
 			{
-				throw new NotSupportedException("Needs DataProviderFlags.RequiredDataSize in IDataProvider.Flags");
 			}
 		}
 

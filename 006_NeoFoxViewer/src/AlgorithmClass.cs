@@ -157,33 +157,33 @@ namespace NeoFoxViewer
                     return;
                 }
 
-                if ((di.HOST_LIMIT_SIGNAL_AMPL_LO >= 0) && (di.HOST_LIMIT_SIGNAL_AMPL_LO > d[(int)DeviceInterface.TrendStorage.STORAGE_SIGNAL_STRENGTH_BLUE][0]))
+                if ((di.HOST_LIMIT_SIGNAL_AMPL_LO >= 0) && (di.HOST_LIMIT_SIGNAL_AMPL_LO > d[(int)DeviceInterface.TrendStorage.BLUE_AMPLITUDE][0]))
                 {
                     HOST_STATUS_WARNING = DeviceInterface.HostWarningType.SIGNAL_AMPL_LO;
                     return;
                 }
-                if ((di.HOST_LIMIT_SIGNAL_AMPL_LO >= 0) && (di.HOST_LIMIT_SIGNAL_AMPL_LO > d[(int)DeviceInterface.TrendStorage.STORAGE_SIGNAL_STRENGTH_RED][0]))
+                if ((di.HOST_LIMIT_SIGNAL_AMPL_LO >= 0) && (di.HOST_LIMIT_SIGNAL_AMPL_LO > d[(int)DeviceInterface.TrendStorage.RED_AMPLITUDE][0]))
                 {
                     HOST_STATUS_WARNING = DeviceInterface.HostWarningType.SIGNAL_AMPL_LO;
                     return;
                 }
-                if ((di.HOST_LIMIT_SIGNAL_AMPL_HI >= 0) && (di.HOST_LIMIT_SIGNAL_AMPL_HI < d[(int)DeviceInterface.TrendStorage.STORAGE_SIGNAL_STRENGTH_BLUE][0]))
+                if ((di.HOST_LIMIT_SIGNAL_AMPL_HI >= 0) && (di.HOST_LIMIT_SIGNAL_AMPL_HI < d[(int)DeviceInterface.TrendStorage.BLUE_AMPLITUDE][0]))
                 {
                     HOST_STATUS_WARNING = DeviceInterface.HostWarningType.SIGNAL_AMPL_HI;
                     return;
                 }
-                if ((di.HOST_LIMIT_SIGNAL_AMPL_HI >= 0) && (di.HOST_LIMIT_SIGNAL_AMPL_HI < d[(int)DeviceInterface.TrendStorage.STORAGE_SIGNAL_STRENGTH_RED][0]))
+                if ((di.HOST_LIMIT_SIGNAL_AMPL_HI >= 0) && (di.HOST_LIMIT_SIGNAL_AMPL_HI < d[(int)DeviceInterface.TrendStorage.RED_AMPLITUDE][0]))
                 {
                     HOST_STATUS_WARNING = DeviceInterface.HostWarningType.SIGNAL_AMPL_HI;
                     return;
                 }
 
-                if ((di.HOST_LIMIT_SIGNAL_QUALITY >= 0) && (di.HOST_LIMIT_SIGNAL_QUALITY > d[(int)DeviceInterface.TrendStorage.STORAGE_SIGNAL_QUALITY_BLUE][0]))
+                if ((di.HOST_LIMIT_SIGNAL_QUALITY >= 0) && (di.HOST_LIMIT_SIGNAL_QUALITY > d[(int)DeviceInterface.TrendStorage.BLUE_WAVEFORM_SNR][0]))
                 {
                     HOST_STATUS_WARNING = DeviceInterface.HostWarningType.SIGNAL_QUALITY;
                     return;
                 }
-                if ((di.HOST_LIMIT_SIGNAL_QUALITY >= 0) && (di.HOST_LIMIT_SIGNAL_QUALITY > d[(int)DeviceInterface.TrendStorage.STORAGE_SIGNAL_QUALITY_RED][0]))
+                if ((di.HOST_LIMIT_SIGNAL_QUALITY >= 0) && (di.HOST_LIMIT_SIGNAL_QUALITY > d[(int)DeviceInterface.TrendStorage.RED_WAVEFORM_SNR][0]))
                 {
                     HOST_STATUS_WARNING = DeviceInterface.HostWarningType.SIGNAL_QUALITY;
                     return;
@@ -200,22 +200,22 @@ namespace NeoFoxViewer
                     HOST_STATUS_WARNING = DeviceInterface.HostWarningType.TAU_HI;
                     return;
                 }
-                if ((di.HOST_LIMIT_O2_LO >= 0) && (di.HOST_LIMIT_O2_LO > d[(int)DeviceInterface.TrendStorage.O2_RATIO][0]))
+                if ((di.HOST_LIMIT_O2_LO >= 0) && (di.HOST_LIMIT_O2_LO > d[(int)DeviceInterface.TrendStorage.OXYGEN][0]))
                 {
                     HOST_STATUS_WARNING = DeviceInterface.HostWarningType.O2_LO;
                     return;
                 }
-                if ((di.HOST_LIMIT_O2_HI >= 0) && (di.HOST_LIMIT_O2_HI < d[(int)DeviceInterface.TrendStorage.O2_RATIO][0]))
+                if ((di.HOST_LIMIT_O2_HI >= 0) && (di.HOST_LIMIT_O2_HI < d[(int)DeviceInterface.TrendStorage.OXYGEN][0]))
                 {
                     HOST_STATUS_WARNING = DeviceInterface.HostWarningType.O2_HI;
                     return;
                 }
-                if ((di.HOST_LIMIT_TEMP_LO >= 0) && (di.HOST_LIMIT_TEMP_LO > d[(int)DeviceInterface.TrendStorage.TEMPERATURE][0]))
+                if ((di.HOST_LIMIT_TEMP_LO >= 0) && (di.HOST_LIMIT_TEMP_LO > d[(int)DeviceInterface.TrendStorage.SENSOR_TEMPERATURE][0]))
                 {
                     HOST_STATUS_WARNING = DeviceInterface.HostWarningType.TEMP_LO;
                     return;
                 }
-                if ((di.HOST_LIMIT_TEMP_HI >= 0) && (di.HOST_LIMIT_TEMP_HI < d[(int)DeviceInterface.TrendStorage.TEMPERATURE][0]))
+                if ((di.HOST_LIMIT_TEMP_HI >= 0) && (di.HOST_LIMIT_TEMP_HI < d[(int)DeviceInterface.TrendStorage.SENSOR_TEMPERATURE][0]))
                 {
                     HOST_STATUS_WARNING = DeviceInterface.HostWarningType.TEMP_HI;
                     return;

@@ -68,8 +68,9 @@ namespace NeoFoxViewer
         ~DeviceDisplay ()
         {
             // The finalizer runs on the garbage collector thread and still touches forms and
-            // frmMain.Devices.
-            Close(true);
+            // frmMain.Devices; once the program is ending, the windows are gone already.
+            if (!Environment.HasShutdownStarted)
+                Close(true);
         }
         //--------------------------------------------
         public DeviceInterface getDeviceInterface()

@@ -760,7 +760,7 @@ namespace NeoFoxViewer
         {
             int RateHz;
             int CurrentRateHz;
-            DeviceSettings d = Data[(int)Parameter.NEOFOX_LED_CLK];
+            DeviceSettings d = Data[(int)Parameter.NEOFOX_LED_CLOCK_RATE];
             ClkSelectionType NeoFoxClkSelection = (ClkSelectionType)d.dsValue;
 
             // The measured cycle rate is rounded to the nearest whole Hz before it is compared

@@ -244,12 +244,6 @@ namespace NeoFoxViewer
             [DataChart.TextRep("Math 6")] MATH_6 = 18,
             [DataChart.TextRep("Math 7")] MATH_7 = 19,
             [DataChart.TextRep("Math 8")] MATH_8 = 20,
-            O2_RATIO = OXYGEN,
-            TEMPERATURE = SENSOR_TEMPERATURE,
-            STORAGE_SIGNAL_STRENGTH_BLUE = BLUE_AMPLITUDE,
-            STORAGE_SIGNAL_QUALITY_BLUE = BLUE_WAVEFORM_SNR,
-            STORAGE_SIGNAL_STRENGTH_RED = RED_AMPLITUDE,
-            STORAGE_SIGNAL_QUALITY_RED = RED_WAVEFORM_SNR,
         }
         public enum WaveStorage : int
         {

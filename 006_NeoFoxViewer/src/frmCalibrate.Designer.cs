@@ -347,7 +347,7 @@ namespace NeoFoxViewer
 			this.ultraGroupBox1.Controls.Add(this.tableLayoutPanel1);
 			this.ultraGroupBox1.Location = new System.Drawing.Point(12, 12);
 			this.ultraGroupBox1.Name = "ultraGroupBox1";
-			this.ultraGroupBox1.Size = new System.Drawing.Size(400, 110);
+			this.ultraGroupBox1.Size = new System.Drawing.Size(460, 110);
 			this.ultraGroupBox1.Text = "Calibration Points";
 			this.ultraLabel39.Name = "ultraLabel39";
 			this.ultraLabel39.Text = "Slope (M)";
@@ -369,8 +369,8 @@ namespace NeoFoxViewer
 			this.ultraGroupBox5.Controls.Add(this.tableLayoutPanel4);
 			this.ultraGroupBox5.Location = new System.Drawing.Point(12, 130);
 			this.ultraGroupBox5.Name = "ultraGroupBox5";
-			this.ultraGroupBox5.Size = new System.Drawing.Size(400, 80);
-			this.ultraGroupBox5.Text = "Result: Tau0 / Tau = M x O2 + B";
+			this.ultraGroupBox5.Size = new System.Drawing.Size(460, 80);
+			this.ultraGroupBox5.Text = "Result: O2 = M x Tau0 / Tau + B";
 			this.ultraLabel30.Location = new System.Drawing.Point(12, 220);
 			this.ultraLabel30.Name = "ultraLabel30";
 			this.ultraLabel30.Size = new System.Drawing.Size(400, 20);
@@ -379,7 +379,7 @@ namespace NeoFoxViewer
 			this.ultraLabel32.Name = "ultraLabel32";
 			this.ultraLabel32.Size = new System.Drawing.Size(400, 20);
 			this.ultraLabel32.Text = "\"Use Tau\" takes the present reading of the sensor.";
-			this.chartTwoPoint.Location = new System.Drawing.Point(420, 12);
+			this.chartTwoPoint.Location = new System.Drawing.Point(480, 12);
 			this.chartTwoPoint.Name = "chartTwoPoint";
 			this.chartTwoPoint.Size = new System.Drawing.Size(260, 360);
 			this.chartTwoPoint.PrePaint += new DravoTec.WinForms.CustomPaintEventHandler(this.chartTwoPoint_PrePaint);

@@ -177,6 +177,8 @@ namespace NeoFoxViewer
 			// An open calibration dialog takes its tau from here.
 			if (frmCal != null)
 				SetReadout(frmCal.gaugeTau, Trend(TrendStorage.TAU));
+			if (frmMain.frmCalMulti != null && !di.ForFileViewing)
+				frmMain.frmCalMulti.SetCurrentTauValue(di.GetDeviceDescription(), Trend(TrendStorage.TAU));
 			SetReadout(gaugeSNR, Trend(TrendStorage.BLUE_WAVEFORM_SNR));
 			SetReadout(gaugeAPD, Trend(TrendStorage.APD_VOLTAGE));
 			SetReadout(gaugeSlope, O2Slope());

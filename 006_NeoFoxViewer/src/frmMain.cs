@@ -2108,6 +2108,16 @@ namespace NeoFoxViewer
                 formMaster.Show();
                 formMaster.Refresh();
 
+                // The live master brings its gauge view, closed again with it in CheckDeviceConnections.
+                if (bForFileViewing == false)
+                {
+                    formMasterGauge = new frmMasterGauge(this, false, strMathNameList);
+                    MasterGauges.Add(formMasterGauge);
+                    formMasterGauge.Show();
+                    frmMasterGauge.UpdateCalAnalyteList();
+                    formMasterGauge.SetCalInfo();
+                }
+
                 // The tab is looked up again after Show. The live master moves to the first
                 // position and is activated, and file masters move to the last.
                 TabEach = this.tabManager.TabFromForm(formMaster);

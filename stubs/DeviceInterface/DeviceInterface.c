@@ -196,11 +196,11 @@ static void enter(void)
             memcpy(d->flash, d->reg, sizeof d->reg);
             plug(d, i < n);
         }
-        const char *p = getenv("NEOFOX_SIM_CONTROL");
-        snprintf(ctl_path, sizeof ctl_path, "%s", p ? p : "");
     }
     int64_t t = now_ms();
     if (t - ctl_checked >= 100) {
+        const char *p = getenv("NEOFOX_SIM_CONTROL");   /* the process may name it later */
+        snprintf(ctl_path, sizeof ctl_path, "%s", p ? p : "");
         ctl_checked = t;
         read_control();
     }
@@ -273,14 +273,21 @@ static double red_phase(sim_t *d) { return num(d, 139) != 0 ? 0 : avg(d->ph_r, d
 /* The lifetime without oxygen, in us, at the sensor's temperature */
 static double tau0(sim_t *d) { return 5.0 * (1 - 0.004 * (d->temp - 25)); }
 
-/* Oxygen from the measured tau, by the calibration the host downloaded, else the factory one. */
+/* A calibration constant at temperature t (K): ids id, id+1, id+2 hold t^2, t and 1 terms. */
+static double poly(sim_t *d, int id, double t) { return (num(d, id) * t + num(d, id + 1)) * t + num(d, id + 2); }
+
+/* Oxygen from the measured tau, by the calibration the host downloaded, else the factory one.
+   Two-point and multi-point constants give O2 from tau0 / tau, as the host's regressions fit it. */
 static double oxygen(sim_t *d, double tau)
 {
-    double o2;
+    double o2, tk = d->temp + 273.15, x;
     if (tau <= 0)
         return 0;
+    x = poly(d, 209, tk) / tau;
     if (num(d, 163) == 1 && num(d, 170) > 0 && num(d, 174) != 0)
-        o2 = (num(d, 170) / tau - num(d, 175)) / num(d, 174);
+        o2 = num(d, 174) * num(d, 170) / tau + num(d, 175);
+    else if (num(d, 163) == 2 && x > 0)
+        o2 = poly(d, 200, tk) * x * x + poly(d, 203, tk) * x + poly(d, 206, tk);
     else if (num(d, 163) == 3 && num(d, 186) > 0)
         o2 = (num(d, 186) * (1 + KSV * num(d, 187)) / tau - 1) / KSV;
     else

@@ -36,6 +36,7 @@ namespace Infragistics.Win.UltraWinEditors
         private Infragistics.Win.Appearance appearance;
         private ValueList valueList;
         private object lastValue;
+        private object freeValue;
 
         public event EventHandler ValueChanged;
 
@@ -72,7 +73,7 @@ namespace Infragistics.Win.UltraWinEditors
             }
         }
 
-        /// The chosen item's DataValue, the typed text when it matches no item, null when nothing is chosen.
+        /// The chosen item's DataValue, a value set outside the list as it was set, the typed text when it matches no item, null when nothing is chosen.
         public object Value
         {
             get
@@ -82,6 +83,8 @@ namespace Infragistics.Win.UltraWinEditors
                     return item.DataValue;
                 if (SelectedItem != null)
                     return SelectedItem;
+                if (freeValue != null && Text == freeValue.ToString())
+                    return freeValue;
                 return base.DropDownStyle == ComboBoxStyle.DropDown && Text.Length > 0 ? Text : null;
             }
             set
@@ -94,6 +97,7 @@ namespace Infragistics.Win.UltraWinEditors
                         index = i;
                 }
                 SelectedIndex = index;
+                freeValue = index < 0 ? value : null;
                 if (index < 0 && base.DropDownStyle == ComboBoxStyle.DropDown)
                     Text = value == null ? "" : value.ToString();
                 RaiseValueChanged();

@@ -91,8 +91,16 @@ namespace Infragistics.Win.UltraWinTabControl
                 return;
             TabPage selected = SelectedTab;
             SuspendLayout();
-            TabPages.Clear();
-            TabPages.AddRange(pages.ToArray());
+            // Pages that stay are not taken out, so the control with the focus keeps it.
+            for (int i = TabPages.Count - 1; i >= 0; i--)
+                if (!pages.Contains(TabPages[i]))
+                    TabPages.RemoveAt(i);
+            for (int i = 0; i < pages.Count; i++)
+                if (i >= TabPages.Count || TabPages[i] != pages[i])
+                {
+                    TabPages.Remove(pages[i]);
+                    TabPages.Insert(i, pages[i]);
+                }
             if (selected != null && pages.Contains(selected))
                 SelectedTab = selected;
             ResumeLayout();

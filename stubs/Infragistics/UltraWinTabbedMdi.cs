@@ -251,6 +251,8 @@ namespace Infragistics.Win.UltraWinTabbedMdi
             }
             strip.ResumeLayout();
             strip.Visible = enabled && tabGroupSettings.TabStyle != TabStyle.Wizard && strip.Items.Count > 0;
+            // The children's area lies over what else fills the parent (its logo) while a child is shown.
+            mdiParent.Controls.SetChildIndex(client, strip.Items.Count > 0 ? 0 : mdiParent.Controls.Count - 2);
         }
     }
 

@@ -1,0 +1,199 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Windows.Forms;
+using NeoFoxViewer;
+using Xunit;
+
+namespace NeoFox.Tests
+{
+    // The viewer's start, its device tabs, their live readings and the chart controls, run on the
+    // main window and simulated devices that ViewerCalibrationTests brings up (one UI thread for all).
+    public class ViewerStartTests
+    {
+        static object Host( string name, params object[] args )
+        {
+            try
+            {
+                return typeof( ViewerCalibrationTests ).GetMethod( name, BindingFlags.Static | BindingFlags.NonPublic ).Invoke( null, args );
+            }
+            catch( TargetInvocationException e )
+            {
+                ExceptionDispatchInfo.Capture( e.InnerException ).Throw();
+                throw;
+            }
+        }
+
+        static void Run( Action body ) { Host( "Run", body ); }
+        static void Sim( string lines ) { Host( "Sim", lines ); }
+        static void Pump( int ms ) { Host( "Pump", ms ); }
+        static void Until( Func<bool> done ) { Host( "Until", done ); }
+        static void Click( string button, frmDevice tab ) { Host( "Click", Field( tab, button ) ); }
+        // The one live device's tab, once a device unplugged by an earlier test has left.
+        static frmDevice Tab()
+        {
+            Until( () => ( (ArrayList)Host( "Live" ) ).Count == 1 );
+            return (frmDevice)Host( "Tab" );
+        }
+        static int Recorded( frmDevice tab ) { return tab.ChartSupport.DevInterface.DeviceGetCurrentDataPtr( DeviceInterface.WaveformType.TREND ); }
+
+        static object Field( object o, string name )
+        {
+            return o.GetType().GetField( name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public ).GetValue( o );
+        }
+
+        // A main-menu tool clicked as the user clicks it.
+        static void Tool( string key )
+        {
+            foreach( ToolStripItem item in Items( frmMain.formMain.MainMenuStrip.Items ) )
+                if( item.Tag != null && key.Equals( item.Tag.GetType().GetProperty( "Key" ).GetValue( item.Tag ) ) )
+                {
+                    item.PerformClick();
+                    return;
+                }
+        }
+
+        static ArrayList Items( ToolStripItemCollection items )
+        {
+            ArrayList all = new ArrayList();
+            foreach( ToolStripItem item in items )
+            {
+                all.Add( item );
+                if( item is ToolStripMenuItem )
+                    all.AddRange( Items( ( (ToolStripMenuItem)item ).DropDownItems ) );
+            }
+            return all;
+        }
+
+        // AppData.xml as Main handles it: read, defaulted where it lacks values, written back.
+        [Fact]
+        public void AppDataIsWrittenReadBackAndDefaulted()
+        {
+            string file = frmMain.GetAppPath() + "\\" + frmMain.mySaveXMLConfig;
+            try
+            {
+                Globals g = new Globals();
+                g.SetAllDefaults( ref g );
+                g.ShowAdvancedSettings = true;
+                g.SaveData[(int)DeviceInterface.Parameter.NEOFOX_OXYGEN_UNITS] = DeviceInterface.O2UnitsType.GasPressureTorr;
+                g.DeviceSetup = new[] { new Globals.DeviceSetupClass { SerialNum = "SIM0001" } };
+                Assert.True( g.Write() );
+                Globals back = new Globals();
+                Assert.True( back.Read( ref back ) );
+                back.SetAllDefaults( ref back );
+                Assert.True( back.ShowAdvancedSettings );
+                Assert.Equal( DeviceInterface.O2UnitsType.GasPressureTorr, back.SaveData[(int)DeviceInterface.Parameter.NEOFOX_OXYGEN_UNITS] );
+                Assert.Equal( "SIM0001", back.DeviceSetup[0].SerialNum );
+                Assert.NotNull( back.DeviceSetup[0].DataLog );
+                Assert.Equal( 6, back.GaugeSetup.Length );
+            }
+            finally
+            {
+                File.Delete( file );
+            }
+        }
+
+        // A plugged-in device gets its own recording tab; a second one brings up the master view.
+        [Fact]
+        public void DiscoveredDeviceRecordsInItsTabAndTwoBringUpTheMaster()
+        {
+            Run( () =>
+            {
+                frmDevice tab = Tab();
+                Until( () => tab.Text.Contains( "SIM0001" ) );
+                Assert.False( tab.ChartSupport.DevPaused );
+                int recorded = Recorded( tab );
+                Pump( 1500 );
+                Assert.True( Recorded( tab ) > recorded );
+                Sim( "devices=2" );
+                Until( () => frmMain.formMaster != null && !frmMain.formMaster.ChartSupport.DevPaused );
+                Assert.Equal( 2, frmMain.formMaster.ChartSupport.DevInterface.strDeviceNames.Count );
+            } );
+        }
+
+        // The gauges, the status grid and the charts (the decay chart too, once its pane is shown) follow the oxygen the device senses.
+        [Fact]
+        public void LiveReadingsFollowTheSimulatedOxygen()
+        {
+            Run( () =>
+            {
+                frmDevice tab = Tab();
+                Sim( "o2=5" );
+                Pump( 3000 );
+                Assert.InRange( tab.ChartSupport.DevInterface.dTempTrend[(int)DeviceInterface.TrendStorage.OXYGEN][0], 4.8, 5.2 );
+                Assert.InRange( tab.gaugeOxygen.NumericIndicators[0].Value, 4.8, 5.2 );
+                var status = (Infragistics.Win.UltraWinDataSource.UltraDataSource)Field( tab, "statusDataSource" );
+                Assert.True( status.Rows.Count > 0, "status" );
+                foreach( DravoTec.WinForms.Chart chart in new[] { tab.DevChartTrend.ChartTime.chart, tab.DevChartWaves.ChartTime.chart, (DravoTec.WinForms.Chart)Field( tab, "chartBlueFFT" ) } )
+                    Assert.True( chart.Data.Points > 0, chart.Name );
+            } );
+        }
+
+        // A warning limit crossed shows as the device's warning; a negative limit turns it off.
+        [Fact]
+        public void OxygenAboveItsLimitWarnsUntilTheLimitIsTurnedOff()
+        {
+            Run( () =>
+            {
+                DeviceInterface di = Tab().ChartSupport.DevInterface;
+                try
+                {
+                    di.SetParameterValue( DeviceInterface.Parameter.HOST_LIMIT_O2_HI, 10f );
+                    Pump( 1500 );
+                    Assert.Equal( DeviceInterface.HostWarningType.O2_HI, (DeviceInterface.HostWarningType)di.HOST_LIMIT_WARNING );
+                    di.SetParameterValue( DeviceInterface.Parameter.HOST_LIMIT_O2_HI, -1f );
+                    Pump( 1500 );
+                    Assert.NotEqual( DeviceInterface.HostWarningType.O2_HI, (DeviceInterface.HostWarningType)di.HOST_LIMIT_WARNING );
+                }
+                finally
+                {
+                    di.SetParameterValue( DeviceInterface.Parameter.HOST_LIMIT_O2_HI, 100f );
+                }
+            } );
+        }
+
+        // Stop pauses with a scroll bar to look back, Start records again; Chart Time and zoom set
+        // the span shown; an event typed in lands in the data; Clear All Data empties it.
+        [Fact]
+        public void ChartControlsPauseScrollZoomTakeEventsAndClear()
+        {
+            Run( () =>
+            {
+                frmDevice tab = Tab();
+                DataChartSupportClass cs = tab.ChartSupport;
+                double rate = cs.DevInterface.DeviceGetSensorDataRate( DeviceInterface.WaveformType.TREND );
+                Pump( 1000 );
+                Click( "butStop", tab );
+                Assert.True( cs.DevPaused );
+                Assert.True( cs.TimeScrollBar.Enabled );
+                cs.TimeScrollBar.Value = cs.TimeScrollBar.Minimum;
+                Click( "butStart", tab );
+                Assert.False( cs.DevPaused );
+
+                typeof( DravoTec.WinForms.Chart ).GetMethod( "OnUserCommand", BindingFlags.Instance | BindingFlags.NonPublic )
+                    .Invoke( tab.DevChartTrend.ChartTime.chart, new object[] { new DravoTec.WinForms.CommandUIEventArgs( 100, 103, null ) } );   // Chart Time > 5 Seconds
+                Assert.Equal( (int)( 5 * rate ), cs.TimeScrollBar.LargeChange );
+                Click( "ZoomPlusTrend", tab );
+                Assert.Equal( (int)( 2 * rate ), cs.TimeScrollBar.LargeChange );
+
+                tab.Activate();
+                int events = ( (ArrayList)Field( Field( cs.DevInterface, "Sensor" ), "Events" ) ).Count;
+                Tool( "EventLabel" );
+                foreach( ToolStripItem item in Items( frmMain.formMain.MainMenuStrip.Items ) )
+                    if( item is ToolStripTextBox )
+                    {
+                        item.Text = "Sample added";
+                        typeof( Control ).GetMethod( "OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( ( (ToolStripTextBox)item ).TextBox, new object[] { new KeyEventArgs( Keys.Enter ) } );
+                    }
+                Assert.Equal( events + 1, ( (ArrayList)Field( Field( cs.DevInterface, "Sensor" ), "Events" ) ).Count );
+
+                int recorded = Recorded( tab );
+                Host( "Answer", "Yes", null );
+                Click( "butClearData", tab );
+                Assert.True( Recorded( tab ) < recorded );
+            } );
+        }
+    }
+}
