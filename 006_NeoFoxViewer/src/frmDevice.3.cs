@@ -373,15 +373,16 @@ namespace NeoFoxViewer
 
         private void checkHiLo_CheckedChanged(object sender, System.EventArgs e)
         {
+            // Checked shows the high and the low parts of the waveform, so it turns low-only off.
             if (checkHiLo.Checked == true)
             {
-                ChartSupport.DevInterface.SetParameterValue(Parameter.NEOFOX_GET_ONLY_LED_LO, EnabledType.Enabled);
+                ChartSupport.DevInterface.SetParameterValue(Parameter.NEOFOX_GET_ONLY_LED_LO, EnabledType.Disabled);
 
             }
             else
             {
 
-                ChartSupport.DevInterface.SetParameterValue(Parameter.NEOFOX_GET_ONLY_LED_LO, EnabledType.Disabled);
+                ChartSupport.DevInterface.SetParameterValue(Parameter.NEOFOX_GET_ONLY_LED_LO, EnabledType.Enabled);
             }
             // Changing the LO-only option can change the averaging setup, so averaged mode is
             // re-applied after it. Raw mode is left untouched.

@@ -150,11 +150,23 @@ namespace NeoFox.Tests
             }
         }
 
+        // Waits for the simulated oxygen to reach the sensor and the tab's readings, then for
+        // the device to read o2 (20 s at most), and checks it.
+        static void Settle( DeviceInterface d )
+        {
+            Pump( 1500 );
+            Func<float> tau = () => Device( d, (int)DeviceInterface.Parameter.NEOFOX_TAU );
+            Until( () => { float a = tau(); Pump( 600 ); return Math.Abs( tau() - a ) < 0.002 * a; } );
+            Pump( 1000 );
+        }
+
         static void Oxygen( DeviceInterface d, double o2 )
         {
-            float read = Device( d, (int)DeviceInterface.Parameter.NEOFOX_OXYGEN );
-            Assert.True( Math.Abs( read - o2 ) < 0.2, string.Format( "{0} reads {1} % O2 for {2} %, tau {3}; method {4}, constants {5} {6} {7}", d.DeviceID, read, o2,
-                Device( d, (int)DeviceInterface.Parameter.NEOFOX_TAU ), Device( d, 163 ), Device( d, 170 ), Device( d, 174 ), Device( d, 175 ) ) + " DBG " + Device( d, 118 ) + " " + Device( d, 119 ) + " " + Device( d, 128 ) + " " + Device( d, 149 ) + " " + Device( d, 129 ) + " " + File.ReadAllText( control ) + File.GetLastWriteTime( control ).ToString( "HH:mm:ss.fff" ) + " now " + DateTime.Now.ToString( "HH:mm:ss.fff" ) );
+            Func<float> read = () => Device( d, (int)DeviceInterface.Parameter.NEOFOX_OXYGEN );
+            DateTime end = DateTime.Now.AddSeconds( 20 );
+            while( Math.Abs( read() - o2 ) >= 0.2 && DateTime.Now < end ) Pump( 100 );
+            Assert.True( Math.Abs( read() - o2 ) < 0.2, string.Format( "{0} reads {1} % O2 for {2} %, tau {3}; method {4}, constants {5} {6} {7}", d.DeviceID, read(), o2,
+                Device( d, (int)DeviceInterface.Parameter.NEOFOX_TAU ), Device( d, 163 ), Device( d, 170 ), Device( d, 174 ), Device( d, 175 ) ) );
         }
 
         static float Device( DeviceInterface d, int id )
@@ -189,17 +201,16 @@ namespace NeoFox.Tests
                     var tabs = (Infragistics.Win.UltraWinTabControl.UltraTabControl)Field( cal, "tabCal" );
                     tabs.SelectedTab = tabs.Tabs["TwoPoint"].TabPage;
                     Sim( "o2=0" );
-                    Pump( 3000 );
+                    Settle( di );
                     Click( Field( cal, "butUseTau0" ) );
                     Sim( "o2=20.9" );
-                    Pump( 3000 );
+                    Settle( di );
                     Click( Field( cal, "butUseTau1" ) );
                     Answer( "Yes" );
                     Click( Field( cal, "lang_OK" ) );
                     Assert.Equal( (float)DeviceInterface.CalMethod.TWO_POINT, Device( di, (int)DeviceInterface.Parameter.NEOFOX_CAL_METHOD ) );
                     Assert.Equal( 20.9f, Device( di, (int)DeviceInterface.Parameter.NEOFOX_CAL_2PT_O2_1 ) );
                     Sim( "o2=5" );
-                    Pump( 3000 );
                     Oxygen( di, 5 );
                 }
                 finally
@@ -250,7 +261,6 @@ namespace NeoFox.Tests
                     Click( Field( cal, "lang_OK" ) );
                     Assert.Equal( (float)DeviceInterface.CalMethod.MULTI_POINT, Device( di, (int)DeviceInterface.Parameter.NEOFOX_CAL_METHOD ) );
                     Sim( "o2=5\ntemp=30" );
-                    Pump( 3000 );
                     Oxygen( di, 5 );
 
                     again.Show();
@@ -277,21 +287,19 @@ namespace NeoFox.Tests
             {
                 Sim( "devices=2\no2=0" );
                 Until( () => Live().Count == 2 );
-                Pump( 3000 );
                 frmCalibrateMulti cal = frmMain.frmCalMulti = new frmCalibrateMulti( ref frmMain.Devices, false );
                 try
                 {
                     cal.Show();
-                    Pump( 2000 );
+                    foreach( DeviceDisplay dd in Live() ) Settle( dd.Device );
                     Click( Field( cal, "butUseTau0" ) );
                     ( (UltraNumericEditor)Field( cal, "numTwoPt_O2_1" ) ).Value = 20.9;
                     Sim( "devices=2\no2=20.9" );
-                    Pump( 3000 );
+                    foreach( DeviceDisplay dd in Live() ) Settle( dd.Device );
                     Click( Field( cal, "butUseTau1" ) );
                     Answer( "Yes" );
                     Click( Field( cal, "lang_OK" ) );
                     Sim( "devices=2\no2=5" );
-                    Pump( 3000 );
                     foreach( DeviceDisplay dd in Live() )
                     {
                         Assert.Equal( "Multi-Device Calibration " + DateTime.Now.ToShortDateString(), DeviceText( dd.Device, (int)DeviceInterface.Parameter.NEOFOX_CAL_NOTES ) );
@@ -316,6 +324,7 @@ namespace NeoFox.Tests
                 frmDevice tab = Tab();
                 DeviceInterface di = tab.ChartSupport.DevInterface;
                 bool hiLo = ( (CheckBox)Field( tab, "checkHiLo" ) ).Checked;
+                object duty = ( (UltraComboEditor)Field( tab, "ultraComboEditorDutyCycle" ) ).Value;
                 Call( tab, "butHioxy_Click", null, EventArgs.Empty );
                 Call( tab, "butManual_Click", null, EventArgs.Empty );
                 ( (UltraComboEditor)Field( tab, "ultraComboEditorDutyCycle" ) ).Value = 1;
@@ -333,10 +342,12 @@ namespace NeoFox.Tests
                 Assert.Equal( (float)DeviceInterface.EnabledType.Disabled, Device( di, (int)DeviceInterface.Parameter.NEOFOX_AUTOGAIN_ENABLE ) );
                 Assert.Equal( new[] { 3f, 7f, 30f }, new[] { Device( di, (int)DeviceInterface.Parameter.NEOFOX_DUTY_CYCLE_SEC_ON ), Device( di, (int)DeviceInterface.Parameter.NEOFOX_DUTY_CYCLE_SEC_OFF ), Device( di, (int)DeviceInterface.Parameter.NEOFOX_PHASE_AVG_CNT_BLUE ) } );
                 Assert.Equal( (float)DeviceInterface.O2UnitsType.GasPressureTorr, Device( di, (int)DeviceInterface.Parameter.NEOFOX_OXYGEN_UNITS ) );
-                Assert.Equal( hiLo ? 0f : 1f, Device( di, (int)DeviceInterface.Parameter.NEOFOX_GET_ONLY_LED_LO ) );
+                Assert.Equal( hiLo ? 1f : 0f, Device( di, (int)DeviceInterface.Parameter.NEOFOX_GET_ONLY_LED_LO ) );
                 Assert.Equal( (float)(int)di.NEOFOX_LED_CLOCK_RATE, Device( di, (int)DeviceInterface.Parameter.NEOFOX_LED_CLOCK_RATE ) );
                 Assert.Equal( 7f, Device( di, (int)DeviceInterface.Parameter.NEOFOX_PHASE_AVG_CNT_RED ) );
                 ( (UltraComboEditor)Field( tab, "comboO2" ) ).Value = (int)DeviceInterface.O2UnitsType.GasPressurePerecent1Atm;
+                ( (CheckBox)Field( tab, "checkHiLo" ) ).Checked = hiLo;
+                ( (UltraComboEditor)Field( tab, "ultraComboEditorDutyCycle" ) ).Value = duty;
             } );
         }
 
