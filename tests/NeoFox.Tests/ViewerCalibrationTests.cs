@@ -17,7 +17,8 @@ namespace NeoFox.Tests
     public class ViewerCalibrationTests
     {
         static Form host;
-        static readonly string control = Path.Combine( Path.GetTempPath(), "neofox-sim-" + Environment.UserName + ".txt" );
+        static int writes;
+        static readonly string control = Path.Combine( Path.GetTempPath(), "neofox-sim-" + System.Diagnostics.Process.GetCurrentProcess().Id + ".txt" );
 
         // Runs body on the one UI thread the viewer's windows live on, with the main window up.
         static void Run( Action body )
@@ -68,7 +69,7 @@ namespace NeoFox.Tests
         static void Sim( string lines )
         {
             File.WriteAllText( control, lines + "\n" );
-            File.SetLastWriteTime( control, DateTime.Now.AddSeconds( Environment.TickCount % 1000 ) );
+            File.SetLastWriteTime( control, new DateTime( 2000, 1, 1 ).AddSeconds( ++writes ) );   // each write is seen, however soon
         }
 
         static ArrayList Live()
@@ -231,7 +232,7 @@ namespace NeoFox.Tests
             {
                 frmDevice tab = Tab();
                 DeviceInterface di = tab.ChartSupport.DevInterface;
-                string file = Path.Combine( Path.GetTempPath(), "neofox-cal-test.xml" );
+                string file = control + ".xml";
                 File.Delete( file );
                 frmCalibrate cal = new frmCalibrate( ref tab.ChartSupport.DevInterface );
                 frmCalibrate again = new frmCalibrate( ref tab.ChartSupport.DevInterface );
@@ -371,7 +372,7 @@ namespace NeoFox.Tests
             {
                 frmDevice tab = Tab();
                 DeviceInterface di = tab.ChartSupport.DevInterface;
-                string file = Path.Combine( Path.GetTempPath(), "neofox-test.bin" );
+                string file = control + ".bin";
                 byte[] image = new byte[2500];
                 new Random( 1 ).NextBytes( image );
                 File.WriteAllBytes( file, image );
