@@ -421,6 +421,7 @@ static int32_t view(sim_t *d, int id, double *f, char *txt)
     case 55: v = d->lo_b; break;
     case 56: v = d->hi_b; break;
     case 57: snprintf(txt, 32, "%.0f/%.0f", d->lo_b, d->hi_b); return (int32_t)d->hi_b;
+    case 58: v = avg(d->ph_b, d->nph, (int)num(d, 129)) * M_PI / 180; break;   /* measured blue phase, rad: the baseline to subtract */
     case 65: v = (double)((t - d->t_open) / 1000); break;
     case 66: v = (t - d->t_open) % 1000 < frame_ms(d); break;
     case 67: v = leds_on(d, t); break;
