@@ -337,10 +337,14 @@ namespace NeoFoxViewer
         {
             GainPathLo = 0,
         }
-        // LED clock rates in Hz.
+        // LED clock rates in Hz: 12 MHz halved, the steps UpdateLedCycleRate walks.
         public enum ClkSelectionType : int
         {
+            [DataChart.TextRep("2.930 KHz")] Clk_2_930_KHz = 2930,
+            [DataChart.TextRep("5.859 KHz")] Clk_5_859_KHz = 5859,
+            [DataChart.TextRep("11.719 KHz")] Clk_11_719_KHz = 11719,
             [DataChart.TextRep("23.438 KHz")] Clk_23_438_KHz = 23438,
+            [DataChart.TextRep("46.875 KHz")] Clk_46_875_KHz = 46875,
         }
         // ADC clock dividers: the rate is 12 MHz / (divider/2 + 1) / 256.
         public enum ClkDividerType : int
