@@ -373,8 +373,10 @@ namespace DravoTec.WinForms
 				}
 				if (readItem)
 				{
+					// A merge reads into the items the list has and adds those it lacks.
+					bool found = item != null;
 					item = ReadValue(item, null, itemTypeCode, false, itemFlags);
-					if (!keepItems)
+					if (!keepItems || !found)
 					{
 						if (listPersist == null)
 						{

@@ -188,10 +188,10 @@ namespace DravoTec.WinForms
 			{
 				persist.Serialize("AllSeries", sr, null, ObjFlags.Owned | ObjFlags.Embeddable);
 				persist.Serialize("View3D", rt, null, ObjFlags.Owned | ObjFlags.Embeddable);
-				persist.Serialize("Panes", sv, null, ObjFlags.Owned | ObjFlags.Embeddable);
-				persist.Serialize("AxesX", sq, null, ObjFlags.Owned | ObjFlags.Embeddable);
-				persist.Serialize("Series", Series, null, ObjFlags.Owned | ObjFlags.Embeddable);
-				persist.Serialize("Titles", Titles, null, ObjFlags.Owned | ObjFlags.Embeddable);
+				persist.Serialize("Panes", sv, null, ObjFlags.Owned | ObjFlags.Defaultable | ObjFlags.Embeddable);
+				persist.Serialize("AxesX", sq, null, ObjFlags.Owned | ObjFlags.Defaultable | ObjFlags.Embeddable);
+				persist.Serialize("Series", Series, null, ObjFlags.Owned | ObjFlags.Defaultable | ObjFlags.Embeddable);
+				persist.Serialize("Titles", Titles, null, ObjFlags.Owned | ObjFlags.Defaultable | ObjFlags.Embeddable);
 				axesStyle = (AxesStyle)persist.Serialize("AxesStyle", (Enum)axesStyle, (Enum)AxesStyle.Frame3D);
 			}
 			finally
@@ -269,7 +269,8 @@ namespace DravoTec.WinForms
 				xml.Dispose();
 				return;
 			}
-			BinaryPersistReader binary = new BinaryPersistReader(stream);
+			// Like the XML reader, the template loads into the chart's own parts, which keep their ambient.
+			BinaryPersistReader binary = new BinaryPersistReader(stream) { Flags = PersFlags.Merge };
 			if (!binary.Start(this, TemplateSignature, (PersFlags)0))
 				throw new InvalidDataException(GetStringFromTable("ErrRead"));
 			((IPersistable)this).Serialize(false, binary);

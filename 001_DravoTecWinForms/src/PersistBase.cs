@@ -384,7 +384,7 @@ internal abstract class PersistBase : IPersistBase {
 				type = obj.GetType();
 			}
 			if ((objFlags & ObjFlags.NoItemType) == 0) {
-				System.Reflection.PropertyInfo itemProperty = type.GetProperty("Item");
+				System.Reflection.PropertyInfo itemProperty = type.GetProperty("Item", new System.Type[] { typeof(int) });
 				if (itemProperty == null) {
 					return obj;
 				}

@@ -144,6 +144,37 @@ namespace NeoFox.Tests
             Assert.Equal( Stacked.Normal, loaded.AllSeries.Stacked );
         }
 
+        // A binary template and XML keep the chart's collections: its panes, titles, a series'
+        // own gallery and colour, and the axes' scales, loaded into a new chart without data.
+        [Theory]
+        [InlineData( FileFormat.BinaryTemplate )]
+        [InlineData( FileFormat.Xml )]
+        public void ExportImportKeepsPanesTitlesSeriesAndAxisScales( FileFormat format )
+        {
+            Chart chart = NewChart( 2, 5, ( s, p ) => p );
+            chart.Panes.Add( new Pane() );
+            chart.Panes[1].Axes[0].Max = 77;
+            chart.Titles.Add( new Title { Text = "Oxygen" } );
+            chart.Series[1].Gallery = Gallery.Bar;
+            chart.Series[1].Color = Color.FromArgb( 10, 20, 30 );
+            chart.AxisY.Min = -5;
+            chart.AxisY.Max = 50;
+            chart.AxisX.Max = 4;
+            MemoryStream stream = new MemoryStream();
+            chart.Export( format, stream );
+            stream.Position = 0;
+            Chart loaded = new Chart();
+            loaded.Import( format, stream );
+            Assert.Equal( 2, loaded.Panes.Count );
+            Assert.Equal( 77, loaded.Panes[1].Axes[0].Max );
+            Assert.Equal( "Oxygen", loaded.Titles[0].Text );
+            Assert.Equal( Gallery.Bar, loaded.Series[1].Gallery );
+            Assert.Equal( Color.FromArgb( 10, 20, 30 ), loaded.Series[1].Color );
+            Assert.Equal( -5, loaded.AxisY.Min );
+            Assert.Equal( 50, loaded.AxisY.Max );
+            Assert.Equal( 4, loaded.AxisX.Max );
+        }
+
         class Sale { public string Name { get; set; } public double North { get; set; } public double South { get; set; } }
 
         // The list provider makes each numeric property of the objects a series.

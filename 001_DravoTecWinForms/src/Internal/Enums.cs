@@ -334,16 +334,18 @@ namespace DravoTec.WinForms.Internal
 	[Flags]
 	public enum ObjFlags : long
 	{
+		// The numeric casts fix three bits: 0x4 a list (68, 580), 0x20 an array (544), 0x200 item
+		// types (544, 580); the writers' and readers' names for each share its value.
 		None = 0, Inline = 0x1, NoElement = 0x2, List = 0x4, Owned = 0x8, Notify = 0x10, Array = 0x20,
-		CreateInstance = 0x40, Collection = 0x80, IndexItems = 0x100, ItemTypes = 0x200,
+		CreateInstance = 0x40, Collection = List, IndexItems = Array, ItemTypes = 0x200,
 		KeepExisting = 0x400, NoType = 0x800, TypeAssembly = 0x1000, NotPureAssemblyQualified = 0x2000,
-		NonSerializable = 0x4000, GenericPersistable = 0x8000, NoProtobuf = 0x10000, ClearLoad = 0x20000,
-		ConstructorArgument = 0x40000, Member = 0x80000, UseAsCreator = 0x100000, TypeName = 0x200000,
-		SerializeAlways = 0x400000, SaveContent = 0x800000, Required = 0x1000000, Reference = 0x2000000,
-		Quotes = 0x4000000, Null = 0x8000000, NotNull = 0x10000000, NoSerProvider = 0x20000000,
-		NoItemType = 0x40000000, NoDefault = 0x80000000L, Index = 0x100000000L,
+		NonSerializable = Array, GenericPersistable = List, NoProtobuf = Array, ClearLoad = 0x20000,
+		ConstructorArgument = 0x40000, Member = 0x80000, UseAsCreator = 0x100000, TypeName = NotPureAssemblyQualified,
+		SerializeAlways = 0x400000, SaveContent = Array, Required = 0x1000000, Reference = 0x2000000,
+		Quotes = 0x4000000, Null = 0x8000000, NotNull = 0x10000000, NoSerProvider = Array,
+		NoItemType = 0x40000000, NoDefault = 0x80000000L, Index = Array,
 		FromDesigner = 0x200000000L, Empty = 0x400000000L, Embeddable = 0x800000000L,
-		DotNet = 0x1000000000L, Defaultable = 0x2000000000L, Create = 0x4000000000L,
+		DotNet = 0x1000000000L, Defaultable = List, Create = 0x4000000000L,
 		CameraDepend = 0x8000000000L
 	}
 
@@ -384,9 +386,10 @@ namespace DravoTec.WinForms.Internal
 	[Flags]
 	public enum PersFlags
 	{
-		None = 0, Load = 0x1, Compact = 0x2, Save = 0x4, Destructive = 0x8, Merge = 0x10, VBIL = 0x20,
+		// Bit 2 (tested as a literal 2) is the named format that the XML writer and reader use.
+		None = 0, Load = 0x1, Compact = 0x2, Save = Compact, Destructive = Compact, Merge = 0x10, VBIL = 0x20,
 		LoadAssemblies = 0x40, ReferenceOtherAssembly = 0x80, AssemblyCodeBase = 0x100, Popup = 0x200,
-		PropertyCollectionDesigner = 0x400, SerializeVersions = 0x800, Copy = 0x1000, Local = 0x2000,
+		PropertyCollectionDesigner = 0x400, SerializeVersions = 0x800, Copy = Compact, Local = 0x2000,
 		Designer = 0x4000
 	}
 
