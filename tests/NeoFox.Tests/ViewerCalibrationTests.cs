@@ -155,7 +155,7 @@ namespace NeoFox.Tests
         // the device to read o2 (20 s at most), and checks it.
         static void Settle( DeviceInterface d )
         {
-            Pump( 1500 );
+            Pump( 3000 );
             Func<float> tau = () => Device( d, (int)DeviceInterface.Parameter.NEOFOX_TAU );
             Until( () => { float a = tau(); Pump( 600 ); return Math.Abs( tau() - a ) < 0.002 * a; } );
             Pump( 1000 );
