@@ -281,6 +281,9 @@ namespace DravoTec.WinForms
 				return;
 			layoutPending = false;
 			tf.HasSize = true;
+			// A visible pass puts each bar's own window, which takes its mouse, over its strip;
+			// the measuring pass then lays the plot out for painting.
+			tf.RecalcLayout(gx, LayoutFlag.FullLayout);
 			tf.RecalcLayout(gx, LayoutFlag.FullLayout | LayoutFlag.NoVisible);
 			sn.m_pendingUpdates |= RepaintFlags.Recalc;
 		}
@@ -354,6 +357,7 @@ namespace DravoTec.WinForms
 		{
 			info.clrBack = BackColor;
 			info.adornmentBack = tf.Background;
+			info.host = this;
 		}
 
 		/// <summary>

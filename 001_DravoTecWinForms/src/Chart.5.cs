@@ -192,6 +192,7 @@ namespace DravoTec.WinForms
 				persist.Serialize("AxesX", sq, null, ObjFlags.Owned | ObjFlags.Defaultable | ObjFlags.Embeddable);
 				persist.Serialize("Series", Series, null, ObjFlags.Owned | ObjFlags.Defaultable | ObjFlags.Embeddable);
 				persist.Serialize("Titles", Titles, null, ObjFlags.Owned | ObjFlags.Defaultable | ObjFlags.Embeddable);
+				persist.Serialize("Extensions", Extensions, null, ObjFlags.Owned | ObjFlags.Embeddable);
 				axesStyle = (AxesStyle)persist.Serialize("AxesStyle", (Enum)axesStyle, (Enum)AxesStyle.Frame3D);
 			}
 			finally

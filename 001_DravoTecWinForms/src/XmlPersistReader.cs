@@ -14,6 +14,8 @@ namespace DravoTec.WinForms
     {
         private XmlDocument document;
         private XmlNode currentNode;
+        // Elements already opened, so a name written more than once is read in its written order.
+        private readonly System.Collections.Generic.HashSet<XmlNode> opened = new System.Collections.Generic.HashSet<XmlNode>();
 
         public XmlPersistReader(Stream stream, object owner, CultureInfo culture) : base(owner, culture)
         {
@@ -57,7 +59,7 @@ namespace DravoTec.WinForms
                 fullName += name;
             }
             // Only the direct children of the current node are searched; the first name match
-            // wins.
+            // that is not opened yet wins.
             enumerator = this.currentNode.GetEnumerator();
             try
             {
@@ -65,7 +67,7 @@ namespace DravoTec.WinForms
                 {
                     node = (XmlNode)enumerator.Current;
                     // The match ignores case because the writer upper-cases element names.
-                    if (string.Compare(fullName, node.Name, true, ((IPersistBase)this).Culture) == 0)
+                    if (!this.opened.Contains(node) && string.Compare(fullName, node.Name, true, ((IPersistBase)this).Culture) == 0)
                     {
                         return node;
                     }
@@ -103,6 +105,7 @@ namespace DravoTec.WinForms
             // element.
             XmlNode previous = this.currentNode;
             this.currentNode = (XmlNode)node;
+            this.opened.Add(this.currentNode);
             return previous;
         }
 

@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using DravoTec.WinForms;
+using DravoTec.WinForms.Annotation;
 using DravoTec.WinForms.DataProviders;
 using DravoTec.WinForms.Internal;
 using Xunit;
@@ -145,11 +147,12 @@ namespace NeoFox.Tests
         }
 
         // A binary template and XML keep the chart's collections: its panes, titles, a series'
-        // own gallery and colour, and the axes' scales, loaded into a new chart without data.
+        // own gallery and colour, the axes' scales and an annotation, loaded into a new chart
+        // without data.
         [Theory]
         [InlineData( FileFormat.BinaryTemplate )]
         [InlineData( FileFormat.Xml )]
-        public void ExportImportKeepsPanesTitlesSeriesAndAxisScales( FileFormat format )
+        public void ExportImportKeepsPanesTitlesSeriesAxisScalesAndAnnotations( FileFormat format )
         {
             Chart chart = NewChart( 2, 5, ( s, p ) => p );
             chart.Panes.Add( new Pane() );
@@ -160,6 +163,9 @@ namespace NeoFox.Tests
             chart.AxisY.Min = -5;
             chart.AxisY.Max = 50;
             chart.AxisX.Max = 4;
+            Annotations annotations = new Annotations();
+            chart.Extensions.Add( annotations );
+            annotations.List.Add( new AnnotationText { Text = "Baseline", Left = 40, Top = 30 } );
             MemoryStream stream = new MemoryStream();
             chart.Export( format, stream );
             stream.Position = 0;
@@ -173,6 +179,44 @@ namespace NeoFox.Tests
             Assert.Equal( -5, loaded.AxisY.Min );
             Assert.Equal( 50, loaded.AxisY.Max );
             Assert.Equal( 4, loaded.AxisX.Max );
+            AnnotationText text = (AnnotationText)( (Annotations)loaded.Extensions[0] ).List[0];
+            Assert.Equal( new object[] { "Baseline", 40, 30 }, new object[] { text.Text, text.Left, text.Top } );
+        }
+
+        static void Mouse( Control control, string handler, int x, int y )
+        {
+            typeof( Control ).GetMethod( handler, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof( MouseEventArgs ) }, null )
+                .Invoke( control, new object[] { new MouseEventArgs( MouseButtons.Left, 1, x, y, 0 ) } );
+        }
+
+        // The annotation toolbar's rectangle tool, then a press and a drag on the chart, draw a
+        // rectangle that an XML save and load keep.
+        [Fact]
+        public void AnnotationDrawnWithTheToolBarSurvivesSaveAndLoad()
+        {
+            Form form = new Form { ClientSize = new Size( 400, 300 ) };
+            Chart chart = NewChart( 1, 5, ( s, p ) => p );
+            chart.Dock = DockStyle.Fill;
+            form.Controls.Add( chart );
+            Annotations annotations = new Annotations();
+            chart.Extensions.Add( annotations );
+            form.Show();
+            annotations.ToolBar.Visible = true;
+            Application.DoEvents();
+            Control toolBar = chart.Controls[0];
+            foreach( string handler in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" } )
+                Mouse( toolBar, handler, 34, 10 );
+            Mouse( chart, "OnMouseDown", 100, 100 );
+            Mouse( chart, "OnMouseMove", 250, 200 );
+            Mouse( chart, "OnMouseUp", 250, 200 );
+            MemoryStream stream = new MemoryStream();
+            chart.Export( FileFormat.Xml, stream );
+            form.Dispose();
+            stream.Position = 0;
+            Chart loaded = new Chart();
+            loaded.Import( FileFormat.Xml, stream );
+            AnnotationRectangle drawn = (AnnotationRectangle)( (Annotations)loaded.Extensions[0] ).List[0];
+            Assert.Equal( new Rectangle( 100, 100, 150, 100 ), new Rectangle( drawn.Left, drawn.Top, drawn.Width, drawn.Height ) );
         }
 
         class Sale { public string Name { get; set; } public double North { get; set; } public double South { get; set; } }
