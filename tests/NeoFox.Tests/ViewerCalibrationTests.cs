@@ -13,7 +13,8 @@ using Xunit;
 namespace NeoFox.Tests
 {
     // Calibration, device settings and firmware download, run as the program runs them: a shown
-    // main window finds the simulated device and opens its tab, and the dialogs work on it.
+    // main window finds the simulated device and opens its tab, and the dialogs work on it. The
+    // other viewer tests run on the same UI thread through Run and its helpers.
     public class ViewerCalibrationTests
     {
         static Form host;
@@ -21,7 +22,7 @@ namespace NeoFox.Tests
         static readonly string control = Path.Combine( Path.GetTempPath(), "neofox-sim-" + System.Diagnostics.Process.GetCurrentProcess().Id + ".txt" );
 
         // Runs body on the one UI thread the viewer's windows live on, with the main window up.
-        static void Run( Action body )
+        internal static void Run( Action body )
         {
             if( host == null )
             {
@@ -66,13 +67,13 @@ namespace NeoFox.Tests
         }
 
         // The simulated devices' input (README, "Simulated devices").
-        static void Sim( string lines )
+        internal static void Sim( string lines )
         {
             File.WriteAllText( control, lines + "\n" );
             File.SetLastWriteTime( control, new DateTime( 2000, 1, 1 ).AddSeconds( ++writes ) );   // each write is seen, however soon
         }
 
-        static ArrayList Live()
+        internal static ArrayList Live()
         {
             ArrayList live = new ArrayList();
             foreach( DeviceDisplay dd in frmMain.Devices )
@@ -81,22 +82,22 @@ namespace NeoFox.Tests
             return live;
         }
 
-        static frmDevice Tab() { return (frmDevice)( (DeviceDisplay)Live()[0] ).formDevice[0]; }
+        internal static frmDevice Tab() { return (frmDevice)( (DeviceDisplay)Live()[0] ).formDevice[0]; }
 
-        static void Pump( int ms )
+        internal static void Pump( int ms )
         {
             DateTime end = DateTime.Now.AddMilliseconds( ms );
             while( DateTime.Now < end ) { Application.DoEvents(); Thread.Sleep( 10 ); }
         }
 
-        static void Until( Func<bool> done )
+        internal static void Until( Func<bool> done )
         {
             DateTime end = DateTime.Now.AddSeconds( 20 );
             while( !done() && DateTime.Now < end ) Pump( 50 );
             Assert.True( done() );
         }
 
-        static object Field( object o, string name )
+        internal static object Field( object o, string name )
         {
             return o.GetType().GetField( name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public ).GetValue( o );
         }
@@ -107,14 +108,14 @@ namespace NeoFox.Tests
         }
 
         // A click as the mouse gives it (some buttons take no focus, so PerformClick skips them).
-        static void Click( object button )
+        internal static void Click( object button )
         {
             typeof( Control ).GetMethod( "OnClick", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( button, new object[] { EventArgs.Empty } );
         }
 
         // Answers the next message boxes with the button named answer (or their only button), and
         // fills in the next file dialog with file, while a click waits on them.
-        static void Answer( string answer, string file = null )
+        internal static void Answer( string answer, string file = null )
         {
             System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
             t.Tick += delegate

@@ -2,10 +2,10 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using NeoFoxViewer;
 using Xunit;
+using static NeoFox.Tests.ViewerCalibrationTests;
 
 namespace NeoFox.Tests
 {
@@ -13,36 +13,14 @@ namespace NeoFox.Tests
     // main window and simulated devices that ViewerCalibrationTests brings up (one UI thread for all).
     public class ViewerStartTests
     {
-        static object Host( string name, params object[] args )
-        {
-            try
-            {
-                return typeof( ViewerCalibrationTests ).GetMethod( name, BindingFlags.Static | BindingFlags.NonPublic ).Invoke( null, args );
-            }
-            catch( TargetInvocationException e )
-            {
-                ExceptionDispatchInfo.Capture( e.InnerException ).Throw();
-                throw;
-            }
-        }
-
-        static void Run( Action body ) { Host( "Run", body ); }
-        static void Sim( string lines ) { Host( "Sim", lines ); }
-        static void Pump( int ms ) { Host( "Pump", ms ); }
-        static void Until( Func<bool> done ) { Host( "Until", done ); }
-        static void Click( string button, frmDevice tab ) { Host( "Click", Field( tab, button ) ); }
+        static void Click( string button, frmDevice tab ) { ViewerCalibrationTests.Click( Field( tab, button ) ); }
         // The one live device's tab, once a device unplugged by an earlier test has left.
         static frmDevice Tab()
         {
-            Until( () => ( (ArrayList)Host( "Live" ) ).Count == 1 );
-            return (frmDevice)Host( "Tab" );
+            Until( () => Live().Count == 1 );
+            return ViewerCalibrationTests.Tab();
         }
         static int Recorded( frmDevice tab ) { return tab.ChartSupport.DevInterface.DeviceGetCurrentDataPtr( DeviceInterface.WaveformType.TREND ); }
-
-        static object Field( object o, string name )
-        {
-            return o.GetType().GetField( name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public ).GetValue( o );
-        }
 
         // A main-menu tool clicked as the user clicks it.
         static void Tool( string key )
@@ -190,7 +168,7 @@ namespace NeoFox.Tests
                 Assert.Equal( events + 1, ( (ArrayList)Field( Field( cs.DevInterface, "Sensor" ), "Events" ) ).Count );
 
                 int recorded = Recorded( tab );
-                Host( "Answer", "Yes", null );
+                Answer( "Yes" );
                 Click( "butClearData", tab );
                 Assert.True( Recorded( tab ) < recorded );
             } );
