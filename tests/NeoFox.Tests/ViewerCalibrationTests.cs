@@ -92,9 +92,11 @@ namespace NeoFox.Tests
 
         internal static void Until( Func<bool> done )
         {
+            // The first true answer counts: a reading asked again may have moved on.
             DateTime end = DateTime.Now.AddSeconds( 20 );
-            while( !done() && DateTime.Now < end ) Pump( 50 );
-            Assert.True( done() );
+            bool met;
+            while( !( met = done() ) && DateTime.Now < end ) Pump( 50 );
+            Assert.True( met );
         }
 
         internal static object Field( object o, string name )
@@ -166,8 +168,9 @@ namespace NeoFox.Tests
         {
             Func<float> read = () => Device( d, (int)DeviceInterface.Parameter.NEOFOX_OXYGEN );
             DateTime end = DateTime.Now.AddSeconds( 20 );
-            while( Math.Abs( read() - o2 ) >= 0.2 && DateTime.Now < end ) Pump( 100 );
-            Assert.True( Math.Abs( read() - o2 ) < 0.2, string.Format( "{0} reads {1} % O2 for {2} %, tau {3}; method {4}, constants {5} {6} {7}", d.DeviceID, read(), o2,
+            float o;
+            while( Math.Abs( ( o = read() ) - o2 ) >= 0.2 && DateTime.Now < end ) Pump( 100 );
+            Assert.True( Math.Abs( o - o2 ) < 0.2, string.Format( "{0} reads {1} % O2 for {2} %, tau {3}; method {4}, constants {5} {6} {7}", d.DeviceID, o, o2,
                 Device( d, (int)DeviceInterface.Parameter.NEOFOX_TAU ), Device( d, 163 ), Device( d, 170 ), Device( d, 174 ), Device( d, 175 ) ) );
         }
 
