@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using NeoFoxViewer;
@@ -133,7 +134,8 @@ namespace NeoFox.Tests
         }
 
         // Stop pauses with a scroll bar to look back, Start records again; Chart Time and zoom set
-        // the span shown; an event typed in lands in the data; Clear All Data empties it.
+        // the span shown; an event typed in lands in the data and shows on the paused chart; Clear
+        // All Data empties it.
         [Fact]
         public void ChartControlsPauseScrollZoomTakeEventsAndClear()
         {
@@ -166,6 +168,11 @@ namespace NeoFox.Tests
                         typeof( Control ).GetMethod( "OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( ( (ToolStripTextBox)item ).TextBox, new object[] { new KeyEventArgs( Keys.Enter ) } );
                     }
                 Assert.Equal( events + 1, ( (ArrayList)Field( Field( cs.DevInterface, "Sensor" ), "Events" ) ).Count );
+                // Paused, the chart marks the event with a balloon annotation.
+                Pump( 1000 );
+                Click( "butStop", tab );
+                Until( () => tab.DevChartTrend.ChartTime.AnnotX.List.OfType<DravoTec.WinForms.Annotation.AnnotationBalloon>().Any( b => b.Text == "Sample added" ) );
+                Click( "butStart", tab );
 
                 int recorded = Recorded( tab );
                 Answer( "Yes" );
