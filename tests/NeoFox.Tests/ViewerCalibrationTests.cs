@@ -104,9 +104,9 @@ namespace NeoFox.Tests
             return o.GetType().GetField( name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public ).GetValue( o );
         }
 
-        static void Call( object o, string name, params object[] args )
+        internal static object Call( object o, string name, params object[] args )
         {
-            o.GetType().GetMethod( name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public ).Invoke( o, args );
+            return o.GetType().GetMethod( name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public ).Invoke( o, args );
         }
 
         // A click as the mouse gives it (some buttons take no focus, so PerformClick skips them).

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Infragistics.Win.Misc;
 using NeoFoxViewer;
 using Xunit;
+using static NeoFox.Tests.ViewerCalibrationTests;
 
 namespace NeoFox.Tests
 {
@@ -19,11 +20,6 @@ namespace NeoFox.Tests
         {
             Directory.CreateDirectory( dir );
             return Path.Combine( dir, name );
-        }
-
-        static object Field( object o, string name )
-        {
-            return o.GetType().GetField( name, BindingFlags.Instance | BindingFlags.NonPublic ).GetValue( o );
         }
 
         // A file-viewing device holding 50 trend samples (oxygen 0, 0.5, 1 ...) and one event.

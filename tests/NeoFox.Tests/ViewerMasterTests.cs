@@ -3,21 +3,12 @@ using System.Collections;
 using System.Reflection;
 using NeoFoxViewer;
 using Xunit;
+using static NeoFox.Tests.ViewerCalibrationTests;
 
 namespace NeoFox.Tests
 {
     public class ViewerMasterTests
     {
-        static object Call( object o, string name, params object[] args )
-        {
-            return o.GetType().GetMethod( name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public ).Invoke( o, args );
-        }
-
-        static object Field( object o, string name )
-        {
-            return o.GetType().GetField( name, BindingFlags.Instance | BindingFlags.NonPublic ).GetValue( o );
-        }
-
         // A math channel evaluates its Flee formula over A to D, with Math's members in any case.
         [Fact]
         public void MathChannelEvaluatesItsFormulaOverAtoD()
