@@ -15,7 +15,7 @@ namespace NeoFox.Tests
 {
     public class ChartTests
     {
-        static Chart NewChart( int series, int points, Func<int, int, double> value )
+        internal static Chart NewChart( int series, int points, Func<int, int, double> value )
         {
             Chart chart = new Chart { Size = new Size( 400, 300 ) };
             chart.Data.Series = series;
@@ -26,7 +26,7 @@ namespace NeoFox.Tests
             return chart;
         }
 
-        static Bitmap Draw( Chart chart )
+        internal static Bitmap Draw( Chart chart )
         {
             MemoryStream png = new MemoryStream();
             chart.Export( FileFormat.Bitmap, png );
