@@ -166,8 +166,37 @@ namespace DravoTec.WinForms
 		Font IContainerX.DefaultFont() { return Font; }
 		IPersistBase IContainerX.CreateBinaryWriter(Stream stream) { return new BinaryPersister(stream); }
 		IPersistBase IContainerX.CreateBinaryReader(Stream stream) { return new BinaryPersistReader(stream); }
-		void IContainerX.NavigateToHyperlink(ILink link, bool hover) { }
-		bool IContainerX.SolveAttach(AttachOperation operation, ref int x, ref int y, ref double dx, ref double dy) { return false; }
+		// A click follows the link: a post back goes to its element as the click command (-1),
+		// an address is handed to the system; hovering follows nothing.
+		void IContainerX.NavigateToHyperlink(ILink link, bool hover)
+		{
+			Link l = (Link)link;
+			bool stop = false;
+			if (!hover && l.PostBack)
+				l.Owner.OnCommandEvent(this, new CommandsEventArgs(-1, 0), ref stop);
+			else if (!hover)
+				System.Diagnostics.Process.Start(l.Url);
+		}
+		// Turns a pixel position into values of the main axes (Get) or back (Set); a horizontal
+		// chart runs its X axis along the pixels' y.
+		bool IContainerX.SolveAttach(AttachOperation operation, ref int x, ref int y, ref double dx, ref double dy)
+		{
+			if (sn.m_bHorizontal)
+				AxisFormatHelper.a(ref x, ref y);
+			if (operation == AttachOperation.Get)
+			{
+				dx = AxisX.PixelToValue(x);
+				dy = AxisY.PixelToValue(y);
+			}
+			else
+			{
+				x = AxisX.ValueToPixel(dx);
+				y = AxisY.ValueToPixel(dy);
+			}
+			if (sn.m_bHorizontal)
+				AxisFormatHelper.a(ref x, ref y);
+			return true;
+		}
 		void AddBar(IDockableBar bar, bool designMode) { tf.Add(bar, designMode); tf.PostAdd(bar); }
 		IDataEx IDualData.Data { get { return rp; } }
 		IDataEx IDualData.RawData { get { return ro; } }
