@@ -168,10 +168,13 @@ namespace NeoFox.Tests
                         typeof( Control ).GetMethod( "OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( ( (ToolStripTextBox)item ).TextBox, new object[] { new KeyEventArgs( Keys.Enter ) } );
                     }
                 Assert.Equal( events + 1, ( (ArrayList)Field( Field( cs.DevInterface, "Sensor" ), "Events" ) ).Count );
-                // Paused, the chart marks the event with a balloon annotation.
+                // Paused, the chart marks the event with a balloon annotation standing at the event's time.
                 Pump( 1000 );
                 Click( "butStop", tab );
-                Until( () => tab.DevChartTrend.ChartTime.AnnotX.List.OfType<DravoTec.WinForms.Annotation.AnnotationBalloon>().Any( b => b.Text == "Sample added" ) );
+                DataChart.ChartObject co = tab.DevChartTrend.ChartTime;
+                int at = ( (SensorData.EventClass)( (ArrayList)Field( Field( cs.DevInterface, "Sensor" ), "Events" ) )[events] ).DataPoint;
+                co.chart.Licensed().Refresh();
+                Until( () => co.AnnotX.List.OfType<DravoTec.WinForms.Annotation.AnnotationBalloon>().Any( b => b.Text == "Sample added" && b.Left == co.chart.AxisX.ValueToPixel( tab.DevChartTrend.xPosRelative( ref co, at ) ) ) );
                 Click( "butStart", tab );
 
                 int recorded = Recorded( tab );
