@@ -187,10 +187,11 @@ namespace DravoTec.WinForms
                 if ((m_dwTypeProp & GalleryProp.AlwaysHorz) != 0)
                     attributes.flags |= AttributesFlags.Horizontal;
 
-                // A contour uses a fixed top-down view: AngleX 90, AngleY 0, no perspective,
-                // rotated. It forces 3D and clustering. The depth is derived from the control
-                // width and height, but when the height is zero the chart's View3D depth is kept.
-                if (attributes.gallery == Gallery.Contour)
+                // A contour, and a surface shown flat, use a fixed top-down view: AngleX 90,
+                // AngleY 0, no perspective, rotated. It forces 3D and clustering. The depth is
+                // derived from the control width and height, but when the height is zero the
+                // chart's View3D depth is kept.
+                if (attributes.gallery == Gallery.Contour || (attributes.gallery == Gallery.Surface && !IsFlag(AttributesFlags.Show3D)))
                 {
                     view3D = new Attributes3D(null);
                     view3D.Enabled = true;

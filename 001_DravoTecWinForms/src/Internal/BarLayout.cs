@@ -35,10 +35,11 @@ namespace DravoTec.WinForms.Internal
 			return AxisFormatHelper.MulDiv(width, side, Math.Max(count, 1));
 		}
 
-		// Depth of a series of a connected surface: its slot plus its share of the spread.
+		// What a series of a connected surface adds to the depth of its slot: its share of the
+		// spread, so the last series reaches the back.
 		public static int GetSeriesDepth(int seriesDepth, int series, int seriesCount)
 		{
-			return series * seriesDepth + AxisFormatHelper.GetClusterOffset(seriesDepth, series, seriesCount);
+			return AxisFormatHelper.GetClusterOffset(seriesDepth, series, seriesCount);
 		}
 
 		public static bool IsHorizontal(DockArea area)

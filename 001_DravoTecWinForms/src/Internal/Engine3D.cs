@@ -41,12 +41,8 @@ namespace DravoTec.WinForms.Internal
 		// Depth shift per depth pixel of the unrotated view.
 		private const double Oblique = 0.35355;
 
-		private readonly bool enabled;
-		private readonly bool rotated;
-		private readonly int angleX;
-		private readonly int angleY;
-		private readonly int perspective;
-		private readonly Shadow shadow;
+		// The view is read at each use, so a change of the chart's View3D shows at the next paint.
+		private readonly Attributes3D view;
 		private RECT world;
 		private int zMin;
 		private int zMax;
@@ -58,15 +54,7 @@ namespace DravoTec.WinForms.Internal
 
 		public Engine3D(Attributes3D attributes)
 		{
-			if (attributes != null)
-			{
-				enabled = attributes.Enabled;
-				rotated = attributes.Rotated;
-				angleX = attributes.AngleX;
-				angleY = attributes.AngleY;
-				perspective = attributes.Perspective;
-				shadow = attributes.Shadow;
-			}
+			view = attributes ?? new Attributes3D(null);
 		}
 
 		// A flat engine: depth does not show.
@@ -80,14 +68,14 @@ namespace DravoTec.WinForms.Internal
 			return CreateDefault();
 		}
 
-		public int AngleX { get { return angleX; } }
-		public int AngleY { get { return angleY; } }
-		public bool Rotated { get { return rotated; } }
-		public Shadow Shadow { get { return shadow; } }
+		public int AngleX { get { return view.AngleX; } }
+		public int AngleY { get { return view.AngleY; } }
+		public bool Rotated { get { return view.Rotated; } }
+		public Shadow Shadow { get { return view.Shadow; } }
 
 		private bool IsRotated
 		{
-			get { return enabled && rotated; }
+			get { return view.Enabled && view.Rotated; }
 		}
 
 		// The 3-D box that is shown: the rectangle rc from depth zMin to zMax.
@@ -138,9 +126,9 @@ namespace DravoTec.WinForms.Internal
 			y -= (world.top + world.bottom) / 2.0;
 			z -= (zMin + zMax) / 2.0;
 			RotateVector(x, y, z, out rx, out ry, out rz);
-			if (perspective > 0)
+			if (view.Perspective > 0)
 			{
-				double distance = Math.Max(Math.Max(world.Width, world.Height), zMax - zMin) * 100.0 / perspective;
+				double distance = Math.Max(Math.Max(world.Width, world.Height), zMax - zMin) * 100.0 / view.Perspective;
 				double f = distance / Math.Max(distance + rz, 1);
 				rx *= f;
 				ry *= f;
@@ -149,7 +137,7 @@ namespace DravoTec.WinForms.Internal
 
 		private void RotateVector(double x, double y, double z, out double rx, out double ry, out double rz)
 		{
-			double ay = angleY * Math.PI / 180, ax = angleX * Math.PI / 180;
+			double ay = AngleY * Math.PI / 180, ax = AngleX * Math.PI / 180;
 			double x1 = x * Math.Cos(ay) + z * Math.Sin(ay);
 			double z1 = -x * Math.Sin(ay) + z * Math.Cos(ay);
 			rx = x1;
@@ -194,7 +182,7 @@ namespace DravoTec.WinForms.Internal
 				sy = offsetY + scale * sy;
 				return;
 			}
-			double shift = enabled ? z * Oblique : 0;
+			double shift = view.Enabled ? z * Oblique : 0;
 			sx = x + shift;
 			sy = y - shift;
 			depth = z;
@@ -218,7 +206,7 @@ namespace DravoTec.WinForms.Internal
 			}
 			else
 			{
-				double shift = enabled ? Oblique : 0;
+				double shift = view.Enabled ? Oblique : 0;
 				rx = x + z * shift;
 				ry = y - z * shift;
 				rz = z - shift * x + shift * y;
