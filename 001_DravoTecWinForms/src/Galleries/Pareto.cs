@@ -1,3 +1,4 @@
+using System;
 using DravoTec.WinForms.Internal;
 
 namespace DravoTec.WinForms.Galleries {
@@ -26,12 +27,20 @@ namespace DravoTec.WinForms.Galleries {
 		}
 
 		void IGalleryType.Paint(int A_0, PaintMarkBase A_1, out int A_2, out int A_3) {
+			// The bars stand in descending order: each point moves to the slot of its rank in the
+			// series, and the line rises by the total of the values ranked before it.
+			int rank = 0;
+			double before = 0;
+			for (int i = 0; i < A_1.m_scaleInfo.m_data.Points; i++) {
+				double value = Math.Abs(DataValues.ZeroIfHidden(A_1.m_scaleInfo.m_data.Y[A_1.m_currentSeries, i]));
+				if (value > A_1.m_dMarkerValue || (value == A_1.m_dMarkerValue && i < A_1.m_currentPoint)) {
+					rank++;
+					before += value;
+				}
+			}
+			A_1.m_xyIndex = A_1.GetMarkerPos(A_1.m_currentSeries, rank, out double slot);
 			int yThis = A_1.m_xyValue;
 			int xThis = A_1.m_xyIndex + (A_1.m_xyDist - A_1.m_xyWidth) / 2;
-			if (A_1.m_currentPoint == A_1.m_firstPoint) {
-				// m_dAcum holds the running total, reset at each series start.
-				m_dAcum = 0;
-			}
 			if (A_1.m_bPaint) {
 				Bar.DrawBarShape(A_1, xThis, yThis, A_1.m_xyWidth, A_1.m_minYPix, A_1.m_p3DMarker.z, A_1.m_zWidth, Face.All);
 				// In 2D the line attaches to the bar's right edge.
@@ -39,17 +48,19 @@ namespace DravoTec.WinForms.Galleries {
 					xThis += A_1.m_xyWidth;
 				}
 				// The total must be positive to avoid dividing by zero.
-				if (!A_1.m_bDetecting && A_1.m_currentPoint != A_1.m_firstPoint && A_1.m_dTotalSeries > 0) {
+				if (!A_1.m_bDetecting && A_1.m_dTotalSeries > 0) {
 					// the top of the previous item 
-					int yPrevious = A_1.m_minYPix - (int)(m_dAcum * (A_1.m_minYPix - A_1.m_maxYPix) / A_1.m_dTotalSeries);
+					int yPrevious = A_1.m_minYPix - (int)(before * (A_1.m_minYPix - A_1.m_maxYPix) / A_1.m_dTotalSeries);
 					// the top of the current item
-					int yCurrent = A_1.m_minYPix - (int)((m_dAcum + A_1.m_dMarkerValue) * (A_1.m_minYPix - A_1.m_maxYPix) / A_1.m_dTotalSeries);
-					Line.DrawSegment(A_1, xThis, yCurrent, m_nLastX, yPrevious);
-					Line.PaintPointMarker(A_1, m_nLastX, yPrevious, xThis, yCurrent, !A_1.IsFlag(AttributesFlags.Show3D));
+					int yCurrent = A_1.m_minYPix - (int)((before + A_1.m_dMarkerValue) * (A_1.m_minYPix - A_1.m_maxYPix) / A_1.m_dTotalSeries);
+					if (rank > 0)
+						Line.DrawSegment(A_1, xThis, yCurrent, xThis - A_1.m_scaleInfo.m_xSign * A_1.m_xyDist, yPrevious);
+					if (A_1.m_attributesThis.markerShape != MarkerShape.None)
+						A_1.DrawMarker(xThis, yCurrent, A_1.m_p3DMarker.z);
+					Point3D p3D = new Point3D { x = xThis, y = yCurrent, z = A_1.m_p3DMarker.z };
+					A_1.PaintCurrentPointLabel(A_1.m_engine3D.Project(ref p3D), false);
 				}
 			}
-			m_dAcum += A_1.m_dMarkerValue;
-			m_nLastX = xThis;
 			// Advances the index half a slot, then recomputes the point position from it.
 			A_1.m_xyIndex += A_1.m_scaleInfo.m_xSign * (A_1.m_xyDist) / 2;
 			A_1.GetPointPos();
@@ -60,8 +71,5 @@ namespace DravoTec.WinForms.Galleries {
 		public override string ToString() {
 			return "Pareto";
 		}
-
-		private int m_nLastX;
-		private double m_dAcum;
 	}
 }

@@ -136,7 +136,7 @@ namespace DravoTec.WinForms.Galleries
 		{
 			// Stacked selects between two property sets, so the Stacked setter must recompute
 			// typeProp after it changes.
-			return (GalleryProp)(0x28020001L | (Stacked ? 0x2008L : 0x800000L));
+			return (GalleryProp)(0x28120009L | (Stacked ? 0x2008L : 0x800000L));
 		}
 
 		object IGalleryType.GetAttr(int nStackedPoint, GalleryAttribute nAttr, object oValue, PaintMarkBase paintMark)

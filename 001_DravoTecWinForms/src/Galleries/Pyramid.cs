@@ -6,7 +6,7 @@ namespace DravoTec.WinForms.Galleries {
 	/// <summary>
 	/// Shows each series as a pyramid cut into horizontal slices, one a point, each as high as
 	/// its share of the series total; the first point is at the apex. Several series stand side
-	/// by side.
+	/// by side, one a cell.
 	/// </summary>
 	public sealed class Pyramid : IGalleryType {
 		void IGalleryType.Reset() {
@@ -17,7 +17,7 @@ namespace DravoTec.WinForms.Galleries {
 		}
 
 		GalleryProp IGalleryType.GetProperties(int gallery) {
-			return GalleryProp.AcumSeries | GalleryProp.No3D | GalleryProp.NoCluster;
+			return GalleryProp.AcumSeries | GalleryProp.No3D | GalleryProp.NoCluster | GalleryProp.OneSeries;
 		}
 
 		object IGalleryType.GetAttr(int gallery, GalleryAttribute attribute, object value, PaintMarkBase paintMark) {
