@@ -70,8 +70,6 @@ namespace DravoTec.WinForms.Galleries {
 		{
 			int x;
 			int y;
-			AxisX axisX;
-			AxisY axisY;
 			double pointZ;
 			int markDiameter;
 			bool skip;
@@ -100,26 +98,26 @@ namespace DravoTec.WinForms.Galleries {
 			x = paintMark.m_p3DMarker.x;
 			y = paintMark.m_p3DMarker.y;
 
-			// Bubble size is scaled against the axes of the following series, the one holding the
-			// sizes.
-			m_ambient.GetSeriesAxes(paintMark.m_currentSeries + 1, out axisX, out axisY);
+			// Bubble size is scaled against the largest size of the following series, the one
+			// holding the sizes; a hidden size counts as zero.
+			IData data = paintMark.m_scaleInfo.m_data;
+			double maximumZ = 0d;
 
 			// The last series has no following series, so its bubbles get a size value of zero.
 			if (paintMark.m_currentSeries + 1 < paintMark.m_scaleInfo.m_seriesCount) {
-				pointZ = DataValues.ToDouble(paintMark.m_scaleInfo.m_data.Y[paintMark.m_currentSeries + 1, paintMark.m_currentPoint]);
+				pointZ = Math.Max(DataValues.ZeroIfHidden(data.Y[paintMark.m_currentSeries + 1, paintMark.m_currentPoint]), 0d);
+				for (int i = 0; i < data.Points; i++)
+					maximumZ = Math.Max(maximumZ, DataValues.ZeroIfHidden(data.Y[paintMark.m_currentSeries + 1, i]));
 			} else {
 				pointZ = 0d;
 			}
 
 			int minSize = Math.Min(paintMark.m_rcThisPane.Width, paintMark.m_rcThisPane.Height);
-			double minimumZ, maximumZ;
 
-			axisY.GetRange(out minimumZ, out maximumZ, true);
-
-			// Size maps linearly from the axis range up to m_maxSize percent of half the shorter
-			// pane side; for example a 400-pixel pane with a size of 20 gives at most 40 pixels.
-			// Equal minimum and maximum give a division by zero.
-			markDiameter = (int)((pointZ - minimumZ)/(maximumZ - minimumZ)*(m_maxSize * minSize/200d));
+			// Size maps linearly from zero to the largest size, up to m_maxSize percent of half
+			// the shorter pane side; for example a 400-pixel pane with a size of 20 gives at most
+			// 40 pixels. Sizes that are all zero give no size.
+			markDiameter = maximumZ > 0 ? (int)(pointZ/maximumZ*(m_maxSize * minSize/200d)) : 0;
 
 			if (paintMark.m_bPaint && paintMark.m_clippedFlags == 0) {
 				int z = paintMark.m_p3DMarker.z + paintMark.m_zDist/2;

@@ -445,7 +445,7 @@ namespace DravoTec.WinForms.Internal
 					PointF a = polygon[i], b = polygon[(i + 1) % polygon.Length];
 					area += a.X * b.Y - b.X * a.Y;
 				}
-				if (area <= 0.5)
+				if (area < -0.5)
 				{
 					return;
 				}

@@ -351,7 +351,7 @@ namespace DravoTec.WinForms.Internal
 
 	public enum OpenHighLowClose
 	{
-		Open, High, Low, Close
+		Low, Open, Close, High
 	}
 
 	[Flags]
