@@ -364,6 +364,9 @@ namespace DravoTec.WinForms
             if ((skipFlags & FileContents.Titles) != 0)
             {
                 this.axisTitle = (Title)ibase.Serialize("Title", this.axisTitle, "Title", ObjFlags.None);
+                // A title the load created gets the axis' ambient, for its font, and the axis as owner.
+                if (!seeking && Ambient != null)
+                    AmbientUtils.SetAmbient(this, Ambient);
             }
             if ((skipFlags & FileContents.AxisSections) != 0)
             {

@@ -265,7 +265,8 @@ namespace DravoTec.WinForms
 			if (format == FileFormat.Xml)
 			{
 				XmlPersistReader xml = new XmlPersistReader(stream, this, CultureInfo.InvariantCulture);
-				xml.Start(this, "CHART", (PersFlags)0);
+				if (!xml.Start(this, "CHART", (PersFlags)0))
+					throw new InvalidDataException(GetStringFromTable("ErrRead"));
 				((IPersistable)this).Serialize(false, xml);
 				xml.Dispose();
 				return;

@@ -274,6 +274,8 @@ namespace DravoTec.WinForms {
             this.chart.BeginUpdate();
             this.settingDataSource |= SettingsFlags.Updating;
             this.inReloadData();
+            // The data just read answers a pending refresh, which would read a forward-only source again.
+            this.chart.ScaleInfo.m_pendingUpdates &= ~RepaintFlags.Randomizing;
             this.settingDataSource &= ~SettingsFlags.Updating;
             this.chart.EndUpdate();
         }

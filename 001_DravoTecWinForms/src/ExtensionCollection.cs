@@ -121,7 +121,7 @@ namespace DravoTec.WinForms
         /// </summary>
         private void ReplaceOrAddExtension(object obj)
         {
-            bool found = false;
+            object found = null;
 
             for (int i = 0; i < interfaces.Length; i++)
             {
@@ -135,15 +135,21 @@ namespace DravoTec.WinForms
                     if (existing != null && existing.GetType().IsInstanceOfType(obj))
                     {
                         lists[i][j] = obj;
-                        found = true;
+                        found = existing;
                     }
                 }
             }
 
-            // Passing null as the container adds the item without calling Attach, which SetChart
-            // does later for the whole list.
-            if (!found)
-                AttachExtension(null, obj);
+            // A new item is attached to the chart, as Add does; one that replaces another is
+            // attached in its place, and the replaced one detached as Remove does.
+            if (found == null)
+                AttachExtension(chart, obj);
+            else if (found is IExtensionX && chart != null)
+            {
+                ((IExtensionX)found).Attach(null);
+                AmbientUtils.SetAmbient(obj, chart);
+                ((IExtensionX)obj).Attach(chart);
+            }
         }
 
         /// <summary>

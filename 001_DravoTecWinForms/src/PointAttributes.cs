@@ -447,6 +447,9 @@ namespace DravoTec.WinForms
 						attributes[ attr ] = obj;
 					}
 				}
+				// A copy-mode load into attributes that already have their chart resolves its axes now.
+				if ( copy && ambient != null )
+					SetAmbient( ambient );
 			}
 		}
 		/// <summary>
@@ -556,7 +559,9 @@ namespace DravoTec.WinForms
 						if( ay != null )
 							pane = ay.Pane.Index;
 					}
-					persistence.Serialize( name, ref i, 0 );
+					// The index is always written, so a load that finds none leaves the axis unset.
+					if ( !persistence.Serialize( name, ref i, -1 ) && !saving )
+						return false;
 					persistence.Serialize( "Pane", ref pane, 0 );
 					if ( !saving )
 						val = new SeriesPointIndex( pane, i );

@@ -31,12 +31,15 @@ namespace DravoTec.WinForms
             }
             catch (XmlException)
             {
-                // A malformed document leaves the reader without a document, so ResolveElement
-                // returns null for every name.
+                // A malformed document leaves the reader without a document, which Start reports.
                 document = null;
             }
             this.document = document;
         }
+
+        // Like the binary reader's signature, the root element must be the name asked for.
+        public override bool Start(object obj, string name, PersFlags persFlags) =>
+            this.document != null && string.Compare(name, this.currentNode.Name, true, ((IPersistBase)this).Culture) == 0 && base.Start(obj, name, persFlags);
 
         protected override object ResolveElement(string name)
         {
