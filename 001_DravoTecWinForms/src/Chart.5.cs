@@ -199,8 +199,9 @@ namespace DravoTec.WinForms
 			{
 				serializing--;
 			}
+			// Settings loaded leave the data as it is, so a data source is not read again.
 			if (!writeMode)
-				d(RepaintFlags.All);
+				d(RepaintFlags.All & ~RepaintFlags.Randomizing);
 		}
 
 		/// <summary>
@@ -258,10 +259,16 @@ namespace DravoTec.WinForms
 		}
 
 		/// <summary>
-		/// Reads what Export wrote, as XML or as a binary template, whose signature must match.
+		/// Reads what Export wrote: XML, the data as text, or a binary template, whose signature
+		/// must match.
 		/// </summary>
 		public void Import(FileFormat format, Stream stream)
 		{
+			if (format == FileFormat.Text)
+			{
+				DataSourceSettings.DataSource = new DataProviders.TextProvider(new StreamReader(stream));
+				return;
+			}
 			if (format == FileFormat.Xml)
 			{
 				XmlPersistReader xml = new XmlPersistReader(stream, this, CultureInfo.InvariantCulture);

@@ -54,10 +54,23 @@ namespace NeoFox.Tests
             Assert.Throws<InvalidDataException>( () => chart.Import( FileFormat.Xml, new MemoryStream( new byte[] { 1, 2, 3, 60, 62 } ) ) );
         }
 
-        // A forward-only text source and data reader are read once, when set; the first paint
-        // keeps their values.
+        // Values exported as text import back as the chart's data.
         [Fact]
-        public void ForwardOnlySourcesKeepTheirValuesAfterTheFirstPaint()
+        public void TextExportImportsBack()
+        {
+            Chart chart = ChartTests.NewChart( 3, 8, ( s, p ) => 30 - 10 * s + p + 0.5 );
+            MemoryStream stream = new MemoryStream();
+            chart.Export( FileFormat.Text, stream );
+            stream.Position = 0;
+            Chart loaded = new Chart();
+            loaded.Import( FileFormat.Text, stream );
+            Assert.Equal( new double[] { 3, 8, 30.5, 17.5 }, new double[] { loaded.Data.Series, loaded.Data.Points, loaded.Data[0, 0], loaded.Data[2, 7] } );
+        }
+
+        // A forward-only text source and data reader are read once, when set; the first paint
+        // and a template loaded afterwards keep their values.
+        [Fact]
+        public void ForwardOnlySourcesAreReadOnce()
         {
             DataTable table = new DataTable();
             table.Columns.Add( "A", typeof( double ) );
@@ -68,6 +81,11 @@ namespace NeoFox.Tests
             {
                 Chart chart = new Chart { Size = new System.Drawing.Size( 400, 300 ) }.Licensed();
                 chart.DataSourceSettings.DataSource = source;
+                ChartTests.Draw( chart ).Dispose();
+                MemoryStream template = new MemoryStream();
+                chart.Export( FileFormat.BinaryTemplate, template );
+                template.Position = 0;
+                chart.Import( FileFormat.BinaryTemplate, template );
                 ChartTests.Draw( chart ).Dispose();
                 Assert.Equal( new double[] { 2, 6, 5, 50 }, new double[] { chart.Data.Series, chart.Data.Points, chart.Data[0, 5], chart.Data[1, 5] } );
             }
