@@ -146,12 +146,22 @@ namespace DravoTec.WinForms
 			if (repaint)
 				Invalidate();
 		}
-		void IAdornmentHost.DrawElement(IGraphicsEx gx, AdornmentElement element, ref Rectangle r) { }
+		/// <summary>
+		/// A skin's element is painted in the colour its adornment named through SetElementInfo;
+		/// laid out without graphics, it paints nothing.
+		/// </summary>
+		void IAdornmentHost.DrawElement(IGraphicsEx gx, AdornmentElement element, ref Rectangle r)
+		{
+			if (gx != null)
+				using (Brush brush = new SolidBrush(((IAmbientDisplay)this).GetElementColor(adornmentColor)))
+					gx.FillRectangle(brush, r);
+		}
 		void IAdornmentHost.PaintBackground(ref PaintInfo paintInfo, ref Rectangle r, DockBorder border)
 		{
 			AxisFormatHelper.FillBackground(paintInfo.gx, ref r, tf.Background, BackColor);
 		}
-		void IAdornmentHost.SetElementInfo(AdornmentElement element, ElementColor color) { }
+		ElementColor adornmentColor;
+		void IAdornmentHost.SetElementInfo(AdornmentElement element, ElementColor color) { adornmentColor = color; }
 		#endregion
 
 		#region IContainerX, IDualData, IDataAmbient

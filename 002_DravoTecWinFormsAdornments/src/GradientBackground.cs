@@ -297,8 +297,8 @@ namespace DravoTec.WinForms.Adornments
 			GraphicsPath path = null;
 			PathGradientBrush vRadialBrush = null;
 			// With no stored layout rectangle the brush spans the area being painted. A stored
-			// rectangle is shifted relative to the parent and offset so the gradient keeps its
-			// position when only part of the area is repainted.
+			// rectangle is shifted by the offset so the gradient keeps its position when only part
+			// of the area is repainted.
 			if (this.rectProperties.IsEmpty)
 				rectBrush = rParent;
 			else
@@ -306,8 +306,8 @@ namespace DravoTec.WinForms.Adornments
 				rectBrush = this.rectProperties;
 				if (((int)pi.paintBar & 512) == 0)
 				{
-					rectBrush.X = this.rectProperties.X - (rParent.X + ai.ptOffset.X);
-					rectBrush.Y = this.rectProperties.Y - (rParent.Y + ai.ptOffset.Y);
+					rectBrush.X = this.rectProperties.X - ai.ptOffset.X;
+					rectBrush.Y = this.rectProperties.Y - ai.ptOffset.Y;
 				}
 				else if (((int)pi.paintBar & 4) == 0)
 					rectBrush = rParent;

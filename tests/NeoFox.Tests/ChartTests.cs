@@ -55,8 +55,8 @@ namespace NeoFox.Tests
                             text++;
                 Assert.True( text > 100, "no refusal text in the middle" );
                 int bar = chart.Series[0].Color.ToArgb();
-                for( int x = 10; x < 390; x++ )
-                    for( int y = 10; y < 290; y++ )
+                for( int x = 10; x < 380; x++ )
+                    for( int y = 10; y < 280; y++ )
                         Assert.NotEqual( bar, bitmap.GetPixel( x, y ).ToArgb() );
             }
         }

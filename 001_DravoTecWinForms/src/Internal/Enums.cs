@@ -18,8 +18,8 @@ namespace DravoTec.WinForms.Internal
 
 	public enum AdornmentItem
 	{
-		Whole, Frame, BarClient, Border, CoreArea, DockBorder, Inner, InternalBorder, Area, PaintBack,
-		None = -1, No = None
+		Whole, Frame, BarClient, CoreArea, PaintBack, Border = Whole, DockBorder = Frame, Area = Frame,
+		Inner = BarClient, InternalBorder = BarClient, None = -1, No = None
 	}
 
 	[Flags]
@@ -543,7 +543,7 @@ namespace DravoTec.WinForms.Internal
 
 	public enum ImageMode
 	{
-		Normal, Disabled, Grayscale, Stretch, Clipped, Tile, Center, Watermark
+		Stretch, Clipped, Tile, Center, Watermark
 	}
 
 	public enum AdornmentElement
