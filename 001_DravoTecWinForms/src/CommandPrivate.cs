@@ -18,6 +18,9 @@ namespace DravoTec.WinForms
 		internal CommandMenuItem(ICommandCollection commands, CommandContext context, ICommand cmd, Int32 nID) {
 			this.context = context;
 			OwnerDraw = true;
+			// Mono measures an owner-drawn item through OnMeasureItem only when MeasureItem has a
+			// handler; else it measures the empty Text and the menu is a few pixels wide.
+			MeasureItem += delegate { };
 
 			// An ID of -1 marks a padding cell. It has no command, so cmd stays null and the item
 			// stays disabled.
