@@ -69,9 +69,9 @@ namespace DravoTec.WinForms
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public DataGrid DataGrid { get { if (td == null) { td = new DataGrid(this); td.Visible = false; AddBar(td, false); } return td; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public ToolBar ToolBar { get { if (th == null) { th = new ToolBar(this); th.Visible = false; ((IToolBar)th).Commands = Commands; AddBar(th, false); } return th; } }
+		public ToolBar ToolBar { get { if (th == null) { th = new ToolBar(this); th.Visible = false; CommandBuilder.PopulateToolBar(Commands, th, false, false); AddBar(th, false); } return th; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public ToolBar MenuBar { get { if (ti == null) { ti = new ToolBar(this); ti.Visible = false; ((IToolBar)ti).Commands = Commands; AddBar(ti, false); } return ti; } }
+		public ToolBar MenuBar { get { if (ti == null) { ti = new ToolBar(this); ti.Visible = false; ti.ShowImages = false; CommandBuilder.PopulateToolBar(Commands, ti, false, false); AddBar(ti, false); } return ti; } }
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public CommandCollection Commands { get { if (tg == null) b(false, false, false); return tg; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]

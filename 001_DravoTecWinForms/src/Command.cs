@@ -221,12 +221,13 @@ namespace DravoTec.WinForms
 			public void Add(int id) { ids.Add(id); owner.SetDirty(); Adopt(id); }
 
 			/// <summary>
-			/// A radio item added under a parent has the parent's sub-commands for its group, not a
-			/// GroupHead: it is marked Searched, and a push reports the parent's id with its own.
+			/// A radio item added outside the table's id range has the parent's sub-commands for its
+			/// group, not a GroupHead: it is marked Searched, and a push reports the parent's id
+			/// with its own.
 			/// </summary>
 			void Adopt(int id)
 			{
-				Command child = owner.commands == null ? null : owner.commands[id];
+				Command child = owner.commands == null || owner.commands.IsIdInRange(id) ? null : owner.commands[id];
 				if (child == null || (child.style & CommandStyles.GroupHead) != CommandStyles.Group)
 					return;
 				child.parentIndex = owner.position;

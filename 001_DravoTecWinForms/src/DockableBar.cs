@@ -985,9 +985,11 @@ namespace DravoTec.WinForms
 
 			// Frame work happens on every pass except a background-only one. A background fill
 			// paints the host background when the border is not Internal or BackColor is not fully
-			// opaque.
+			// opaque. A bar that paints its background fills it when its host control paints it
+			// alone, outside the frame's pass (Back).
 			bool paintsFrame = (paintBar & PaintBar.Back) == 0 || (paintBar & PaintBar.Client) != 0;
-			bool fillBack = (paintBar & PaintBar.Fill) != 0;
+			bool fillBack = (paintBar & PaintBar.Fill) != 0
+				|| ((barFlags & BarFlags.PaintBackground) != 0 && (paintBar & PaintBar.Back) == 0);
 			bool external = border == DockBorder.External;
 			bool paintBackground = false;
 			if (fillBack && (paintBar & PaintBar.Client) == 0)

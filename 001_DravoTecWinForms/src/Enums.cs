@@ -45,7 +45,7 @@ namespace DravoTec.WinForms
 	public enum CommandStyles
 	{
 		None = 0, Separator = 0x1, Group = 0x2, GroupHead = 0x4 | Group, Selector = 0x8, TwoState = 0x10,
-		Tool = 0x20, OwnerDraw = 0x40, ChildImage = 0x80, PreferImage = 0x100, ShowTextOnly = 0x200,
+		Tool = 0x20, OwnerDraw = 0x40, ChildImage = 0x80, PreferImage = 0x100, ShowTextOnly = Separator,
 		SmartList = 0x400, Transposed = 0x800, VirtualList = 0x1000, CommandButton = None,
 		CheckBox = TwoState, Toggle = TwoState, RadioButton = Group, DropDownList = Selector,
 		IconAndDropDown = Selector | PreferImage

@@ -370,7 +370,7 @@ namespace DravoTec.WinForms.Internal
 	public enum PaintBar
 	{
 		None = 0, Layout = 0x1, Background = 0x2, Adornment = 0x4, Back = 0x8, Client = 0x10,
-		Overlay = 0x20, Fill = 0x40, PaintParentFlips = 0x80, NoFocusRect = 0x100,
+		Overlay = 0x20 | Client, Fill = 0x40, PaintParentFlips = 0x80, NoFocusRect = 0x100,
 		PaintBackColor = 0x200, Mini = 0x400, MiniAxis = 0x800, Printing = 0x1000,
 		HasDestination = 0x2000, OnlyPlot = 0x4000, SnapDisable = 0x8000, SnapEnable = 0x10000,
 		Clip = 0x20000, DrawItself = 0x40000

@@ -177,14 +177,16 @@ namespace DravoTec.WinForms.Internal
 			graphics.DrawCurve(pen, points, offset, numberOfSegments, tension);
 		}
 
+		// As on a device context, no font or brush given draws in the default font and text colour
+		// (a command drop-down paints with no font of its own).
 		public void DrawString(string s, Font font, Brush brush, int x, int y, StringFormat format)
 		{
-			graphics.DrawString(s, font, brush, x, y, format);
+			graphics.DrawString(s, font ?? SystemFonts.DefaultFont, brush ?? SystemBrushes.ControlText, x, y, format);
 		}
 
 		public void DrawString(string s, Font font, Brush brush, RectangleF r, StringFormat format)
 		{
-			graphics.DrawString(s, font, brush, r, format);
+			graphics.DrawString(s, font ?? SystemFonts.DefaultFont, brush ?? SystemBrushes.ControlText, r, format);
 		}
 
 		public SizeF MeasureString(string s, Font font)

@@ -339,8 +339,8 @@ namespace DravoTec.WinForms.Internal
 
       bool bText = (flags & CommandPaintFlags.Text) != 0;
 
-      // Separator-styled commands, from either the shared paint or the command, always show their
-      // text and skip the image and owner-draw paths.
+      // Separator (ShowTextOnly) styled commands, from either the shared paint (a text-only bar)
+      // or the command, always show their text and skip the image and owner-draw paths.
       if (((cmdPaint.cmdStyle | cmdStyle) & CommandStyles.Separator) != 0)
         bText = true;
       else
