@@ -1,0 +1,73 @@
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using DravoTec.WinForms;
+using NeoFoxViewer;
+using Xunit;
+using static NeoFox.Tests.ViewerCalibrationTests;
+
+namespace NeoFox.Tests
+{
+    // The chart's commands as its menus and toolbar run them: a menu is built from a command's
+    // sub-commands as the chart builds it before showing it, and its items are clicked.
+    public class ChartCommandTests
+    {
+        static Menu Menu( Chart chart, int command )
+        {
+            ContextMenu menu = new ContextMenu();
+            typeof( Chart ).Assembly.GetType( "DravoTec.WinForms.CommandMenuItem" ).GetMethod( "BuildMenuItems", BindingFlags.Static | BindingFlags.NonPublic )
+                .Invoke( null, new object[] { chart.Commands, chart.Commands[command], menu, null, false, null, null } );
+            return menu;
+        }
+
+        // Right-click on a device tab's trend > Chart Time > 1 Minute: the radio item reaches the
+        // viewer under its Chart Time parent, and the trend then shows a minute.
+        [Fact]
+        public void ChartTimeFromTheContextMenuSetsTheTrendsSpan()
+        {
+            Run( () =>
+            {
+                frmDevice tab = Tab();
+                DataChartSupportClass cs = tab.ChartSupport;
+                Chart chart = tab.DevChartTrend.ChartTime.chart;
+                int time = chart.Commands[29474].SubCommands.IndexOf( 100 );   // Chart Area menu > Chart Time
+                Menu( chart, 29474 ).MenuItems[time].MenuItems[6].PerformClick();
+                Assert.Equal( (int)( 60 * cs.DevInterface.DeviceGetSensorDataRate( DeviceInterface.WaveformType.TREND ) ), cs.TimeScrollBar.LargeChange );
+            } );
+        }
+
+        // A shown toolbar's host control paints its buttons on the bar's background, and the gallery
+        // command from it (its drop-down > Bar) makes the chart a bar chart.
+        [Fact]
+        public void ToolBarPaintsAndItsGalleryCommandChangesTheGallery()
+        {
+            Form form = new Form { ClientSize = new Size( 400, 300 ) };
+            Chart chart = ChartTests.NewChart( 2, 6, ( s, p ) => s + p ).Licensed();
+            chart.Dock = DockStyle.Fill;
+            form.Controls.Add( chart );
+            chart.ToolBar.Visible = true;
+            form.Show();
+            Application.DoEvents();
+            Control host = chart.Controls[0];
+            Bitmap bar = new Bitmap( host.Width, host.Height );
+            using( Graphics g = Graphics.FromImage( bar ) )
+            {
+                g.Clear( Color.Magenta );
+                typeof( Control ).GetMethod( "OnPaint", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( host, new object[] { new PaintEventArgs( g, host.ClientRectangle ) } );
+            }
+            int back = bar.GetPixel( host.Width - 1, host.Height / 2 ).ToArgb(), other = 0;
+            for( int x = 0; x < host.Width; x++ )
+                for( int y = 0; y < host.Height; y++ )
+                {
+                    Assert.NotEqual( Color.Magenta.ToArgb(), bar.GetPixel( x, y ).ToArgb() );
+                    if( bar.GetPixel( x, y ).ToArgb() != back ) other++;
+                }
+            Assert.True( other > 0, "no buttons" );
+
+            int gallery = chart.ToolBar.FindCommand( CommandId.Gallery );
+            Menu( chart, chart.ToolBar[gallery].CommandId ).MenuItems[1].PerformClick();
+            Assert.Equal( Gallery.Bar, chart.Gallery );
+            form.Dispose();
+        }
+    }
+}
