@@ -16,12 +16,12 @@ namespace NeoFox.Tests
             return chart;
         }
 
-        // Pixels of the colour in the columns from x0 to x1, inside the chart's border.
+        // Pixels of the colour in the columns from x0 to x1, inside the chart's border and its shadow.
         static int Count( Bitmap bitmap, Color color, int x0, int x1 )
         {
             int n = 0;
-            for( int x = Math.Max( x0, 10 ); x < Math.Min( x1, bitmap.Width - 10 ); x++ )
-                for( int y = 10; y < bitmap.Height - 10; y++ )
+            for( int x = Math.Max( x0, 16 ); x < Math.Min( x1, bitmap.Width - 16 ); x++ )
+                for( int y = 16; y < bitmap.Height - 16; y++ )
                     if( bitmap.GetPixel( x, y ).ToArgb() == color.ToArgb() )
                         n++;
             return n;
@@ -118,12 +118,12 @@ namespace NeoFox.Tests
         }
 
         // Blue pixels (the bubbles' shaded series colour) in the columns from x0 to x1, inside
-        // the chart's border.
+        // the chart's border and its shadow.
         static int Bubble( Bitmap bitmap, int x0, int x1 )
         {
             int n = 0;
-            for( int x = Math.Max( x0, 10 ); x < Math.Min( x1, bitmap.Width - 10 ); x++ )
-                for( int y = 10; y < bitmap.Height - 10; y++ )
+            for( int x = Math.Max( x0, 16 ); x < Math.Min( x1, bitmap.Width - 16 ); x++ )
+                for( int y = 16; y < bitmap.Height - 16; y++ )
                 {
                     Color c = bitmap.GetPixel( x, y );
                     if( c.B > c.R + 60 && c.B > c.G + 20 )

@@ -21,12 +21,12 @@ namespace NeoFox.Tests
             return c.B - c.R > 60;
         }
 
-        // Where the level colours lie, inside the chart's blue border.
+        // Where the level colours lie, inside the chart's blue border and its shadow.
         static Rectangle LevelBounds( Bitmap bitmap )
         {
             int left = int.MaxValue, top = int.MaxValue, right = 0, bottom = 0;
-            for( int x = 8; x < bitmap.Width - 8; x++ )
-                for( int y = 8; y < bitmap.Height - 8; y++ )
+            for( int x = 16; x < bitmap.Width - 16; x++ )
+                for( int y = 16; y < bitmap.Height - 16; y++ )
                     if( Level( bitmap.GetPixel( x, y ) ) )
                     {
                         left = Math.Min( left, x );
@@ -98,11 +98,12 @@ namespace NeoFox.Tests
             }
         }
 
+        // Pixels in k times the colour, inside the chart's border and its shadow.
         static int Shaded( Bitmap bitmap, Color color, double k )
         {
             int count = 0;
-            for( int x = 0; x < bitmap.Width; x++ )
-                for( int y = 0; y < bitmap.Height; y++ )
+            for( int x = 16; x < bitmap.Width - 16; x++ )
+                for( int y = 16; y < bitmap.Height - 16; y++ )
                 {
                     Color c = bitmap.GetPixel( x, y );
                     if( Math.Abs( c.R - color.R * k ) < 3 && Math.Abs( c.G - color.G * k ) < 3 && Math.Abs( c.B - color.B * k ) < 3 )
