@@ -133,7 +133,8 @@ namespace DravoTec.WinForms
 			return IsHorizontalDock(area);
 		}
 
-		// Takes size from the side(s) of rect whose margin bit (1 << DockArea) is set in what.
+		// Adds size to the side(s) whose margin bit (1 << DockArea) is set in what; rect holds the
+		// space needed at the left, top, right and bottom in X, Y, Width and Height.
 		public static void InflateShrink(ref Rectangle rect, RepaintFlags what, int size)
 		{
 			a(ref rect, what, new Size(size, size));
@@ -144,26 +145,24 @@ namespace DravoTec.WinForms
 			InflateShrink(ref rect, what, size);
 		}
 
-		// The same with the width taken from the left or right, the height from the top or bottom.
+		// The same with the width added at the left or right, the height at the top or bottom.
 		public static void a(ref Rectangle rect, RepaintFlags what, Size size)
 		{
 			if (((int)what & (1 << (int)DockArea.Left)) != 0)
 			{
 				rect.X += size.Width;
-				rect.Width -= size.Width;
 			}
 			if (((int)what & (1 << (int)DockArea.Top)) != 0)
 			{
 				rect.Y += size.Height;
-				rect.Height -= size.Height;
 			}
 			if (((int)what & (1 << (int)DockArea.Right)) != 0)
 			{
-				rect.Width -= size.Width;
+				rect.Width += size.Width;
 			}
 			if (((int)what & (1 << (int)DockArea.Bottom)) != 0)
 			{
-				rect.Height -= size.Height;
+				rect.Height += size.Height;
 			}
 		}
 

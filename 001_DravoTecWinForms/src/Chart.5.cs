@@ -124,7 +124,7 @@ namespace DravoTec.WinForms
 			// The palette holds the first 28 elements; the rest are plain system colors.
 			if ((int)element < 28)
 				return rv.GetElementColor(element);
-			return element == ElementColor.Transparency ? Color.Transparent : SystemColors.Window;
+			return element == ElementColor.Transparency || element == ElementColor.ListBack ? Color.Transparent : SystemColors.Window;
 		}
 		int IAmbientDisplay.LogicalToPhysical(int value) { return ScaleInfoBase.LogicalToScreen(value); }
 		/// <summary>

@@ -1258,12 +1258,12 @@ namespace DravoTec.WinForms
         protected override bool PaintClient(PaintBar paint, ref PaintInfo paintInfo)
         {
             bool printing = ((int)paint & PrintPaintMask) != 0;
-            SeriesMarkPainter paintArea = new SeriesMarkPainter(ambient as Chart, paintInfo.gx);
-            paintArea.InitializePaint(false);
             if (needsRefresh)
             {
                 LayoutContentArea(paintInfo.gx, ref paintInfo.rClient, printing, ref paintInfo.rMain);
             }
+            SeriesMarkPainter paintArea = new SeriesMarkPainter(ambient as Chart, paintInfo.gx);
+            paintArea.InitializePaint(false);
             PaintBody(paintArea, paintInfo.rClient, printing);
             paintArea.DisposeResources();
             return true;

@@ -219,7 +219,7 @@ namespace DravoTec.WinForms
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			IGraphicsEx r_g = new GraphicsEx(e.Graphics);
-			this.bar.DoPaint(r_g, PaintBar.Background | PaintBar.Overlay);
+			this.bar.DoPaint(r_g, PaintBar.Background | PaintBar.Overlay | PaintBar.Client | PaintBar.Fill);
 		}
 		/// <summary>
 		/// Left empty because OnPaint has the bar paint its own background.

@@ -135,7 +135,7 @@ namespace DravoTec.WinForms
 					double first = Math.Ceiling(value / scale) * scale;
 					return NextValue(true, first - value, ref first);
 				}
-				scale *= Math.Pow(axis.LogBase, value - origin);
+				scale *= Math.Pow(axis.LogBase, axis.ToLogScale(value) - axis.ToLogScale(origin));
 			}
 			return 0;
 		}

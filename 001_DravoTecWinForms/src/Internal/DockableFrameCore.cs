@@ -430,7 +430,7 @@ namespace DravoTec.WinForms.Internal
 			}
 			// Bars get the caller's flags plus 0x20 and 0x10, and 0x80 when noBack; pp.r is the
 			// rectangle as left by the border's Draw.
-			pp.paintBar = paintBarBase | (PaintBar)0x20 | (PaintBar)0x10;
+			pp.paintBar = paintBarBase | (PaintBar)0x20 | (PaintBar)0x10 | PaintBar.Layout;
 			if (noBack)
 			{
 				pp.paintBar |= (PaintBar)0x80;
