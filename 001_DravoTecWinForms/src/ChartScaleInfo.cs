@@ -216,7 +216,7 @@ namespace DravoTec.WinForms
 				{
 					double scrollMin,scrollMax;
 					aag.AxisX.GetScrollView(out scrollMin,out scrollMax);
-					m_nNumMark=Math.Abs((int)(scrollMax-scrollMin));
+					m_nNumMark=Math.Abs((int)(scrollMax-scrollMin))+1;
 				}
 				else if(bAutoScroll && !m_bUseXData)
 				{
