@@ -339,7 +339,9 @@ namespace DravoTec.WinForms {
 
 		int IData.GetPointIndex(int point) {
 			RealTimeSettings rt = chart.RealTime;
-			if (rt == null || rt.BufferSize == 0)
+			// An append resolves its own indexes; otherwise a point is read and written where the
+			// real-time buffer keeps it.
+			if (rt == null || rt.BufferSize == 0 || rt.AddingValues)
 				return point;
 			return rt.GetPhysicalIndex(point, false);
 		}
@@ -412,6 +414,7 @@ namespace DravoTec.WinForms {
 						series = 0;
 					if (series < 0 || point < 0 || series >= owner.series || point >= owner.points)
 						return Hidden;
+					point = ((IData)owner).GetPointIndex(point);
 					double[] row = series < rows.Length ? rows[series] : null;
 					if (row == null || point >= row.Length)
 						return owner.initializeHidden ? Hidden : 0;
@@ -420,7 +423,7 @@ namespace DravoTec.WinForms {
 				set {
 					owner.UserData();
 					owner.UndoCompactData();
-					Set(series, point, value);
+					Set(series, point >= 0 && point < owner.points ? ((IData)owner).GetPointIndex(point) : point, value);
 					owner.Changed();
 				}
 			}
