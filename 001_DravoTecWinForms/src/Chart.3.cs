@@ -23,7 +23,7 @@ namespace DravoTec.WinForms
 	using DravoTec.WinForms.Internal.UI;
 
 	[LicenseProvider(typeof(ChartLicenseProvider))]
-	public partial class Chart : IAmbient, MouseRouter, IToolTipProvider
+	public partial class Chart : IAmbient, MouseRouter, IToolTipProvider, Internal.Highlight.IHighlightSource
 	{
 		#region Fields
 		ChartStateFlags sc;
@@ -202,7 +202,8 @@ namespace DravoTec.WinForms
 			sn.GetSeriesRange(series, out first, out last);
 			size = last - first + 1;
 		}
-		internal void a(int series, out int first, out int last) { sn.GetSeriesRange(series, out first, out last); }
+		// The series that paint together with series as one group, e.g. the four of a high-low.
+		internal void a(int series, out int first, out int last) { first = series; last = series + Series[series].GetPaintSeriesCount() - 1; }
 
 		internal string GetInfo(string format, HitType hitType, int series, int point, GetInfoStringFlag flags)
 		{
@@ -430,9 +431,21 @@ namespace DravoTec.WinForms
 					sz = new ToolTipController(this, this, -1, 0);
 				sz.TryReleaseTip();
 			}
+			((Internal.Highlight.IHighlightManager)highlightAttributes).OnMouseMove(e.X, e.Y, this);
 			if (mouseMoveHandler != null)
 				OnMouseMove(MakeHitArgs(e));
 		}
+		// The plot highlights what the mouse rests on, as the legend and the data grid do.
+		protected override void OnMouseHover(EventArgs e) { base.OnMouseHover(e); ((Internal.Highlight.IHighlightManager)highlightAttributes).OnMouseHover(this, this); }
+		protected override void OnMouseLeave(EventArgs e) { base.OnMouseLeave(e); ((Internal.Highlight.IHighlightManager)highlightAttributes).OnMouseLeave(this); }
+		bool Internal.Highlight.IHighlightSource.IsHighlight(Chart chart, Point pt, Internal.Highlight.HighlightEventArgs args)
+		{
+			HitType type;
+			IUIObject uio = HitTest(pt.X, pt.Y, out type);
+			Internal.Highlight.IHighlightObject hit = uio as Internal.Highlight.IHighlightObject;
+			return hit != null && hit.IsHighlight(chart, uio is IHitTestElement ? ((IHitTestElement)uio).ContextData : null, args);
+		}
+		void Internal.Highlight.IHighlightSource.ResetMouse() { ResetMouseEventArgs(); }
 
 		/// <summary>
 		/// Ends a drag or applies the zoom rectangle; a right click that no handler claimed opens

@@ -143,5 +143,17 @@ namespace NeoFox.Tests
                 kept[p] = chart.Data[0, p];
             Assert.Equal( new double[] { 2, 3, 4, 5, 6 }, kept );
         }
+
+        // The mouse over a series point of the plot starts a highlight of that series' group.
+        [Fact]
+        public void PlotPointUnderTheMouseHighlights()
+        {
+            Chart chart = Licensed( 3, 8, ( s, p ) => 30 - 10 * s + p );
+            Draw( chart ).Dispose();
+            var args = new DravoTec.WinForms.Internal.Highlight.HighlightEventArgs();
+            Point point = new Point( chart.AxisX.ValueToPixel( 4 ), chart.AxisY.ValueToPixel( 33 ) );
+            Assert.True( ( (DravoTec.WinForms.Internal.Highlight.IHighlightSource)chart ).IsHighlight( chart, point, args ) );
+            Assert.NotNull( args.Resolver );
+        }
     }
 }
