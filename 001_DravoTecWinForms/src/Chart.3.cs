@@ -103,6 +103,8 @@ namespace DravoTec.WinForms
 			sq = new AxisXCollection(this);
 			sr = new GlobalAttributes(this);
 			highlightAttributes = new HighlightAttributes(this);
+			// A highlight that starts or ends repaints the plot, as it does the legend and grid.
+			highlightAttributes.Highlighted += delegate { d(RepaintFlags.Redraw); };
 			plotAreaMargin = new Margins(this);
 			rp = ro = new DataValues(this);
 			// Labels read the data through the scale info before the first paint.
