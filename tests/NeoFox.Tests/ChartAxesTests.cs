@@ -62,7 +62,7 @@ namespace NeoFox.Tests
         }
 
         // A legend docked at the bottom shows its series' markers below the plot, and none above
-        // it.
+        // it (the scan above leaves out the frame, drawn in the first series' colour).
         [Fact]
         public void LegendSitsWhereItIsDocked()
         {
@@ -78,7 +78,7 @@ namespace NeoFox.Tests
                 {
                     Color color = chart.Series[s].Color;
                     Assert.True( Count( bitmap, new Rectangle( 0, below, 400, 300 - below ), c => Near( c, color ) ) > 5 );
-                    Assert.Equal( 0, Count( bitmap, new Rectangle( 10, 8, 380, top - 10 ), c => Near( c, color ) ) );
+                    Assert.Equal( 0, Count( bitmap, new Rectangle( 16, 8, 368, top - 10 ), c => Near( c, color ) ) );
                 }
             }
         }
