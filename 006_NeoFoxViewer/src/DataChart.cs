@@ -1965,7 +1965,7 @@ namespace NeoFoxViewer
 					reduce = gCount - GraphReducedDataSize;
 					gCount = GraphReducedDataSize;
 				}
-				co.chart.RealTime.BeginAddData( gCount, DravoTec.WinForms.RealTimeAction.Overwrite);
+				co.chart.RealTime.BeginAddData( gCount, DravoTec.WinForms.RealTimeAction.StartNewData);
 				for(int j=0; j<nSeries; j++)
 				{
 					GraphSeriesDataSetup gf2 = GetGraphSeriesDataObject( j );

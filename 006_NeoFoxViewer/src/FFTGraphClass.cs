@@ -34,31 +34,39 @@ namespace NeoFoxViewer
 		}
 
 		/// <summary>
-		/// Shows the magnitudes of fft as the chart's first series.
+		/// Shows the magnitudes of fft as the chart's first series, in the colour and name of its LED.
 		/// </summary>
 		public void DisplayFFT(DeviceInterface di, ref FFTClass fft, DeviceInterface.WaveStorage wave, bool paused)
 		{
-			Plot(0, fft.FFT_Magn);
+			Plot(0, fft, wave, paused);
 		}
 
 		/// <summary>
-		/// Shows the first LED's magnitudes as a second series beside this chart's own, so that the
-		/// two spectra can be compared.
+		/// Shows the second LED's magnitudes as this chart's first series and the first LED's beside
+		/// them, so that the two spectra can be compared.
 		/// </summary>
 		public void DisplaySecondaryResults(DeviceInterface di, DeviceInterface.WaveStorage wave1, ref FFTClass fft1, DeviceInterface.WaveStorage wave2, ref FFTClass fft2, bool paused)
 		{
-			Plot(1, fft1.FFT_Magn);
+			Plot(0, fft2, wave2, false);
+			Plot(1, fft1, wave1, paused);
 		}
 
-		private void Plot(int series, double[] magnitudes)
+		private void Plot(int series, FFTClass fft, DeviceInterface.WaveStorage wave, bool paused)
 		{
-			if (FFTChart == null || magnitudes == null)
+			if (FFTChart == null || fft == null)
 				return;
 			if (FFTChart.Data.Series <= series)
 				FFTChart.Data.Series = series + 1;
 			FFTChart.Data.Points = Width;
-			for (int i = 0; i < Width && i < magnitudes.Length; i++)
-				FFTChart.Data[series, i] = magnitudes[i];
+			for (int i = 0; i < Width && i < fft.FFT_Magn.Length; i++)
+				FFTChart.Data[series, i] = fft.FFT_Magn[i];
+			if (FFTChart.Series.Count <= series)
+				FFTChart.Series.Add(new SeriesAttributes());
+			FFTChart.Series[series].Color = System.Drawing.Color.FromArgb(255, DeviceInterface.WaveGraphInfo[(int)wave].Color);
+			FFTChart.Series[series].Text = DeviceInterface.WaveGraphInfo[(int)wave].szText;
+			// A paused spectrum changes only when asked, so it is drawn at once.
+			if (paused)
+				FFTChart.Refresh();
 		}
 	}
 }

@@ -7,9 +7,10 @@ using System.Xml.Serialization;
 namespace NeoFoxViewer
 {
     /// <summary>
-    /// The program's settings, kept in AppData.xml beside the program: the shared device settings
-    /// (SaveData, indexed by DeviceInterface.Parameter), the chart setup of each device and of the
-    /// master view, the gauge view's setup and calibration, and the main window's place.
+    /// The program's settings, kept in AppData.xml in the user's application-data folder
+    /// (frmMain.GetAppPath): the shared device settings (SaveData, indexed by
+    /// DeviceInterface.Parameter), the chart setup of each device and of the master view, the
+    /// gauge view's setup and calibration, and the main window's place.
     /// </summary>
     public class Globals
     {

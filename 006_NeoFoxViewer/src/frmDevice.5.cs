@@ -70,6 +70,7 @@ namespace NeoFoxViewer
 				dc.InitGraphSettings();
 				dc.InitCommonDisplay();
 			}
+			decayCombo.SelectedIndex = 2;   // Blue + Red, as the waveform pane starts
 			FFTGraphBlue = new FFTGraphClass(chartBlueFFT);
 			FFTGraphRed = new FFTGraphClass(chartRedFFT);
 			FFTGraphBlue.UpdateFFTWidth(FFTZoom);
@@ -91,12 +92,20 @@ namespace NeoFoxViewer
 		/// </summary>
 		public void SaveDeviceSetup()
 		{
-			if (Array.IndexOf(frmMain.AppData.DeviceSetup, ChartSupport.Setup) < 0)
+			JoinAppData(ChartSupport.Setup);
+			SaveDeviceSetup(ChartSupport.Setup.SerialNum, DevChartWaves, DevChartTrend, DevChartInvFFT);
+		}
+
+		/// <summary>
+		/// Adds setup to AppData's entries when it is not one of them, so that AppData.xml keeps it.
+		/// </summary>
+		public static void JoinAppData(Globals.DeviceSetupClass setup)
+		{
+			if (Array.IndexOf(frmMain.AppData.DeviceSetup, setup) < 0)
 			{
 				Array.Resize(ref frmMain.AppData.DeviceSetup, frmMain.AppData.DeviceSetup.Length + 1);
-				frmMain.AppData.DeviceSetup[frmMain.AppData.DeviceSetup.Length - 1] = ChartSupport.Setup;
+				frmMain.AppData.DeviceSetup[frmMain.AppData.DeviceSetup.Length - 1] = setup;
 			}
-			SaveDeviceSetup(ChartSupport.Setup.SerialNum, DevChartWaves, DevChartTrend, DevChartInvFFT);
 		}
 
 		/// <summary>
@@ -119,8 +128,7 @@ namespace NeoFoxViewer
 				setup = new Globals.DeviceSetupClass();
 				setup.SerialNum = serial;
 				frmMain.AppData.SetDefaults(ref setup);
-				Array.Resize(ref frmMain.AppData.DeviceSetup, frmMain.AppData.DeviceSetup.Length + 1);
-				frmMain.AppData.DeviceSetup[frmMain.AppData.DeviceSetup.Length - 1] = setup;
+				JoinAppData(setup);
 			}
 			foreach (DataChart dc in new DataChart[] { waves, trend, invfft })
 			{

@@ -759,6 +759,10 @@ namespace NeoFoxViewer
             {
                 ChartSupport.Setup = new Globals.DeviceSetupClass();
                 frmMain.AppData.SetDefaults(ref ChartSupport.Setup);
+                ChartSupport.Setup.SerialNum = strSerialNumber;
+                // A live master's setup joins AppData as a device tab's does, so its math channels are kept.
+                if (!ChartSupport.DevInterface.ForFileViewing)
+                    frmDevice.JoinAppData(ChartSupport.Setup);
             }
             RestoreMasterSetupForRebuild();
 

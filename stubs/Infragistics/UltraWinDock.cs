@@ -239,7 +239,7 @@ namespace Infragistics.Win.UltraWinDock
                 TabControl tabs = new TabControl { Dock = DockStyle.Fill, Alignment = TabAlignment.Bottom };
                 foreach (DockableControlPane pane in shown)
                 {
-                    TabPage page = new TabPage(pane.Text ?? pane.Key);
+                    TabPage page = new TabPage(pane.Text ?? pane.Key) { BackColor = area.BackColor };   // the host's colours, as one pane alone has
                     page.Controls.Add(pane.Window);
                     tabs.TabPages.Add(page);
                 }

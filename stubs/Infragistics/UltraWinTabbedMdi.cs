@@ -235,11 +235,10 @@ namespace Infragistics.Win.UltraWinTabbedMdi
                 MdiTab current = tab;
                 ToolStripButton button = new ToolStripButton(tab.Text ?? tab.Form.Text) { Checked = tab.IsSelected, ToolTipText = tab.Form.Text, ForeColor = strip.ForeColor };
                 button.Image = tab.Image;
-                if (tabGroupSettings.MaxTabWidth > 0 && button.GetPreferredSize(Size.Empty).Width > tabGroupSettings.MaxTabWidth)
-                {
-                    button.AutoSize = false;
-                    button.Width = tabGroupSettings.MaxTabWidth;
-                }
+                // Mono leaves an image given after construction out of the preferred size, and the text is cut.
+                int width = button.GetPreferredSize(Size.Empty).Width + (button.Image == null ? 0 : strip.ImageScalingSize.Width);
+                button.AutoSize = false;
+                button.Width = tabGroupSettings.MaxTabWidth > 0 ? Math.Min(width, tabGroupSettings.MaxTabWidth) : width;
                 button.Click += delegate { Select(current); };
                 strip.Items.Add(button);
                 if (tab.CanClose)

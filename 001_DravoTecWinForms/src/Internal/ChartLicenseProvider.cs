@@ -3,7 +3,7 @@
  * in a static cache shared by all callers. The cache is rebuilt under a lock when it is empty or,
  * at design time, when the cached state carries the y flag. When the cache is reused at design
  * time, its key is saved into the context. When it is reused at run time and carries the u flag,
- * it is marked aa and replaced by a copy. ResolveLicense turns a type into a registry path under
+ * it is marked aa and replaced by a copy. ILicenseResolver.GetKey turns a type into a registry path under
  * HKEY_CLASSES_ROOT\Licenses and reports each kind of failure through a status parameter.
  * ReadLicenseFile reads a key from a text file.
  */
