@@ -1,5 +1,9 @@
 using System.IO;
 
+// The viewer's tests share the program's static state (its AppData, main form and masters), so
+// the test classes run one after another.
+[assembly: Xunit.CollectionBehavior( DisableTestParallelization = true )]
+
 namespace NeoFox.Tests
 {
     static class Repo
