@@ -304,6 +304,10 @@ namespace DravoTec.WinForms
 		#region Painting and hit testing
 		protected override void OnPaint(PaintEventArgs e)
 		{
+			// A refresh asked for from inside a paint (an annotation's tracking frame) is already
+			// in the picture being painted: the paint it sends is not painted again.
+			if (painting)
+				return;
 			painting = true;
 			using (GraphicsEx gx = new GraphicsEx(e.Graphics))
 			try

@@ -91,5 +91,29 @@ namespace NeoFox.Tests
             Assert.True( File.Exists( followed ) );
             Directory.Delete( dir, true );
         }
+
+        // An annotation attached to a point on a shown chart, pressed, dragged and released with
+        // the mouse, moves by the drag; the refresh its tracking frame asks for inside the paint
+        // does not paint again.
+        [Fact]
+        public void DraggedAnnotationMovesByTheDrag()
+        {
+            AnnotationRectangle rectangle = new AnnotationRectangle { Color = Color.Red, Width = 80, Height = 40 };
+            Chart chart = Annotated( rectangle );
+            rectangle.Attach( 3, 40 );
+            ( (Annotations)chart.Extensions[0] ).EnableUI = true;
+            Form form = new Form { ClientSize = new Size( 400, 300 ) };
+            chart.Dock = DockStyle.Fill;
+            form.Controls.Add( chart );
+            form.Show();
+            Application.DoEvents();
+            Point start = new Point( rectangle.Left, rectangle.Top );
+            foreach( string handler in new[] { "OnMouseMove", "OnMouseDown" } )
+                Mouse( chart, handler, start.X + 40, start.Y + 20 );
+            foreach( string handler in new[] { "OnMouseMove", "OnMouseUp" } )
+                Mouse( chart, handler, start.X + 70, start.Y + 40 );
+            form.Dispose();
+            Assert.Equal( new Point( start.X + 30, start.Y + 20 ), new Point( rectangle.Left, rectangle.Top ) );
+        }
     }
 }
