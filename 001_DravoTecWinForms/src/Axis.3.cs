@@ -197,10 +197,10 @@ namespace DravoTec.WinForms
             if (!isScrollEnabled)
                 return;
 
-            // The origin saved by Zoom is restored. A Scroll repaint is added only for the first
-            // non-Y axis.
+            // The origin saved by Zoom is restored and a scroll view not painted yet is dropped. A
+            // Scroll repaint is added only for the first non-Y axis.
             logicalOrigin = labelOffset;
-            isScrollEnabled = false;
+            isScrollEnabled = isLayoutValid = false;
             RepaintFlags bx = RepaintFlags.Data | RepaintFlags.Plots | RepaintFlags.Volatile;
             if (this.IsFirstAndNotY())
                 bx |= RepaintFlags.Scroll;

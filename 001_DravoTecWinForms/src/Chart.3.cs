@@ -293,9 +293,7 @@ namespace DravoTec.WinForms
 
 		void LayoutNow()
 		{
-			if (!IsHandleCreated)
-				return;
-			using (Graphics g = CreateGraphics())
+			using (Graphics g = IsHandleCreated ? CreateGraphics() : Graphics.FromImage(new Bitmap(1, 1)))
 			using (GraphicsEx gx = new GraphicsEx(g))
 				DoLayout(gx);
 		}

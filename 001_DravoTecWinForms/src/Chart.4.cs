@@ -119,7 +119,7 @@ namespace DravoTec.WinForms
 				zoom = value;
 				if (!value)
 					foreach (Axis a in e(true))
-						a.Zoom(double.NaN, double.NaN);
+						a.ZoomOff();
 				d(RepaintFlags.AllCalcs | RepaintFlags.Redraw);
 			}
 		}

@@ -82,13 +82,13 @@ namespace DravoTec.WinForms
 				LayoutNow();
 				r = tf.InsideRectangle;
 			}
-			if (r.Width <= 0 || r.Height <= 0 || (gx == null && !IsHandleCreated))
+			if (r.Width <= 0 || r.Height <= 0)
 				return;
 			sn.UpdateScale();
 			if (gx != null)
 				sn.PaintScale(gx, printing, ref r);
 			else
-				using (Graphics g = CreateGraphics())
+				using (Graphics g = IsHandleCreated ? CreateGraphics() : Graphics.FromImage(new Bitmap(1, 1)))
 				using (GraphicsEx gxScreen = new GraphicsEx(g))
 					sn.PaintScale(gxScreen, printing, ref r);
 		}

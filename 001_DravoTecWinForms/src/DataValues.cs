@@ -297,9 +297,15 @@ namespace DravoTec.WinForms {
 		/// </summary>
 		void IDataEx.RecalculateScale() {
 			Axis[] axes = chart.GetAllAxes(true);
-			foreach (Axis axis in axes)
-				if (axis.AutoScale)
-					axis.ResetScale();
+			// A limit set before the data was first scaled leaves the other one unset: that axis is
+			// fitted too, and its set limit is put back afterwards.
+			double[] min = new double[axes.Length], max = new double[axes.Length];
+			for (int i = 0; i < axes.Length; i++) {
+				min[i] = axes[i].AutoScale ? double.MaxValue : axes[i].Min;
+				max[i] = axes[i].AutoScale ? double.MinValue : axes[i].Max;
+				if (!axes[i].ShouldSerializeMin() || !axes[i].ShouldSerializeMax())
+					axes[i].ResetScale();
+			}
 			Stacked stacked = chart.AllSeries.Stacked;
 			bool xy = ((IAmbient)chart).ScaleInfo.UseXData;
 			for (int p = 0; p < points; p++) {
@@ -323,9 +329,14 @@ namespace DravoTec.WinForms {
 						attributes.AxisX.ExpandRange(x[s, p]);
 				}
 			}
-			foreach (Axis axis in axes)
-				if (axis.AutoScale)
-					axis.AdjustScale();
+			for (int i = 0; i < axes.Length; i++)
+				if (axes[i].AutoScale) {
+					axes[i].AdjustScale();
+					if (min[i] != double.MaxValue)
+						axes[i].Min = min[i];
+					if (max[i] != double.MinValue)
+						axes[i].Max = max[i];
+				}
 		}
 
 		/// <summary>Series k takes the values series order[k] had.</summary>

@@ -124,6 +124,30 @@ namespace NeoFox.Tests
             Assert.Equal( new[] { 1.0, 8.0 }, new[] { min, max } );
         }
 
+        // On a chart not drawn yet, a Y maximum, a zoom and a scroll give that scale and view at
+        // the first paint, and switching the zoom off right after a scroll shows all the points
+        // again.
+        [Fact]
+        public void MaxZoomAndScrollBeforeTheFirstPaint()
+        {
+            Chart chart = Licensed( 3, 8, ( s, p ) => 30 - 10 * s + p );
+            chart.AxisY.Max = 60;
+            chart.AxisX.Zoom( 2, 6 );
+            chart.AxisX.SetScrollView( 5, 9 );
+            Draw( chart ).Dispose();
+            double min, max;
+            chart.AxisX.GetScrollView( out min, out max );
+            Assert.Equal( new[] { 5.0, 8.0, 0, 60 }, new[] { min, max, chart.AxisY.Min, chart.AxisY.Max } );
+            int y0 = chart.AxisY.ValueToPixel( 0 ), y60 = chart.AxisY.ValueToPixel( 60 );
+            Assert.True( y0 - y60 > 100 );
+            Assert.InRange( 2 * chart.AxisY.ValueToPixel( 30 ) - y0 - y60, -2, 2 );
+            chart.AxisX.SetScrollView( 2, 5 );
+            chart.Zoom = false;
+            Draw( chart ).Dispose();
+            chart.AxisX.GetScrollView( out min, out max );
+            Assert.Equal( new[] { 1.0, 8.0 }, new[] { min, max } );
+        }
+
         // A rolling buffer of 5 points that is given 6 keeps the newest 5, oldest first.
         [Fact]
         public void RollingBufferKeepsTheNewestPointsInOrder()
