@@ -56,10 +56,20 @@ namespace DravoTec.WinForms {
 			set { UserData(); Resize(value, points); }
 		}
 
-		/// <summary>Gets or sets the number of points per series.</summary>
+		/// <summary>
+		/// Gets or sets the number of points per series. A new count starts the real-time buffer
+		/// over, unless an append is filling it; a head append that grows it shifts the data.
+		/// </summary>
 		public int Points {
 			get { return points; }
-			set { UserData(); Resize(series, value); }
+			set {
+				UserData();
+				bool resized = value != points;
+				Resize(series, value);
+				RealTimeSettings rt = chart.RealTime;
+				if (resized && !(rt.AddingValues && rt.IsBufferFull))
+					rt.ResetBuffer();
+			}
 		}
 
 		public IDataArray Y { get { return y; } }
@@ -489,7 +499,12 @@ namespace DravoTec.WinForms {
 
 			internal void Shift(int count) {
 				double empty = owner.initializeHidden ? Hidden : 0;
-				foreach (double[] row in rows) {
+				for (int s = 0; s < rows.Length; s++) {
+					// A row shorter than the points grows to them first, so its last values move on
+					// instead of dropping off its end.
+					if (rows[s] != null && rows[s].Length < owner.points)
+						Set(s, owner.points - 1, empty);
+					double[] row = rows[s];
 					if (row == null)
 						continue;
 					int n = row.Length;

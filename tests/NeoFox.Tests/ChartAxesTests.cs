@@ -168,6 +168,28 @@ namespace NeoFox.Tests
             Assert.Equal( new double[] { 2, 3, 4, 5, 6 }, kept );
         }
 
+        // Points added one at a time with Overwrite keep the newest at the head, newest first,
+        // before the buffer of 10 fills and after.
+        [Fact]
+        public void OverwriteKeepsTheNewestPointsFirst()
+        {
+            Chart chart = NewChart( 1, 0, ( s, p ) => 0 );
+            chart.RealTime.BufferSize = 10;
+            for( int k = 1; k <= 14; k++ )
+            {
+                chart.RealTime.BeginAddData( 1, RealTimeAction.Overwrite );
+                chart.Data[0, 0] = k;
+                chart.RealTime.EndAddData( false, false );
+                if( k == 8 || k == 14 )
+                {
+                    double[] kept = new double[chart.Data.Points];
+                    for( int p = 0; p < kept.Length; p++ )
+                        kept[p] = chart.Data[0, p];
+                    Assert.Equal( k == 8 ? new double[] { 8, 7, 6, 5, 4, 3, 2, 1 } : new double[] { 14, 13, 12, 11, 10, 9, 8, 7, 6, 5 }, kept );
+                }
+            }
+        }
+
         // The mouse over a series point of the plot starts a highlight of that series' group.
         [Fact]
         public void PlotPointUnderTheMouseHighlights()
