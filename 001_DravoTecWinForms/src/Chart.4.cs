@@ -129,8 +129,16 @@ namespace DravoTec.WinForms
 		/// </summary>
 		public void ZoomToPercentage(int percentage)
 		{
-			double min = AxisX.Min, max = AxisX.Max;
-			AxisX.Zoom(min, min + (max - min) * 100 / percentage);
+			double min = AxisX.Min, max = AxisX.Max, last = 0;
+			// A category X axis (no X values) is not scaled to Min and Max: its points stand one
+			// unit apart from 1, or from a Min that was set, and a view from a to b shows b - a + 1.
+			if (!sn.UseXData)
+			{
+				min = AxisX.AutoScale ? 1 : min;
+				max = min + Data.Points;
+				last = 1;
+			}
+			AxisX.Zoom(min, min + (max - min) * 100 / percentage - last);
 			zoom = true;
 			d(RepaintFlags.AllCalcs | RepaintFlags.Redraw);
 		}

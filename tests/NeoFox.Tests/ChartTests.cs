@@ -130,6 +130,21 @@ namespace NeoFox.Tests
             Assert.True( chart.AxisX.ValueToPixel( chart.AxisX.Min ) < chart.AxisX.ValueToPixel( chart.AxisX.Max ) );
         }
 
+        // Zooming to 200 % on a category X axis (no X values) shows half of the points, with a
+        // scroll bar for the rest.
+        [Fact]
+        public void ZoomTo200PercentShowsHalfTheCategories()
+        {
+            Chart chart = NewChart( 1, 8, ( s, p ) => 10 + p ).Licensed();
+            chart.Gallery = Gallery.Bar;
+            Draw( chart ).Dispose();
+            chart.ZoomToPercentage( 200 );
+            Draw( chart ).Dispose();
+            double min, max;
+            chart.AxisX.GetScrollView( out min, out max );
+            Assert.Equal( new[] { 1.0, 4.0, 4 }, new[] { min, max, chart.AxisX.ScrollSize } );
+        }
+
         // A chart's template keeps its gallery and stacking through a save and a load.
         [Fact]
         public void TemplateRoundTripKeepsGalleryAndStacking()
