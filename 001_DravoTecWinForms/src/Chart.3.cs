@@ -253,15 +253,18 @@ namespace DravoTec.WinForms
 		}
 
 		/// <summary>
-		/// Update calls nest; the last EndUpdate repaints everything asked for meanwhile.
+		/// Update calls nest and hold the frame's layout back (the printer lowers that hold to lay
+		/// the page out); the last EndUpdate repaints everything asked for meanwhile.
 		/// </summary>
-		public void BeginUpdate() { updateCount++; }
+		public void BeginUpdate() { updateCount++; tf.IgnoreLayout++; }
 		public void EndUpdate()
 		{
+			if (updateCount > 0)
+				tf.IgnoreLayout--;
 			if (updateCount > 0 && --updateCount == 0)
 				d(RepaintFlags.Redraw);
 		}
-		public void CancelUpdate() { if (updateCount > 0) updateCount--; }
+		public void CancelUpdate() { if (updateCount > 0) { updateCount--; tf.IgnoreLayout--; } }
 
 		/// <summary>
 		/// Recomputes the scale from the current data on the next paint.
@@ -276,11 +279,12 @@ namespace DravoTec.WinForms
 
 		/// <summary>
 		/// Lays the frame and its bars out when that was asked for since the last layout. The flag
-		/// is cleared first, so a layout that asks for another waits for the next paint.
+		/// is cleared first, so a layout that asks for another waits for the next paint; so does
+		/// one asked for during an update (a print lays its page out meanwhile).
 		/// </summary>
 		void DoLayout(IGraphicsEx gx)
 		{
-			if (!layoutPending)
+			if (!layoutPending || updateCount != 0)
 				return;
 			layoutPending = false;
 			tf.HasSize = true;
@@ -339,6 +343,7 @@ namespace DravoTec.WinForms
 		protected override void OnSizeChanged(EventArgs e)
 		{
 			base.OnSizeChanged(e);
+			tf.HasSize = true;
 			RecalcLayout();
 		}
 

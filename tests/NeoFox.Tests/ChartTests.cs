@@ -145,6 +145,35 @@ namespace NeoFox.Tests
             Assert.Equal( new[] { 1.0, 4.0, 4 }, new[] { min, max, chart.AxisX.ScrollSize } );
         }
 
+        // A printed page lays the chart out in the page's margin bounds, not at its size on the
+        // screen, also when it was never painted: here its print document's handlers run on an
+        // 850 x 1100 bitmap page with margin bounds (50, 50, 750, 1000).
+        [Fact]
+        public void APrintedPageFillsTheMarginBounds()
+        {
+            Chart chart = NewChart( 1, 8, ( s, p ) => 10 + p ).Licensed();
+            chart.Size = new Size( 500, 350 );
+            System.Drawing.Printing.PrintDocument document = chart.Printer.Document;
+            Action<string, EventArgs> raise = ( name, e ) => document.GetType().GetMethod( name, BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( document, new object[] { e } );
+            using( Bitmap page = new Bitmap( 850, 1100 ) )
+            {
+                using( Graphics g = Graphics.FromImage( page ) )
+                {
+                    g.Clear( Color.White );
+                    raise( "OnBeginPrint", new System.Drawing.Printing.PrintEventArgs() );
+                    raise( "OnPrintPage", new System.Drawing.Printing.PrintPageEventArgs( g, new Rectangle( 50, 50, 750, 1000 ), new Rectangle( 0, 0, 850, 1100 ), document.DefaultPageSettings ) );
+                    raise( "OnEndPrint", new System.Drawing.Printing.PrintEventArgs() );
+                }
+                Rectangle drawn = Rectangle.Empty;
+                for( int x = 0; x < 850; x++ )
+                    for( int y = 0; y < 1100; y++ )
+                        if( page.GetPixel( x, y ).ToArgb() != Color.White.ToArgb() )
+                            drawn = drawn.IsEmpty ? new Rectangle( x, y, 1, 1 ) : Rectangle.Union( drawn, new Rectangle( x, y, 1, 1 ) );
+                Assert.True( drawn.Width > 700 && drawn.Height > 950, "the margins not filled: " + drawn );
+                Assert.True( Rectangle.FromLTRB( 50, 50, 800, 1050 ).Contains( drawn ), "drawn outside the margins: " + drawn );
+            }
+        }
+
         // A chart's template keeps its gallery and stacking through a save and a load.
         [Fact]
         public void TemplateRoundTripKeepsGalleryAndStacking()
