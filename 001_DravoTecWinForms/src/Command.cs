@@ -4,7 +4,8 @@
  *   int32 count, then count int32 offsets (from the start of the bytes), one a command;
  *   at each offset: int32 style (CommandStyles), int32 state (CommandStates), int32 image index
  *   (-1 for none), int32 parent position (0 for none), int32 n, then n int32 sub-command ids,
- *   each relative to the first id of the table.
+ *   each relative to the first id of the table (a virtual list's are its item positions, read as
+ *   they stand).
  * The text of command n is the string resource named n.
  */
 namespace DravoTec.WinForms
@@ -68,7 +69,7 @@ namespace DravoTec.WinForms
 			if (parentIndex != 0)
 				parentIndex += position - index;
 			for (int n = reader.ReadInt32(); n > 0; n--)
-				subCommands.Add(low + reader.ReadInt32());
+				subCommands.Add(((style & CommandStyles.VirtualList) != 0 ? 0 : low) + reader.ReadInt32());
 			text = resources.rs.GetString(index.ToString(commands.Culture));
 		}
 

@@ -69,5 +69,30 @@ namespace NeoFox.Tests
             Assert.Equal( Gallery.Bar, chart.Gallery );
             form.Dispose();
         }
+
+        // The properties dialog's General page builds its Back colour editor on the colour
+        // command (position 19), which shows the chart's back colour as a swatch.
+        [Fact]
+        public void PropertiesDialogsBackColorEditorShowsTheColorSwatch()
+        {
+            Chart chart = ChartTests.NewChart( 2, 6, ( s, p ) => s + p ).Licensed();
+            chart.BackColor = Color.FromArgb( 20, 160, 60 );
+            Bitmap swatch = null;
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += ( s, e ) =>
+            {
+                Form dialog = Application.OpenForms[Application.OpenForms.Count - 1];
+                Control[] found = dialog.Controls.Find( "cbBackColor", true );
+                if( found.Length == 0 ) return;
+                timer.Stop();
+                swatch = new Bitmap( found[0].Width, found[0].Height );
+                using( Graphics g = Graphics.FromImage( swatch ) )
+                    typeof( Control ).GetMethod( "OnPaint", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( found[0], new object[] { new PaintEventArgs( g, found[0].ClientRectangle ) } );
+                dialog.Close();
+            };
+            timer.Start();
+            chart.ShowPropertiesDialog( null, 0 );
+            Assert.Equal( chart.BackColor.ToArgb(), swatch.GetPixel( swatch.Width / 2, swatch.Height / 2 ).ToArgb() );
+        }
     }
 }

@@ -30,7 +30,7 @@ namespace DravoTec.WinForms.Internal
 			nID2 = id2;
 		}
 
-		public CommandsEventArgs(object control, int id, int id2, int pos, int pos2) : this(id, id2)
+		public CommandsEventArgs(object control, int pos, int id, int pos2, int id2) : this(id, id2)
 		{
 			this.control = control;
 			nPos = pos;
