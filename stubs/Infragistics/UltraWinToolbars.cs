@@ -1,6 +1,7 @@
 // Stand-in for Infragistics.Win.UltraWinToolbars: UltraToolbarsManager turns its toolbars and tools into WinForms
 // strips in the dock areas of DockWithinContainer (the main menu bar a MenuStrip, others ToolStrips): popup menus,
-// buttons, state buttons (option sets act as radio groups), a text box, a recent-files list and the MDI window list.
+// buttons, state buttons (option sets act as radio groups), a text box (a disabled one in its disabled colour), a
+// recent-files list and the MDI window list.
 // Tools placed in menus and toolbars are instances of the root tool with the same key and share its SharedProps
 // and state. Every click raises ToolClick with the tool; so does setting a state button's Checked in code.
 using System;
@@ -687,7 +688,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         private ToolStripTextBox Box { get { return SharedProps.Views.OfType<ToolStripTextBox>().FirstOrDefault(); } }
 
-        /// Enter in the box raises ToolClick.
+        /// Enter in the box raises ToolClick; a disabled box shows the edit appearance's disabled colour.
         internal override ToolStripItem CreateItem(ToolBase instance, ToolStrip strip, bool inMenu)
         {
             ToolStripTextBox box = new SizedTextBox(instance.InstanceProps.Width > 0 ? instance.InstanceProps.Width : 100);
@@ -696,6 +697,8 @@ namespace Infragistics.Win.UltraWinToolbars
                 box.BackColor = look.BackColor;
             if (look != null && !look.ForeColor.IsEmpty)
                 box.ForeColor = look.ForeColor;
+            if (look != null && !look.BackColorDisabled.IsEmpty)
+                box.EnabledChanged += delegate { box.BackColor = box.Enabled ? look.BackColor : look.BackColorDisabled; };
             box.KeyDown += (s, e) =>
             {
                 if (e.KeyCode != Keys.Enter)

@@ -183,5 +183,29 @@ namespace NeoFox.Tests
                 Assert.True( Recorded( tab ) < recorded );
             } );
         }
+
+        // "Enter New Event:" puts the focus in the event box; what is typed there is recorded as the event on Enter.
+        [Fact]
+        public void EventTypedIntoTheEventBoxIsRecordedOnEnter()
+        {
+            Run( () =>
+            {
+                frmDevice tab = Tab();
+                tab.Activate();
+                Func<ArrayList> events = () => (ArrayList)Field( Field( tab.ChartSupport.DevInterface, "Sensor" ), "Events" );
+                int count = events().Count;
+                Tool( "EventLabel" );
+                // The keys as the keyboard hands them to the focused control (SendKeys needs a window manager's active window).
+                Control focused = frmMain.formMain;
+                while( !focused.Focused )
+                    focused = focused.Controls.Cast<Control>().First( c => c.ContainsFocus );
+                MethodInfo wndProc = typeof( Control ).GetMethod( "WndProc", BindingFlags.Instance | BindingFlags.NonPublic );
+                foreach( char c in "valve" )
+                    wndProc.Invoke( focused, new object[] { Message.Create( focused.Handle, 0x102, (IntPtr)c, IntPtr.Zero ) } );   // WM_CHAR
+                wndProc.Invoke( focused, new object[] { Message.Create( focused.Handle, 0x100, (IntPtr)Keys.Enter, IntPtr.Zero ) } );   // WM_KEYDOWN
+                Assert.Equal( count + 1, events().Count );
+                Assert.Equal( "valve", ( (SensorData.EventClass)events()[count] ).strEvent );
+            } );
+        }
     }
 }
