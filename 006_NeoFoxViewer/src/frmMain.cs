@@ -1969,7 +1969,9 @@ namespace NeoFoxViewer
                 {
                     foreach (frmDevice form in disp.formDevice)
                     {
-                        if (form.ChartSupport.DevInterface.ForFileViewing == false)
+                        // A device already gone, whose tab turns into a file view on its next slow
+                        // tick, is left out: its name read meanwhile would look like a rename.
+                        if (form.ChartSupport.DevInterface.ForFileViewing == false && DeviceInterface.DeviceCheckHandle(form.ChartSupport.DevInterface.USBHandle) == 0)
                         {
                             idTemp.Add(form.ChartSupport.DevInterface.DeviceID);
                             nTemp.Add(form.ChartSupport.DevInterface.GetDeviceDescription());

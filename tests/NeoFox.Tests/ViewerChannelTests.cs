@@ -16,7 +16,7 @@ namespace NeoFox.Tests
     {
         // Two live devices bring up a live master (after any earlier one has gone), the one named
         // after them once their names (NeoFox-SIM000n) have come in.
-        static frmMaster Master()
+        internal static frmMaster Master()
         {
             Sim( "devices=1" );
             Until( () => Live().Count == 1 && frmMain.formMaster == null );

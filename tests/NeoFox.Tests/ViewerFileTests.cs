@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win.Misc;
@@ -110,6 +111,26 @@ namespace NeoFox.Tests
             Assert.StartsWith( "Time, Dev A-Oxygen", lines[0] );
             Assert.Equal( lines[0].Split( ',' ).Length, lines[3].Split( ',' ).Length );
             Assert.Equal( TimeSpan.FromSeconds( 2 ), DateTime.Parse( lines[2].Split( ',' )[0] ) - DateTime.Parse( lines[1].Split( ',' )[0] ) );
+        }
+
+        // Unplugging one of two devices keeps the master's recording in its file view: the master
+        // that recorded becomes the file view, and its chart plots every point it holds.
+        [Fact]
+        public void MastersFileViewAfterAnUnplugPlotsItsRecording()
+        {
+            Run( () =>
+            {
+                frmMaster master = ViewerChannelTests.Master();
+                DeviceInterface di = master.ChartSupport.DevInterface;
+                Until( () => di.DeviceGetCurrentDataPtr( DeviceInterface.WaveformType.TREND ) >= 10 );
+                Sim( "devices=2\n1.plugged=0" );
+                Until( () => frmMain.formMaster == null && di.ForFileViewing );
+                Pump( 500 );
+                int recorded = di.DeviceGetCurrentDataPtr( DeviceInterface.WaveformType.TREND );
+                var chart = master.DevChartTrend.ChartTime.chart;
+                Assert.True( recorded >= 10 && chart.Visible );
+                Assert.Equal( recorded, Enumerable.Range( 0, chart.Data.Points ).Count( p => chart.Data[0, p] != 1.0E+108 ) );
+            } );
         }
 
         // Options > Save Hardware Settings keeps the settings in AppData.xml (shared ones and the
