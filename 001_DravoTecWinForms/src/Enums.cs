@@ -4,7 +4,9 @@ namespace DravoTec.WinForms
 {
 	public enum AxisFormat
 	{
-		None, Number, Currency, Scientific, Percentage, Decimal, Date, LongDate, Time, DateTime
+		// The axis page lists None..Percentage as 0..4 and the dates and times as 5..8, and IsDateTime
+		// takes every format from Date on, so Decimal stands apart, before None.
+		Decimal = -1, None, Number, Currency, Scientific, Percentage, Date, LongDate, Time, DateTime
 	}
 
 	public enum AxisPosition

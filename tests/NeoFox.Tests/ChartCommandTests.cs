@@ -94,5 +94,27 @@ namespace NeoFox.Tests
             chart.ShowPropertiesDialog( null, 0 );
             Assert.Equal( chart.BackColor.ToArgb(), swatch.GetPixel( swatch.Width / 2, swatch.Height / 2 ).ToArgb() );
         }
+
+        // The Y axis page lists the date and time formats as 5..8; an axis in DateTime shows it chosen.
+        [Fact]
+        public void AxisPageShowsTheAxisDateFormat()
+        {
+            Chart chart = ChartTests.NewChart( 2, 6, ( s, p ) => s + p ).Licensed();
+            chart.AxisY.LabelsFormat.Format = AxisFormat.DateTime;
+            object chosen = null;
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += ( s, e ) =>
+            {
+                Form dialog = Application.OpenForms[Application.OpenForms.Count - 1];
+                Control[] found = dialog.Controls.Find( "cbFormat", true );
+                if( found.Length == 0 ) return;
+                timer.Stop();
+                chosen = ( (ComboBox)found[0] ).SelectedItem;
+                dialog.Close();
+            };
+            timer.Start();
+            chart.ShowPropertiesDialog( null, 2 );
+            Assert.Equal( (int)AxisFormat.DateTime, chosen );
+        }
     }
 }

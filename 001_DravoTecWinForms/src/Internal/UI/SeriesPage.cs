@@ -522,6 +522,10 @@ namespace DravoTec.WinForms.Internal.UI
 		private void OnDrawBorderEffectItem(object sender, DrawItemEventArgs e)
 		{
 			this.DrawItemBackground(sender, e);
+			if (e.Index < 0)
+			{
+				return;
+			}
 			StringFormat stringFormat = new StringFormat();
 			stringFormat.LineAlignment = StringAlignment.Center;
 			e.Graphics.DrawString(this.ambient.GetStringFromTable(this.cbBorderEffect.Items[e.Index].ToString()), e.Font, SystemBrushes.WindowText, e.Bounds, stringFormat);

@@ -466,6 +466,8 @@ namespace DravoTec.WinForms.Internal.UI
         private void DrawFormat(object sender, DrawItemEventArgs e)
         {
             DrawFill(sender, e);
+            if (e.Index < 0)
+                return;
             StringFormat align = new StringFormat();
             align.LineAlignment = StringAlignment.Center;
             AxisFormat format = (AxisFormat)m_cbFormat.Items[e.Index];
