@@ -607,8 +607,9 @@ namespace DravoTec.WinForms {
 
 		internal void ApplyTitleDock ( ScaleInfoBase pSi) {
 			if (title != null) {
-				// The title is docked top in horizontal charts and left in vertical ones.
-				title.Dock = (pSi.m_bHorizontal) ? DockArea.Top : DockArea.Left;
+				// The title runs along the strip GetTitleBounds gives it: turned on the left in
+				// horizontal charts, across the top in vertical ones.
+				title.Dock = (pSi.m_bHorizontal) ? DockArea.Left : DockArea.Top;
 			}
 		}
 

@@ -220,5 +220,26 @@ namespace NeoFox.Tests
                 Assert.True( wide( 11.5 ) > 0 && wide( 24.5 ) > 0, "no wicks" );
             }
         }
+
+        // A pane's title reads across the strip above its pane, from the pane's left (its Near
+        // alignment), and is not turned on its side in the middle of the pane's top edge.
+        [Fact]
+        public void PaneTitleReadsAcrossAboveItsPaneFromTheLeft()
+        {
+            Chart chart = NewChart( Gallery.Lines, 1, 8, ( s, p ) => p );
+            chart.Panes[0].Title.Text = "Tau O2";
+            chart.Panes[0].Title.TextColor = Color.Red;
+            Rectangle text = Rectangle.Empty;
+            using( Bitmap bitmap = ChartTests.Draw( chart ) )
+                for( int x = 0; x < bitmap.Width; x++ )
+                    for( int y = 0; y < bitmap.Height; y++ )
+                    {
+                        Color c = bitmap.GetPixel( x, y );
+                        if( c.R > 160 && c.G < 90 && c.B < 90 )
+                            text = text.IsEmpty ? new Rectangle( x, y, 1, 1 ) : Rectangle.Union( text, new Rectangle( x, y, 1, 1 ) );
+                    }
+            Rectangle pane = chart.Panes[0].BoundingRectangle;
+            Assert.True( text.Width > 2 * text.Height && text.Left < pane.Left + 10 && text.Bottom <= pane.Top + 1 && text.Top > pane.Top - 30, pane + " " + text );
+        }
     }
 }
