@@ -380,7 +380,7 @@ namespace NeoFoxViewer
             this.butStartLog.PressedAppearance = appearance24;
             this.butStartLog.ShowFocusRect = false;
             this.butStartLog.ShowOutline = false;
-            this.butStartLog.Size = new System.Drawing.Size(74, 21);
+            this.butStartLog.Size = new System.Drawing.Size(74, 22);
             this.butStartLog.TabIndex = 222;
             this.butStartLog.Text = "Start";
             this.butStartLog.UseOsThemes = Infragistics.Win.DefaultableBoolean.False;
@@ -405,7 +405,7 @@ namespace NeoFoxViewer
             this.ultraButtonDataLogging.PressedAppearance = appearance35;
             this.ultraButtonDataLogging.ShowFocusRect = false;
             this.ultraButtonDataLogging.ShowOutline = false;
-            this.ultraButtonDataLogging.Size = new System.Drawing.Size(74, 21);
+            this.ultraButtonDataLogging.Size = new System.Drawing.Size(74, 22);
             this.ultraButtonDataLogging.TabIndex = 221;
             this.ultraButtonDataLogging.Text = "Setup...";
             this.ultraButtonDataLogging.UseOsThemes = Infragistics.Win.DefaultableBoolean.False;

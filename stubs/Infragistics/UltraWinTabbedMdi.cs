@@ -187,8 +187,11 @@ namespace Infragistics.Win.UltraWinTabbedMdi
                 return;
             MdiTab tab = new MdiTab(this, group, form);
             group.Tabs.List.Add(tab);
-            if (enabled)
+            // A form not loaded yet is maximized once loaded: Mono scales a form to its font as it
+            // loads, and a form maximized before then keeps its anchored controls at their designed size.
+            if (enabled && form.Created)
                 form.WindowState = FormWindowState.Maximized;
+            form.Load += delegate { if (enabled) form.WindowState = FormWindowState.Maximized; };
             form.TextChanged += delegate { Refresh(); };
             form.VisibleChanged += delegate { Refresh(); };
             form.FormClosed += delegate

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Reflection;
+using System.Windows.Forms;
 using NeoFoxViewer;
 using Xunit;
 using static NeoFox.Tests.ViewerCalibrationTests;
@@ -73,6 +74,28 @@ namespace NeoFox.Tests
                     frmMain.formMain.Dispose();
                 frmMain.formMain = mainBefore;
             }
+        }
+
+        // Two devices bring up the master tab: its trend fills the tab as its anchors ask, and the
+        // Data Logging buttons and Clear All Data show their whole texts.
+        [Fact]
+        public void MasterTrendFillsItsTabAndButtonsShowTheirTexts()
+        {
+            Run( () =>
+            {
+                Sim( "devices=2" );
+                Until( () => frmMain.formMaster != null && !frmMain.formMaster.ChartSupport.DevPaused );
+                frmMaster master = frmMain.formMaster;
+                Control chart = (Control)Field( master, "chartTREND" );
+                Assert.True( chart.Right > master.ClientSize.Width - 40 && chart.Bottom > master.ClientSize.Height - 80, chart.Bounds + " in " + master.ClientSize );
+                foreach( string name in new[] { "butClearData", "butStartLog", "ultraButtonDataLogging" } )
+                {
+                    ButtonBase b = (ButtonBase)Field( master, name );
+                    System.Drawing.Size text = TextRenderer.MeasureText( b.Text, b.Font );
+                    // Mono lays a button's text out 4 pixels inside its edges, beside its image, and draws no line that is cut.
+                    Assert.True( b.Text.Length > 0 && text.Width + ( b.Image == null ? 0 : b.Image.Width ) <= b.Width - 8 && text.Height <= b.Height - 8, name );
+                }
+            } );
         }
     }
 }
