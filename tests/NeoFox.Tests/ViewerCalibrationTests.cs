@@ -32,6 +32,8 @@ namespace NeoFox.Tests
                 ui.SetApartmentState( ApartmentState.STA );
                 ui.Start();
                 ready.WaitOne();
+                // The UI thread ends its loop before the test process exits, so the runtime never aborts it in a paint.
+                AppDomain.CurrentDomain.ProcessExit += ( s, e ) => { host.BeginInvoke( (MethodInvoker)Application.ExitThread ); ui.Join( 10000 ); };
             }
             Exception error = null;
             host.Invoke( (MethodInvoker)delegate
