@@ -96,13 +96,16 @@ namespace DravoTec.WinForms
 				return;
 			int stage = (horizontal ? length : height) - extra;
 			int decMin = 0, decMax = extra;
-			double cumulative = 0;
-			foreach (Pane pane in this)
+			// From the last pane, at the max end, down to the main one, so that each pane's offset
+			// from max takes its own title and those of the panes beyond it.
+			double cumulative = total;
+			for (int i = Count - 1; i >= 0; i--)
 			{
+				Pane pane = this[i];
 				if (!pane.Visible)
 					continue;
-				cumulative += pane.Proportion;
 				pane.UpdateOffsets(stage, cumulative, total, ref decMin, ref decMax);
+				cumulative -= pane.Proportion;
 				pane.PaintAxisItems(si, gx, length, height);
 			}
 		}

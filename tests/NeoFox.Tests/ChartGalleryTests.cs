@@ -241,5 +241,20 @@ namespace NeoFox.Tests
             Rectangle pane = chart.Panes[0].BoundingRectangle;
             Assert.True( text.Width > 2 * text.Height && text.Left < pane.Left + 10 && text.Bottom <= pane.Top + 1 && text.Top > pane.Top - 30, pane + " " + text );
         }
+
+        // Two stacked panes with titles share the plot height: the main pane lies below the
+        // second one, the main pane's title strip between them, and their frames do not overlap.
+        [Fact]
+        public void StackedPanesWithTitlesShareThePlotHeightWithoutOverlap()
+        {
+            Chart chart = NewChart( Gallery.Lines, 2, 8, ( s, p ) => p );
+            chart.Panes.Add( new Pane() );
+            chart.Series[1].Pane = chart.Panes[1];
+            chart.Panes[0].Title.Text = "Tau";
+            chart.Panes[1].Title.Text = "\r\nO2";
+            ChartTests.Draw( chart ).Dispose();
+            Rectangle main = chart.Panes[0].BoundingRectangle, second = chart.Panes[1].BoundingRectangle;
+            Assert.True( second.Bottom + 10 < main.Top && main.Height == second.Height, main + " " + second );
+        }
     }
 }
