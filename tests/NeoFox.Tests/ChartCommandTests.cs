@@ -12,11 +12,11 @@ namespace NeoFox.Tests
     // sub-commands as the chart builds it before showing it, and its items are clicked.
     public class ChartCommandTests
     {
-        static Menu Menu( Chart chart, int command )
+        static Menu Menu( Chart chart, int command, object ui = null )
         {
             ContextMenu menu = new ContextMenu();
             typeof( Chart ).Assembly.GetType( "DravoTec.WinForms.CommandMenuItem" ).GetMethod( "BuildMenuItems", BindingFlags.Static | BindingFlags.NonPublic )
-                .Invoke( null, new object[] { chart.Commands, chart.Commands[command], menu, null, false, null, null } );
+                .Invoke( null, new object[] { chart.Commands, chart.Commands[command], menu, null, false, null, ui } );
             return menu;
         }
 
@@ -115,6 +115,17 @@ namespace NeoFox.Tests
             timer.Start();
             chart.ShowPropertiesDialog( null, 2 );
             Assert.Equal( (int)AxisFormat.DateTime, chosen );
+        }
+
+        // Right-click on series 0 > Color > the grid's second swatch: the series takes palette
+        // colour 1, the colour series 1 has.
+        [Fact]
+        public void SeriesColorFromTheContextMenuGivesTheSeriesThePickedColor()
+        {
+            Chart chart = ChartTests.NewChart( 2, 6, ( s, p ) => s + p ).Licensed();
+            object series = System.Activator.CreateInstance( typeof( Chart ).Assembly.GetType( "DravoTec.WinForms.SeriesPointHitElement" ), chart, 0, -1, false, false );
+            Menu( chart, 29473, series ).MenuItems[chart.Commands[29473].SubCommands.IndexOf( (int)CommandId.Color )].MenuItems[1].PerformClick();
+            Assert.Equal( chart.Series[1].Color, chart.Series[0].Color );
         }
     }
 }
