@@ -297,7 +297,8 @@ namespace DravoTec.WinForms
 
 		void LayoutNow()
 		{
-			using (Graphics g = IsHandleCreated ? CreateGraphics() : Graphics.FromImage(new Bitmap(1, 1)))
+			// Before the window exists, GraphicsEx lays out on a 1×1 bitmap of its own.
+			using (Graphics g = IsHandleCreated ? CreateGraphics() : null)
 			using (GraphicsEx gx = new GraphicsEx(g))
 				DoLayout(gx);
 		}

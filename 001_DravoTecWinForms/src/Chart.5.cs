@@ -88,7 +88,8 @@ namespace DravoTec.WinForms
 			if (gx != null)
 				sn.PaintScale(gx, printing, ref r);
 			else
-				using (Graphics g = IsHandleCreated ? CreateGraphics() : Graphics.FromImage(new Bitmap(1, 1)))
+				// Before the window exists, GraphicsEx scales on a 1×1 bitmap of its own.
+				using (Graphics g = IsHandleCreated ? CreateGraphics() : null)
 				using (GraphicsEx gxScreen = new GraphicsEx(g))
 					sn.PaintScale(gxScreen, printing, ref r);
 		}
