@@ -78,21 +78,31 @@ namespace NeoFox.Tests
             Chart chart = ChartTests.NewChart( 2, 6, ( s, p ) => s + p ).Licensed();
             chart.BackColor = Color.FromArgb( 20, 160, 60 );
             Bitmap swatch = null;
+            InPropertiesDialog( chart, 0, "cbBackColor", editor =>
+            {
+                swatch = new Bitmap( editor.Width, editor.Height );
+                using( Graphics g = Graphics.FromImage( swatch ) )
+                    typeof( Control ).GetMethod( "OnPaint", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( editor, new object[] { new PaintEventArgs( g, editor.ClientRectangle ) } );
+            } );
+            Assert.Equal( chart.BackColor.ToArgb(), swatch.GetPixel( swatch.Width / 2, swatch.Height / 2 ).ToArgb() );
+        }
+
+        // Opens the chart's properties dialog on a page, hands the named control to look once the
+        // page has built it, then closes the dialog.
+        static void InPropertiesDialog( Chart chart, int page, string name, System.Action<Control> look )
+        {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += ( s, e ) =>
             {
                 Form dialog = Application.OpenForms[Application.OpenForms.Count - 1];
-                Control[] found = dialog.Controls.Find( "cbBackColor", true );
+                Control[] found = dialog.Controls.Find( name, true );
                 if( found.Length == 0 ) return;
                 timer.Stop();
-                swatch = new Bitmap( found[0].Width, found[0].Height );
-                using( Graphics g = Graphics.FromImage( swatch ) )
-                    typeof( Control ).GetMethod( "OnPaint", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( found[0], new object[] { new PaintEventArgs( g, found[0].ClientRectangle ) } );
+                look( found[0] );
                 dialog.Close();
             };
             timer.Start();
-            chart.ShowPropertiesDialog( null, 0 );
-            Assert.Equal( chart.BackColor.ToArgb(), swatch.GetPixel( swatch.Width / 2, swatch.Height / 2 ).ToArgb() );
+            chart.ShowPropertiesDialog( null, page );
         }
 
         // The Y axis page lists the date and time formats as 5..8; an axis in DateTime shows it chosen.
@@ -102,18 +112,7 @@ namespace NeoFox.Tests
             Chart chart = ChartTests.NewChart( 2, 6, ( s, p ) => s + p ).Licensed();
             chart.AxisY.LabelsFormat.Format = AxisFormat.DateTime;
             object chosen = null;
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += ( s, e ) =>
-            {
-                Form dialog = Application.OpenForms[Application.OpenForms.Count - 1];
-                Control[] found = dialog.Controls.Find( "cbFormat", true );
-                if( found.Length == 0 ) return;
-                timer.Stop();
-                chosen = ( (ComboBox)found[0] ).SelectedItem;
-                dialog.Close();
-            };
-            timer.Start();
-            chart.ShowPropertiesDialog( null, 2 );
+            InPropertiesDialog( chart, 2, "cbFormat", list => chosen = ( (ComboBox)list ).SelectedItem );
             Assert.Equal( (int)AxisFormat.DateTime, chosen );
         }
 
