@@ -21,13 +21,14 @@ namespace NeoFox.Tests
         static int writes;
         static readonly string control = Path.Combine( Path.GetTempPath(), "neofox-sim-" + System.Diagnostics.Process.GetCurrentProcess().Id + ".txt" );
 
-        // Runs body on the one UI thread the viewer's windows live on, with the main window up.
-        internal static void Run( Action body )
+        // Runs body on the one UI thread the viewer's windows live on: GDI+ under Mono bears no
+        // second thread making windows or drawing while that one paints.
+        internal static void Ui( Action body )
         {
             if( host == null )
             {
                 ManualResetEvent ready = new ManualResetEvent( false );
-                Thread ui = new Thread( () => { host = new Form(); IntPtr h = host.Handle; ready.Set(); Application.Run(); } );
+                Thread ui = new Thread( () => { try { host = new Form(); IntPtr h = host.Handle; } finally { ready.Set(); } Application.Run(); } );
                 ui.IsBackground = true;
                 ui.SetApartmentState( ApartmentState.STA );
                 ui.Start();
@@ -37,6 +38,18 @@ namespace NeoFox.Tests
             }
             Exception error = null;
             host.Invoke( (MethodInvoker)delegate
+            {
+                try { body(); }
+                catch( Exception e ) { error = e; }
+            } );
+            if( error != null )
+                ExceptionDispatchInfo.Capture( error ).Throw();
+        }
+
+        // Runs body on the UI thread with the main window up.
+        internal static void Run( Action body )
+        {
+            Ui( () =>
             {
                 try
                 {
@@ -51,7 +64,6 @@ namespace NeoFox.Tests
                     Until( () => Live().Count > 0 );
                     body();
                 }
-                catch( Exception e ) { error = e; }
                 finally
                 {
                     // Options > Restore Default Hardware Settings, kept in the devices' flash, for the next test.
@@ -62,10 +74,9 @@ namespace NeoFox.Tests
                     }
                     Pump( 300 );
                     Sim( "devices=1\no2=20.9\ntemp=25" );
+                    Until( () => Live().Count == 1 );   // a device unplugged here is no longer live in the next test
                 }
             } );
-            if( error != null )
-                ExceptionDispatchInfo.Capture( error ).Throw();
         }
 
         // The simulated devices' input (README, "Simulated devices").
@@ -156,14 +167,15 @@ namespace NeoFox.Tests
             }
         }
 
-        // Waits for the simulated oxygen to reach the sensor and the tab's readings, then for
-        // the device to read o2 (20 s at most), and checks it.
+        // Waits for the simulated oxygen to reach the sensor, and for the tab's tau to be fresh,
+        // steady and the device's own (20 s at most); a slow tick then hands it to the dialogs.
         static void Settle( DeviceInterface d )
         {
             Pump( 3000 );
-            Func<float> tau = () => Device( d, (int)DeviceInterface.Parameter.NEOFOX_TAU );
-            Until( () => { float a = tau(); Pump( 600 ); return Math.Abs( tau() - a ) < 0.002 * a; } );
-            Pump( 1000 );
+            Func<float> tau = () => d.dTempTrend[(int)DeviceInterface.TrendStorage.TAU][0];
+            Until( () => { float a = tau(); Pump( 1500 ); float b = tau(), t = Device( d, (int)DeviceInterface.Parameter.NEOFOX_TAU );
+                return a != b && Math.Abs( b - a ) < 0.002 * b && Math.Abs( t - b ) < 0.002 * t; } );
+            Pump( 1500 );
         }
 
         static void Oxygen( DeviceInterface d, double o2 )

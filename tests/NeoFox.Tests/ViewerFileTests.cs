@@ -83,34 +83,37 @@ namespace NeoFox.Tests
         [Fact]
         public void DataLogWritesOneRowPerIntervalSetInItsDialog()
         {
-            DeviceInterface di = new DeviceInterface( false, false, new ArrayList { "Dev A", "Dev B" } );
-            DataChartSupportClass cs = new DataChartSupportClass( null, di, null, null, null, null, null );
-            cs.Setup = new Globals.DeviceSetupClass();
-            frmMain.AppData.SetDefaults( ref cs.Setup );
-            UltraButton start = new UltraButton();
-            DataLoggingSingleDevice log = new DataLoggingSingleDevice( cs, start, new UltraGroupBox() );
+            Ui( () =>
+            {
+                DeviceInterface di = new DeviceInterface( false, false, new ArrayList { "Dev A", "Dev B" } );
+                DataChartSupportClass cs = new DataChartSupportClass( null, di, null, null, null, null, null );
+                cs.Setup = new Globals.DeviceSetupClass();
+                frmMain.AppData.SetDefaults( ref cs.Setup );
+                UltraButton start = new UltraButton();
+                DataLoggingSingleDevice log = new DataLoggingSingleDevice( cs, start, new UltraGroupBox() );
 
-            frmDataLoggingSingleDevice dlg = new frmDataLoggingSingleDevice( cs, false, "" );
-            ( (Control)Field( dlg, "txtPath" ) ).Text = Path.GetDirectoryName( Temp( "x" ) );
-            ( (Control)Field( dlg, "txtName" ) ).Text = "Run";
-            ( (Infragistics.Win.UltraWinEditors.UltraNumericEditor)Field( dlg, "numInterval" ) ).Value = 2;
-            dlg.GetType().GetMethod( "butOK_Click", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( dlg, new object[] { null, EventArgs.Empty } );
-            Assert.Equal( 2, cs.Setup.DataLog.Interval );
-            Assert.Equal( Globals.ExportUnitType.SECONDS, cs.Setup.DataLog.IntervalUnits );
+                frmDataLoggingSingleDevice dlg = new frmDataLoggingSingleDevice( cs, false, "" );
+                ( (Control)Field( dlg, "txtPath" ) ).Text = Path.GetDirectoryName( Temp( "x" ) );
+                ( (Control)Field( dlg, "txtName" ) ).Text = "Run";
+                ( (Infragistics.Win.UltraWinEditors.UltraNumericEditor)Field( dlg, "numInterval" ) ).Value = 2;
+                dlg.GetType().GetMethod( "butOK_Click", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( dlg, new object[] { null, EventArgs.Empty } );
+                Assert.Equal( 2, cs.Setup.DataLog.Interval );
+                Assert.Equal( Globals.ExportUnitType.SECONDS, cs.Setup.DataLog.IntervalUnits );
 
-            cs.DevPaused = false;
-            log.ToggleLogging();
-            Assert.Equal( "Stop", start.Text );
-            for( int tenths = 0; tenths < 65; tenths++ )
-                log.writeSampleDataToLogFile( di.dTempTrend, tenths, di.TrendGraphInfo );
-            log.ToggleLogging();
+                cs.DevPaused = false;
+                log.ToggleLogging();
+                Assert.Equal( "Stop", start.Text );
+                for( int tenths = 0; tenths < 65; tenths++ )
+                    log.writeSampleDataToLogFile( di.dTempTrend, tenths, di.TrendGraphInfo );
+                log.ToggleLogging();
 
-            Assert.StartsWith( "Run ", Path.GetFileName( log.LogFileName.Replace( '\\', '/' ) ) );
-            string[] lines = File.ReadAllLines( log.LogFileName );
-            Assert.Equal( 4, lines.Length );
-            Assert.StartsWith( "Time, Dev A-Oxygen", lines[0] );
-            Assert.Equal( lines[0].Split( ',' ).Length, lines[3].Split( ',' ).Length );
-            Assert.Equal( TimeSpan.FromSeconds( 2 ), DateTime.Parse( lines[2].Split( ',' )[0] ) - DateTime.Parse( lines[1].Split( ',' )[0] ) );
+                Assert.StartsWith( "Run ", Path.GetFileName( log.LogFileName.Replace( '\\', '/' ) ) );
+                string[] lines = File.ReadAllLines( log.LogFileName );
+                Assert.Equal( 4, lines.Length );
+                Assert.StartsWith( "Time, Dev A-Oxygen", lines[0] );
+                Assert.Equal( lines[0].Split( ',' ).Length, lines[3].Split( ',' ).Length );
+                Assert.Equal( TimeSpan.FromSeconds( 2 ), DateTime.Parse( lines[2].Split( ',' )[0] ) - DateTime.Parse( lines[1].Split( ',' )[0] ) );
+            } );
         }
 
         // Unplugging one of two devices keeps the master's recording in its file view: the master

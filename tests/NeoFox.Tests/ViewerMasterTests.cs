@@ -26,54 +26,57 @@ namespace NeoFox.Tests
         [Fact]
         public void GaugeViewRegressionsWriteEquationsThatGiveBackTheConcentrations()
         {
-            Environment.SetEnvironmentVariable( "XDG_DATA_HOME", System.IO.Path.GetTempPath() );
-            frmMain.AppData.SetAllDefaults( ref frmMain.AppData );
-            frmMain mainBefore = frmMain.formMain;
-            frmMaster masterBefore = frmMain.formMaster;
-            if( mainBefore == null )
-                frmMain.formMain = new frmMain();
-            frmMaster master = new frmMaster( null, true, new ArrayList { "Dev A", "Dev B" }, null );
-            master.ChartSupport.Setup = new Globals.DeviceSetupClass();
-            frmMain.AppData.SetDefaults( ref master.ChartSupport.Setup );
-            frmMain.formMaster = master;
-            frmMain.Masters.Insert( 0, master );
-            Globals.MathChannelSetup[] ms = master.ChartSupport.Setup.SetupTrend.MathSetup;
-            double[] conc = { 0, 10, 20, 40 };
-            for( int a = 0; a < 2; a++ )
+            Ui( () =>
             {
-                ms[a].strName = "Analyte " + a; ms[a].bEnabled = ms[a].bValid = true;
-                ms[a].RegressionType = a == 0 ? 1 : 3;   // linear, exponential
-                for( int s = 0; s < 4; s++ )
-                    frmMain.AppData.OptiCal.Analyte[a].Standard[s].CalOxygen = a == 0 ? 20 - 0.25 * conc[s] : 2 + 18 * Math.Exp( -0.05 * conc[s] );
-            }
-            frmMasterGauge gauge = new frmMasterGauge( null, false, null );
-            frmMain.MasterGauges.Add( gauge );
-            try
-            {
-                frmCalibrateOptiMulti dlg = new frmCalibrateOptiMulti();
-                var combos = (Infragistics.Win.UltraWinEditors.UltraComboEditor[])Field( dlg, "AnaCombo" );
-                var editors = (Infragistics.Win.UltraWinEditors.UltraNumericEditor[,])Field( dlg, "CalConc" );
+                Environment.SetEnvironmentVariable( "XDG_DATA_HOME", System.IO.Path.GetTempPath() );
+                frmMain.AppData.SetAllDefaults( ref frmMain.AppData );
+                frmMain mainBefore = frmMain.formMain;
+                frmMaster masterBefore = frmMain.formMaster;
+                if( mainBefore == null )
+                    frmMain.formMain = new frmMain();
+                frmMaster master = new frmMaster( null, true, new ArrayList { "Dev A", "Dev B" }, null );
+                master.ChartSupport.Setup = new Globals.DeviceSetupClass();
+                frmMain.AppData.SetDefaults( ref master.ChartSupport.Setup );
+                frmMain.formMaster = master;
+                frmMain.Masters.Insert( 0, master );
+                Globals.MathChannelSetup[] ms = master.ChartSupport.Setup.SetupTrend.MathSetup;
+                double[] conc = { 0, 10, 20, 40 };
                 for( int a = 0; a < 2; a++ )
                 {
-                    combos[a].Value = a;
+                    ms[a].strName = "Analyte " + a; ms[a].bEnabled = ms[a].bValid = true;
+                    ms[a].RegressionType = a == 0 ? 1 : 3;   // linear, exponential
                     for( int s = 0; s < 4; s++ )
-                        editors[a, s].Value = conc[s];
+                        frmMain.AppData.OptiCal.Analyte[a].Standard[s].CalOxygen = a == 0 ? 20 - 0.25 * conc[s] : 2 + 18 * Math.Exp( -0.05 * conc[s] );
                 }
-                Call( dlg, "butOK_Click", null, EventArgs.Empty );
-                Assert.False( (bool)Call( gauge, "PerformRegressions" ) );
-                Assert.Equal( 30, new MathChannelClass( ms[0].strEquation ).Execute( 20 - 0.25 * 30, 0, 0, 0 ), 3 );
-                Assert.Equal( 30, new MathChannelClass( ms[1].strEquation ).Execute( 2 + 18 * Math.Exp( -0.05 * 30 ), 0, 0, 0 ), 1 );
-            }
-            finally
-            {
-                frmMain.MasterGauges.Remove( gauge );
-                frmMain.Masters.Remove( master );
-                typeof(frmMaster).GetField( "MathSetupTempCopy", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
-                frmMain.formMaster = masterBefore;
-                if( mainBefore == null )
-                    frmMain.formMain.Dispose();
-                frmMain.formMain = mainBefore;
-            }
+                frmMasterGauge gauge = new frmMasterGauge( null, false, null );
+                frmMain.MasterGauges.Add( gauge );
+                try
+                {
+                    frmCalibrateOptiMulti dlg = new frmCalibrateOptiMulti();
+                    var combos = (Infragistics.Win.UltraWinEditors.UltraComboEditor[])Field( dlg, "AnaCombo" );
+                    var editors = (Infragistics.Win.UltraWinEditors.UltraNumericEditor[,])Field( dlg, "CalConc" );
+                    for( int a = 0; a < 2; a++ )
+                    {
+                        combos[a].Value = a;
+                        for( int s = 0; s < 4; s++ )
+                            editors[a, s].Value = conc[s];
+                    }
+                    Call( dlg, "butOK_Click", null, EventArgs.Empty );
+                    Assert.False( (bool)Call( gauge, "PerformRegressions" ) );
+                    Assert.Equal( 30, new MathChannelClass( ms[0].strEquation ).Execute( 20 - 0.25 * 30, 0, 0, 0 ), 3 );
+                    Assert.Equal( 30, new MathChannelClass( ms[1].strEquation ).Execute( 2 + 18 * Math.Exp( -0.05 * 30 ), 0, 0, 0 ), 1 );
+                }
+                finally
+                {
+                    frmMain.MasterGauges.Remove( gauge );
+                    frmMain.Masters.Remove( master );
+                    typeof(frmMaster).GetField( "MathSetupTempCopy", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
+                    frmMain.formMaster = masterBefore;
+                    if( mainBefore == null )
+                        frmMain.formMain.Dispose();
+                    frmMain.formMain = mainBefore;
+                }
+            } );
         }
 
         // Two devices bring up the master tab: its trend fills the tab as its anchors ask, and the
