@@ -33,8 +33,11 @@ namespace NeoFox.Tests
                 ui.SetApartmentState( ApartmentState.STA );
                 ui.Start();
                 ready.WaitOne();
-                // The UI thread ends its loop before the test process exits, so the runtime never aborts it in a paint.
-                AppDomain.CurrentDomain.ProcessExit += ( s, e ) => { host.BeginInvoke( (MethodInvoker)Application.ExitThread ); ui.Join( 10000 ); };
+                // The UI thread ends its loop, and the devices' and discovery's threads theirs, before the test
+                // domain unloads or the process exits, so the runtime never aborts one in a paint.
+                EventHandler end = ( s, e ) => { frmMain.bIsClosing = true; if( ui.IsAlive ) { host.BeginInvoke( (MethodInvoker)Application.ExitThread ); ui.Join( 10000 ); } };
+                AppDomain.CurrentDomain.DomainUnload += end;
+                AppDomain.CurrentDomain.ProcessExit += end;
             }
             Exception error = null;
             host.Invoke( (MethodInvoker)delegate
