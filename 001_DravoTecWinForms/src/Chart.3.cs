@@ -356,6 +356,7 @@ namespace DravoTec.WinForms
 			sn.PaintScale(gx, (paintBar & PaintBar.Printing) != 0, ref r);
 			int marks;
 			SeriesMarkPainter painter = new SeriesMarkPainter(this, gx);
+			painter.m_wPaintBar = paintBar;
 			painter.PaintFrame(tf, out marks);
 		}
 

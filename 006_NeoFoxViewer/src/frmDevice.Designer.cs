@@ -49,6 +49,11 @@ namespace NeoFoxViewer
 			Infragistics.Win.ValueListItem valueListItem22 = new Infragistics.Win.ValueListItem();
 			Infragistics.Win.ValueListItem valueListItem23 = new Infragistics.Win.ValueListItem();
 			Infragistics.Win.ValueListItem valueListItem24 = new Infragistics.Win.ValueListItem();
+			DravoTec.WinForms.Adornments.SolidBackground solidBackground1 = new DravoTec.WinForms.Adornments.SolidBackground();
+			DravoTec.WinForms.Adornments.SolidBackground solidBackground2 = new DravoTec.WinForms.Adornments.SolidBackground();
+			DravoTec.WinForms.Adornments.SolidBackground solidBackground3 = new DravoTec.WinForms.Adornments.SolidBackground();
+			DravoTec.WinForms.Adornments.SolidBackground solidBackground4 = new DravoTec.WinForms.Adornments.SolidBackground();
+			DravoTec.WinForms.Adornments.SolidBackground solidBackground5 = new DravoTec.WinForms.Adornments.SolidBackground();
 			this.FastTimer = new System.Windows.Forms.Timer(this.components);
 			this.SlowTimer = new System.Windows.Forms.Timer(this.components);
 			this.statusDataSource = new Infragistics.Win.UltraWinDataSource.UltraDataSource(this.components);
@@ -251,8 +256,18 @@ namespace NeoFoxViewer
 			this.chartTREND.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
 						| System.Windows.Forms.AnchorStyles.Left)
 						| System.Windows.Forms.AnchorStyles.Right)));
+			this.chartTREND.AxisY.Grids.Interlaced = true;
+			this.chartTREND.AxisY.Grids.InterlacedColor = System.Drawing.Color.FromArgb(((int)(((byte)(77)))), ((int)(((byte)(77)))), ((int)(((byte)(77)))));
+			this.chartTREND.AxisY.TextColor = System.Drawing.Color.White;
+			this.chartTREND.AxisY2.Grids.InterlacedColor = System.Drawing.Color.FromArgb(((int)(((byte)(65)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
 			this.chartTREND.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(45)))), ((int)(((byte)(45)))), ((int)(((byte)(45)))));
+			solidBackground1.AssemblyName = "DravoTec.WinForms.Adornments";
+			solidBackground1.Color = System.Drawing.Color.FromArgb(((int)(((byte)(45)))), ((int)(((byte)(45)))), ((int)(((byte)(45)))));
+			this.chartTREND.Background = solidBackground1;
+			this.chartTREND.Border = new DravoTec.WinForms.Adornments.SimpleBorder(DravoTec.WinForms.Adornments.SimpleBorderType.ThinLine, System.Drawing.Color.FromArgb(((int)(((byte)(45)))), ((int)(((byte)(45)))), ((int)(((byte)(45))))));
 			this.chartTREND.ForeColor = System.Drawing.Color.White;
+			this.chartTREND.MainPane.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(65)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
+			this.chartTREND.PlotAreaColor = System.Drawing.Color.Transparent;
 			this.chartTREND.Location = new System.Drawing.Point(6, 64);
 			this.chartTREND.Name = "chartTREND";
 			this.chartTREND.Size = new System.Drawing.Size(618, 372);
@@ -646,6 +661,18 @@ namespace NeoFoxViewer
 			this.chartWAVE.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
 						| System.Windows.Forms.AnchorStyles.Left)
 						| System.Windows.Forms.AnchorStyles.Right)));
+			this.chartWAVE.AxisY.Grids.Interlaced = true;
+			this.chartWAVE.AxisY.Grids.InterlacedColor = System.Drawing.Color.FromArgb(((int)(((byte)(77)))), ((int)(((byte)(77)))), ((int)(((byte)(77)))));
+			this.chartWAVE.AxisY.TextColor = System.Drawing.Color.White;
+			this.chartWAVE.AxisY2.Grids.InterlacedColor = System.Drawing.Color.FromArgb(((int)(((byte)(65)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
+			this.chartWAVE.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(45)))), ((int)(((byte)(45)))), ((int)(((byte)(45)))));
+			solidBackground2.AssemblyName = "DravoTec.WinForms.Adornments";
+			solidBackground2.Color = System.Drawing.Color.FromArgb(((int)(((byte)(45)))), ((int)(((byte)(45)))), ((int)(((byte)(45)))));
+			this.chartWAVE.Background = solidBackground2;
+			this.chartWAVE.Border = new DravoTec.WinForms.Adornments.SimpleBorder(DravoTec.WinForms.Adornments.SimpleBorderType.ThinLine, System.Drawing.Color.FromArgb(((int)(((byte)(45)))), ((int)(((byte)(45)))), ((int)(((byte)(45))))));
+			this.chartWAVE.ForeColor = System.Drawing.Color.White;
+			this.chartWAVE.MainPane.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(65)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
+			this.chartWAVE.PlotAreaColor = System.Drawing.Color.Transparent;
 			this.chartWAVE.Location = new System.Drawing.Point(112, 20);
 			this.chartWAVE.Name = "chartWAVE";
 			this.chartWAVE.Size = new System.Drawing.Size(280, 260);
@@ -696,6 +723,18 @@ namespace NeoFoxViewer
 			this.chartINVFFT.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
 						| System.Windows.Forms.AnchorStyles.Left)
 						| System.Windows.Forms.AnchorStyles.Right)));
+			this.chartINVFFT.AxisY.Grids.Interlaced = true;
+			this.chartINVFFT.AxisY.Grids.InterlacedColor = System.Drawing.Color.FromArgb(((int)(((byte)(77)))), ((int)(((byte)(77)))), ((int)(((byte)(77)))));
+			this.chartINVFFT.AxisY.TextColor = System.Drawing.Color.White;
+			this.chartINVFFT.AxisY2.Grids.InterlacedColor = System.Drawing.Color.FromArgb(((int)(((byte)(65)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
+			this.chartINVFFT.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(45)))), ((int)(((byte)(45)))), ((int)(((byte)(45)))));
+			solidBackground3.AssemblyName = "DravoTec.WinForms.Adornments";
+			solidBackground3.Color = System.Drawing.Color.FromArgb(((int)(((byte)(45)))), ((int)(((byte)(45)))), ((int)(((byte)(45)))));
+			this.chartINVFFT.Background = solidBackground3;
+			this.chartINVFFT.Border = new DravoTec.WinForms.Adornments.SimpleBorder(DravoTec.WinForms.Adornments.SimpleBorderType.ThinLine, System.Drawing.Color.FromArgb(((int)(((byte)(45)))), ((int)(((byte)(45)))), ((int)(((byte)(45))))));
+			this.chartINVFFT.ForeColor = System.Drawing.Color.White;
+			this.chartINVFFT.MainPane.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(65)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
+			this.chartINVFFT.PlotAreaColor = System.Drawing.Color.Transparent;
 			this.chartINVFFT.Location = new System.Drawing.Point(112, 20);
 			this.chartINVFFT.Name = "chartINVFFT";
 			this.chartINVFFT.Size = new System.Drawing.Size(280, 260);
@@ -741,12 +780,36 @@ namespace NeoFoxViewer
 			this.chartBlueFFT.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
 						| System.Windows.Forms.AnchorStyles.Left)
 						| System.Windows.Forms.AnchorStyles.Right)));
+			this.chartBlueFFT.AxisY.Grids.Interlaced = true;
+			this.chartBlueFFT.AxisY.Grids.InterlacedColor = System.Drawing.Color.FromArgb(((int)(((byte)(77)))), ((int)(((byte)(77)))), ((int)(((byte)(77)))));
+			this.chartBlueFFT.AxisY.TextColor = System.Drawing.Color.White;
+			this.chartBlueFFT.AxisY2.Grids.InterlacedColor = System.Drawing.Color.FromArgb(((int)(((byte)(65)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
+			this.chartBlueFFT.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(45)))), ((int)(((byte)(45)))), ((int)(((byte)(45)))));
+			solidBackground4.AssemblyName = "DravoTec.WinForms.Adornments";
+			solidBackground4.Color = System.Drawing.Color.FromArgb(((int)(((byte)(45)))), ((int)(((byte)(45)))), ((int)(((byte)(45)))));
+			this.chartBlueFFT.Background = solidBackground4;
+			this.chartBlueFFT.Border = new DravoTec.WinForms.Adornments.SimpleBorder(DravoTec.WinForms.Adornments.SimpleBorderType.ThinLine, System.Drawing.Color.FromArgb(((int)(((byte)(45)))), ((int)(((byte)(45)))), ((int)(((byte)(45))))));
+			this.chartBlueFFT.ForeColor = System.Drawing.Color.White;
+			this.chartBlueFFT.MainPane.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(65)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
+			this.chartBlueFFT.PlotAreaColor = System.Drawing.Color.Transparent;
 			this.chartBlueFFT.Location = new System.Drawing.Point(112, 20);
 			this.chartBlueFFT.Name = "chartBlueFFT";
 			this.chartBlueFFT.Size = new System.Drawing.Size(280, 260);
 			this.chartRedFFT.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
 						| System.Windows.Forms.AnchorStyles.Left)
 						| System.Windows.Forms.AnchorStyles.Right)));
+			this.chartRedFFT.AxisY.Grids.Interlaced = true;
+			this.chartRedFFT.AxisY.Grids.InterlacedColor = System.Drawing.Color.FromArgb(((int)(((byte)(77)))), ((int)(((byte)(77)))), ((int)(((byte)(77)))));
+			this.chartRedFFT.AxisY.TextColor = System.Drawing.Color.White;
+			this.chartRedFFT.AxisY2.Grids.InterlacedColor = System.Drawing.Color.FromArgb(((int)(((byte)(65)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
+			this.chartRedFFT.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(45)))), ((int)(((byte)(45)))), ((int)(((byte)(45)))));
+			solidBackground5.AssemblyName = "DravoTec.WinForms.Adornments";
+			solidBackground5.Color = System.Drawing.Color.FromArgb(((int)(((byte)(45)))), ((int)(((byte)(45)))), ((int)(((byte)(45)))));
+			this.chartRedFFT.Background = solidBackground5;
+			this.chartRedFFT.Border = new DravoTec.WinForms.Adornments.SimpleBorder(DravoTec.WinForms.Adornments.SimpleBorderType.ThinLine, System.Drawing.Color.FromArgb(((int)(((byte)(45)))), ((int)(((byte)(45)))), ((int)(((byte)(45))))));
+			this.chartRedFFT.ForeColor = System.Drawing.Color.White;
+			this.chartRedFFT.MainPane.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(65)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
+			this.chartRedFFT.PlotAreaColor = System.Drawing.Color.Transparent;
 			this.chartRedFFT.Location = new System.Drawing.Point(112, 20);
 			this.chartRedFFT.Name = "chartRedFFT";
 			this.chartRedFFT.Size = new System.Drawing.Size(280, 260);

@@ -145,6 +145,21 @@ namespace NeoFox.Tests
             Assert.Equal( new[] { 1.0, 4.0, 4 }, new[] { min, max, chart.AxisX.ScrollSize } );
         }
 
+        // A pane's colour fills the inside of its plot, not only the plot's frame.
+        [Fact]
+        public void APanesColourFillsItsPlot()
+        {
+            Chart chart = NewChart( 1, 5, ( s, p ) => p ).Licensed();
+            chart.MainPane.BackColor = Color.Red;
+            int red = 0;
+            using( Bitmap bitmap = Draw( chart ) )
+                for( int x = 0; x < 400; x++ )
+                    for( int y = 0; y < 300; y++ )
+                        if( bitmap.GetPixel( x, y ).ToArgb() == Color.Red.ToArgb() )
+                            red++;
+            Assert.True( red > 40000, red + " red pixels" );
+        }
+
         // A printed page lays the chart out in the page's margin bounds, not at its size on the
         // screen, also when it was never painted: here its print document's handlers run on an
         // 850 x 1100 bitmap page with margin bounds (50, 50, 750, 1000).
