@@ -43,7 +43,7 @@ namespace DravoTec.WinForms {
 			if (Ambient.ScaleInfo.m_nNumMark == Ambient.ScaleInfo.m_pointCount)
 				return customLabels.CountNotEmpty;
 			int cnt = Ambient.ScaleInfo.m_nNumMark;
-			for (int i = 0; i <= Ambient.ScaleInfo.m_nNumMark; ++i) {
+			for (int i = 0; i < Ambient.ScaleInfo.m_nNumMark; ++i) {
 				if (customLabels[scrollBarPosition + i].Length == 0)
 					--cnt;
 			}
