@@ -163,9 +163,8 @@ namespace DravoTec.WinForms
         {
             this.GetRange(out min, out max, false);
             // This reverses the half-unit widening applied by SetScrollView, so a stored view of
-            // -0.5 to 9.5 reads back as 0 to 9. Here the test is on isYAxis and
-            // Ambient.ScaleInfo.UseXData.
-            if (!this.isYAxis && !Ambient.ScaleInfo.UseXData)
+            // -0.5 to 9.5 reads back as 0 to 9. Here the test matches the one in SetScrollView.
+            if (IsFirstAndNotY(Ambient.ScaleInfo.UseXData))
             {
                 // Adjust to convert to index values
                 min = min + 0.5;
