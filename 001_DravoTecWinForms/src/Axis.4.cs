@@ -98,19 +98,21 @@ namespace DravoTec.WinForms
 			if (this.IsHorizontal(scaleInfo) && (this.axisStyles & AxisStyles.AutoLabelLayout) != AxisStyles.None && createTextSize)
 			{
 				AxisPhase bestPhase = AxisPhase.Initial;
-				// previousStep is read before each try, so a phase wins when its step is smaller
-				// than the step of the phase tried just before it; the last such winner is kept.
+				// bestStep holds the smallest step found so far, so a phase wins when its step is
+				// smaller than that of every phase tried before it.
+				double bestStep = Math.Abs(this.minimumStep);
 				for (AxisPhase phase = AxisPhase.Measured; phase < AxisPhase.Painted; phase++)
 				{
-					double previousStep = Math.Abs(this.minimumStep);
 					this.ApplyLabelRotation(phase);
 					this.ComputeSteps(scaleInfo, num, minimum, empty, createTextSize);
-					if (Math.Abs(this.minimumStep) < previousStep)
+					if (Math.Abs(this.minimumStep) < bestStep)
 					{
+						bestStep = Math.Abs(this.minimumStep);
 						bestPhase = phase;
 					}
 				}
 				this.ApplyLabelRotation(bestPhase);
+				this.ComputeSteps(scaleInfo, num, minimum, empty, createTextSize);
 				// Only a real change in label layout triggers a repaint of the affected margin.
 				if (this.axisStyles != savedStyles || savedAngle != this.angleDegrees)
 				{
@@ -395,7 +397,7 @@ namespace DravoTec.WinForms
 			}
 			else
 			{
-				num = (double)(xyPixel - scaleInfo.m_minXPix + scaleInfo.m_ySign * this.leftPadding) / (this.zoomStart * (double)scaleInfo.m_xSign) + this.visibleMinimum;
+				num = (double)(xyPixel - scaleInfo.m_minXPix - scaleInfo.m_xSign * this.leftPadding) / (this.zoomStart * (double)scaleInfo.m_xSign) + this.visibleMinimum;
 			}
 			return this.FromLogScale(num);
 		}
