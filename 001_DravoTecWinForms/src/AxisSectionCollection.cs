@@ -142,7 +142,7 @@ namespace DravoTec.WinForms
             if (max < shadedAreaFrom)
                 found = false;
             else if (max <= topArea)
-                return axsec;
+                return axsec != null && axsec.Visible ? axsec : null;
             else
             {
                 while (max > topArea)
@@ -156,7 +156,7 @@ namespace DravoTec.WinForms
                     }
 
                     index++;
-                    axsec = this[index];
+                    axsec = this[onAxisRight ? countAxisSections - 1 - index : index];
                     shadedAreaFrom = onAxisRight ? -axsec.To : axsec.From;
                     double topTemp = onAxisRight ? -axsec.From : axsec.To;
 
