@@ -264,6 +264,10 @@ namespace DravoTec.WinForms
 					}
 				}
 				string typeNamespace = type.Namespace;
+				if( typeNamespace == null )
+				{
+					typeNamespace = string.Empty;
+				}
 				writer.Write( typeNamespace );
 				// Only the part after the namespace is written. For example, FullName "A.B.C" with
 				// namespace "A.B" gives ".C".
@@ -460,6 +464,11 @@ namespace DravoTec.WinForms
 			else
 			{
 				typeCode = TypeCode.Empty;
+				// A null item of a known class type still gets its marker and a null id.
+				if( !writeTypeCode && type != null && !type.IsValueType && !type.IsArray && Type.GetTypeCode( type ) == TypeCode.Object )
+				{
+					typeCode = TypeCode.Object;
+				}
 			}
 			if( writeTypeCode )
 			{
