@@ -17,8 +17,8 @@ namespace DravoTec.WinForms
 		public override Graphics RequestBuffer(Graphics dest, int width, int height)
 		{
 			{
-				// Each call allocates a new bitmap and graphics without disposing the earlier
-				// ones.
+				// Each call disposes the earlier bitmap and graphics before allocating new ones.
+				this.Dispose();
 				bitmap = new Bitmap(width, height);
 				graphics = Graphics.FromImage(bitmap);
 				return graphics;
