@@ -90,6 +90,7 @@ namespace DravoTec.WinForms
 			// A font change can alter text extents, so this asks for a size recalculation and not
 			// only a redraw.
 			RePaint(RepaintFlags.SizeChanged);
+			base.OnFontChanged(e);
 		}
 
 
