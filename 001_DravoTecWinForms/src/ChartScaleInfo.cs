@@ -159,6 +159,9 @@ namespace DravoTec.WinForms
 				// the first thing to do is to figure out if we are to rotated or not
 				m_rotatedView=wp.m_rotatedView;
 
+				if(panes!=null)
+					m_paneInfo=new PaneScaleInfo[panes.Count];
+
 				// sets signs and angles related to the 3D view
 				ComputeSigns3D(wp);
 				ComputeChartRect(wp);
@@ -303,6 +306,11 @@ namespace DravoTec.WinForms
 				if(ga.GalleryTypeEx==null || !ga.GalleryTypeEx.ScaleResize(ga.GalleryIndex,gx,ref rcControl,bRedrawAll))
 					break;
 
+				if(bCreated)
+				{
+					((System.IDisposable)gx).Dispose();
+					gx=null;
+				}
 				wp.DisposeResources();
 			}
 
