@@ -241,6 +241,8 @@ namespace DravoTec.WinForms {
                         i--;
                     cs += si.m_seriesSign;
                     }
+                if (string.IsNullOrEmpty(this[cs].Text))
+                    i--;
                 return i;
                 }
             return (partial) ? notEmpty : si.m_visibleSeriesCount;
@@ -355,6 +357,7 @@ namespace DravoTec.WinForms {
     	}
 	
     internal sealed class ContextMenuCommandUI: ICommandUI {
+        private ContextMenu m_lastMenu;
         private static ContextMenu CreateMenu(ICommandCollection commandCollection, ICommand command, CommandEventHandler handler, CommandMenuFlags flags, CommandEventHandler customDrawHandler, IUIObject uiObject) {
             ContextMenu menu = new ContextMenu();
             CommandMenuItem.SyncSystemPainter(commandCollection, command.Style);
@@ -364,7 +367,10 @@ namespace DravoTec.WinForms {
         }
 
         void ICommandUI.ShowMenu(object owner, Drawing.Point point, ICommandCollection commandCollection, ICommand command, CommandEventHandler handler, CommandMenuFlags flags, CommandEventHandler customDrawHandler, IUIObject uiObject) {
+            if (m_lastMenu != null)
+                m_lastMenu.Dispose();
             ContextMenu menu = CreateMenu(commandCollection, command, handler, flags, customDrawHandler, uiObject);
+            m_lastMenu = menu;
             menu.Show(owner as Control, point); 
         }
         Drawing.Font ICommandUI.MenuFont {
