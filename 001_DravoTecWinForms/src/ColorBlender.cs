@@ -64,9 +64,9 @@ namespace DravoTec.WinForms
 
 		public Color NextColor()
 		{
-			// The cast truncates. Past `steps` calls a channel can leave 0..255, and FromArgb then
+			// Channels round to the nearest integer. Past `steps` calls a channel can leave 0..255, and FromArgb then
 			// throws.
-			Color result = Color.FromArgb(this.alpha, (int)this.currentRed, (int)this.currentGreen, (int)this.currentBlue);
+			Color result = Color.FromArgb(this.alpha, (int)Math.Round(this.currentRed), (int)Math.Round(this.currentGreen), (int)Math.Round(this.currentBlue));
 			this.currentRed += this.stepRed;
 			this.currentGreen += this.stepGreen;
 			this.currentBlue += this.stepBlue;
