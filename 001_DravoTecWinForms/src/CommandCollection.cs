@@ -685,9 +685,9 @@ namespace DravoTec.WinForms
 		bool ICommandCollection.IsReserved(int commandId) {
 			if (commandId < min_cmdid)
 				return false;
-			// The upper bound is inclusive, so with min 1000 and max 1005 the ID 1005 also counts
-			// as reserved.
-			return commandId <= max_cmdid;
+			// The upper bound is exclusive, so with min 1000 and max 1005 the ID 1005 is not
+			// reserved.
+			return commandId < max_cmdid;
 		}
 
 		bool ICommandCollection.Interactive {
@@ -919,7 +919,7 @@ namespace DravoTec.WinForms
 		/// <param name="items">[in] Destination array.</param>
 		/// <param name="index">[in] Index to start insertion.</param>
 		public void CopyTo(Command[] items, int index) {
-			this.cmd.CopyTo(items, index);
+			Array.Copy(this.cmd, 0, items, index, count);
 		}
 
 		/// <summary>
@@ -946,7 +946,7 @@ namespace DravoTec.WinForms
 		/// <param name="ary">The array to be copied to.</param>
 		/// <param name="index">The index in the aBrray that will be used as start position.</param>
 		void ICollection.CopyTo(Array ary, int index) {
-			cmd.CopyTo(ary, index);
+			Array.Copy(cmd, 0, ary, index, count);
 		}
 
 		/// <summary>
