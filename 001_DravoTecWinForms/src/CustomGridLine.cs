@@ -20,7 +20,7 @@ namespace DravoTec.WinForms
       double m_value = 0.0;
       CustomGridLineStyles m_extraStyle;
       string m_text = string.Empty;
-      AmbientColor m_textColor = new AmbientColor(ElementColor.BackColor);
+      AmbientColor m_textColor = new AmbientColor(ElementColor.Text);
       AmbientFont m_font;
       Link m_link;
       StringAlignment m_alignment = StringAlignment.Near;
