@@ -64,9 +64,9 @@ namespace DravoTec.WinForms.DataProviders
 				return propCollection;
 
 			// An item type with no properties still gets one column, "this", typed as the current
-			// item, so the item itself is charted.
+			// item (or as object while the list is empty), so the item itself is charted.
 			return new PropertyDescriptorCollection(new PropertyDescriptor[]
-				{ new TypedDescriptor("this", m_currencyManager.Current.GetType()) });
+				{ new TypedDescriptor("this", m_currencyManager.Count > 0 ? m_currencyManager.Current.GetType() : typeof(object)) });
 		}
 
 		object IDataProvider.Current
