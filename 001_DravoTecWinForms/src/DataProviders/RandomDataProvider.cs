@@ -323,7 +323,7 @@ namespace DravoTec.WinForms.DataProviders
 					p = new PropertyDescriptor [iDescriptors];
 
 					for (int i = 0; i < iDescriptors; i++)
-						if (i == 0 && (Style & RandomDataStyles.Labels) != 0)
+						if (i == ((Style & RandomDataStyles.XValues) != 0 ? 1 : 0) && (Style & RandomDataStyles.Labels) != 0)
 							p [i] = new RandomDataDescriptor("Label", typeof (string), i);
 						else
 							p [i] = new RandomDataDescriptor
@@ -594,7 +594,7 @@ namespace DravoTec.WinForms.DataProviders
 				if (u < dStart)
 					u += dDiff2;
 				else if (u > dEnd)
-					u -= dDiff2;
+					u -= dDiff1;
 				return u;
 			}
 
@@ -636,6 +636,8 @@ namespace DravoTec.WinForms.DataProviders
 				switch(s)
 				{
 					case TypeCode.SByte :
+						return (sbyte) val;
+
 					case TypeCode.Byte :
 						return (byte) val;
 
