@@ -54,7 +54,8 @@ namespace NeoFox.Tests
             Assert.Throws<InvalidDataException>( () => chart.Import( FileFormat.Xml, new MemoryStream( new byte[] { 1, 2, 3, 60, 62 } ) ) );
         }
 
-        // Values exported as text import back as the chart's data.
+        // Values exported as text import back as the chart's data; text with a header and no rows
+        // gives no points.
         [Fact]
         public void TextExportImportsBack()
         {
@@ -65,6 +66,10 @@ namespace NeoFox.Tests
             Chart loaded = new Chart();
             loaded.Import( FileFormat.Text, stream );
             Assert.Equal( new double[] { 3, 8, 30.5, 17.5 }, new double[] { loaded.Data.Series, loaded.Data.Points, loaded.Data[0, 0], loaded.Data[2, 7] } );
+            Chart empty = new Chart { Size = new System.Drawing.Size( 400, 300 ) }.Licensed();
+            empty.DataSourceSettings.DataSource = new TextProvider( new StringReader( "A,B\n" ) );
+            ChartTests.Draw( empty ).Dispose();
+            Assert.Equal( 0, empty.Data.Points );
         }
 
         // A forward-only text source and data reader are read once, when set; the first paint

@@ -60,6 +60,8 @@ namespace DravoTec.WinForms.DataProviders
 		{
 			// Files opened here are owned and closed at end of data; a caller's reader is not
 			// closed then.
+			if (ownerReader && reader != null)
+				reader.Close();
 			reader = File.OpenText(fileName);
 			ownerReader = true;
 			this.InitOpen();
@@ -139,6 +141,13 @@ namespace DravoTec.WinForms.DataProviders
 			// The first line decides the layout. If it starts with a separator, column 0 is a
 			// row-label column named "Legend"; for example ",Jan,Feb" gives Legend, Jan, Feb.
 			buffer = reader.ReadLine();
+			if (buffer == null || buffer.Length == 0)
+			{
+				colCount = 0;
+				this.fields = new string[0];
+				this.propDesc = new PropertyDescriptorCollection(new PropertyDescriptor[0]);
+				return this.propDesc;
+			}
 			ch = buffer[0];
 			foreach (char findDelimChar in separators) 
 			{
@@ -187,7 +196,7 @@ namespace DravoTec.WinForms.DataProviders
 			if (allStrings || this.firstRecord) 
 			{
 				buffer = reader.ReadLine();
-				len = buffer.Length;
+				len = (buffer == null) ? 0 : buffer.Length;
 				index = 0;
 				j = 0;
 				if (legend)
@@ -345,6 +354,7 @@ namespace DravoTec.WinForms.DataProviders
 					if (quot) 
 					{
 						this.buf.Append("\\");
+						j++;
 					} 
 					else 
 					{
