@@ -185,6 +185,7 @@ namespace DravoTec.WinForms
 		}
 		protected override void OnMouseEnter(EventArgs e)
 		{
+			base.OnMouseEnter(e);
 			if (this.mouseHandler != null)
 				this.mouseHandler.OnMouseEnter();
 		}
