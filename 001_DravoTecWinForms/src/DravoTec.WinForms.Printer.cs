@@ -222,6 +222,7 @@ namespace DravoTec.WinForms
 				margins = new MarginSettings(pageSettings.Margins);
 				orientation = pageSettings.Landscape?PageOrientation.Landscape:PageOrientation.Portrait;
 			}
+			dlg.Dispose();
 			return result;
 		}
 		private void PrintDoc_BeginPrint(object source, PrintEventArgs ev) {
