@@ -161,10 +161,12 @@ namespace DravoTec.WinForms
             IGalleryType g = obj as IGalleryType;
             int type;
 
-            if (g == null)
+            if (g == null || galleryTypes == null)
                 return;
 
             int galleryID = FindGalleryKey(g, out type);
+            if (GetGalleryType(galleryID, out type) != g)
+                return;
             galleryTypes.Remove(galleryID);
             if (chart != null)
                 CommandBuilder.RemoveGalleryCommand(chart, galleryID);
@@ -270,16 +272,24 @@ namespace DravoTec.WinForms
             if (g != null)
             {
                 // Match by exact runtime type, unlike ReplaceOrAddExtension. The new instance
-                // takes the old slot in the main list, and each of its NumTypes consecutive IDs is
-                // pointed at it: with key 100 and NumTypes 3, entries 100, 101 and 102 now return
-                // the new object.
+                // takes the old slot in the main list and in each role list, and each of its
+                // NumTypes consecutive IDs is pointed at it: with key 100 and NumTypes 3, entries
+                // 100, 101 and 102 now return the new object.
                 for (int n = 0; n < lists[0].Count; n++)
                 {
                     object oe = lists[0][n];
                     if (oe.GetType() != obj.GetType())
                         continue;
                     if (obj != oe)
+                    {
                         lists[0][n] = obj;
+                        for (int l = 1; l < lists.Length; l++)
+                        {
+                            int k = lists[l] == null ? -1 : lists[l].IndexOf(oe);
+                            if (k >= 0)
+                                lists[l][k] = obj;
+                        }
+                    }
 
                     if (galleryTypes == null)
                         return 0;
@@ -517,7 +527,7 @@ namespace DravoTec.WinForms
         private static bool ResetGalleryIfCurrent(object obj, Chart ch)
         {
             IGalleryTypeEx galleryEx = obj as IGalleryTypeEx;
-            if (galleryEx == null)
+            if (galleryEx == null || ch == null)
                 return false;
 
             GlobalAttributes attributes = ch.AllSeries;
