@@ -109,7 +109,7 @@ namespace DravoTec.WinForms.Galleries {
 			// With at most one series side by side the whole width goes to this bar, and it never
 			// drops below one pixel.
 			if (paintMark.m_nSideBySide <= 1) {
-				barWidth = Math.Max(paintMark.m_xyWidth/paintMark.m_nSideBySide, 1);
+				barWidth = Math.Max(paintMark.m_xyWidth, 1);
 			}
 			else {
 				int right;
