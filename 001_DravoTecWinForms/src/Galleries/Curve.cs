@@ -267,17 +267,18 @@ namespace DravoTec.WinForms.Galleries
 					if (_p.m_attributesThis.gallery == Gallery.CurveArea)
 					{
 						Point[] pts = new Point[4];
-						GraphicsPath gp = new GraphicsPath();
-						gp.AddCurve(points, start, nCount, tension);
+						using (GraphicsPath gp = new GraphicsPath())
+						{
+							gp.AddCurve(points, start, nCount, tension);
 
-						pts[0] = points[start + nCount];
-						pts[1] = new Point(points[start + nCount].X, _p.m_xyZero);
-						pts[2] = new Point(points[start].X, _p.m_xyZero);
-						pts[3] = points[start];
-						gp.AddLines(pts);
-						_p.m_gx.FillPath(_p.m_brushFill, gp);
-						_p.m_gx.DrawPath(_p.m_penBorder, gp);
-						gp.Dispose();
+							pts[0] = points[start + nCount];
+							pts[1] = new Point(points[start + nCount].X, _p.m_xyZero);
+							pts[2] = new Point(points[start].X, _p.m_xyZero);
+							pts[3] = points[start];
+							gp.AddLines(pts);
+							_p.m_gx.FillPath(_p.m_brushFill, gp);
+							_p.m_gx.DrawPath(_p.m_penBorder, gp);
+						}
 
 						if (_p.IsFlag(AttributesFlags.InternalBorder))
 						{
@@ -289,10 +290,11 @@ namespace DravoTec.WinForms.Galleries
 						_p.m_gx.DrawCurve(_p.m_penBorder, points, start, nCount, tension);
 					else
 					{
-						GraphicsPath gp = new GraphicsPath();
-						gp.AddCurve(points, start, nCount, tension);
-						_p.m_gx.DrawPath(_p.m_penBorder, gp);
-						gp.Dispose();
+						using (GraphicsPath gp = new GraphicsPath())
+						{
+							gp.AddCurve(points, start, nCount, tension);
+							_p.m_gx.DrawPath(_p.m_penBorder, gp);
+						}
 					}
 				}
 				catch (OutOfMemoryException)
@@ -492,7 +494,10 @@ namespace DravoTec.WinForms.Galleries
 			if (!_p.IsFlag(AttributesFlags.Show3D))
 			{
 				if (x1 > x2)
+				{
 					AxisFormatHelper.Swap(ref x1, ref x2);
+					AxisFormatHelper.Swap(ref y1, ref y2);
+				}
 
 				x1 = Math.Max(_p.m_minXPix, x1);
 				x2 = Math.Min(_p.m_maxXPix, x2);
