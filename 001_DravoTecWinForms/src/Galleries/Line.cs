@@ -100,7 +100,7 @@ namespace DravoTec.WinForms.Galleries {
 				if (A_3 != A_1 && (A_0.m_clippedFlagsLast & Outside.Vertical) == 0) {
 					DrawSegment(A_0, A_1, A_4, A_3, A_4);
 				}
-				if (A_4 != A_2 && (A_0.m_clippedFlags & Outside.Left) == 0) {
+				if (A_4 != A_2 && (A_0.m_clippedFlags & Outside.Right) == 0) {
 					DrawSegment(A_0, A_1, A_2, A_1, A_4);
 				}
 			}
