@@ -767,6 +767,7 @@ namespace DravoTec.WinForms.Galleries
 			{
 				p.m_gx.Clip = oldClip;
 				clipRegion.Dispose();
+				oldClip.Dispose();
 			}
 			p.m_nValues -= count - 1;
 			p.m_currentPoint = p.m_lastPoint;
@@ -803,7 +804,7 @@ namespace DravoTec.WinForms.Galleries
 			IData scrInf = p.m_scaleInfo.m_data;
 
 			int rotation = (!exploded && is3D && p.m_engine3D.Rotated) ? p.m_engine3D.AngleY : 0;
-			double start = startAngle - rotation;
+			double start = ((exploded && is3D) ? 90 : startAngle) - rotation;
 			GeometryHelper.NormalizeAngle(ref start);
 
 			int point = 0;
@@ -848,8 +849,8 @@ namespace DravoTec.WinForms.Galleries
 
 					if (nStacked == 13)
 					{
-						innerX += rx * doughnutThickness / 100;
-						innerY += ry * doughnutThickness / 100;
+						innerX += rx - rx * doughnutThickness / 100;
+						innerY += ry - ry * doughnutThickness / 100;
 					}
 					if (innerX != 0 || innerY != 0)
 					{
@@ -867,7 +868,7 @@ namespace DravoTec.WinForms.Galleries
 					}
 
 					// the side of a 3D pie
-					if (!p.IsFlag(AttributesFlags.Show3D) || !(ao >= Math.PI))
+					if (!p.IsFlag(AttributesFlags.Show3D) || !(ao >= 180))
 						return false;
 					p.m_currentPoint = point;
 					return y + (py - cy) <= depth;
@@ -927,7 +928,7 @@ namespace DravoTec.WinForms.Galleries
 		{
 			get { return maxLabelMargin; }
 			// Clamped to the range 0 to 100.
-			set { maxLabelMargin = Math.Max( 0, Math.Min( value, 100 ) ); }
+			set { maxLabelMargin = Math.Max( 0, Math.Min( value, 100 ) ); Repaint(); }
 		}
 
 		/// <summary>
