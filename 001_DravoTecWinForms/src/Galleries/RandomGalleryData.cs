@@ -22,8 +22,8 @@ namespace DravoTec.WinForms.Galleries {
 
 			double resultY;
 
-			// Values are drawn between the middle of the range and the range span.
-			resultY = xLow + random.NextDouble()*(xRange - xLow);
+			// Values are drawn between the middle of the range and the range maximum.
+			resultY = xLow + random.NextDouble()*(xRange/2);
 
 
 			// Only the second slot is filled; the first stays as the caller set it.
