@@ -35,11 +35,11 @@ namespace DravoTec.WinForms
 		{
 			x -= centerX;
 			y -= centerY;
-			// An offset on either axis returns the larger radius rather than a difference, and
-			// this also avoids dividing by zero for the slope.
+			// A point on either axis through the centre is measured against the radius on that
+			// axis, and this also avoids dividing by zero for the slope.
 			if (x == 0 || y == 0)
 			{
-				return Math.Max(radiusX, radiusY);
+				return (x == 0) ? (double)(radiusY - Math.Abs(y)) : (double)(radiusX - Math.Abs(x));
 			}
 			double slope = (double)y / (double)x;
 			double angle = Math.Atan(slope);
