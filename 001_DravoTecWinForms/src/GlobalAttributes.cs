@@ -309,7 +309,7 @@ namespace DravoTec.WinForms
 			// The outgoing gallery type is deactivated before the switch and the new one is
 			// activated after it, so no two extension types are active at the same time.
 			if (!firstTime && GalleryTypeEx != null)
-				GalleryTypeEx.Activate(newIndex, false, -1, chart);
+				GalleryTypeEx.Activate(GalleryIndex, false, -1, chart);
 
 			SetGallery(newGallery, newIndex, newType, newTypeEx);
 			// UpdateDeactivation copies the resolved type, type extension, index and properties
