@@ -97,8 +97,8 @@ namespace DravoTec.WinForms
         void IPersistable.Serialize(bool bDefaults, IPersistBase ab)
         {
             // Only the persisted flag bits are written; transient bits such as Ignored, Hovered,
-            // Transitioning and HasUrl are not kept.
-            this.flags = (HighlightFlags)ab.Serialize("Flags", (Enum)(flags & HighlightFlags.Persisted), (Enum)HighlightFlags.Default);
+            // Transitioning and HasUrl are not written and keep their current values.
+            this.flags = (HighlightFlags)ab.Serialize("Flags", (Enum)(flags & HighlightFlags.Persisted), (Enum)HighlightFlags.Default) | (flags & ~HighlightFlags.Persisted);
             this.highlightSpeed = (HighlightSpeed)ab.Serialize("Speed", (Enum)highlightSpeed, (Enum)HighlightSpeed.Normal);
             this.userDefinedPointAttributes = (PointAttributes)ab.Serialize("PointAttributes", userDefinedPointAttributes, null, 0);
         }
