@@ -101,7 +101,10 @@ namespace DravoTec.WinForms.Internal
 					border.Host = blockSerialize;
 				}
 				GetAdornmentInfo(border);
-				blockSerialize.RecalcLayout(true);
+				if(blockSerialize != null)
+				{
+					blockSerialize.RecalcLayout(true);
+				}
 			}
 			get
 			{
@@ -577,7 +580,7 @@ namespace DravoTec.WinForms.Internal
 				persistCtx.Serialize("_Pos", ref hasMore, (short)0);
 				while(hasMore != 0)
 				{
-					IDockableBar db = (IDockableBar)persistCtx.Serialize("_DockableBar", null, null, (ObjFlags)72);
+					IDockableBar db = (IDockableBar)persistCtx.Serialize("_Contents", null, null, (ObjFlags)72);
 					Add(db, false);
 					persistCtx.Serialize("_Pos", ref hasMore, (short)0);
 				}
