@@ -36,12 +36,12 @@ namespace DravoTec.WinForms.Internal.Highlight
         }
 
         /// <summary>
-        /// Hash comes from object identity while Equals compares fields, so two equal resolvers can
-        /// hash differently and will not match as hash keys.
+        /// Hash comes from the axis and axis value that Equals compares, so equal resolvers hash
+        /// alike and match as hash keys.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return _axisValue.GetHashCode() ^ _axis.GetHashCode();
         }
 
         /// <summary>

@@ -508,7 +508,7 @@ namespace DravoTec.WinForms.Internal.Highlight {
 			return axis == ar.axis;
 		}
 		public override int GetHashCode() {
-			return base.GetHashCode();
+			return axis == null ? 0 : axis.GetHashCode();
 		}
 	#region IHighlightResolver interface
 		HighlightState IHighlightResolver.GetState( HighlightType itemType, object item ) {
