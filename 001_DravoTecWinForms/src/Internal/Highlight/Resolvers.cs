@@ -41,9 +41,8 @@ namespace DravoTec.WinForms.Internal.Highlight {
 			}
 			// Axes are kept only when a whole series is pointed at (point -1); the axis cases of
 			// GetState leave those two axes normal and dim the others.
-			if( chart != null && point == -1 ) {
-				// Runs even when series is -1, so a point-only resolver built with point -1 would
-				// index the series list with -1.
+			if( chart != null && series != -1 && point == -1 ) {
+				// Skipped when series is -1, since there is then no series to take the axes from.
 				SeriesAttributes sa = chart.Series[ series ];
 				yAxis = sa.AxisY;
 				xAxis = sa.AxisX;
