@@ -264,7 +264,7 @@ namespace DravoTec.WinForms.Internal
         if (bList)
         {
           int xx = x + textGap;
-          rr = new Rectangle(xx, y, w - xx + 1, h + 1);
+          rr = new Rectangle(xx, y, w - textGap + 1, h + 1);
           gx.FillRectangle(cmdPaint.brushBack, rr);
           if ((flags & CommandPaintFlags.Text) != 0)
             /* horizontal separator */
