@@ -86,14 +86,18 @@ namespace DravoTec.WinForms.Internal {
             subName = null;
           else
             subName = values[2];
+          if (rset != null)
+            rset.Close();
           rset = new ResourceSet(values[0]);
           data = (byte[]) AxisFormatHelper.a(rset, values[1], true);
           this.isUser = true;
         }
+      } catch (System.IO.FileNotFoundException) {
+      } catch (System.InvalidCastException) {
+      } finally {
         if (rset != null)
           rset.Close();
-      } catch (System.IO.FileNotFoundException) {
-      } catch (System.InvalidCastException) {}
+      }
       return data;
     }
     private void loadOrDefault(string name) {
