@@ -207,9 +207,8 @@ namespace DravoTec.WinForms.Internal.UI
         CommandUIEventArgs e = new CommandUIEventArgs(PropertyChangedCommand, (IHitTestElement)_uio);
         crt.OnInternalCommand(e);
         if (e.Handled) return false;
+        crt.Rebuild();
       }
-
-      crt.Rebuild();
       
       return true;
     }
@@ -595,7 +594,10 @@ namespace DravoTec.WinForms.Internal.UI
     private void btnOk_Click(object sender, System.EventArgs e)
     {
       if (TransferDataToObject())
+      {
+        DialogResult = DialogResult.OK;
         Close();
+      }
     }
 
     /// <summary>
