@@ -526,9 +526,11 @@ namespace DravoTec.WinForms.Internal.UI
 			{
 				return;
 			}
-			StringFormat stringFormat = new StringFormat();
-			stringFormat.LineAlignment = StringAlignment.Center;
-			e.Graphics.DrawString(this.ambient.GetStringFromTable(this.cbBorderEffect.Items[e.Index].ToString()), e.Font, SystemBrushes.WindowText, e.Bounds, stringFormat);
+			using (StringFormat stringFormat = new StringFormat())
+			{
+				stringFormat.LineAlignment = StringAlignment.Center;
+				e.Graphics.DrawString(this.ambient.GetStringFromTable(this.cbBorderEffect.Items[e.Index].ToString()), e.Font, SystemBrushes.WindowText, e.Bounds, stringFormat);
+			}
 		}
 		private void OnDrawPatternItem(object sender, DrawItemEventArgs e)
 		{
