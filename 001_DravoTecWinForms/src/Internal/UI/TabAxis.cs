@@ -85,6 +85,7 @@ namespace DravoTec.WinForms.Internal.UI
 			// marks that nothing is built yet.
 			if ( Visible && Controls.Count == 0 )
 				InitTab();
+			base.OnVisibleChanged( ev );
 		}
 
         protected override void OnHandleDestroyed(EventArgs e)
@@ -95,6 +96,7 @@ namespace DravoTec.WinForms.Internal.UI
             if (m_SelectionBrush != null)
             {
                 m_SelectionBrush.Dispose();
+                m_SelectionBrush = null;
             }
         }
         
@@ -286,7 +288,7 @@ namespace DravoTec.WinForms.Internal.UI
 		{
 			double MIN = double.MaxValue;
 			double MAX = -double.MaxValue;
-			double STEP = 0.0;
+			double STEP = double.MaxValue;
             Parse(ref MIN, ref MAX, ref STEP);
 
             // Sentinels, not results: Parse leaves MIN at double.MaxValue and MAX at
@@ -404,7 +406,7 @@ namespace DravoTec.WinForms.Internal.UI
 			// parse old edit-controls
 			double MIN = double.MaxValue;
 			double MAX = -double.MaxValue;
-			double STEP = 0.0;
+			double STEP = m_Axis.Step;
 			Parse( ref MIN, ref MAX, ref STEP );
 			m_Format.Format = newFormat;
 			Display( MIN, MAX, STEP );
@@ -424,6 +426,8 @@ namespace DravoTec.WinForms.Internal.UI
 
         private void DrawFill(object sender, DrawItemEventArgs e)
         {
+            if (m_SelectionBrush == null)
+                m_SelectionBrush = new SolidBrush(Color.FromArgb(64, SystemColors.Highlight.R, SystemColors.Highlight.G, SystemColors.Highlight.B));
             // Disabled combos fill with the control color, selected items with the translucent
             // highlight, others with the window color.
             e.Graphics.FillRectangle(((Control)sender).Enabled ?
@@ -472,6 +476,7 @@ namespace DravoTec.WinForms.Internal.UI
             align.LineAlignment = StringAlignment.Center;
             AxisFormat format = (AxisFormat)m_cbFormat.Items[e.Index];
             e.Graphics.DrawString(m_Ambient.GetStringFromTable(format.ToString()), e.Font, SystemBrushes.WindowText, e.Bounds, align);
+            align.Dispose();
         }
 
         private void DrawAngle(object sender, DrawItemEventArgs e)
@@ -480,6 +485,7 @@ namespace DravoTec.WinForms.Internal.UI
             StringFormat align = new StringFormat();
             align.LineAlignment = StringAlignment.Center;
             e.Graphics.DrawString(m_cbAngle.Items[e.Index].ToString(), e.Font, SystemBrushes.WindowText, e.Bounds, align);
+            align.Dispose();
         }
 
         private void DrawTicks(object sender, DrawItemEventArgs e)
@@ -488,6 +494,7 @@ namespace DravoTec.WinForms.Internal.UI
             StringFormat align = new StringFormat();
             align.LineAlignment = StringAlignment.Center;
             e.Graphics.DrawString(m_Ambient.GetStringFromTable(m_cbTickmarks.Items[e.Index].ToString()), e.Font, SystemBrushes.WindowText, e.Bounds, align);
+            align.Dispose();
         }
 
         private void OnSelectedIndexChanged(object sender, EventArgs ev)
