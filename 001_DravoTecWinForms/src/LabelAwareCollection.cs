@@ -294,11 +294,12 @@ namespace DravoTec.WinForms
 
 				g.Dispose();
 
-				// An incremental update is only valid when the label grows or was not the widest.
-				// Shrinking the widest label could lower the maximum, which is unknown without
-				// re-measuring, so the cache is dropped.
+				// An incremental update is only valid when the label grows or was not the widest
+				// or tallest. Shrinking the widest or tallest label could lower the maximum, which
+				// is unknown without re-measuring, so the cache is dropped.
 				if (m_getTextExtentValid &&
-					(newTextSize.Width > oldTextSize.Width || oldTextSize.Width != m_maxSize.Width))
+					(newTextSize.Width > oldTextSize.Width || oldTextSize.Width != m_maxSize.Width) &&
+					(newTextSize.Height >= oldTextSize.Height || oldTextSize.Height != m_maxSize.Height))
 				{
 					if (newTextSize.Width > m_maxSize.Width)
 					{
@@ -362,7 +363,18 @@ namespace DravoTec.WinForms
 			IAttributesOwner labelItem = item as IAttributesOwner;
 			labelItem.SetParentNotify(this);
 
-			UpdateText(index, labelItem.Text);
+			int count = Count;
+			UpdateText(count, labelItem.Text);
+
+			if (m_minIndex == count)
+				m_minIndex = index;
+			else if (m_minIndex >= index)
+				m_minIndex++;
+
+			if (m_maxIndex == count)
+				m_maxIndex = index;
+			else if (m_maxIndex >= index)
+				m_maxIndex++;
 		}
 
 		/// <summary>
@@ -376,6 +388,12 @@ namespace DravoTec.WinForms
 			UpdateText(index, string.Empty);
 
 			base.RemoveAt(index);
+
+			if (m_minIndex > index)
+				m_minIndex--;
+
+			if (m_maxIndex > index)
+				m_maxIndex--;
 		}
 
 		/// <summary>

@@ -136,6 +136,8 @@ namespace DravoTec.WinForms
     }
     public void Insert(int index, string item)
     {
+      // The text caches hold indexes that an insert shifts, so they are measured again.
+      ClearCount();
       base.Insert(index, item);
     }
     public void CopyTo(string[] items, int index)
