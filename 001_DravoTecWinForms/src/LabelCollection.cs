@@ -70,6 +70,9 @@ namespace DravoTec.WinForms
 					}
 				}
 
+				if (index < 0 || index >= this.Count)
+					return String.Empty;
+
 				return (string)base[index];
 			}
 
