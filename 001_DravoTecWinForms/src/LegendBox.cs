@@ -500,6 +500,11 @@ namespace DravoTec.WinForms
 			// With HidePartial a row that would be cut off is never started.
 			if ((this._flag & LegendBoxStyles.HidePartial) != 0 && rectText.Y + rowHeight - this._cyDotSpace > height)
 			{
+				legendItemCollection.AfterLoop(paintMark);
+				if (ownsBaseFont)
+				{
+					baseFont.Dispose();
+				}
 				return result;
 			}
 			Internal.DrawText drawText = new Internal.DrawText(textColor, alignment, lineAlignment, streamText);
@@ -1110,6 +1115,7 @@ namespace DravoTec.WinForms
 			set
 			{
 				_flag = value;
+				_dirtyLegend |= RefreshFlags.Layout;
 				Repaint();
 			}
 		}
