@@ -21,7 +21,7 @@ namespace DravoTec.WinForms
         private LineCap m_startCap;
         private LineCap m_endCap;
 
-        public Line()
+        public Line() : this((IAmbient) null, default(ElementColor))
         {
         }
 
