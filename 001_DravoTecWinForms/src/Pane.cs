@@ -502,11 +502,11 @@ namespace DravoTec.WinForms {
 			else {
 				crBack = Color.Empty;
 			}
-			Axis axis = pm.m_axisX;
+			Axis axis = pm.m_axisY;
 			Pen penAxis = axis.Line.CreatePen(crBack);
 			pm.m_engine3D.DrawLine(pm.m_gx, penAxis, si.m_xWall, boundingRec.Y - 1, 0, si.m_xWall, boundingRec.Bottom, 0);
 			penAxis.Dispose();
-			axis = pm.m_axisY;
+			axis = pm.m_axisX;
 			penAxis = axis.Line.CreatePen(crBack);
 			pm.m_engine3D.DrawLine(pm.m_gx, penAxis, boundingRec.Left, boundingRec.Bottom, 0, boundingRec.Right + 1, boundingRec.Bottom, 0);
 			pm.m_engine3D.DrawLine(pm.m_gx, penAxis, si.m_xWall, boundingRec.Bottom, 0, si.m_xWall, boundingRec.Bottom, si.m_zMax);
@@ -550,7 +550,7 @@ namespace DravoTec.WinForms {
 			}
 
 			// titles
-			if (!IsTitleVisible(pm))
+			if (!fVisible || !IsTitleVisible(pm))
 				return null;
 			rcTitle = GetTitleBounds( pm.m_scaleInfo );
 			if (rcTitle.Contains(x, y))
