@@ -164,7 +164,7 @@ namespace DravoTec.WinForms
             if (this.buffer.Length != 0)
             {
                 this.buffer.Length = start;
-                return true;
+                return false;
             }
             this.WriteLine("</{0}>", new object[] { elementName });
             return true;
