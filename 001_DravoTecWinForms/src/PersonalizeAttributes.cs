@@ -249,15 +249,19 @@ namespace DravoTec.WinForms
 				// Importing a template can overwrite these attributes, so the flags are kept and
 				// put back afterwards, keeping the user's auto-load and auto-save choices.
 				PersonalizeFlags flags = m_flags;
-				m_chart.Import(FileFormat.BinaryTemplate, fs);
-				m_flags = flags;
-				fs.Close();
+				try {
+					m_chart.Import(FileFormat.BinaryTemplate, fs);
+				} finally {
+					m_flags = flags;
+					fs.Close();
+				}
 			} catch (IsolatedStorageException) {
 				result = false;
 			} catch (FileNotFoundException) {
 				result = false;
+			} finally {
+				store.Close();
 			}
-			store.Close();
 			return result;
 		}
 	}
