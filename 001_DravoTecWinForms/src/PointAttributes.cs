@@ -322,7 +322,7 @@ namespace DravoTec.WinForms
 				if ( h < 0 )
 					ret = ( short ) ( series % AttributeCount );
 				else
-					ret = h;
+					ret = ( short ) h;
 				break;
 			default:
 				ret = FallBackAttributes.GetAttribute( code );

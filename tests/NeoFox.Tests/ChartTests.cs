@@ -189,13 +189,16 @@ namespace NeoFox.Tests
             }
         }
 
-        // A chart's template keeps its gallery and stacking through a save and a load.
+        // A chart's template keeps its gallery and stacking through a save and a load; a pattern
+        // set for all series reads back through each series.
         [Fact]
         public void TemplateRoundTripKeepsGalleryAndStacking()
         {
             Chart chart = NewChart( 2, 5, ( s, p ) => p );
             chart.Gallery = Gallery.Area;
             chart.AllSeries.Stacked = Stacked.Normal;
+            chart.AllSeries.Pattern = System.Drawing.Drawing2D.HatchStyle.Cross;
+            Assert.Equal( System.Drawing.Drawing2D.HatchStyle.Cross, chart.Series[ 0 ].Pattern );
             MemoryStream template = new MemoryStream();
             chart.Export( FileFormat.BinaryTemplate, template );
             template.Position = 0;
