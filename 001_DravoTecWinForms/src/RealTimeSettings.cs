@@ -103,8 +103,8 @@ namespace DravoTec.WinForms {
 		///</summary>
 		public int BufferSize {
 			get { return bufferSize; }
-			// Clears all data while keeping the series count. The point count is capped at the new
-			// size, so shrinking from 50 points to a buffer of 20 keeps 20 points.
+			// Clears all data while keeping the series count. A non-zero new size caps the point
+			// count, so shrinking from 50 points to a buffer of 20 keeps 20 points.
 			set {
 				bufferSize = value;
 				int series = values.Series;
@@ -112,7 +112,7 @@ namespace DravoTec.WinForms {
 				values.SuspendUpdate();
 				values.Clear();
 				values.Series = series;
-				values.Points = Math.Min(points, bufferSize);
+				values.Points = bufferSize == 0 ? points : Math.Min(points, bufferSize);
 				values.ResumeUpdate();
 				repaint = RepaintFlags.ChartData;
 			}
