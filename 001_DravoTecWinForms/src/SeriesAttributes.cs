@@ -248,7 +248,7 @@ namespace DravoTec.WinForms
 				attributes.galleryTypeEx = this.GalleryTypeEx;
 				attributes.galleryType = this.GalleryType;
 				attributes.typeProp = this.TypeProp;
-				attributes.galleryIndex = this.galleryIndex;
+				attributes.galleryIndex = this.GalleryIndex;
 			}
 
 			return res;
