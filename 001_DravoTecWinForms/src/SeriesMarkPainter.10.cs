@@ -40,7 +40,7 @@ namespace DravoTec.WinForms
 
 		public void DrawCenteredText(Font font, string message) {
 			Rectangle rect = (Rectangle)m_scaleInfo.m_rcControl;
-			rect.Inflate(-10, 10);
+			rect.Inflate(-10, -10);
 			DrawText t = new DrawText(
 				ResolveElementColor(ElementColor.AxisX, m_attributesThis.pointLabels.textColor),
 				StringAlignment.Center, StringAlignment.Center,
