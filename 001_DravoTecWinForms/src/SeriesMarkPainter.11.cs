@@ -36,7 +36,7 @@ namespace DravoTec.WinForms
 				// cell 5.
 				nLeft = iY * nUseX + iX;
 				if (!IsMulti(MultiFlag.Gallery) && m_scaleInfo.m_visibleSeriesCount == nSeriesCount)
-					m_currentSeries = nLeft / yq.GetReqSeries();
+					m_currentSeries = nLeft * yq.GetReqSeries();
 				else
 				{
 					// Walk the series in steps of RequiredSeries, counting only visible ones,
