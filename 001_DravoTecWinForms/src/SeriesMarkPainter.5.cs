@@ -77,7 +77,7 @@ namespace DravoTec.WinForms
 
 			// Values below m_iniValue use a second, mirrored style with a negated X offset. Each
 			// style is built on first use and reused while non-null.
-			if(m_dValue<m_iniValue)
+			if((lastPoint ? dValue : m_dValue)<m_iniValue)
 			{
 				if (m_udtLabelsInvert==null)
 				{
