@@ -220,8 +220,11 @@ namespace DravoTec.WinForms
 			if((yt == null && !m_attributesThis.pointLabels.borderColor.IsEmpty) || (yn & (MultiFlag.PointLabelBorderColor | MultiFlag.PointLabelBorderWidth)) != 0)
 			{
 				if(yt != null && zd == null)
+				{
 					yt.Dispose();
-				if(!m_attributesThis.pointLabels.backColor.IsEmpty)
+					yt = null;
+				}
+				if(!m_attributesThis.pointLabels.borderColor.IsEmpty)
 					yt = AxisFormatHelper.CreatePen(m_attributesThis.pointLabels.borderColor, (float) m_attributesThis.pointLabels.borderWidth);
 			}
 		}
