@@ -46,6 +46,7 @@ namespace DravoTec.WinForms
             else if (m_penBorder == null || m_penBorder.Color.A != 0)
             {
                 pen = new Pen(Color.Transparent);
+                m_lineborder = default(LineInfo);
             }
 
             if (pen != null)
@@ -126,8 +127,9 @@ namespace DravoTec.WinForms
             if (line != null)
                 return line.CreatePen(color);
 
-            // When no line is given, the pen comes from the default element color.
-            return new Pen(ElementToColor(colorDefault, Color.Empty));
+            // When no line is given, the pen comes from the default element color, or black in
+            // monochrome.
+            return new Pen(ElementToColor(colorDefault, color));
         }
 
         /// <summary>
