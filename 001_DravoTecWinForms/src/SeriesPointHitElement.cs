@@ -434,7 +434,7 @@ namespace DravoTec.WinForms
             {
                 if (scaleInfo.m_bUseXData)
                 {
-                    str = string.Format(culture, "{0},{1}", new object[] { xAxis.GetActiveFormat().FormatNumber(f), yAxis.GetActiveFormat().FormatNumber(num2 - this.yOffset) });
+                    str = string.Format(culture, "{0},{1}", new object[] { xAxis.GetActiveFormat().FormatNumber(f), yAxis.GetActiveFormat().FormatNumber(num2) });
                 }
                 else
                 {
