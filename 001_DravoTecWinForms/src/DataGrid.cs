@@ -782,6 +782,7 @@ namespace DravoTec.WinForms
             {
                 tb.Hide();
                 tb.Parent.Controls.Remove(tb);
+                tb.Dispose();
             }
             catch (System.Security.SecurityException)
             {

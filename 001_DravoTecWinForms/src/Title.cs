@@ -292,6 +292,7 @@ namespace DravoTec.WinForms
 			{
 				text.Hide();
 				text.Parent.Controls.Remove(text);
+				text.Dispose();
 			}
 			catch (System.Security.SecurityException)
 			{
