@@ -464,6 +464,7 @@ namespace DravoTec.WinForms
 				items	= new ToolBarItem[position + 1];
 				InitItems(items, 0, position + 1);
 				items[position] = item;
+				DumpItems(items);
 			}
 			else
 			{
@@ -710,7 +711,7 @@ namespace DravoTec.WinForms
 			AxisFormatHelper.b(bkc, out shadow, out light);
 
 			paintScheme.painterBack	= this;
-			paintScheme.brushBack	= new SolidBrush(Color.Red);
+			paintScheme.brushBack	= new SolidBrush(bkc);
 			paintScheme.penSeparatorDark	= null;
 			paintScheme.penSeparatorLight	= null;
 			paintScheme.fontText			= Font;
