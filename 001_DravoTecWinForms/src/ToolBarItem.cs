@@ -61,7 +61,7 @@ namespace DravoTec.WinForms
 				if (m_toolBar != value) {
 					m_toolBar = value;
 					// Re-resolves the pending id against the new toolbar's command collection.
-					this.CommandId = m_commandIndex;
+					this.CommandId = (m_command != null) ? m_command.ID : m_commandIndex;
 				}
 			}
 		}
