@@ -48,9 +48,10 @@ namespace DravoTec.WinForms {
             }
             else {
                 // Fields are reset before reading so that an absent or empty CustomFormat leaves
-                // the standard pattern in place. The HasCustomFormat flag is never cleared here,
-                // though.
+                // the standard pattern in place. The HasCustomFormat flag is cleared here as
+                // well.
                 formatString = null;
+                flags &= ~ValueFormatFlags.HasCustomFormat;
                 separatorIndex = -1;
                 writer.Serialize("CustomFormat", ref formatString);
                 if (!String.IsNullOrEmpty(formatString)) {
@@ -81,7 +82,7 @@ namespace DravoTec.WinForms {
         internal char GetFirstFormatChar() {
             // '_' stands in for "no format yet". That lets the first call of ApplyFormat compare
             // its result against a value.
-            return (formatString == null) ? '_' : formatString[0];
+            return String.IsNullOrEmpty(formatString) ? '_' : formatString[0];
         }
 
         /// <summary>

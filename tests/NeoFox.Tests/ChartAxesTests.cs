@@ -31,13 +31,14 @@ namespace NeoFox.Tests
         }
 
         // A logarithmic axis over 1 to 100000 labels each decade with its value, the lowest one
-        // included.
+        // included; an empty custom format leaves the standard one.
         [Fact]
         public void LogAxisLabelsTheDecades()
         {
             Chart chart = Licensed( 1, 6, ( s, p ) => Math.Pow( 10, p ) );
             chart.AxisY.LogBase = 10;
             chart.AxisY.Style |= AxisStyles.Notify;
+            chart.AxisY.LabelsFormat.CustomFormat = "";
             List<string> labels = new List<string>();
             chart.GetAxisLabel += ( o, e ) => { if( e.Axis == chart.AxisY && e.Text != "" ) labels.Add( e.Text ); };
             Draw( chart ).Dispose();
