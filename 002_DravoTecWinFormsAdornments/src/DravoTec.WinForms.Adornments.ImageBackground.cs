@@ -38,7 +38,8 @@ namespace DravoTec.WinForms.Adornments {
 			pb.Serialize("Image", ref this.image);
 			pb.Serialize("BackColor", ref this.backColor);
 			if (!loading) {
-				// Only refreshed when saving; on load the format keeps its earlier value.
+				// Only refreshed when loading (the first argument is true when saving); on save the
+				// format already matches the image.
 				this.pixelFormat = this.image == null ? System.Drawing.Imaging.PixelFormat.Undefined : this.image.PixelFormat;
 			}
 		}
@@ -85,8 +86,11 @@ namespace DravoTec.WinForms.Adornments {
 
 		AdornmentFlags IAdornment.Draw(AdornmentItem item, IGraphicsEx gx, ref Rectangle r, ref AdornmentInfo info, ref PaintInfo pi) {
 			Color backColor = info.clrBack;
-			// With no colour from the host, the frame's actual colour is used.
 			if (backColor.IsEmpty) {
+				backColor = info.clrExternal;
+			}
+			// With no colour from the host, the frame's actual colour is used.
+			if (backColor.IsEmpty && info.host != null) {
 				backColor = ((IAmbientDisplay)info.host.FrameAmbient).GetElementColor(ElementColor.ActualColor);
 			}
 			// With no image only the fill is drawn.
@@ -222,7 +226,8 @@ namespace DravoTec.WinForms.Adornments {
 							// the fill.
 							matrix.Matrix33 = 0.4F;
 							attributes.SetColorMatrix(matrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
-							gx.DrawImage(this.image, new Rectangle(x, y, source.Width, source.Height), 0, 0, source.Width, source.Height, GraphicsUnit.Pixel, attributes);
+							gx.DrawImage(this.image, new Rectangle(x, y, source.Width, source.Height), source.X, source.Y, source.Width, source.Height, GraphicsUnit.Pixel, attributes);
+							attributes.Dispose();
 						}
 					}
 					break;
