@@ -348,14 +348,14 @@ namespace DravoTec.WinForms.Adornments
 			else
 			{
 				arrIntPositions = arrFactors = null;
-				if (iPosition != null)
+				if (iPosition != null && iPosition.Count > 0)
 				{
 					arrIntPositions = new float[iPosition.Count];
 					iPosition.CopyTo(arrIntPositions, 0);
 				}
 				else if (this.iEffectArea != 100)
 					arrIntPositions = new float[]{0, this.iEffectArea / 100f, 1.0f};
-				if (this.iFactor != null)
+				if (this.iFactor != null && this.iFactor.Count > 0)
 				{
 					arrFactors = new float[this.iFactor.Count];
 					this.iFactor.CopyTo(arrFactors, 0);
