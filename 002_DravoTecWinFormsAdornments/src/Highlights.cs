@@ -174,7 +174,7 @@ namespace DravoTec.WinForms.Adornments
 		{
 		}
 		public SpriteSheet(SpriteSheet another, Bitmap bitmap)
-			: this((Rectangle[])another.resources.Clone(), bitmap)
+			: this(another.resources == null ? null : (Rectangle[])another.resources.Clone(), bitmap)
 		{
 		}
 
@@ -232,7 +232,8 @@ namespace DravoTec.WinForms.Adornments
 			// regions from slot 15 onward. Slots 15 to 22 match the range PrepareSide maps to the
 			// mask bitmap.
 			Rectangle[] res = new Rectangle[23];
-			Array.Copy(resources, 0, res, 0, resources.Length);
+			if (resources != null)
+				Array.Copy(resources, 0, res, 0, resources.Length);
 			Array.Copy(stock.Regions, 0, res, 15, stock.Regions.Length);
 
 			this.mask = thin ? stock.MaskBitmap : stock.BorderBitmap;
@@ -263,8 +264,8 @@ namespace DravoTec.WinForms.Adornments
 		}
 		/// <summary>
 		/// Repeats the source rectangle across the destination: horizontally when thinmask is set,
-		/// vertically otherwise, until the destination edge is passed. A partial last tile is
-		/// clipped by SetPixel bounds only if it stays inside the bitmap.
+		/// vertically otherwise, until the destination edge is passed. A partial last horizontal
+		/// tile is clipped at the bitmap width.
 		/// </summary>
 		private void Differentiate(Bitmap origin, Rectangle orirect, Bitmap destiny, bool thinmask)
 		{
@@ -276,7 +277,7 @@ namespace DravoTec.WinForms.Adornments
 
 			do
 			{
-				for (int j = 0; j < w; ++j)
+				for (int j = 0; j < w && i + j < destiny.Width; ++j)
 				{
 					for (int l = 0; l < h; ++l)
 					{
@@ -299,7 +300,7 @@ namespace DravoTec.WinForms.Adornments
 			Size extend;
 
 			SpriteCell info = GetCell(which);
-			if (info.Image == null)
+			if (info.Image == null || info.Bounds.IsEmpty)
 				return true;
 
 			// compute the size of the necessary bitmap copy 
