@@ -286,7 +286,7 @@ namespace DravoTec.WinForms.Adornments
 				sheet = this.leftStrip;
 			}
 
-			if ( position != 0 )
+			if ( position != 0 && position != AdornmentPosition.a && position != AdornmentPosition.b && position != AdornmentPosition.c && position != AdornmentPosition.e && position != AdornmentPosition.g )
 			{
 				SpriteCell cell = sheet.GetCell( position );
 				// When the chosen sheet has no image for this position, the mask sheet's cell size
