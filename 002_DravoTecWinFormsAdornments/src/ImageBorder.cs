@@ -131,12 +131,17 @@ namespace DravoTec.WinForms.Adornments
 			{
 				ResourceFileSource resources = new ResourceFileSource(null, fileName);
 
-				objTheme = new BitmapBorderPainter(resources, null, resources, BorderFileName, 
-					Path.GetFileNameWithoutExtension(fileName) + ".txt", null);
-			
-				// The painter is created before the resource source is disposed, so everything
-				// needed from the file must be read while the painter is being constructed.
-				resources.Dispose();
+				try
+				{
+					objTheme = new BitmapBorderPainter(resources, null, resources, BorderFileName, 
+						Path.GetFileNameWithoutExtension(fileName) + ".txt", null);
+				}
+				finally
+				{
+					// The painter is created before the resource source is disposed, so everything
+					// needed from the file must be read while the painter is being constructed.
+					resources.Dispose();
+				}
 			}
 
 			if (objTheme == null)
@@ -248,7 +253,7 @@ namespace DravoTec.WinForms.Adornments
 			int nRowHeight	= sizeLeft.Height;
 			int nTop		= state.RowTop;
 			Rectangle rect	= new Rectangle(r.Left, nTop, nLeftWidth, nRowHeight);
-			int nMinTop		= state.TopHeight;
+			int nMinTop		= r.Top + state.TopHeight;
 			Bitmap bmp = null;
 			IGraphicsEx gxOriginal = null;
 			Point location = rect.Location;
@@ -325,7 +330,7 @@ namespace DravoTec.WinForms.Adornments
 			if (r.Height > 0)
 			{
 				int nTileOffset;
-				if (pos != AdornmentPosition.Left)
+				if ((pos & AdornmentPosition.RightFlag) != 0)
 					nTileOffset = painter.TileOffsets.Width;
 				else
 					nTileOffset = painter.TileOffsets.Left;
