@@ -57,7 +57,7 @@ namespace DravoTec.WinForms.Adornments {
             int alpha;
             if (parts.Length == 3) {
                 index = 0;
-                alpha = 0;
+                alpha = 255;
             } else if (parts.Length == 4) {
                 index = 1;
                 alpha = int.Parse(parts[0]);
