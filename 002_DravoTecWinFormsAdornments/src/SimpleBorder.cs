@@ -350,7 +350,7 @@ namespace DravoTec.WinForms.Adornments
 				this.intOpp = value;
 				if (this.host != null)
 				{
-					this.host.OnAdornmentDirty (false, false);
+					this.host.OnAdornmentDirty (true, true);
 				}
 			}
 		}
