@@ -440,6 +440,7 @@ namespace DravoTec.WinForms.Annotation
                 m_tailCorner = (BalloonTailCorner)
                     (((int)(m_tailCorner) + (int)(BalloonTailCorner.BottomLeft + 1) - 1) %
                     (int)(BalloonTailCorner.BottomLeft + 1));
+            UpdateArrowPosition();
         }
 
         internal override void TransposeBounds(
