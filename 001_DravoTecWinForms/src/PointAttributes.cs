@@ -711,8 +711,9 @@ namespace DravoTec.WinForms
 			set
 			{
 				// The previous own picture, never the inherited one, is disposed before it is
-				// replaced.
-				AxisFormatHelper.DisposeImage(GetAttribute( AttributeCode.Picture, false));
+				// replaced; the picture it already holds is kept.
+				if ( value != GetAttribute( AttributeCode.Picture, false ) )
+					AxisFormatHelper.DisposeImage(GetAttribute( AttributeCode.Picture, false));
 				SetAttribute( AttributeCode.Picture, value );
 				Repaint( RepaintFlags.AllCalcs );
 			}

@@ -124,7 +124,7 @@ namespace DravoTec.WinForms.Annotation
 					Rectangle displayBounds = DisplayBounds;
 					if (x >= displayBounds.Right)
 					{
-						x = displayBounds.Left;
+						x = t_measured.Left + BorderLine.Width;
 						y += height;
 						
 						if (y >= displayBounds.Bottom)
@@ -196,7 +196,10 @@ namespace DravoTec.WinForms.Annotation
 			{
 				// Setting a new picture disposes the previous image and its stream, so a caller
 				// must not keep using an image it handed over earlier.
-				InternalReleaseImg();
+				if (!ReferenceEquals(value, img2))
+				{
+					InternalReleaseImg();
+				}
 
 				img2 = value;
 				
