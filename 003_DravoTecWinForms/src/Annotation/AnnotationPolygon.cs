@@ -259,8 +259,8 @@ namespace DravoTec.WinForms.Annotation
 			else
 			{
 				Rectangle r = ObjectRect;
-				p.X = r.Width / 2;
-				p.Y = r.Height / 2;
+				p.X = r.Left + r.Width / 2;
+				p.Y = r.Top + r.Height / 2;
 			}
 
 			for (i = 0 ; i < numVertex ; i++)
