@@ -25,6 +25,7 @@ namespace DravoTec.WinForms.Annotation
         internal StringAlignment HorizontalAlign;
         internal bool NeedsSizeUpdate;
         private DrawTextStyles textStyles;
+        private bool fontScaled;
         /// <summary>
         /// Initiailizes a new instance of the annotation object.
         /// </summary>
@@ -320,6 +321,7 @@ namespace DravoTec.WinForms.Annotation
 
                 if ((this.textStyles & DrawTextStyles.WordWrap) == 0) {
                     this.Editor.ScrollBars = ScrollBars.Both;
+                    this.Editor.WordWrap = false;
                 } else {
                     this.Editor.WordWrap = true;
                 }
@@ -339,6 +341,7 @@ namespace DravoTec.WinForms.Annotation
                 try {
                     this.Editor.Hide();
                     this.Editor.Parent.Controls.Remove(this.Editor);
+                    this.Editor.Dispose();
                 } catch (SecurityException) {}
                 this.Editor = null;
                 if (HostContainer != null) {
@@ -374,6 +377,7 @@ namespace DravoTec.WinForms.Annotation
             Font nf = new Font(this.MyFont.FontFamily, this.MyFont.SizeInPoints * 96f / 72f  * newSize.Y / oldSize.Y, this.MyFont.Style, GraphicsUnit.Pixel, this.MyFont.GdiCharSet, this.MyFont.GdiVerticalFont);
             this.PreviousFont = this.TextFont;
             this.TextFont = nf;
+            this.fontScaled = true;
 
 
             return r;
@@ -385,10 +389,11 @@ namespace DravoTec.WinForms.Annotation
             base.RestoreBackup();
             // Only a font made by ApplyResize is disposed here; the font it replaced goes back
             // into place.
-            if (this.PreviousFont != null) {
+            if (this.PreviousFont != null || this.fontScaled) {
                 this.TextFont.Dispose();
                 this.TextFont = this.PreviousFont;
                 this.PreviousFont = null;
+                this.fontScaled = false;
             }
         }
         /// <summary>
