@@ -72,6 +72,7 @@ namespace DravoTec.WinForms.Annotation
 
 				m_chart = null;
 			}
+			base.Dispose( disposing );
 		}
 
 		void IPersistable.Serialize( bool isStoring, IPersistBase p )
