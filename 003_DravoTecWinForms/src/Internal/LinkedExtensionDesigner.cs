@@ -28,9 +28,8 @@ namespace DravoTec.WinForms.Internal {
 			PropertyDescriptor[] propertyDescriptors = null;
 			ILinkedExtension linkedExtension = null;
 
-			// This passes the properties dictionary to PreFilterAttributes, not
-			// PreFilterProperties.
-			base.PreFilterAttributes(properties);
+			// This passes the properties dictionary to the base PreFilterProperties.
+			base.PreFilterProperties(properties);
 
 			// With extended properties hidden, the designer's Chart property is added and every
 			// other entry stays as it was.
@@ -87,11 +86,11 @@ namespace DravoTec.WinForms.Internal {
 			// you have more then one chart extension on design time.
 			if ((e.Component == this._extensionComponentInstance) || ((object)e.Component == this.Chart))
 			{
-				// Unlinks and unhooks once, whether the extension itself or its chart is being
-				// removed.
+				// Unlinks whether the extension itself or its chart is being removed; unhooks
+				// only when the extension itself is removed.
 				this.Chart = null;
 				IComponentChangeService dcs = (IComponentChangeService)GetService(typeof(IComponentChangeService));
-				if (dcs != null)
+				if (dcs != null && e.Component == this._extensionComponentInstance)
 					dcs.ComponentRemoving -= new ComponentEventHandler(OnComponentRemoved);
 			}
 		}
@@ -215,11 +214,11 @@ namespace DravoTec.WinForms.Internal {
 				}
 				catch {}
 			}
-			// Types are resolved through the service so the instances come from the project's
-			// referenced assemblies.
-			Type t = typeResolService.GetType(typeof (Chart).FullName);
+			// Types are resolved through the service, when present, so the instances come from
+			// the project's referenced assemblies.
+			Type t = typeResolService != null ? typeResolService.GetType(typeof (Chart).FullName) : typeof(Chart);
 			chartComponent = (IComponent)t.GetConstructor(Type.EmptyTypes).Invoke(null);
-			extensionType = typeResolService.GetType(extensionType.FullName);
+			extensionType = typeResolService != null ? typeResolService.GetType(extensionType.FullName) : extensionType;
 			linkedExtension = (IComponent)extensionType.GetConstructor(Type.EmptyTypes).Invoke(null);
 			try 
 			{
