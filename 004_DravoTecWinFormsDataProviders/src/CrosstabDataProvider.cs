@@ -320,7 +320,7 @@ namespace DravoTec.WinForms.DataProviders
 							// "North2".
 							if(!peculiarRowHeadings)
 								rowHeading=fieldValue;
-							else if(fieldValue!=null)
+							else if(fieldValue!=null && fieldValue!=DBNull.Value)
 							{
 								if(sb.Length>0 && separator!=null && separator!="")
 									sb.Append(separator);
@@ -502,9 +502,10 @@ namespace DravoTec.WinForms.DataProviders
 				rowKey=null;
 				PointCount=-1;
 				SeriesCount=-1;
-				// Row indices restart for each pass. columnHeadings is cleared separately in
-				// PostColumnItems, and pointCounters is not cleared here.
+				// Row indices and point counters restart for each pass. columnHeadings is cleared
+				// separately in PostColumnItems.
 				rowHeadings=new Hashtable();
+				pointCounters=new Hashtable();
 				IsSeriesBreak=false;
 				IsPointBreak=false;
 			}
