@@ -196,9 +196,10 @@ namespace DravoTec.WinForms.DataProviders
             set
             {
                 list = value;
-                // Resetting to -1 makes the next MoveNext land on the first item; count is not
-                // reset, so a cached count from an earlier list stays in use.
+                // Resetting to -1 makes the next MoveNext land on the first item; count is
+                // reset so it is recomputed for the new list.
                 position = -1;
+                count = 0;
                 positionIsCurrent = false;
             }
         }
