@@ -80,6 +80,18 @@ namespace DravoTec.WinForms.DataProviders
 					return DateTime.ParseExact(res, provider.DateFormat, provider.Culture);
 				case TypeCode.Double:
 					return double.Parse(res, provider.Culture);
+				case TypeCode.Int64:
+					return long.Parse(res, provider.Culture);
+				case TypeCode.Decimal:
+					return decimal.Parse(res, provider.Culture);
+				case TypeCode.SByte:
+					return sbyte.Parse(res, provider.Culture);
+				case TypeCode.UInt16:
+					return ushort.Parse(res, provider.Culture);
+				case TypeCode.UInt32:
+					return uint.Parse(res, provider.Culture);
+				case TypeCode.UInt64:
+					return ulong.Parse(res, provider.Culture);
 				default:
 					return res;
 			}
