@@ -99,14 +99,20 @@ namespace DravoTec.WinForms.DataProviders
         public void LoadXml(string xml)
         {
             document.LoadXml(xml);
+            rowEnumerator = null;
+            currentRow = null;
         }
         public void Load(string fileName)
         {
             document.Load(fileName);
+            rowEnumerator = null;
+            currentRow = null;
         }
         public void Load(Stream stream)
         {
             document.Load(stream);
+            rowEnumerator = null;
+            currentRow = null;
         }
         public void Load(XmlNodeList nodeList)
         {
