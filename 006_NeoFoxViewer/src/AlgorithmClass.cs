@@ -297,8 +297,8 @@ namespace NeoFoxViewer
                 if ((endIndex < 0) && (CurveData[x] < 0.1))
                 {
                     // endIndex is exclusive, so the first sample under 0.1 is still included in
-                    // the fit.
-                    endIndex = x + 1;
+                    // the fit when it is above zero.
+                    endIndex = (CurveData[x] > 0) ? x + 1 : x;
                     break;
                 }
             }
