@@ -10,7 +10,7 @@ namespace NeoFoxViewer
     /// written to disk in that order.
     /// </summary>
     [Serializable]
-	internal class ChartDescriptor
+	public class ChartDescriptor
 	{
         [Serializable]
         public class MyClass
@@ -165,7 +165,7 @@ namespace NeoFoxViewer
                 // File.Create overwrites any existing file at this path.
                 fileStream = System.IO.File.Create(path2);
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(MyClass));
-                xmlSerializer.Serialize(fileStream, frmMain.AppData);
+                xmlSerializer.Serialize(fileStream, mc);
                 returnValue = true;
             }
 			catch (Exception e)

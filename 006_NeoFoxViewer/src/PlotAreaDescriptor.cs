@@ -3,7 +3,7 @@ namespace NeoFoxViewer
 	/// <summary>
 	/// An immutable pair of integer codes, saved as one plot area entry.
 	/// </summary>
-	internal class PlotAreaDescriptor
+	public class PlotAreaDescriptor
 	{
 		private int _dataType;
 		private int _heightCode;
