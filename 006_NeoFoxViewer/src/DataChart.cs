@@ -566,8 +566,8 @@ namespace NeoFoxViewer
 				return false;
 			// The clicked reduced position is turned back into a raw sample index. The same +1
 			// offset is applied in reverse by xPosRelative.
-			int x = (int)((RelPosX+co.GraphPosition)*this.DataSkipRatio);
-			if(x < 0)
+			int x = (int)((RelPosX-1)*this.DataSkipRatio) + co.GraphPosition;
+			if((x < 0) || (RelPosX < 0))
 				return false;
 			// RelPosX comes from the last mouse X value converted to an axis value, not checked
 			// elsewhere.
@@ -1299,6 +1299,7 @@ namespace NeoFoxViewer
 			// The width of a sample label sets how many tick slots fit across the first pane.
 			string s = "8888 8888 8888";
 			int	nPixelSpacing = (int)g.MeasureString(s, co.chart.AxisX.Font).Width;
+			g.Dispose();
 			double TimingSlots = co.chart.Panes[0].BoundingRectangle.Width / nPixelSpacing;
 
 			// Time is the window length in seconds, or microseconds when TimeInuSec is set,
@@ -1709,7 +1710,7 @@ namespace NeoFoxViewer
 			{
 				co.chart.Panes[ iSearchPane].AxisY.Max = gp.Max;
 				co.chart.Panes[ iSearchPane].AxisY.Min = gp.Min;
-				co.chart.Panes[ iSearchPane].AxisY.TextColor = System.Drawing.Color.Red;
+				co.chart.Panes[ iSearchPane].AxisY.TextColor = System.Drawing.Color.Pink;
 			}
 			else
 			{
