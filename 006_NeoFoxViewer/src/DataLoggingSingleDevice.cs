@@ -152,11 +152,12 @@ namespace NeoFoxViewer
             {
                 string strFileName = buildLogFileName("csv");
 
-                // The file name carries the start time to the second. An identical name means this
-                // file is already open, so it is not recreated. CreateText overwrites any existing
-                // file of that name.
-                if (strFileName != LogFileName)
+                // The file name carries the start time to the second. An identical name while
+                // logging means this file is already open, so it is not recreated; a changed name
+                // closes the open file first. CreateText overwrites any existing file of that name.
+                if (strFileName != LogFileName || _isLoggingActive == false)
                 {
+                    stopLogging();
                     FileInfo fi = new FileInfo(strFileName);
                     try
                     {
@@ -389,6 +390,11 @@ namespace NeoFoxViewer
 
             lock (_writeSyncObject)
             {
+                if (_isLoggingActive == false || _streamWriter == null)
+                {
+                    return;
+                }
+
                 // DataRateMax is unused here.
                 int DataRateMax = Enum.GetValues(typeof(DeviceInterface.TrendStorage)).Length;
 
@@ -756,14 +762,14 @@ namespace NeoFoxViewer
                 // Maximum-LargeChange. While running, the scroll bar is not moved.
                 if (DevPaused == true)
                 {
-                    if (seekVal < TimeScrollBar.Minimum)
-                    {
-                        seekVal = TimeScrollBar.Minimum;
-                    }
-
                     if (seekVal > TimeScrollBar.Maximum - TimeScrollBar.LargeChange)
                     {
                         seekVal = TimeScrollBar.Maximum - TimeScrollBar.LargeChange;
+                    }
+
+                    if (seekVal < TimeScrollBar.Minimum)
+                    {
+                        seekVal = TimeScrollBar.Minimum;
                     }
 
                     if (seekVal != seekInitVal)
