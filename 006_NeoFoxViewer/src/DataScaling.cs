@@ -288,9 +288,9 @@ namespace NeoFoxViewer
                     mindiff = double.MaxValue;
                     mint = 0;
                     maxt = 0;
-                    // The loop stops short of the last full window, and if ValueCnt is not above
-                    // top, mint and maxt stay 0.
-                    for (i = 0; i < ValueCnt - top; i++)
+                    // The loop covers every full window of top values; with no values, mint and
+                    // maxt stay 0.
+                    for (i = 0; i <= ValueCnt - top; i++)
                     {
                         work = Values[i + top - 1] - Values[i];
                         if (mindiff > work)
@@ -304,7 +304,7 @@ namespace NeoFoxViewer
                     mindiff = double.MaxValue;
                     mint4 = 0;
                     maxt4 = 0;
-                    for (i = 0; i < ValueCnt4 - top4; i++)
+                    for (i = 0; i <= ValueCnt4 - top4; i++)
                     {
                         work = Values4[i + top4 - 1] - Values4[i];
                         if (mindiff > work)
@@ -316,10 +316,12 @@ namespace NeoFoxViewer
                     }
 
                     // widen the coherent range by the share of data left out
-                    mint -= (maxt - mint) * (100.0 - Fc.ScaleStatMagn) / 100.0;
-                    maxt += (maxt - mint) * (100.0 - Fc.ScaleStatMagn) / 100.0;
-                    mint4 -= (maxt4 - mint4) * (100.0 - Fc.ScaleStatMagn) / 100.0;
-                    maxt4 += (maxt4 - mint4) * (100.0 - Fc.ScaleStatMagn) / 100.0;
+                    work = (maxt - mint) * (100.0 - Fc.ScaleStatMagn) / 100.0;
+                    mint -= work;
+                    maxt += work;
+                    work = (maxt4 - mint4) * (100.0 - Fc.ScaleStatMagn) / 100.0;
+                    mint4 -= work;
+                    maxt4 += work;
 
                     // if the coherent range covers at least half of the full range, use the full range
                     if ((maxt - mint) * 2.0 >= maxv - minv)
@@ -557,9 +559,11 @@ namespace NeoFoxViewer
                             {   // increase most where needed
 
                                 cnt = ValueCnt - 1;
-                                // Uses the last value in Values, the largest after sorting, to
-                                // decide which side to widen.
+                                // Uses the largest value in Values to decide which side to widen.
                                 dtemp1 = Values[cnt];
+                                for (i = 0; i < cnt; i++)
+                                    if (Values[i] > dtemp1)
+                                        dtemp1 = Values[i];
 
                                 if (dtemp1 > ((temp2 - mint) / 2.0))
                                 {   // increase to the top
