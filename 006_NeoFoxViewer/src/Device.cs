@@ -415,7 +415,6 @@ namespace NeoFoxViewer
             {
                 case DeviceInterface.WaveformType.WAVEFORM:
                     int temp = Wave.DeviceGetCurrentDataPtr(out DataOverflow, Paused);
-                    DataOverflow = true;
                     return temp;
                 case DeviceInterface.WaveformType.INVFFT:
                     return InvFFT.DeviceGetCurrentDataPtr(out DataOverflow, Paused);
@@ -887,7 +886,7 @@ namespace NeoFoxViewer
 			{
 				StatusValueClass[] temp = new StatusValueClass[oldStatus.Length];
 				for( int i = 0; i < newStatus.Length; i++)
-					temp[i] = oldStatus[i];
+					temp[i] = newStatus[i];
 				newStatus = temp;
 			}
 

@@ -37,6 +37,7 @@ namespace NeoFox.Tests
 
         // File > Save writes the tab's data; File > Open (and the MRU list, and a second copy's
         // hand-over) reads it back into a file-viewing tab with its samples, settings and events.
+        // An older file, with fewer status items, keeps its own.
         [Fact]
         public void SavedDataFileOpensAgainWithItsSamplesSettingsAndEvents()
         {
@@ -56,6 +57,15 @@ namespace NeoFox.Tests
             Assert.Equal( 50, view.DeviceGetCurrentDataPtr( DeviceInterface.WaveformType.TREND ) );
             Assert.Equal( DeviceInterface.O2UnitsType.GasPressureTorr, view.NEOFOX_OXYGEN_UNITS );
             Assert.Equal( "Event A", ( (SensorData.EventClass)view.GetEventList()[0] ).strEvent );
+
+            // A file with fewer status items than the application keeps its own items.
+            sd.StatusValue[0] = new SensorData.StatusValueClass { strValue = "f0", objValue = 9.0 };
+            Assert.True( sd.Write( file ) );
+            SensorData.StatusValueClass[] status = new SensorData.StatusValueClass[sd.StatusValue.Length + 1];
+            status[0] = new SensorData.StatusValueClass { strValue = "a0", objValue = 1.0 };
+            SensorData older = null;
+            Assert.True( SensorData.Read( file, ref older, sd.SettingValue, status ) );
+            Assert.Equal( new object[] { "f0", 9.0 }, new[] { older.StatusValue[0].strValue, older.StatusValue[0].objValue } );
         }
 
         // File > Export: a header of the trend labels, then one line per interval (1 s strides
