@@ -256,6 +256,7 @@ namespace NeoFoxViewer
 
             // Removes this display from the global list; it runs even when Device is null.
             frmMain.Devices.Remove(this);
+            GC.SuppressFinalize(this);
         }
         //--------------------------------------------
         void CreateDeviceForms()
