@@ -784,13 +784,13 @@ namespace NeoFoxViewer
             else
             {
                 // Raising the cycle rate selects the largest clock value below the current rate.
-                // If the current rate is at or below the smallest value, the result is -1.
+                // If the current rate is at or below the smallest value, the stored clock is kept.
                 int lastValue = -1;
                 foreach (ClkSelectionType r in Enum.GetValues(typeof(ClkSelectionType)))
                 {
                     if ((int)r >= RateHz)
                     {
-                        RateHz = lastValue;
+                        RateHz = (lastValue >= 0) ? lastValue : (int)d.dsValue;
                         break;
                     }
 
