@@ -64,9 +64,9 @@ namespace NeoFoxViewer
 			}
 			else
 			{
-				// Can exceed FFT_Size, which would overrun FFT_Data and FFT_Input in ProcessFFT; a
+				// Capped at FFT_Size so it fits FFT_Data and FFT_Input in ProcessFFT; a
 				// NumSec of zero or less falls back to one full frame.
-				FFT_NumSensorPoints = (int)(FFT_NumSec * FFT_DataRate);
+				FFT_NumSensorPoints = Math.Min(FFT_Size, (int)(FFT_NumSec * FFT_DataRate));
 			}
 	
 			return true;
@@ -88,13 +88,13 @@ namespace NeoFoxViewer
 			if(FFT_NumSensorPoints <= 0)
 				return false;
 
+			// Runs before the ready check, so a changed rate or duration affects the point
+			// count in this call; the check below uses the new count.
+			CheckConfig(ref DevInterface, DataRate, NumSec, DataPtr);
+
 			//calculate FFT when ready
 			if(DataPtr < FFT_NumSensorPoints)
 				return false;
-		
-			// Runs after the ready check, so a changed rate or duration only affects the point
-			// count on the next call; the check above still uses the old count.
-			CheckConfig(ref DevInterface, DataRate, NumSec, DataPtr);
 
 			FFT_LastPoint = DataPtr;
 			
@@ -163,7 +163,7 @@ namespace NeoFoxViewer
 			// Index of the LED fundamental in FFT_Magn/FFT_Phase, whose entry j holds bin j+1.
 			// Example: 1024 points with LedTime 64 gives 15, i.e. bin 16. The same value plus one
 			// is the bin step used for harmonics below.
-			Biggest = FFT_NumSensorPoints / LedTime - 1;
+			Biggest = FFT_Size / LedTime - 1;
 
 			//Process Phase
 			double BaseLinePhase = FFT_Phase[Biggest];
