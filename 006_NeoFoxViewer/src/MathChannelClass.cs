@@ -62,9 +62,9 @@ namespace NeoFoxViewer
                 context.Variables["C"] = C;
                 context.Variables["D"] = D;
 
-                // A result that is not a double fails this cast and returns 0, like any evaluation
-                // error, so 0 cannot be told apart from a real zero.
-                return (double)equation.Evaluate();
+                // A numeric result of any type is converted to double. A result that cannot be
+                // converted returns 0, like any evaluation error, so 0 cannot be told apart from a real zero.
+                return Convert.ToDouble(equation.Evaluate());
             }
             catch 
             {

@@ -10,7 +10,8 @@ namespace NeoFox.Tests
 {
     public class ViewerMasterTests
     {
-        // A math channel evaluates its Flee formula over A to D, with Math's members in any case.
+        // A math channel evaluates its Flee formula over A to D, with Math's members in any case;
+        // a formula of integers gives its value too.
         [Fact]
         public void MathChannelEvaluatesItsFormulaOverAtoD()
         {
@@ -18,6 +19,7 @@ namespace NeoFox.Tests
             Assert.True( m.bValid );
             Assert.Equal( 4, m.Execute( 1, 0, 3, 4 ), 9 );
             Assert.Equal( 0, new MathChannelClass( " " ).Execute( 1, 2, 3, 4 ) );
+            Assert.Equal( 5, new MathChannelClass( "2 + 3" ).Execute( 0, 0, 0, 0 ) );
         }
 
         // Options, Analyte Calibration picks each analyte's math channel and its standards'
