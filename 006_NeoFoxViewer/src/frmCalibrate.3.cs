@@ -482,13 +482,15 @@ namespace NeoFoxViewer
                 _singlePointTau_buffer = (float)(double)multiDataSource.Rows[0]["SinglePt_Tau"];
                 _singlePointTemperature = (float)(double)multiDataSource.Rows[0]["SinglePt_TempC"];
 
-                // A failed rebind is ignored and the load continues with the grid unbound.
+                // A failed rebind is reported and the load continues with the grid unbound.
                 try
                 {
                     gridMulti.DataSource = multiDataSource.Rows[0].GetChildRows("MultiPoint");
                 }
-                catch
+                catch (Exception ex)
                 {
+                    string message = "butOpen_Click Exception\r\n\r\n" + ex;
+                    frmMain.CheckAndLogException(ex, message);
                 }
                 // ProcessMultiPointData(false) writes ConstantA_Squared, ConstantB_Slope,
                 // ConstantC_Offset and ConstantTau0 back into the MultiPt_* columns. Those fields
