@@ -141,8 +141,10 @@ namespace NeoFoxViewer
                         rows[index]["b"] = (double)dev.NEOFOX_CAL_2PT_OFFSET;
                         rows[index]["SensorType"] = (double)(int)dev.NEOFOX_CAL_SENSOR_TYPE;
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        rows[index]["Enabled"] = false;
+                        frmMain.CheckAndLogException(ex, "ResetDataSource Exception\r\n\r\n" + ex.ToString());
                     }
                     index++;
                 }
