@@ -188,9 +188,9 @@ namespace NeoFoxViewer
                 stopLogging();
 
                 // remove line
-                Infragistics.Win.UltraWinDataSource.UltraDataRow row = this.ultraDataSourceDataLogging.Rows[e.Cell.Row.Index];
-                // The grid row index is used to find the data source row, so the two row orders
-                // must agree.
+                Infragistics.Win.UltraWinDataSource.UltraDataRow row = this.ultraDataSourceDataLogging.Rows[e.Cell.Row.ListIndex];
+                // The row's list index is used to find the data source row, so it matches the
+                // data source order even when the grid is sorted.
                 this.ultraDataSourceDataLogging.Rows.Remove(row);
             }
             else if (e.Cell.Text.CompareTo("Toggle on/off") == 0)
