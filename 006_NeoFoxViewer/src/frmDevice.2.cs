@@ -170,6 +170,8 @@ namespace NeoFoxViewer
                 }
 
                 bInResetMessage = true;
+                try
+                {
                 DialogResult btnClicked = MessageBox.Show("Communications Failure: Device " + this.Text + "\n\nAttempt device restart?", Application.ProductName,
                         MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
                 if (btnClicked == DialogResult.Yes)
@@ -180,7 +182,11 @@ namespace NeoFoxViewer
                 // The clock restarts whatever the answer, so a "No" gives another 60 s before the
                 // next prompt.
                 dtTimeoutStart = DateTime.Now;
-                bInResetMessage = false;
+                }
+                finally
+                {
+                    bInResetMessage = false;
+                }
             }
             catch { }
         }
@@ -549,6 +555,7 @@ namespace NeoFoxViewer
             frmCal = new frmCalibrate(ref ChartSupport.DevInterface);
             // frmCal is cleared once the dialog closes, whatever its result.
             DialogResult diaOut = frmCal.ShowDialog();
+            frmCal.Dispose();
             frmCal = null;
             return diaOut;
         }
