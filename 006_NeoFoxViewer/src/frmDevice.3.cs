@@ -171,9 +171,9 @@ namespace NeoFoxViewer
                     chartINVFFT.Series[1].Visible = false;
                     chartINVFFT.Series[2].Visible = true;
                     chartINVFFT.Series[3].Visible = true;
-                    chartINVFFT.Series[0].Color = System.Drawing.Color.FromArgb(0x3092C9);
+                    chartINVFFT.Series[0].Color = System.Drawing.Color.FromArgb(255, System.Drawing.Color.FromArgb(0x3092C9));
                     chartINVFFT.Series[2].Color = System.Drawing.Color.Thistle;
-                    chartINVFFT.Series[3].Color = System.Drawing.Color.FromArgb(0xF1F1F2);
+                    chartINVFFT.Series[3].Color = System.Drawing.Color.FromArgb(255, System.Drawing.Color.FromArgb(0xF1F1F2));
                     break;
             }
             // The combo is only written when it differs. Its change handler calls back into this
@@ -756,6 +756,7 @@ namespace NeoFoxViewer
         {
             frmCurrReadings dlgCurrRead = new frmCurrReadings(this);
             dlgCurrRead.ShowDialog();
+            dlgCurrRead.Dispose();
         }
         private void ultraButtonDataLogging_Click_1(object sender, EventArgs e)
         {
