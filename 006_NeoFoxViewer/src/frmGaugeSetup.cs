@@ -140,6 +140,11 @@ namespace NeoFoxViewer
 		{
             // Passing -1 stores the visible fields into gCopy without loading another gauge.
             DisplayGauge(prevChannel, -1);
+            if(prevChannel >= 0)
+            {
+                this.DialogResult = DialogResult.None;
+                return;
+            }
             // copy back to original
             for(int index=0; index<gOriginal.Length; index++)
 	        {
@@ -184,7 +189,10 @@ namespace NeoFoxViewer
 			        }
 			        else
 			        {
-                        double.TryParse(txtMinValue.Text, out gCopy[prev].MinValue);
+                        if(!double.TryParse(txtMinValue.Text, out gCopy[prev].MinValue))
+                        {
+                            gCopy[prev].MinValue = double.NaN; // disable
+                        }
 			        }
 			        // write max
 			        if(txtMaxValue.Text.Trim().Length <= 0)
@@ -193,7 +201,10 @@ namespace NeoFoxViewer
 			        }
 			        else
 			        {
-                        double.TryParse(txtMaxValue.Text, out gCopy[prev].MaxValue);
+                        if(!double.TryParse(txtMaxValue.Text, out gCopy[prev].MaxValue))
+                        {
+                            gCopy[prev].MaxValue = double.NaN; // disable
+                        }
 			        }
 			        gCopy[prev].strDeviceName = "";
 			        if(comboDevice.SelectedIndex == 0) // sel channel
