@@ -672,7 +672,7 @@ namespace NeoFoxViewer
                     if (ref_lt != null)
                     {
                         FileInfo fiRet = new FileInfo(saveFileDialog1.FileName);
-                        if (!ref_lt.ListToolItems.Exists(fiRet.Name))
+                        if (!ref_lt.ListToolItems.Exists(fiRet.FullName))
                             ref_lt.ListToolItems.Insert(0, fiRet.FullName, fiRet.Name);
                     }
 
@@ -1438,7 +1438,7 @@ namespace NeoFoxViewer
         {
             string strPath = frmMain.GetAppPath() + "\\" + Application.ProductName + ".ToolbarLayout.dat";
             System.IO.FileStream fs;
-            fs = new System.IO.FileStream(strPath, FileMode.OpenOrCreate);
+            fs = new System.IO.FileStream(strPath, FileMode.Create);
             fs.Seek(0, System.IO.SeekOrigin.Begin);
 
             this.MainUltraToolbarsManager.SaveAsBinary(fs, true);
@@ -2234,7 +2234,7 @@ namespace NeoFoxViewer
                     break;
                 case PowerModes.Suspend:
                     DisableDiscovery = true;
-                    CloseAllDevices();
+                    this.Invoke(new MethodInvoker(CloseAllDevices));
                     break;
             }
         }
@@ -2263,7 +2263,7 @@ namespace NeoFoxViewer
                 {
                     // The result is the number of newly found devices. The timer on the UI thread
                     // opens that many and resets the count to zero.
-                    NewDeviceCount = DeviceInterface.DevicePerformDiscovery(9303, 4126, 0);
+                    System.Threading.Interlocked.Exchange(ref NewDeviceCount, DeviceInterface.DevicePerformDiscovery(9303, 4126, 0));
                 }
 
                 // Polls about once a second. The only way out is bIsClosing, which Form1_Closing
@@ -2287,9 +2287,9 @@ namespace NeoFoxViewer
                 if (AppData.AutoFindNeoFox == true)
                 {
                     // Each call opens one discovered device and starts it recording.
-                    for (int i = 0; i < NewDeviceCount; i++)
+                    int count = System.Threading.Interlocked.Exchange(ref NewDeviceCount, 0);
+                    for (int i = 0; i < count; i++)
                         OpenNewDevice(true, false);
-                    NewDeviceCount = 0;
                 }
                 // Connection lists are rechecked only while no live master exists and no
                 // discovered devices are waiting.
