@@ -804,6 +804,8 @@ namespace NeoFoxViewer
             float[] dummy = null;
             ChartSupport.DevInterface.AddSensorData(DeviceInterface.WaveformType.TREND, ref dummy,
                                                     0, 0, true);
+            if (DevChartTrend == null)
+                return;
             DevChartTrend.StartPtr = ChartSupport.DevInterface.DeviceGetCurrentDataPtr(DeviceInterface.WaveformType.TREND,
                                                     ChartSupport.DevPaused);
             DevChartTrend.RealtimeDataPoints = 0;
