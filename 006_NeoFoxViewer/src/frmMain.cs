@@ -341,6 +341,7 @@ namespace NeoFoxViewer
         {
             frmCalOpti = new frmCalibrateOptiMulti();
             DialogResult dlg = frmCalOpti.ShowDialog();
+            frmCalOpti.Dispose();
             frmCalOpti = null;
             return dlg;
         }
@@ -349,6 +350,7 @@ namespace NeoFoxViewer
         {
             frmSensorOpti = new frmSensorSelriDex();
             DialogResult dlg = frmSensorOpti.ShowDialog();
+            frmSensorOpti.Dispose();
             frmSensorOpti = null;
             return dlg;
         }
@@ -357,6 +359,7 @@ namespace NeoFoxViewer
         {
             frmSetupOpti = new frmSetupSelriDex();
             DialogResult dlg = frmSetupOpti.ShowDialog();
+            frmSetupOpti.Dispose();
             frmSetupOpti = null;
             return dlg;
         }
@@ -365,6 +368,7 @@ namespace NeoFoxViewer
         {
             frmCalMulti = new frmCalibrateMulti(ref Devices, false);
             DialogResult dlg = frmCalMulti.ShowDialog();
+            frmCalMulti.Dispose();
             frmCalMulti = null;
             return dlg;
         }

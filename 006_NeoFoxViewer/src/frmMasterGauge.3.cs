@@ -272,13 +272,14 @@ namespace NeoFoxViewer
 
         public void SaveDeviceSetup()
         {
-            // The catch swallows failures silently. If one analyte throws, for example because of
-            // a null combo value, the analytes after it keep their previous stored values.
-            try
+            // An analyte set to "Not Selected" (a null value) is saved as -1. A failure on one
+            // analyte, for example an editor value that fails to convert, is logged and the
+            // remaining analytes are still saved.
+            for (int A=0; A<4; A++)
             {
-                for (int A=0; A<4; A++)
+                try
                 {
-                    frmMain.AppData.OptiCal.Analyte[A].MathChannel = (int)AnaCombo[A].Value;
+                    frmMain.AppData.OptiCal.Analyte[A].MathChannel = AnaCombo[A].Value == null ? -1 : (int)AnaCombo[A].Value;
 
                     for (int S = 0; S < 4; S++)
                     {
@@ -289,8 +290,12 @@ namespace NeoFoxViewer
                         }
                     }
                 }
+                catch (Exception ex)
+                {
+                    string strMessage = "Master Gauge Save Setup Error\r\n\r\n" + ex.ToString();
+                    frmMain.CheckAndLogException(ex, strMessage);
+                }
             }
-            catch { }
         }
 
         #endregion
@@ -416,8 +421,11 @@ namespace NeoFoxViewer
                 //
                 // Update cal information
                 //
-                if (this.txtCalFile.Text != frmMain.AppData.OptiCal.strCalLogFile)
-                    this.txtCalFile.Text = frmMain.AppData.OptiCal.strCalLogFile;
+                string szCalFile = frmMain.AppData.OptiCal.strCalLogFile;
+                if ((szCalFile == null) || (szCalFile.Length == 0) || (!File.Exists(szCalFile)))
+                    szCalFile = "No calibration file selected";
+                if (this.txtCalFile.Text != szCalFile)
+                    this.txtCalFile.Text = szCalFile;
         
                 //
                 //  Loop for each gauge
@@ -696,10 +704,12 @@ namespace NeoFoxViewer
         public void ShowGaugeSetup()
         {
             //Launch dialog
+            if (this.ChartSupport == null) return;
             frmGaugeSetup frmSetup = new frmGaugeSetup(this.GaugeSetup,
                 this.ChartSupport.Setup.SetupTrend.MathSetup,
                 this.ChartSupport.DevInterface.TrendGraphInfo);
             DialogResult r = frmSetup.ShowDialog();
+            frmSetup.Dispose();
             if (r == DialogResult.OK)
             {
                 //Update gauges
@@ -1094,6 +1104,7 @@ namespace NeoFoxViewer
                     // pass 2 replaces pass 1's error flag, so standard 0 reports only pass 2
                     // errors.
                     formCal.ShowDialog();
+                    formCal.Dispose();
 
                     //Pass 2 of reading data from device/gauges
                     bError = ReadParametersPass2(StdNum);
