@@ -396,8 +396,7 @@ namespace NeoFoxViewer
 
                         // Percent error is measured against the nominal concentration. For the
                         // blank standard, a zero concentration makes this divide by zero, giving
-                        // infinity or NaN. A NaN error never compares greater than the threshold,
-                        // so it still prints as Pass.
+                        // infinity or NaN; such a standard is marked Pass below.
                         value = (Math.Abs(calc[i0, i] - conc[i0, i])/conc[i0, i])*100;
                         error[i0, i] = value;
 
@@ -417,8 +416,10 @@ namespace NeoFoxViewer
                                 break;
                         }
                         // A threshold of zero means the limit is not configured. The row is then
-                        // always marked Pass, but the zero threshold is still printed.
-                        if (threshon != 0)
+                        // always marked Pass, but the zero threshold is still printed. A standard
+                        // with zero nominal concentration has no percent error to check, so it is
+                        // also marked Pass.
+                        if (threshon != 0 && conc[i0, i] != 0)
                         {
                             if (value > threshon)
                             {
@@ -720,8 +721,9 @@ namespace NeoFoxViewer
         {
             // Stopping the timer first keeps the handler from firing again while the modal dialogs
             // below are open.
-            _delayTimer.Enabled = false;
-            _delayTimer.Stop();
+            ((Timer)sender).Enabled = false;
+            ((Timer)sender).Stop();
+            ((Timer)sender).Dispose();
 
               Cursor.Current = Cursors.Default;
 
