@@ -133,7 +133,12 @@ namespace NeoFoxViewer
         private void ultraButtonClose_Click(object sender, EventArgs e)
         {
             // Passing -1 saves the channel on screen into mCopy and loads nothing.
-            this.DisplayMathChannel(prevChannel, -1);
+            if (!this.DisplayMathChannel(prevChannel, -1))
+            {
+                MessageBox.Show("Error: Invalid Math Channel Configuration", "Match Channel", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                this.DialogResult = DialogResult.None;
+                return;
+            }
             for (int i = 0; i < mOriginal.Length; i++)
             {
                 mOriginal[i] = mCopy[i];
