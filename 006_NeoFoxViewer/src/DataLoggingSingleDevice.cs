@@ -470,7 +470,7 @@ namespace NeoFoxViewer
                         // array are skipped, which can leave a row shorter than the header.
                         if (IsLoggingColumnEnabled(gi1, DevNum1) && (offset < newSample.GetLength(0)))
                         {
-                            strData += ", " + newSample[offset][0];
+                            strData += ", " + newSample[offset][0].ToString(System.Globalization.CultureInfo.InvariantCulture);
                         }
 
                         offset++;

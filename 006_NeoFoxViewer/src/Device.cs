@@ -678,7 +678,7 @@ namespace NeoFoxViewer
 					// Append this datapoint for all the devices
 					for( int p = 0; p<Trend.Data.Length; p++ )
 					{
-						waveformDate += ", " + Trend.Data[p][i];
+						waveformDate += ", " + Trend.Data[p][i].ToString(System.Globalization.CultureInfo.InvariantCulture);
 					}
 
 					// check if there were any events which triggered between this timestamp and the next one.

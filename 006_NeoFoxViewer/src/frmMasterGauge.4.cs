@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO.Ports;
+using System.Globalization;
 
 using Globals = NeoFoxViewer.Globals;
 using DataChart = NeoFoxViewer.DataChart;
@@ -213,15 +214,15 @@ namespace NeoFoxViewer
             // When fewer points are fitted, the columns shift left against the header.
             foreach (Globals.OptiCalStd std in oc.Analyte[cNum].Standard)
             {
-                strLines = strLines + std.Concentration.ToString() + ",";
-                strLines = strLines + std.CalOxygen.ToString() + ",";
+                strLines = strLines + std.Concentration.ToString(CultureInfo.InvariantCulture) + ",";
+                strLines = strLines + std.CalOxygen.ToString(CultureInfo.InvariantCulture) + ",";
             }
             strLines = strLines + "\"" + mc.strEquation + "\",";
 
             for (int i = 0; i < dblX.Length; i++)
             {
-                strLines = strLines + dblX[i].ToString() + ",";
-                strLines = strLines + dblY[i].ToString() + ",";
+                strLines = strLines + dblX[i].ToString(CultureInfo.InvariantCulture) + ",";
+                strLines = strLines + dblY[i].ToString(CultureInfo.InvariantCulture) + ",";
             }
 
             string                          logLocation = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
@@ -269,7 +270,7 @@ namespace NeoFoxViewer
                 if (gsi != null && gsi.bEnabled == true)
                 {
                     double              dblValue = GaugesMaster[gsi.Index].NumericIndicators[0].Value;
-                    strValue = dblValue.ToString("F"+gsi.MaxDecimals.ToString())+",";
+                    strValue = dblValue.ToString("F"+gsi.MaxDecimals.ToString(), CultureInfo.InvariantCulture)+",";
                 }
                     
                 strLine = strLine + strValue;
@@ -369,7 +370,7 @@ namespace NeoFoxViewer
                         continue;
 
                     Globals.OptiCalStd   std = oc.Analyte[i].Standard[i0];
-                    strLine = strLine + std.Concentration.ToString("F4") + ",";
+                    strLine = strLine + std.Concentration.ToString("F4", CultureInfo.InvariantCulture) + ",";
 
                     conc[i0, i] = std.Concentration;
                     calc[i0, i] = 0;
@@ -391,7 +392,7 @@ namespace NeoFoxViewer
                         dValues[3] = 0;
 
                         double  value = mAnalyte.Execute(dValues[0], dValues[1], dValues[2], dValues[3]);
-                        evErrors = value.ToString("F4") + ",";
+                        evErrors = value.ToString("F4", CultureInfo.InvariantCulture) + ",";
                         calc[i0, i] = value;
 
                         // Percent error is measured against the nominal concentration. For the
@@ -429,7 +430,7 @@ namespace NeoFoxViewer
                         }
 
 
-                        evErrors = evErrors + value.ToString("F4") + ",\"" + strPassFail + threshon.ToString("F4") + ")\",";
+                        evErrors = evErrors + value.ToString("F4", CultureInfo.InvariantCulture) + ",\"" + strPassFail + threshon.ToString("F4") + ")\",";
                     }
 
                     strLine = strLine + evErrors;
@@ -505,7 +506,7 @@ namespace NeoFoxViewer
                     }
                 }
 
-                strLine = strLine + CorrelationSquared.ToString("F4") + ",,\"" + strPassFail + threshon.ToString("F4") + ")\",,";
+                strLine = strLine + CorrelationSquared.ToString("F4", CultureInfo.InvariantCulture) + ",,\"" + strPassFail + threshon.ToString("F4") + ")\",,";
             }
             strLine = strLine + Environment.NewLine;
             strLogLines = strLogLines + strLine;
@@ -560,7 +561,7 @@ namespace NeoFoxViewer
                     }
                 }
 
-                strLine = strLine + slope.ToString("F4") + ",,\"" + strPassFail + minSlope.ToString("F4") + "," + maxSlope.ToString("F4") + ")\",,";
+                strLine = strLine + slope.ToString("F4", CultureInfo.InvariantCulture) + ",,\"" + strPassFail + minSlope.ToString("F4") + "," + maxSlope.ToString("F4") + ")\",,";
             }
             strLine = strLine + Environment.NewLine;
             strLogLines = strLogLines + strLine;

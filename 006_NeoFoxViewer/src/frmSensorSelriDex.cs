@@ -3,6 +3,7 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
+using System.Globalization;
 
 using Infragistics.Win;
 using DravoTec.WinForms;
@@ -607,8 +608,8 @@ namespace NeoFoxViewer
                     {
                         // The fitted line is drawn only along the first group's x values, into
                         // series 2. For a linear fit squared is 0, so the x² term drops out.
-                        chart.Data.X[2, r] = XReadings[j];
-                        chart.Data.Y[2, r] = Equation.offset + XReadings[j] * Equation.slope + XReadings[j] * XReadings[j] * Equation.squared;
+                        chart.Data.X[2, j] = XReadings[j];
+                        chart.Data.Y[2, j] = Equation.offset + XReadings[j] * Equation.slope + XReadings[j] * XReadings[j] * Equation.squared;
                     }
                 }
             }
@@ -685,9 +686,11 @@ namespace NeoFoxViewer
             {
                 // A missing key or any registry exception yields an empty string rather than
                 // throwing.
-                Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(path);
-                if (rk == null) return "";
-                return (string)rk.GetValue(key);
+                using (Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(path))
+                {
+                    if (rk == null) return "";
+                    return (string)rk.GetValue(key);
+                }
             }
             catch { return ""; }
         }
@@ -745,101 +748,101 @@ namespace NeoFoxViewer
                 szData += dReadings0.ToString();
 
                 szHeader += "\"B0\",";
-                szData += "," + gaugeB0.NumericIndicators[0].Value.ToString("F4");
+                szData += "," + gaugeB0.NumericIndicators[0].Value.ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"B0_1\",";
-                szData += "," + Readings0[0].ToString("F4");
+                szData += "," + Readings0[0].ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"B0_2\",";
-                szData += "," + Readings0[1].ToString("F4");
+                szData += "," + Readings0[1].ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"A0\",";
-                szData += "," + gaugeA0.NumericIndicators[0].Value.ToString("F4");
+                szData += "," + gaugeA0.NumericIndicators[0].Value.ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"A0_1\",";
-                szData += "," + Readings0[2].ToString("F4");
+                szData += "," + Readings0[2].ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"A0_2\",";
-                szData += "," + Readings0[3].ToString("F4");
+                szData += "," + Readings0[3].ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"SAMPLE_TIME\",";
                 szData += "," + dReadingsS.ToString();
 
                 szHeader += "\"SAMPLE_VOLUME\",";
-                szData += "," + ((double)numVS.Value).ToString("F4");
+                szData += "," + ((double)numVS.Value).ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"SB\",";
-                szData += "," + gaugeSB.NumericIndicators[0].Value.ToString("F4");
+                szData += "," + gaugeSB.NumericIndicators[0].Value.ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"SB_1\",";
-                szData += "," + ReadingsS[0].ToString("F4");
+                szData += "," + ReadingsS[0].ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"SB_2\",";
-                szData += "," + ReadingsS[1].ToString("F4");
+                szData += "," + ReadingsS[1].ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"SA\",";
-                szData += "," + gaugeSA.NumericIndicators[0].Value.ToString("F4");
+                szData += "," + gaugeSA.NumericIndicators[0].Value.ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"SA_1\",";
-                szData += "," + ReadingsS[2].ToString("F4");
+                szData += "," + ReadingsS[2].ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"SA_2\",";
-                szData += "," + ReadingsS[3].ToString("F4");
+                szData += "," + ReadingsS[3].ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"SPIKE1_TIME\",";
                 szData += "," + dReadings1.ToString();
                 
                 szHeader += "\"SPIKE1_VOLUME\",";
-                szData += "," + ((double)numV1.Value).ToString("F4");
+                szData += "," + ((double)numV1.Value).ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"SPIKE_CONCEN\",";
-                szData += "," + ((double)numC.Value).ToString("F4");
+                szData += "," + ((double)numC.Value).ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"B1\",";
-                szData += "," + gaugeB1.NumericIndicators[0].Value.ToString("F4");
+                szData += "," + gaugeB1.NumericIndicators[0].Value.ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"B1_1\",";
-                szData += "," + Readings1[0].ToString("F4");
+                szData += "," + Readings1[0].ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"B1_2\",";
-                szData += "," + Readings1[1].ToString("F4");
+                szData += "," + Readings1[1].ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"A1\",";
-                szData += "," + gaugeA1.NumericIndicators[0].Value.ToString("F4");
+                szData += "," + gaugeA1.NumericIndicators[0].Value.ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"A1_1\",";
-                szData += "," + Readings1[2].ToString("F4");
+                szData += "," + Readings1[2].ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"A1_2\",";
-                szData += "," + Readings1[3].ToString("F4");
+                szData += "," + Readings1[3].ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"SPIKE2_TIME\",";
                 szData += "," + dReadings2.ToString();
 
 
                 szHeader += "\"SPIKE2_VOLUME\",";
-                szData += "," + ((double)numV2.Value).ToString("F4");
+                szData += "," + ((double)numV2.Value).ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"B2\",";
-                szData += "," + gaugeB2.NumericIndicators[0].Value.ToString("F4");
+                szData += "," + gaugeB2.NumericIndicators[0].Value.ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"B2_1\",";
-                szData += "," + Readings2[0].ToString("F4");
+                szData += "," + Readings2[0].ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"B2_2\",";
-                szData += "," + Readings2[1].ToString("F4");
+                szData += "," + Readings2[1].ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"A2\",";
-                szData += "," + gaugeA2.NumericIndicators[0].Value.ToString("F4");
+                szData += "," + gaugeA2.NumericIndicators[0].Value.ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"A2_1\",";
-                szData += "," + Readings2[2].ToString("F4");
+                szData += "," + Readings2[2].ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"A2_2\",";
-                szData += "," + Readings2[3].ToString("F4");
+                szData += "," + Readings2[3].ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"SAMPLE_CONCEN\",";
-                szData += "," + gaugeCalc.NumericIndicators[0].Value.ToString("F4");
+                szData += "," + gaugeCalc.NumericIndicators[0].Value.ToString("F4", CultureInfo.InvariantCulture);
 
                 szHeader += "\"BASELINE_1_SERIAL\",";
                 szData += ",\"" + GetSerial("Baseline_1") + "\"";
