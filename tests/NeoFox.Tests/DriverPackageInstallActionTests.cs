@@ -10,7 +10,7 @@ namespace NeoFox.Tests
         [Fact]
         public void RunsTheInstallerQuietlyAndExitsZero()
         {
-            string dir = Path.Combine( Repo.Root, "005_DriverPackageInstallAction/bin/Debug/net48" );
+            string dir = Path.Combine( Repo.Root, "DriverPackageInstallAction/bin/Debug/net48" );
             string log = Path.Combine( dir, "Dpinst.log" );
             File.Delete( log );
             var psi = new ProcessStartInfo( "mono", "DriverPackageInstallAction.exe" ) { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardError = true };
