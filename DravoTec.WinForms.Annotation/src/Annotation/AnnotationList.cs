@@ -759,10 +759,10 @@ namespace DravoTec.WinForms.Annotation
             LastMousePoint = refPoint;
             return true;
         }
-        internal bool HandleMouseMove(Point refPoint, bool bProportional)
+        internal bool HandleMouseUp(Point refPoint, bool bProportional)
         {
-            // A move runs the release path without cancel; it returns false while tracking with a
-            // Capture hit, which keeps tracking alive.
+            // The release path without cancel; it returns false while tracking with a Capture
+            // hit, which keeps tracking alive.
             return HandleMouseUp(refPoint, bProportional, false);
         }
         internal bool HandleMouseUp(Point refPoint, bool bProportional, bool bCancel)

@@ -404,7 +404,7 @@ namespace DravoTec.WinForms.Annotation
 		internal bool TryCreateObjectAt( int x, int y, Keys mod )
 		{
 			System.Drawing.Point mousePoint = new System.Drawing.Point( x, y );
-			if (!m_list.HandleMouseMove( mousePoint, mod == Keys.Shift ))
+			if (!m_list.HandleMouseUp( mousePoint, mod == Keys.Shift ))
 				return false;
 
 			if (m_list.DefaultObjectType != null)
