@@ -136,8 +136,8 @@ namespace DravoTec.WinForms.DataProviders
 			}
 		}
 
-		internal double NumericXValue=0d;
 		internal double NumericValue=0d;
+		internal double NumericFromValue=0d;
 		internal object LastRowKey=null;
 		internal bool IsSeriesBreak=false;
 		internal bool IsPointBreak=false;
@@ -360,7 +360,7 @@ namespace DravoTec.WinForms.DataProviders
 				if(value==null || value==DBNull.Value)
 					IsSeriesBreak=true;
 				else
-					NumericXValue=ConvertRowHeadValue(valueType, value);
+					NumericValue=ConvertRowHeadValue(valueType, value);
 
 				// A FromValue break is only possible when a FromValue field is mapped. When none
 				// is mapped, fromValue is null and fromValueType is its default, which converts to
@@ -368,7 +368,7 @@ namespace DravoTec.WinForms.DataProviders
 				if(fromValueMapped && (fromValue==null || fromValue==DBNull.Value))
 					IsPointBreak=true;
 				else
-					NumericValue=ConvertRowHeadValue(fromValueType, fromValue);
+					NumericFromValue=ConvertRowHeadValue(fromValueType, fromValue);
 
 				// The provider returns itself as the current item. The chart reads the grid
 				// position and values from its fields.
@@ -496,8 +496,8 @@ namespace DravoTec.WinForms.DataProviders
 				// do
 				dataProvider.Position=POSITION_INVALID;
 				// reset
-				NumericXValue=0d;
 				NumericValue=0d;
+				NumericFromValue=0d;
 				LastRowKey=null;
 				rowKey=null;
 				PointCount=-1;

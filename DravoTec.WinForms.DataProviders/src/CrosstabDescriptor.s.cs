@@ -49,12 +49,12 @@ namespace DravoTec.WinForms.DataProviders
                     // there.
                     if (provider.IsSeriesBreak)
                         return null;
-                    return provider.NumericXValue;
+                    return provider.NumericValue;
                 case FieldUsage.FromValue:
                     // At a point break the from-value field reports null in the same way.
                     if (provider.IsPointBreak)
                         return null;
-                    return provider.NumericValue;
+                    return provider.NumericFromValue;
                 case FieldUsage.Series:
                     return provider.SeriesCount;
                 case FieldUsage.Point:
