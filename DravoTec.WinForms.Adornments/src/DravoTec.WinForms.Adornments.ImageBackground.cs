@@ -33,11 +33,11 @@ namespace DravoTec.WinForms.Adornments {
 		}
 
 		#region IPersistable Members
-		void IPersistable.Serialize(bool loading, IPersistBase pb) {
+		void IPersistable.Serialize(bool writeMode, IPersistBase pb) {
 			this.mode = (ImageMode)pb.Serialize("Mode", (Enum)this.mode, (Enum)ImageMode.Stretch);
 			pb.Serialize("Image", ref this.image);
 			pb.Serialize("BackColor", ref this.backColor);
-			if (!loading) {
+			if (!writeMode) {
 				// Only refreshed when loading (the first argument is true when saving); on save the
 				// format already matches the image.
 				this.pixelFormat = this.image == null ? System.Drawing.Imaging.PixelFormat.Undefined : this.image.PixelFormat;

@@ -36,7 +36,7 @@ namespace DravoTec.WinForms.Adornments
 		{
 		}
 
-		void IPersistable.Serialize (bool bForce, IPersistBase p)
+		void IPersistable.Serialize (bool writeMode, IPersistBase p)
 		{
 			borderType = (SimpleBorderType) p.Serialize ("Type", borderType, SimpleBorderType.Color);
 			p.Serialize ("Color", ref clr);

@@ -245,7 +245,7 @@ namespace DravoTec.WinForms
             return !Ambient.HasExtensions;
         }
 
-        void IPersistable.Serialize(bool seeking, IPersistBase ibase)
+        void IPersistable.Serialize(bool writeMode, IPersistBase ibase)
         {
             // The FileContents bits decide which groups below are read or written. The incoming
             // axisStyles are kept in skipClasses so that the Hide bit can be restored when the
@@ -299,7 +299,7 @@ namespace DravoTec.WinForms
                 // While seeking, these fixups are skipped. Otherwise the loaded label collections
                 // are told whether to take values from data, which is true only for the first
                 // non-Y axis.
-                if (!seeking)
+                if (!writeMode)
                 {
                     if (this.customLabels != null)
                         ((LabelCollection)this.customLabels).UseData = this.IsFirstAndNotY();
@@ -333,7 +333,7 @@ namespace DravoTec.WinForms
                 ibase.Serialize("PixelsPerUnit", ref logicalOrigin, 0d);
                 // Under the Compact flag, an empty array is placed here before the CustomSteps entry
                 // is processed when no steps exist and the call is not seeking.
-                if (!seeking && tickPositions == null && (ibase.Flags & PersFlags.Compact) != 0)
+                if (!writeMode && tickPositions == null && (ibase.Flags & PersFlags.Compact) != 0)
                 {
                     tickPositions = new double[0];
                 }
@@ -345,7 +345,7 @@ namespace DravoTec.WinForms
                     if (tickPositions.Length == 0) tickPositions = null;
                 }
             }
-            else if (!seeking)
+            else if (!writeMode)
             {
                 // When scale settings are not in the stream, the Hide bit the stream may have set
                 // in the General group is replaced by the value saved before loading.
@@ -364,7 +364,7 @@ namespace DravoTec.WinForms
             {
                 this.axisTitle = (Title)ibase.Serialize("Title", this.axisTitle, "Title", ObjFlags.None);
                 // A title the load created gets the axis' ambient, for its font, and the axis as owner.
-                if (!seeking && Ambient != null)
+                if (!writeMode && Ambient != null)
                     AmbientUtils.SetAmbient(this, Ambient);
             }
             if ((skipFlags & FileContents.AxisSections) != 0)
@@ -372,7 +372,7 @@ namespace DravoTec.WinForms
                 this.sections = (AxisSectionCollection)ibase.Serialize("Sections", this.sections, "AxisSectionCollection", ObjFlags.Collection);
                 // Loaded collections are given a back-reference to this axis, which the serializer
                 // itself does not set.
-                if (!seeking)
+                if (!writeMode)
                 {
                     if (this.sections != null)
                         this.sections.Axis = this;
@@ -381,7 +381,7 @@ namespace DravoTec.WinForms
             if ((skipFlags & FileContents.CustomGridLines) != 0)
             {
                 this.customGridLines = (CustomGridLineCollection)ibase.Serialize("CustomGridlines", this.customGridLines, "CustomGridLineCollection", ObjFlags.Collection);
-                if (!seeking)
+                if (!writeMode)
                 {
                     if (this.customGridLines != null)
                         this.customGridLines.Axis = this;

@@ -424,7 +424,7 @@ namespace DravoTec.WinForms
             owner = attrs;
         }
 
-        void IPersistable.Serialize( bool loading, IPersistBase ip )
+        void IPersistable.Serialize( bool writeMode, IPersistBase ip )
         {
             // The defaults match the constructor, an unbounded range from negative to positive
             // infinity, so an untouched condition writes nothing.

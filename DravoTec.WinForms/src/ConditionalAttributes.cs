@@ -41,14 +41,14 @@ namespace DravoTec.WinForms
             Color = color;
         }
 
-        void IPersistable.Serialize( bool loading, IPersistBase ip )
+        void IPersistable.Serialize( bool writeMode, IPersistBase ip )
         {
-            SerializeAttributes( loading, ip );
+            SerializeAttributes( writeMode, ip );
             ip.Serialize( "Series", ref _seriesIndex, -1 );
             // The loaded condition is reattached to this object so its property setters repaint
             // the point again.
             _condition = (Condition) ip.Serialize( "Condition", _condition, "Condition", ObjFlags.None );
-            if( loading && _condition != null )
+            if( writeMode && _condition != null )
                 _condition.owner = this;
         }
 

@@ -29,10 +29,10 @@ namespace DravoTec.WinForms
             m_points = A_1;
         }
 
-        void IPersistable.Serialize(bool A_0, IPersistBase A_1)
+        void IPersistable.Serialize(bool writeMode, IPersistBase persist)
         {
-            Serialize(A_0);
-            A_1.Serialize("ShowInLegend", ref m_showInLegend, true);
+            Serialize(writeMode);
+            persist.Serialize("ShowInLegend", ref m_showInLegend, true);
         }
 
         void IRequiresAmbient.SetAmbient(IAmbient A_0)

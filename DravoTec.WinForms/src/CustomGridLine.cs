@@ -75,47 +75,47 @@ namespace DravoTec.WinForms
          this.m_index = index;
       }
 
-      void IPersistable.Serialize(bool A_0, IPersistBase A_1)
+      void IPersistable.Serialize(bool writeMode, IPersistBase persist)
       {
-         FileContents u = (FileContents)(A_1.FileContents);
+         FileContents u = (FileContents)(persist.FileContents);
          // Each group is read or written only when its FileContents bit is requested, so partial
          // saves leave the other settings untouched.
          if ((u & FileContents.Scale) != 0)
          {
-            A_1.Serialize("Value", ref m_value, 0);
+            persist.Serialize("Value", ref m_value, 0);
          }
          if ((u & FileContents.Text) != 0)
          {
-            A_1.Serialize("Text", ref m_text);
+            persist.Serialize("Text", ref m_text);
          }
          if ((u & FileContents.General) != 0)
          {
-            m_extraStyle = (CustomGridLineStyles)(object)A_1.Serialize("Flags", (Enum)m_extraStyle, (Enum)CustomGridLineStyles.None);
+            m_extraStyle = (CustomGridLineStyles)(object)persist.Serialize("Flags", (Enum)m_extraStyle, (Enum)CustomGridLineStyles.None);
             // Designer files also store the flags as separate ShowText, ShowLine and OutsideText
             // entries, which are merged back into the flag word here. HideText and HideLine are
             // stored inverted.
-            if (0 != (((int)A_1.Flags) & (int)PersFlags.Designer))
+            if (0 != (((int)persist.Flags) & (int)PersFlags.Designer))
             {
                uint W = (uint)(int)m_extraStyle;
-               W = AxisFormatHelper.a(A_1, "ShowText", W, (uint)(CustomGridLineStyles.HideText), true, false);
-               W = AxisFormatHelper.a(A_1, "ShowLine", W, (uint)(CustomGridLineStyles.HideLine), true, false);
-               W = AxisFormatHelper.a(A_1, "OutsideText", W, (uint)(CustomGridLineStyles.OutsideText), false, true);
+               W = AxisFormatHelper.a(persist, "ShowText", W, (uint)(CustomGridLineStyles.HideText), true, false);
+               W = AxisFormatHelper.a(persist, "ShowLine", W, (uint)(CustomGridLineStyles.HideLine), true, false);
+               W = AxisFormatHelper.a(persist, "OutsideText", W, (uint)(CustomGridLineStyles.OutsideText), false, true);
                m_extraStyle = (CustomGridLineStyles)W;
             }
-            this.m_alignment = (StringAlignment)(object)A_1.Serialize("Alignment", (Enum)this.m_alignment, (Enum)StringAlignment.Near);
-            this.m_lineAlignment = (StringAlignment)(object)A_1.Serialize("LineAlignment", (Enum)this.m_lineAlignment, (Enum)StringAlignment.Near);
-            this.m_link = Link.SerializeLink(A_1, this.m_link);
-            m_highlight = (ConditionalHighlightAttributes)A_1.Serialize("Highlight", m_highlight, "ConditionalHighlightAttributes", ObjFlags.None);
+            this.m_alignment = (StringAlignment)(object)persist.Serialize("Alignment", (Enum)this.m_alignment, (Enum)StringAlignment.Near);
+            this.m_lineAlignment = (StringAlignment)(object)persist.Serialize("LineAlignment", (Enum)this.m_lineAlignment, (Enum)StringAlignment.Near);
+            this.m_link = Link.SerializeLink(persist, this.m_link);
+            m_highlight = (ConditionalHighlightAttributes)persist.Serialize("Highlight", m_highlight, "ConditionalHighlightAttributes", ObjFlags.None);
          }
          if ((u & FileContents.Fonts) != 0)
          {
-            this.m_font.Serialize("Font", A_1);
+            this.m_font.Serialize("Font", persist);
          }
          if ((u & FileContents.ColorsAndStyles) != 0)
          {
-            this.m_textColor.Serialize("TextColor", A_1);
+            this.m_textColor.Serialize("TextColor", persist);
             // Saves the inherited line colour and style settings.
-            Serialize(A_1);
+            Serialize(persist);
          }
       }
 

@@ -27,7 +27,7 @@ namespace DravoTec.WinForms
 		}
 
 
-		void IPersistable.Serialize(bool bLoad, IPersistBase rv)
+		void IPersistable.Serialize(bool writeMode, IPersistBase rv)
 		{
 			FileContents fc = (FileContents)rv.FileContents;
 

@@ -47,15 +47,15 @@ namespace DravoTec.WinForms
 		}
 
 
-		void IPersistable.Serialize(bool bLoad, IPersistBase rv)
+		void IPersistable.Serialize(bool writeMode, IPersistBase rv)
 		{
 			FileContents fc = (FileContents)rv.FileContents;
 
 			// Loading may replace both GridLine objects. Minor stays null if it was never created.
 			this.major = (GridLine)rv.Serialize("Major", this.major, "GridLine", ObjFlags.None);
 			this.minor = (GridLine)rv.Serialize("Minor", this.minor, "GridLine", ObjFlags.None);
-			// On save, the major line is flagged Major before its defaults are compared.
-			if (!bLoad)
+			// On load, the line read as Major is flagged Major.
+			if (!writeMode)
 				this.major.Major = true;
 
 			if ((fc & FileContents.General) != 0)

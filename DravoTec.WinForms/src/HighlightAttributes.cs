@@ -94,7 +94,7 @@ namespace DravoTec.WinForms
 
         #region IPersitable implementation
 
-        void IPersistable.Serialize(bool bDefaults, IPersistBase ab)
+        void IPersistable.Serialize(bool writeMode, IPersistBase ab)
         {
             // Only the persisted flag bits are written; transient bits such as Ignored, Hovered,
             // Transitioning and HasUrl are not written and keep their current values.

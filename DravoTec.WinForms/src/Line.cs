@@ -40,9 +40,9 @@ namespace DravoTec.WinForms
             this.m_color = new AmbientColor(A_1);
         }
 
-        void IPersistable.Serialize(bool A_0, IPersistBase A_1)
+        void IPersistable.Serialize(bool writeMode, IPersistBase persist)
         {
-            Serialize(A_1);
+            Serialize(persist);
         }
 
         protected void Serialize(IPersistBase pers)

@@ -112,7 +112,7 @@ namespace DravoTec.WinForms {
 			FlagRandom(3, 10, RandomFlags.Invalidate);
 		}
 
-		void IPersistable.Serialize(bool read, IPersistBase store) {
+		void IPersistable.Serialize(bool writeMode, IPersistBase store) {
 			flags =(RandomDataStyles)store.Serialize("RandomDataStyles", flags, RandomDataStyles.None);
 		}
 	}

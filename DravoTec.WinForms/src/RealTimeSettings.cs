@@ -14,7 +14,7 @@ namespace DravoTec.WinForms {
 
 		internal void Bind(DataValues data) { values = data; ambient = data.Ambient; }
 
-		void IPersistable.Serialize(bool read, IPersistBase store) {
+		void IPersistable.Serialize(bool writeMode, IPersistBase store) {
 			store.Serialize("BufferSize"	, ref bufferSize			 , 0);
 			store.Serialize("BufferHead"	, ref this.bufferHead, 0);
 			store.Serialize("AddedPoints", ref this.addedPoints, 0);

@@ -29,7 +29,7 @@ namespace DravoTec.WinForms.Galleries {
 		}
 
 
-		void IPersistable.Serialize(bool load, IPersistBase persist) {
+		void IPersistable.Serialize(bool writeMode, IPersistBase persist) {
 			persist.Serialize("Overlap", ref this.m_overlap, false);
 		}
 

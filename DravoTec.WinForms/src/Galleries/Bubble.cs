@@ -31,7 +31,7 @@ namespace DravoTec.WinForms.Galleries {
 			m_ambient = ambient;
 		}
 
-		void IPersistable.Serialize(bool load, IPersistBase persist) {
+		void IPersistable.Serialize(bool writeMode, IPersistBase persist) {
 			persist.Serialize("MaximumBubbleSize", ref m_maxSize, Bubble.DEFAULT_MAXSIZE);
 
 		}

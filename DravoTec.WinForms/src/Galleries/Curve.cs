@@ -44,7 +44,7 @@ namespace DravoTec.WinForms.Galleries
 			tension = (float)0.5;
 		}
 
-		void IPersistable.Serialize(bool isLoading, IPersistBase serializer)
+		void IPersistable.Serialize(bool writeMode, IPersistBase serializer)
 		{
 			serializer.Serialize("Native", ref trueCurve, true);
 			serializer.Serialize("Tension", ref tension, (float)0.5);

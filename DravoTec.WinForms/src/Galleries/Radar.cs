@@ -59,7 +59,7 @@ namespace DravoTec.WinForms.Galleries
         /// and the result is cast back to the options type; otherwise the whole flag value is
         /// passed to persBase.Serialize together with RadarOptions.g.
         /// </summary>
-        void IPersistable.Serialize(bool bSet, IPersistBase persBase)
+        void IPersistable.Serialize(bool writeMode, IPersistBase persBase)
         {
             if ((persBase.Flags & PersFlags.Compact) != 0)
             {

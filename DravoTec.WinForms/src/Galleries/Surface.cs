@@ -62,14 +62,14 @@ namespace DravoTec.WinForms.Galleries
 		/// <summary>
 		/// This method is part of the IPersistable implementation and should not be called directly.
 		/// </summary>
-		/// <param name="A_0"></param>
-		/// <param name="A_1"></param>
-		void IPersistable.Serialize(bool A_0, IPersistBase A_1)
+		/// <param name="writeMode"></param>
+		/// <param name="persist"></param>
+		void IPersistable.Serialize(bool writeMode, IPersistBase persist)
 		{
-			A_1.Serialize("ShowContourLines", ref m_showContourLines, false);
-			A_1.Serialize("ShowGridLines", ref m_showGridLines, false);
+			persist.Serialize("ShowContourLines", ref m_showContourLines, false);
+			persist.Serialize("ShowGridLines", ref m_showGridLines, false);
 			// Colors is written only when set, so an empty palette falls back to the blender.
-			m_colors = (Color[])A_1.Serialize("Colors", m_colors, null, ObjFlags.Array | ObjFlags.NoDefault);
+			m_colors = (Color[])persist.Serialize("Colors", m_colors, null, ObjFlags.Array | ObjFlags.NoDefault);
 		}
 
 		/// <summary>
