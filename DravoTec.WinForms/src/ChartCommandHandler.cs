@@ -40,12 +40,12 @@ namespace DravoTec.WinForms
 		/// Both fields are set before the handlers are hooked, because the handlers read them as
 		/// soon as an event fires.
 		/// </summary>
-		internal void Attach(Chart A_0)
+		internal void Attach(Chart chart)
 		{
 
-			this.chart = A_0;
+			this.chart = chart;
 
-			this.ambient = A_0;
+			this.ambient = chart;
 			_pb.ICommandCollection dCommands = this.chart.Commands;
 			dCommands.CommandEvent += new _pb.CommandEventHandler(this.OnCommandEvent2);
 			dCommands.MeasureItem += new _pb.MeasureItemCmdEventHandler(this.OnMeasureItem);
@@ -53,18 +53,18 @@ namespace DravoTec.WinForms
 		}
 
 		/// <summary>
-		/// Syncs the six axis commands for one axis; A_1 true picks the Y axis and its group
+		/// Syncs the six axis commands for one axis; isYAxis true picks the Y axis and its group
 		/// starting at AxisGrid, false picks the X axis and its group starting at AxisXGrid. Both
 		/// groups must be six consecutive ids in the order grid, interlaced, visible, labels,
 		/// angle, two levels, since the id is simply incremented. All six are enabled only when the
 		/// current gallery type has axes.
 		/// </summary>
-		internal void UpdateCommandStates(_pb.ICommandCollection A_0, bool A_1)
+		internal void UpdateCommandStates(_pb.ICommandCollection commands, bool isYAxis)
 		{
 
 			Axis dAxis;
 			CommandId dCom;
-			if (A_1)
+			if (isYAxis)
 			{
 				dAxis = this.chart.AxisY;
 				dCom = CommandId.AxisGrid;
@@ -76,28 +76,28 @@ namespace DravoTec.WinForms
 			}
 			bool dFlag1 = (this.ambient.GlobalAttributes.typeProp & GalleryProp.Axis) != (GalleryProp)0;
 			// Command ids start at 29440, so subtracting it gives the index in the collection.
-			Command command = A_0.GetCommandFromIndex((int)dCom - 29440);
+			Command command = commands.GetCommandFromIndex((int)dCom - 29440);
 			command.Checked = dAxis.Grids.Major.Visible;
 			command.Enabled = dFlag1;
 			dCom = (CommandId)(dCom + 1);
-			command = A_0.GetCommandFromIndex((int)dCom - 29440);
+			command = commands.GetCommandFromIndex((int)dCom - 29440);
 			command.Checked = dAxis.Grids.Interlaced;
 			command.Enabled = dFlag1;
 			dCom = (CommandId)(dCom + 1);
-			command = A_0.GetCommandFromIndex((int)dCom - 29440);
+			command = commands.GetCommandFromIndex((int)dCom - 29440);
 			command.Checked = dAxis.Visible;
 			command.Enabled = dFlag1;
 			dCom = (CommandId)(dCom + 1);
-			command = A_0.GetCommandFromIndex((int)dCom - 29440);
+			command = commands.GetCommandFromIndex((int)dCom - 29440);
 			command.Checked = (dAxis.Style & AxisStyles.HideText) == 0;
 			command.Enabled = dFlag1;
 			dCom = (CommandId)(dCom + 1);
-			command = A_0.GetCommandFromIndex((int)dCom - 29440);
+			command = commands.GetCommandFromIndex((int)dCom - 29440);
 			// Any label angle other than zero counts as checked.
 			command.Checked = dAxis.LabelAngle != 0;
 			command.Enabled = dFlag1;
 			dCom = (CommandId)(dCom + 1);
-			command = A_0.GetCommandFromIndex((int)dCom - 29440);
+			command = commands.GetCommandFromIndex((int)dCom - 29440);
 			command.Checked = !((dAxis.Style & AxisStyles.Show2Levels) == 0);
 			command.Enabled = dFlag1;
 		}
@@ -105,19 +105,19 @@ namespace DravoTec.WinForms
 		/// <summary>
 		/// Checks the command when the bar is visible and returns that same state to the caller.
 		/// </summary>
-		static internal bool SetBarChecked(_pb.ICommandCollection A_0, IDockableBar A_1, CommandId A_2)
+		static internal bool SetBarChecked(_pb.ICommandCollection commands, IDockableBar bar, CommandId commandId)
 		{
 			bool dFlag;
-			Command command = A_0.GetCommandFromIndex((int)A_2 - 29440);
-			command.Checked = dFlag = _pb.CommandBuilder.IsBarVisible(A_1);
+			Command command = commands.GetCommandFromIndex((int)commandId - 29440);
+			command.Checked = dFlag = _pb.CommandBuilder.IsBarVisible(bar);
 			return dFlag;
 		}
 
 		/// <summary>
-		/// Each bit of A_0 selects one group of commands to resync, so a caller can refresh only
+		/// Each bit of flags selects one group of commands to resync, so a caller can refresh only
 		/// what changed. Nothing is done when the chart reports its commands need no serializing.
 		/// </summary>
-		internal void RefreshCommands(_pb.RepaintFlags A_0)
+		internal void RefreshCommands(_pb.RepaintFlags flags)
 		{
 			Command command;
 
@@ -132,7 +132,7 @@ namespace DravoTec.WinForms
 				return;
 			}
 			dCommands = this.chart.Commands;
-			if (((int)A_0 & 131072) != 0)
+			if (((int)flags & 131072) != 0)
 			{
 				// Gallery values up to 20 are mapped by CommandBuilder; larger values are treated
 				// as command ids and looked up directly, and if the id is not found (-1) no
@@ -155,7 +155,7 @@ namespace DravoTec.WinForms
 				}
 			}
 			dFlag = (this.ambient.GlobalAttributes.typeProp & GalleryProp.Axis) != (GalleryProp)0;
-			if (((int)A_0 & 65536) != 0)
+			if (((int)flags & 65536) != 0)
 			{
 				command = dCommands.GetCommandFromIndex(0x19);
 				command.Enabled = this.chart.IsAllowed(AllowChanges.Fonts);
@@ -212,7 +212,7 @@ namespace DravoTec.WinForms
 			}
 			// Both axes are synced here (none while the Y axes are cleared for a rebuild), and for
 			// date labels the compaction command nearest the current interval is checked.
-			if (((int)A_0 & 524288) != 0 && this.chart.AxesY.Count > 0)
+			if (((int)flags & 524288) != 0 && this.chart.AxesY.Count > 0)
 			{
 				this.UpdateCommandStates(dCommands, true);
 				this.UpdateCommandStates(dCommands, false);
@@ -237,7 +237,7 @@ namespace DravoTec.WinForms
 					command.Checked = true;
 				}
 			}
-			if (((int)A_0 & 262144) != 0)
+			if (((int)flags & 262144) != 0)
 			{
 				bool dFlag1 = this.chart.View3D.Enabled;
 				command = dCommands.GetCommandFromIndex(5);
@@ -261,7 +261,7 @@ namespace DravoTec.WinForms
 			}
 			// The mask 327680 is 65536 | 262144, so the zoom command is refreshed when either of
 			// those groups is refreshed.
-			if (((int)A_0 & 327680) != 0)
+			if (((int)flags & 327680) != 0)
 			{
 				command = dCommands.GetCommandFromIndex(0x08);
 				// Zoom needs a gallery with axes or one that forces zoom, and is never available
@@ -272,16 +272,16 @@ namespace DravoTec.WinForms
 		}
 
 		/// <summary>
-		/// Returns true when the command was fully handled here. A_1 starts true and is later read
-		/// by OnCommandEvent2; notifications (nNotify other than 0) return false with A_1 false, so
+		/// Returns true when the command was fully handled here. redraw starts true and is later read
+		/// by OnCommandEvent2; notifications (nNotify other than 0) return false with redraw false, so
 		/// ExecuteCommand still answers them without the follow-up call.
 		/// </summary>
-		internal bool HandleCommand(_pb.CommandsEventArgs A_0, out bool A_1)
+		internal bool HandleCommand(_pb.CommandsEventArgs e, out bool redraw)
 		{
-			A_1 = true;
-			if (A_0.nNotify != (_pb.CommandEventNotify)0)
+			redraw = true;
+			if (e.nNotify != (_pb.CommandEventNotify)0)
 			{
-				A_1 = false;
+				redraw = false;
 				return false;
 			}
 			// A pending repaint is dealt with before the command runs and the flag is cleared so
@@ -291,13 +291,13 @@ namespace DravoTec.WinForms
 				this.chart.d(false);
 				this.RepaintPending = false;
 			}
-			if (A_0.nID <= 30207)
+			if (e.nID <= 30207)
 			{
-				CommandUIEventArgs dUIArgs = new CommandUIEventArgs(A_0.nID, A_0.nID2, (_pb.IHitTestElement)A_0.uiObject);
+				CommandUIEventArgs dUIArgs = new CommandUIEventArgs(e.nID, e.nID2, (_pb.IHitTestElement)e.uiObject);
 				// Ids below 29440 are user commands: they are raised to the chart and always count
 				// as handled. Ids 29440 to 30207 go to the internal command event and stop here
 				// only if a listener set Handled.
-				if (A_0.nID < 29440)
+				if (e.nID < 29440)
 				{
 					this.chart.OnUserCommand(dUIArgs);
 					return true;
@@ -316,27 +316,27 @@ namespace DravoTec.WinForms
 		/// The UI object that raised the command gets the first chance to run it; the chart itself,
 		/// or no object, goes straight to ExecuteCommand.
 		/// </summary>
-		internal void OnCommandEvent2(object A_0, _pb.CommandsEventArgs A_1)
+		internal void OnCommandEvent2(object sender, _pb.CommandsEventArgs e)
 		{
-			_pb.IUIObject dObject = A_1.uiObject;
+			_pb.IUIObject dObject = e.uiObject;
 			bool dFlag1;
-			if (this.HandleCommand(A_1, out dFlag1))
+			if (this.HandleCommand(e, out dFlag1))
 			{
 				return;
 			}
 			if ((object)dObject == null || (object)dObject == (object)this.chart.DrawWindow)
 			{
-				this.ExecuteCommand(A_0, A_1, ref dFlag1);
+				this.ExecuteCommand(sender, e, ref dFlag1);
 			}
 			else
 			{
 				// bContinue is cleared first so the object must explicitly set it to let the
 				// default handling run as well.
-				A_1.bContinue = false;
-				dObject.OnCommandEvent(A_0, A_1, ref dFlag1);
-				if (A_1.bContinue)
+				e.bContinue = false;
+				dObject.OnCommandEvent(sender, e, ref dFlag1);
+				if (e.bContinue)
 				{
-					this.ExecuteCommand(A_0, A_1, ref dFlag1);
+					this.ExecuteCommand(sender, e, ref dFlag1);
 				}
 			}
 			// dFlag1 may have been cleared by the command, for example after dialogs, printing or
@@ -350,13 +350,13 @@ namespace DravoTec.WinForms
 		/// <summary>
 		/// nID2 carries the position within a command group (gallery, color, palette, compaction,
 		/// stacked, axes, fill mode), and nNotify tells a real selection (0) apart from size and
-		/// count queries. A_2 is set to false for commands that need no follow-up after they run.
+		/// count queries. redraw is set to false for commands that need no follow-up after they run.
 		/// </summary>
-		internal void ExecuteCommand(object A_0, _pb.CommandsEventArgs A_1, ref bool A_2)
+		internal void ExecuteCommand(object sender, _pb.CommandsEventArgs e, ref bool redraw)
 		{
 			string[] dNames;
-			CommandId dID = (CommandId)A_1.nID;
-			int dnPos = A_1.nID2;
+			CommandId dID = (CommandId)e.nID;
+			int dnPos = e.nID2;
 			int dnPos2;
 			switch (dID)
 			{
@@ -388,13 +388,13 @@ namespace DravoTec.WinForms
 					this.chart.AllSeries.PointLabels.Visible = !this.chart.AllSeries.PointLabels.Visible;
 					return;
 				case CommandId.Gallery:
-					if (A_1.nNotify == (_pb.CommandEventNotify)0)
+					if (e.nNotify == (_pb.CommandEventNotify)0)
 					{
 						this.chart.a(-1, dnPos);
 					}
 					return;
 				case CommandId.Color:
-					if (A_1.nNotify == (_pb.CommandEventNotify)0)
+					if (e.nNotify == (_pb.CommandEventNotify)0)
 					{
 						this.chart.BackColor = this.ambient.GetPaletteColor(dnPos);
 					}
@@ -437,7 +437,7 @@ namespace DravoTec.WinForms
 					return;
 				case CommandId.SavePersonalized:
 					this.chart.Personalize.Save();
-					A_2 = false;
+					redraw = false;
 					return;
 				case CommandId.RestoreDefaults:
 					this.chart.Personalize.RestoreDefault();
@@ -450,16 +450,16 @@ namespace DravoTec.WinForms
 					// Notify 0 applies the palette at the chosen position, 1 reports a single row
 					// holding one cell per palette, and 2 reports the palette count in nID2; other
 					// values are ignored.
-					switch ((int)A_1.nNotify)
+					switch ((int)e.nNotify)
 					{
 						case 0:
 							this.chart.Palette = dNames[dnPos];
 							return;
 						case 1:
-							A_1.size = new Size(dNames.Length, 1);
+							e.size = new Size(dNames.Length, 1);
 							return;
 						case 2:
-							A_1.nID2 = dNames.Length;
+							e.nID2 = dNames.Length;
 							return;
 					}
 					return;
@@ -513,7 +513,7 @@ namespace DravoTec.WinForms
 				case CommandId.AxisShowLabels:
 				case CommandId.AxisVertical:
 				case CommandId.Axis2Levels:
-					((_pb.IUIObject)this.chart.AxisY).OnCommandEvent(A_0, A_1, ref A_2);
+					((_pb.IUIObject)this.chart.AxisY).OnCommandEvent(sender, e, ref redraw);
 					return;
 				case CommandId.AxisXGrid:
 				case CommandId.AxisXInterlaced:
@@ -523,11 +523,11 @@ namespace DravoTec.WinForms
 				case CommandId.AxisX2Levels:
 					// Moves the id down by 6 (29529 minus 29523) so the X axis receives the
 					// matching id from the Y-axis group, which both axes understand.
-					A_1.nID = (int)dID - 29529 + 29523;
-					((_pb.IUIObject)this.chart.AxisX).OnCommandEvent(A_0, A_1, ref A_2);
+					e.nID = (int)dID - 29529 + 29523;
+					((_pb.IUIObject)this.chart.AxisX).OnCommandEvent(sender, e, ref redraw);
 					return;
 				default:
-					this.ExecuteStandardCommand(A_1, ref A_2);
+					this.ExecuteStandardCommand(e, ref redraw);
 					return;
 			}
 		}
@@ -536,20 +536,20 @@ namespace DravoTec.WinForms
 		/// Only the palette selector items get a custom size, 90 by 20 logical units converted to
 		/// screen pixels.
 		/// </summary>
-		internal void OnMeasureItem(object A_0, _pb.MeasureItemCmdEventArgs A_1)
+		internal void OnMeasureItem(object sender, _pb.MeasureItemCmdEventArgs e)
 		{
-			CommandId dCom = (CommandId)A_1.Index;
+			CommandId dCom = (CommandId)e.Index;
 			if (dCom != CommandId.PaletteSelector)
 			{
 				return;
 			}
-			A_1.ItemWidth = ScaleInfoBase.LogicalToScreen(90);
-			A_1.ItemHeight = ScaleInfoBase.LogicalToScreen(20);
+			e.ItemWidth = ScaleInfoBase.LogicalToScreen(90);
+			e.ItemHeight = ScaleInfoBase.LogicalToScreen(20);
 		}
 
-		private void HookDrawItem(_pb.ICommandCollection A_0)
+		private void HookDrawItem(_pb.ICommandCollection commands)
 		{
-			A_0.DrawItem += new _pb.DrawItemCmdEventHandler(this.OnDrawItem);
+			commands.DrawItem += new _pb.DrawItemCmdEventHandler(this.OnDrawItem);
 		}
 
 		private bool IsShiftPressed()
@@ -561,20 +561,20 @@ namespace DravoTec.WinForms
 		/// Handles the commands that open dialogs, print, import or export; permission and printer
 		/// errors are caught and reported through the chart instead of being thrown.
 		/// </summary>
-		private void ExecuteStandardCommand(_pb.CommandsEventArgs A_0, ref bool A_1)
+		private void ExecuteStandardCommand(_pb.CommandsEventArgs e, ref bool redraw)
 		{
-			CommandId dID = (CommandId)A_0.nID;
+			CommandId dID = (CommandId)e.nID;
 			switch (dID)
 			{
 				case CommandId.FirstPredefined:
 					this.ImportData();
 					return;
 				case CommandId.ExportFile:
-					A_1 = false;
+					redraw = false;
 					this.ExportData();
 					return;
 				case CommandId.Print:
-					A_1 = false;
+					redraw = false;
 					try
 					{
 						this.chart.Printer.Print();
@@ -589,7 +589,7 @@ namespace DravoTec.WinForms
 					}
 					return;
 				case CommandId.PrintDialog:
-					A_1 = false;
+					redraw = false;
 					try
 					{
 						this.chart.Printer.PrintDialog();
@@ -611,11 +611,11 @@ namespace DravoTec.WinForms
 					return;
 				case CommandId.Rotate:
 				case CommandId.Options:
-					A_1 = false;
+					redraw = false;
 					((_pb.IAmbient)this.chart).ShowPropertiesDialog(null, 0);
 					return;
 				case CommandId.EditTitle:
-					A_1 = false;
+					redraw = false;
 					// A title is created first when none exists, because the edit always works on
 					// the first title.
 					if (this.chart.Titles.Count == 0)
@@ -625,7 +625,7 @@ namespace DravoTec.WinForms
 					this.chart.Titles[0].BeginEdit();
 					return;
 				case CommandId.PrintPreview:
-					A_1 = false;
+					redraw = false;
 					try
 					{
 						this.chart.Printer.PrintPreview();
@@ -636,7 +636,7 @@ namespace DravoTec.WinForms
 					}
 					return;
 				case CommandId.ExportBitmap:
-					A_1 = false;
+					redraw = false;
 					try
 					{
 						this.chart.Export(FileFormat.Bitmap);
@@ -647,7 +647,7 @@ namespace DravoTec.WinForms
 					}
 					return;
 				case CommandId.ExportMetafile:
-					A_1 = false;
+					redraw = false;
 					try
 					{
 						this.chart.Export(FileFormat.Metafile);
@@ -667,7 +667,7 @@ namespace DravoTec.WinForms
 					}
 					return;
 				case CommandId.ExportData:
-					A_1 = false;
+					redraw = false;
 					try
 					{
 						this.chart.Export(FileFormat.Text);
@@ -678,13 +678,13 @@ namespace DravoTec.WinForms
 					}
 					return;
 				case CommandId.Font:
-					this.chart.Font = AxisFormatHelper.a(this.chart.Font, ref A_1);
+					this.chart.Font = AxisFormatHelper.a(this.chart.Font, ref redraw);
 					return;
 				case CommandId.AxesOptionsDialog:
 					// The follow-up flag is cleared only when the properties dialog returns false.
 					if (!((_pb.IAmbient)this.chart).ShowPropertiesDialog(null, 2))
 					{
-						A_1 = false;
+						redraw = false;
 					}
 					return;
 				default:
@@ -692,24 +692,24 @@ namespace DravoTec.WinForms
 			}
 		}
 
-		internal void ShowPermissionError(Exception A_0)
+		internal void ShowPermissionError(Exception exception)
 		{
 			this.chart.DisplayError(this.ambient.GetStringFromTable("NoPermission"), null);
 		}
 
-		internal void OnDrawItem(object A_0, _pb.DrawItemCmdEventArgs A_1)
+		internal void OnDrawItem(object sender, _pb.DrawItemCmdEventArgs e)
 		{
-			CommandId dCom = (CommandId)A_1.Index;
+			CommandId dCom = (CommandId)e.Index;
 			switch (dCom)
 			{
 				case CommandId.PaletteSelector:
-					this.DrawPaletteSelector(A_1);
+					this.DrawPaletteSelector(e);
 					return;
 				case CommandId.ColorCombo:
 				case CommandId.TextColor:
 				case CommandId.Color:
 				case CommandId.ColorSelector:
-					this.DrawColorItem(A_1, dCom);
+					this.DrawColorItem(e, dCom);
 					return;
 				default:
 					return;
@@ -721,42 +721,42 @@ namespace DravoTec.WinForms
 		/// and all are inset by 3 logical units per side. A negative sub-index draws palette color
 		/// 0 unless the edit field supplies a value.
 		/// </summary>
-		internal void DrawColorItem(_pb.DrawItemCmdEventArgs A_0, CommandId A_1)
+		internal void DrawColorItem(_pb.DrawItemCmdEventArgs e, CommandId commandId)
 		{
-			Rectangle dRect = A_0.Bounds;
-			int dnSubIndex = A_0.SubIndex;
+			Rectangle dRect = e.Bounds;
+			int dnSubIndex = e.SubIndex;
 			_pb.IAmbient dIAmbient = this.ambient;
 			Color dItemColor = dIAmbient.GetPaletteColor((dnSubIndex >= 0) ? dnSubIndex : 0);
 			_pb.IUIObject dObject = this.chart.DrawWindow.q();
-			if (A_1 != CommandId.ColorCombo)
+			if (commandId != CommandId.ColorCombo)
 			{
 				dRect.Width = dRect.Height;
 			}
 			int dnInflate = -ScaleInfoBase.LogicalToScreen(3);
 			dRect.Inflate(dnInflate, dnInflate);
-			if ((A_0.State & DrawItemCmdState.Disabled) != 0)
+			if ((e.State & DrawItemCmdState.Disabled) != 0)
 			{
 				dItemColor = Color.Transparent;
 			}
-			else if ((A_0.State & DrawItemCmdState.ComboBoxEdit) != 0)
+			else if ((e.State & DrawItemCmdState.ComboBoxEdit) != 0)
 			{
-				if (A_1 == CommandId.Color)
+				if (commandId == CommandId.Color)
 				{
 					dItemColor = (Color)dObject.GetValue((UIValue)3);
 				}
-				else if (A_1 == CommandId.TextColor)
+				else if (commandId == CommandId.TextColor)
 				{
 					dItemColor = (Color)dObject.GetValue((UIValue)4);
 				}
 				else if (dnSubIndex < 0)
 				{
-					dItemColor = Color.FromArgb(A_0.Param);
+					dItemColor = Color.FromArgb(e.Param);
 				}
 			}
 			Pen dBorderPen;
 			// The system pen is shared and must not be disposed, so only the pen created here is
 			// disposed below.
-			if ((A_0.State & DrawItemCmdState.Disabled) != 0)
+			if ((e.State & DrawItemCmdState.Disabled) != 0)
 			{
 				dBorderPen = SystemPens.ControlDark;
 			}
@@ -765,9 +765,9 @@ namespace DravoTec.WinForms
 				dBorderPen = new Pen(SystemColors.InactiveBorder);
 			}
 			SolidBrush dItemColorBrush = new SolidBrush(dItemColor);
-			A_0.Graphics.FillRectangle(dItemColorBrush, dRect);
-			A_0.Graphics.DrawRectangle(dBorderPen, dRect);
-			if ((A_0.State & DrawItemCmdState.Disabled) == 0)
+			e.Graphics.FillRectangle(dItemColorBrush, dRect);
+			e.Graphics.DrawRectangle(dBorderPen, dRect);
+			if ((e.State & DrawItemCmdState.Disabled) == 0)
 			{
 				dBorderPen.Dispose();
 			}
@@ -778,13 +778,13 @@ namespace DravoTec.WinForms
 		/// The edit field of the palette combo is not drawn; list entries use SubIndex to pick a
 		/// palette name, so it must lie within PaletteNames.
 		/// </summary>
-		internal void DrawPaletteSelector(_pb.DrawItemCmdEventArgs A_0)
+		internal void DrawPaletteSelector(_pb.DrawItemCmdEventArgs e)
 		{
-			if ((A_0.State & DrawItemCmdState.ComboBoxEdit) != 0)
+			if ((e.State & DrawItemCmdState.ComboBoxEdit) != 0)
 			{
 				return;
 			}
-			AxisFormatHelper.a(A_0.Graphics, A_0.Bounds, ((_pb.IContainerX)this.chart).PaletteNames[A_0.SubIndex], (A_0.State & DrawItemCmdState.Selected) != 0);
+			AxisFormatHelper.a(e.Graphics, e.Bounds, ((_pb.IContainerX)this.chart).PaletteNames[e.SubIndex], (e.State & DrawItemCmdState.Selected) != 0);
 		}
 
 		/// <summary>

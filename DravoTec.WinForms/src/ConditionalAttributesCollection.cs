@@ -23,10 +23,10 @@ namespace DravoTec.WinForms
         /// Legend display is on by default; the points collection can be null until SetAmbient
         /// supplies one.
         /// </summary>
-        internal ConditionalAttributesCollection(IAmbient A_0, PointAttributesCollection A_1) : base(A_0, RepaintFlags.Redraw | RepaintFlags.UpdateLegendCache | RepaintFlags.UpdateLegendSize)
+        internal ConditionalAttributesCollection(IAmbient ambient, PointAttributesCollection points) : base(ambient, RepaintFlags.Redraw | RepaintFlags.UpdateLegendCache | RepaintFlags.UpdateLegendSize)
         {
             m_showInLegend = true;
-            m_points = A_1;
+            m_points = points;
         }
 
         void IPersistable.Serialize(bool writeMode, IPersistBase persist)
@@ -35,9 +35,9 @@ namespace DravoTec.WinForms
             persist.Serialize("ShowInLegend", ref m_showInLegend, true);
         }
 
-        void IRequiresAmbient.SetAmbient(IAmbient A_0)
+        void IRequiresAmbient.SetAmbient(IAmbient ambient)
         {
-            base.SetAmbient(A_0);
+            base.SetAmbient(ambient);
             // The points collection is taken from the chart once the ambient is known.
             RefreshPointsCollection();
         }
@@ -62,12 +62,12 @@ namespace DravoTec.WinForms
             return ((ILabelCollection)this).CountNotEmpty;
         }
 
-        bool ILegendItemCollection.DrawLine(PaintMarkBase A_0)
+        bool ILegendItemCollection.DrawLine(PaintMarkBase pmb)
         {
             // A legend line is drawn only for pen-based galleries outside 3D.
-            if ((A_0.m_attributesThis.typeProp & GalleryProp.NeedPen) != 0)
+            if ((pmb.m_attributesThis.typeProp & GalleryProp.NeedPen) != 0)
             {
-                return !A_0.IsFlag(AttributesFlags.Show3D);
+                return !pmb.IsFlag(AttributesFlags.Show3D);
             }
             return false;
         }
@@ -78,46 +78,46 @@ namespace DravoTec.WinForms
             get { return ((m_suspendUpdate == 0) && (Count > 0)); }
         }
 
-        private void FindMatchingAttributes(IData A_0, ConditionalAttributesEventArgs A_1)
+        private void FindMatchingAttributes(IData data, ConditionalAttributesEventArgs e)
         {
-            int series = A_1.Series;
-            int index = A_1.Point;
+            int series = e.Series;
+            int index = e.Point;
             int num3 = 0;
             foreach (ConditionalAttributes attributes in this)
             {
-                if (attributes.IsActiveFor(A_0, series, index))
+                if (attributes.IsActiveFor(data, series, index))
                 {
                     // First match wins, so rule order sets priority. If nothing matches,
                     // Attributes is left at whatever the event args started with.
-                    A_1.Attributes = num3;
+                    e.Attributes = num3;
                     return;
                 }
                 num3++;
             }
         }
 
-        internal void UpdatePointAttributes(IData A_0, int A_1, int A_2)
+        internal void UpdatePointAttributes(IData data, int series, int point)
         {
             if (Active)
             {
-                ConditionalAttributesEventArgs e = new ConditionalAttributesEventArgs(A_1, A_2);
+                ConditionalAttributesEventArgs e = new ConditionalAttributesEventArgs(series, point);
                 // Built-in matching runs before the chart event, so handlers can override the
                 // chosen rule, series or point.
-                FindMatchingAttributes(A_0, e);
+                FindMatchingAttributes(data, e);
                 ((Chart) Ambient).OnConditionalAttributes(e);
                 // Series, point and rule index are read back after the event because a handler may
                 // have changed them.
                 int index = e.Attributes;
-                A_1 = e.Series;
-                A_2 = A_0.GetPointIndex(e.Point);
+                series = e.Series;
+                point = data.GetPointIndex(e.Point);
                 // An index outside the collection clears the point's style rather than throwing.
                 if ((index >= 0) && (index < Count))
                 {
-                    m_points[A_1, A_2] = (PointAttributes) this[index];
+                    m_points[series, point] = (PointAttributes) this[index];
                 }
                 else
                 {
-                    m_points[A_1, A_2] = null;
+                    m_points[series, point] = null;
                 }
             }
         }

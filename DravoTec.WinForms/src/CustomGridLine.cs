@@ -65,9 +65,9 @@ namespace DravoTec.WinForms
             m_link.Init(this, (ILinkHost)ambient);
       }
 
-      void IAttributesOwner.SetParentNotify(ISeriesTextStore A_0)
+      void IAttributesOwner.SetParentNotify(ISeriesTextStore parentNotify)
       {
-         this.m_textStore = A_0;
+         this.m_textStore = parentNotify;
       }
 
       void IRequiresIndex.SetIndex(int index)
@@ -119,7 +119,7 @@ namespace DravoTec.WinForms
          }
       }
 
-      internal String BuildLabel(Axis A_0)
+      internal String BuildLabel(Axis axis)
       {
          if ((m_extraStyle & CustomGridLineStyles.ShowValue) == 0)
             return m_text;
@@ -127,40 +127,40 @@ namespace DravoTec.WinForms
          // formatted value; for example, text "Max" and value 5 give "Max=5". Without an axis only
          // the text is returned.
          System.Text.StringBuilder W = new System.Text.StringBuilder(m_text);
-         if (A_0 != null)
+         if (axis != null)
          {
             if (W.Length != 0)
                W.Append("=");
-            W.Append(A_0.q().FormatNumber(m_value));
+            W.Append(axis.q().FormatNumber(m_value));
          }
          return W.ToString();
       }
 
-      internal void DrawLine(SeriesMarkPainter A_0, Axis A_1, bool A_2)
+      internal void DrawLine(SeriesMarkPainter painter, Axis axis, bool back)
       {
          if ((m_extraStyle & CustomGridLineStyles.Hide) != 0)
             return;
-         IGraphicsEx W = A_0.m_gx;
-         ScaleInfoBase scaleInfo = A_0.m_scaleInfo;
+         IGraphicsEx W = painter.m_gx;
+         ScaleInfoBase scaleInfo = painter.m_scaleInfo;
          W.CurrentObject = this;
-         bool IsHorz = A_1.IsHorizontal(scaleInfo);
+         bool IsHorz = axis.IsHorizontal(scaleInfo);
          HighlightState highlightState = HighlightState.Normal;
-         if (A_0.q())
+         if (painter.q())
          {
-            highlightState = A_0.m_highlightManager.GetState(HighlightType.CustomGridLine, this);
+            highlightState = painter.m_highlightManager.GetState(HighlightType.CustomGridLine, this);
          }
          int nLogicalPos = -1;
          bool backOnly = (m_extraStyle & CustomGridLineStyles.BackOnly) != 0;
          // The front pass draws lines that are not BackOnly; the back pass draws BackOnly lines,
          // and in 3D draws every line, so a 2D line is drawn exactly once.
-         if ((!A_2 && !backOnly) || (A_2 && (backOnly || A_0.IsFlag(AttributesFlags.Show3D))))
+         if ((!back && !backOnly) || (back && (backOnly || painter.IsFlag(AttributesFlags.Show3D))))
          {
-            nLogicalPos = A_0.DrawGridLine(A_2, m_value, A_1, IsHorz, (Line)this, (m_extraStyle & CustomGridLineStyles.HideLine) == 0, highlightState);
+            nLogicalPos = painter.DrawGridLine(back, m_value, axis, IsHorz, (Line)this, (m_extraStyle & CustomGridLineStyles.HideLine) == 0, highlightState);
          }
 
          // Text is skipped when the line was not drawn in this pass (position stays -1), when the
          // view is rotated, or when HideText is set.
-         bool showText = !A_0.m_rotatedView && (m_extraStyle & CustomGridLineStyles.HideText) == 0 && nLogicalPos != -1;
+         bool showText = !painter.m_rotatedView && (m_extraStyle & CustomGridLineStyles.HideText) == 0 && nLogicalPos != -1;
          if (showText)
          {
             Font objFont = Font;
@@ -168,7 +168,7 @@ namespace DravoTec.WinForms
             // they run along the vertical line.
             int degrees = IsHorz ? 900 : 0;
             Color titleColor;
-            if (A_0.IsStyle(ChartStyles.Monochrome))
+            if (painter.IsStyle(ChartStyles.Monochrome))
             {
                titleColor = Color.Black;
             }
@@ -179,9 +179,9 @@ namespace DravoTec.WinForms
                titleColor = ((m_extraStyle & CustomGridLineStyles.ColorText) != 0 ? (Color)Color : (Color)TextColor);
             }
 
-            if (A_0.q())
+            if (painter.q())
             {
-               titleColor = A_0.a(titleColor, highlightState);
+               titleColor = painter.a(titleColor, highlightState);
             }
 
             // With OutsideText set and alignment not Center, Near and Far swap, because the label
@@ -212,7 +212,7 @@ namespace DravoTec.WinForms
             }
 
             DrawText dt = new DrawText(titleColor, stringAlign, this.m_lineAlignment, DrawTextStyles.SingleLine, degrees, true);
-            String sText = BuildLabel(A_1);
+            String sText = BuildLabel(axis);
             SizeF size = W.MeasureString(sText, objFont);
             Size z = size.ToSize();
             int border = scaleInfo.LogicalToPhysical(2);
@@ -235,12 +235,12 @@ namespace DravoTec.WinForms
             // During click detection the text area is filled with the detection brush instead of
             // drawn, so the label is hit-testable; the size is swapped for horizontal axes because
             // the text is rotated.
-            if (A_0.m_bDetecting == true)
+            if (painter.m_bDetecting == true)
             {
                if (IsHorz)
                   AxisFormatHelper.a(ref z);
                Rectangle rcText = AxisFormatHelper.a(ref margin, ref z, IsHorz ? this.m_lineAlignment : stringAlign, IsHorz ? stringAlign : this.m_lineAlignment, IsHorz, false);
-               W.FillRectangle(A_0.m_brushFill, rcText);
+               W.FillRectangle(painter.m_brushFill, rcText);
             }
             else
             {
@@ -261,14 +261,14 @@ namespace DravoTec.WinForms
             Ambient.Repaint(RepaintFlags.All);
       }
 
-      internal RepaintFlags GetRepaintFlags(ScaleInfoBase A_0, Axis A_1)
+      internal RepaintFlags GetRepaintFlags(ScaleInfoBase scaleInfo, Axis axis)
       {
          RepaintFlags W = 0;
          // Only outside text changes a margin, so only then is a margin repaint needed; the chosen
          // side must stay in step with the margin picked in DrawLine.
          if ((m_extraStyle & CustomGridLineStyles.OutsideText) != 0 && this.m_alignment != StringAlignment.Center && (m_extraStyle & CustomGridLineStyles.HideText) == 0)
          {
-            bool IsHorz = A_1.IsHorizontal(A_0);
+            bool IsHorz = axis.IsHorizontal(scaleInfo);
             if (this.m_alignment == StringAlignment.Near)
             {
                W = IsHorz ? RepaintFlags.MarginBottom : RepaintFlags.MarginLeft;
@@ -305,14 +305,14 @@ namespace DravoTec.WinForms
          return (int)CommandId.MenuGrid;
       }
 
-      void IUIObject.OnCommandEvent(object A_0, CommandsEventArgs A_1, ref bool bContinue)
+      void IUIObject.OnCommandEvent(object sender, CommandsEventArgs e, ref bool bContinue)
       {
-         switch ((CommandId)A_1.nID)
+         switch ((CommandId)e.nID)
          {
             case CommandId.TextColor:
                Color textColor = TextColor;
                // Only the RGB part is taken from the palette; the current alpha is kept.
-               TextColor = Color.FromArgb(textColor.A, Ambient.GetPaletteColor(A_1.nID2));
+               TextColor = Color.FromArgb(textColor.A, Ambient.GetPaletteColor(e.nID2));
                break;
             case CommandId.Font:
                Font = AxisFormatHelper.a(Font, ref bContinue);
@@ -322,11 +322,11 @@ namespace DravoTec.WinForms
                break;
             case CommandId.Color:
                Color color = Color;
-               Color = Color.FromArgb(color.A, Ambient.GetPaletteColor(A_1.nID2));
+               Color = Color.FromArgb(color.A, Ambient.GetPaletteColor(e.nID2));
                break;
             default:
                // Unhandled commands are passed on for further processing.
-               A_1.bContinue = true;
+               e.bContinue = true;
                break;
          }
       }
@@ -372,10 +372,10 @@ namespace DravoTec.WinForms
       #endregion IUIObject interface
 
       #region IHighlightObject interface
-      bool IHighlightObject.IsHighlight(Chart A_0, object A_1, HighlightEventArgs A_2)
+      bool IHighlightObject.IsHighlight(Chart chart, object context, HighlightEventArgs args)
       {
          // Any custom grid line can be highlighted; the resolver decides what matches.
-         A_2.Resolver = new CustomGridLineResolver(A_0, this);
+         args.Resolver = new CustomGridLineResolver(chart, this);
          return true;
       }
       #endregion IHighlightObject interface

@@ -14,9 +14,9 @@ namespace DravoTec.WinForms
         {
         }
 
-        void IRequiresAmbient.SetAmbient(IAmbient A_0)
+        void IRequiresAmbient.SetAmbient(IAmbient ambient)
         {
-            base.SetAmbient(A_0);
+            base.SetAmbient(ambient);
         }
 
         bool ILegendItemCollection.ShowInLegend
@@ -31,74 +31,74 @@ namespace DravoTec.WinForms
         }
 
         /// <summary>
-        /// Sets up the series cursor that NextItem advances; A_1 reverses the walk, so iteration
+        /// Sets up the series cursor that NextItem advances; inverted reverses the walk, so iteration
         /// runs from Count-1 down to 0.
         /// </summary>
-        void ILegendItemCollection.BeforeLoop(PaintMarkBase A_0, bool A_1, bool A_2, ref bool A_3)
+        void ILegendItemCollection.BeforeLoop(PaintMarkBase pmb, bool inverted, bool scroll, ref bool hasLines)
         {
-            A_0.m_firstSeries = 0;
-            A_0.m_lastSeries = Count - 1;
-            if (A_1)
+            pmb.m_firstSeries = 0;
+            pmb.m_lastSeries = Count - 1;
+            if (inverted)
             {
-                AxisFormatHelper.Swap(ref A_0.m_firstSeries, ref A_0.m_lastSeries);
+                AxisFormatHelper.Swap(ref pmb.m_firstSeries, ref pmb.m_lastSeries);
             }
-            A_0.m_seriesSign = (A_1 ? -1 : 1);
+            pmb.m_seriesSign = (inverted ? -1 : 1);
             // Starts one step before the first index so the first NextItem lands on it. With Count
-            // 3 and A_1 false, the cursor starts at -1 and stops after 2.
-            A_0.m_currentSeries = A_0.m_firstSeries - A_0.m_seriesSign;
+            // 3 and inverted false, the cursor starts at -1 and stops after 2.
+            pmb.m_currentSeries = pmb.m_firstSeries - pmb.m_seriesSign;
         }
 
-        void ILegendItemCollection.AfterLoop(PaintMarkBase A_0)
+        void ILegendItemCollection.AfterLoop(PaintMarkBase pmb)
         {
         }
 
-        bool ILegendItemCollection.NextItem(PaintMarkBase A_0, bool A_1, out string A_2, out string A_3, out ILegendBoxItem A_4, out int A_5)
+        bool ILegendItemCollection.NextItem(PaintMarkBase pmb, bool showInvisible, out string itemText, out string itemLabel, out ILegendBoxItem legendItem, out int index)
         {
             ILegendItem item;
             Link link;
-            A_3 = A_2 = null;
-            A_4 = null;
-            A_5 = -1;
+            itemLabel = itemText = null;
+            legendItem = null;
+            index = -1;
             // On an empty collection, m_lastSeries is -1 and the cursor starts at -1, so this
             // returns false at once.
-            if (A_0.m_currentSeries == A_0.m_lastSeries)
+            if (pmb.m_currentSeries == pmb.m_lastSeries)
             {
                 return false;
             }
-            A_0.m_currentSeries += A_0.m_seriesSign;
-            A_5 = A_0.m_currentSeries;
+            pmb.m_currentSeries += pmb.m_seriesSign;
+            index = pmb.m_currentSeries;
             // Each item starts from a fresh copy of the global attributes so one item's settings
             // never carry over to the next.
-            A_0.m_attributesThis = A_0.AttributesGlobal.Clone();
-            item = (ILegendItem) this[A_0.m_currentSeries];
-            item.Attributes.Apply(A_0.m_attributesThis);
-            A_3 = A_0.m_attributesThis.text;
-            A_4 = item;
-            if (A_0.m_modeHighlight != 0)
+            pmb.m_attributesThis = pmb.AttributesGlobal.Clone();
+            item = (ILegendItem) this[pmb.m_currentSeries];
+            item.Attributes.Apply(pmb.m_attributesThis);
+            itemLabel = pmb.m_attributesThis.text;
+            legendItem = item;
+            if (pmb.m_modeHighlight != 0)
             {
-                HighlightState state = (A_0.m_highlightManager.GetState(Internal.Highlight.HighlightType.Attributes, item.Attributes));
-                A_0.ApplyHighlight(state);
+                HighlightState state = (pmb.m_highlightManager.GetState(Internal.Highlight.HighlightType.Attributes, item.Attributes));
+                pmb.ApplyHighlight(state);
             }
             link = (Link) item.Attributes.GetAttribute(AttributeCode.Link, false);
             if (link != null)
             {
-                A_0.m_gx.CurrentObject = item.Attributes;
+                pmb.m_gx.CurrentObject = item.Attributes;
             }
             // GDI objects are built last so they reflect the item's attributes and any highlight
             // applied above.
-            A_0.CreateGDIObjects(false);
+            pmb.CreateGDIObjects(false);
             return true;
         }
 
-        Size ILegendItemCollection.GetTextExtent(IGraphicsEx A_0, Font A_1, out bool A_2, out Size A_3)
+        Size ILegendItemCollection.GetTextExtent(IGraphicsEx gx, Font font, out bool scaled, out Size keySize)
         {
-            A_3 = Size.Empty;
-            return ((ILabelCollection) this).GetTextExtent(A_0, A_1, false, out A_2);
+            keySize = Size.Empty;
+            return ((ILabelCollection) this).GetTextExtent(gx, font, false, out scaled);
         }
 
-        bool ILegendItemCollection.GetHighlightArgs(Chart A_0, int A_1, Internal.Highlight.HighlightEventArgs A_2)
+        bool ILegendItemCollection.GetHighlightArgs(Chart chart, int index, Internal.Highlight.HighlightEventArgs args)
         {
-            A_2.Resolver = new Internal.Highlight.PointAttributesResolver(A_0, ((ILegendItem) this[A_1]).Attributes);
+            args.Resolver = new Internal.Highlight.PointAttributesResolver(chart, ((ILegendItem) this[index]).Attributes);
             return true;
         }
 
@@ -107,7 +107,7 @@ namespace DravoTec.WinForms
             get { return false; }
         }
 
-        bool ILegendItemCollection.DrawLine(PaintMarkBase A_0)
+        bool ILegendItemCollection.DrawLine(PaintMarkBase pmb)
         {
             return false;
         }

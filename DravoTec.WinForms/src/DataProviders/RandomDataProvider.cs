@@ -49,15 +49,15 @@ namespace DravoTec.WinForms.DataProviders
 		bool bHasXValue;
 
 		/// <include file='Doc/RandomProvider.xml' path='//Main[@name="ctor"]/*' />
-		public RandomDataProvider (IAmbient A_0, int iSeries,
+		public RandomDataProvider (IAmbient ambient, int iSeries,
 			int iPoints, PropertyDescriptorCollection oDescriptors)
 		{
 			fSeries = iSeries;
 			fPoints = iPoints;
 			this.oDescriptors = oDescriptors;
-			Style = ((Chart) A_0).RandomData.Style;
+			Style = ((Chart) ambient).RandomData.Style;
 			bFromValues = (Style & RandomDataStyles.FromValues) != 0;
-			AttributesBase oGlobalAttributes	= A_0.GlobalAttributes;
+			AttributesBase oGlobalAttributes	= ambient.GlobalAttributes;
 
 			// Y values walk freely across the axis range, while X values (sorted flag true) are
 			// drawn once, sorted and then read by position, so they rise along the rows.
@@ -118,9 +118,9 @@ namespace DravoTec.WinForms.DataProviders
 			get { return !AxisFormatHelper.IsNullOrEmpty (fDisplayName); }
 		}
 
-		FieldMapCollection IDataProviderEx.TransformFieldMap (FieldMapCollection A_0)
+		FieldMapCollection IDataProviderEx.TransformFieldMap (FieldMapCollection fields)
 		{
-			oFields = A_0;
+			oFields = fields;
 			if (!FieldMapCollection.IsNullOrEmpty (oFields))
 			{
 				FieldMapCollection oCollection = new FieldMapCollection ();
@@ -182,7 +182,7 @@ namespace DravoTec.WinForms.DataProviders
 			if (Style == 0)
 				return null;
 
-			A_0 = new FieldMapCollection ();
+			fields = new FieldMapCollection ();
 			int iField = 0;
 			if (oDescriptors != null)
 			{
@@ -193,18 +193,18 @@ namespace DravoTec.WinForms.DataProviders
 						// With FromValues, numeric columns alternate: the 1st, 3rd and so on
 						// become FromValue and the column after each becomes its Value.
 						if ((Style & RandomDataStyles.FromValues) != 0 && iField % 2 == 0)
-							A_0.Add (new FieldMap (pd.Name, FieldUsage.FromValue));
+							fields.Add (new FieldMap (pd.Name, FieldUsage.FromValue));
 						else
-							A_0.Add (new FieldMap (pd.Name, FieldUsage.Value));
+							fields.Add (new FieldMap (pd.Name, FieldUsage.Value));
 						iField++;
 					}
 					else if (pd.PropertyType == typeof (string))
 					{
 						if ((Style & RandomDataStyles.XValues) == 0)
-							A_0.Add (new FieldMap (pd.Name, FieldUsage.Label));
+							fields.Add (new FieldMap (pd.Name, FieldUsage.Label));
 					}
 					else if (pd.PropertyType == typeof (DateTime) && (Style & RandomDataStyles.XValues) == 0)
-						A_0.Add (new FieldMap (pd.Name, FieldUsage.XValue));
+						fields.Add (new FieldMap (pd.Name, FieldUsage.XValue));
 				}
 			}
 			else
@@ -213,20 +213,20 @@ namespace DravoTec.WinForms.DataProviders
 				// an optional Label, then one Value per series, each preceded by a FromValue when
 				// that style is set.
 				if ((Style & RandomDataStyles.XValues) != 0)
-					A_0.Add (new FieldMap (GetFieldName (iField++), FieldUsage.XValue));
+					fields.Add (new FieldMap (GetFieldName (iField++), FieldUsage.XValue));
 				if ((Style & RandomDataStyles.Labels) != 0)
 				{
-					A_0.Add (new FieldMap ("Label", FieldUsage.Label));
+					fields.Add (new FieldMap ("Label", FieldUsage.Label));
 					iField++;
 				}
 				for (int iSeries = 0; iSeries < fSeries; iSeries++)
 				{
 					if ((Style & RandomDataStyles.FromValues) != 0)
-						A_0.Add (new FieldMap (GetFieldName (iField++), FieldUsage.FromValue));
-					A_0.Add (new FieldMap (GetFieldName (iField++), FieldUsage.Value));
+						fields.Add (new FieldMap (GetFieldName (iField++), FieldUsage.FromValue));
+					fields.Add (new FieldMap (GetFieldName (iField++), FieldUsage.Value));
 				}
 			}
-			return A_0;
+			return fields;
 		}
 		PropertyDescriptorCollection IDataProviderEx.PostColumnItems ()
 		{
@@ -265,12 +265,12 @@ namespace DravoTec.WinForms.DataProviders
 			set {}
 		}
 		/// <include file='Doc/RandomProvider.xml' path='//Main[@name="mtd23"]/*' />
-		object IDataProviderEx.GetDataSource (Chart A_0)
+		object IDataProviderEx.GetDataSource (Chart chart)
 		{
 			return null;
 		}
 		/// <include file='Doc/RandomProvider.xml' path='//Main[@name="mtd24"]/*' />
-		void IDataProviderEx.SetDataSource (object A_0)
+		void IDataProviderEx.SetDataSource (object dataSource)
 		{
 		}
 		/// <include file='Doc/RandomProvider.xml' path='//Main[@name="mtd25"]/*' />
@@ -417,33 +417,33 @@ namespace DravoTec.WinForms.DataProviders
 		{
 			add { } remove { }
 		}
-		static string GetFieldName (int A_0)
+		static string GetFieldName (int index)
 		{
-			return String.Format (CultureInfo.InvariantCulture, "Field {0}", A_0 + 1);
+			return String.Format (CultureInfo.InvariantCulture, "Field {0}", index + 1);
 		}
 
-		public static bool IsRealType (System.Type A_0)
+		public static bool IsRealType (System.Type type)
 		{
-			if (IsNumericType(A_0) ||
-				A_0.Equals(typeof(double)) ||
-				A_0.Equals(typeof(float)))
+			if (IsNumericType(type) ||
+				type.Equals(typeof(double)) ||
+				type.Equals(typeof(float)))
 			{
 				return true;
 			}
 			return false;
 		}
-		public static bool IsNumericType (System.Type A_0)
+		public static bool IsNumericType (System.Type type)
 		{
-			if (A_0.Equals(typeof(System.Int16))
-				|| A_0.Equals(typeof(System.Int32))
-				|| A_0.Equals(typeof(System.Int64))
-				|| A_0.Equals(typeof(System.UInt16))
-				|| A_0.Equals(typeof(System.UInt32))
-				|| A_0.Equals(typeof(System.UInt64))
-				|| A_0.Equals(typeof(System.Byte))
-				|| A_0.Equals(typeof(System.SByte))
-				|| A_0.Equals (typeof (System.Single))
-				|| A_0.Equals (typeof (System.Decimal))) 
+			if (type.Equals(typeof(System.Int16))
+				|| type.Equals(typeof(System.Int32))
+				|| type.Equals(typeof(System.Int64))
+				|| type.Equals(typeof(System.UInt16))
+				|| type.Equals(typeof(System.UInt32))
+				|| type.Equals(typeof(System.UInt64))
+				|| type.Equals(typeof(System.Byte))
+				|| type.Equals(typeof(System.SByte))
+				|| type.Equals (typeof (System.Single))
+				|| type.Equals (typeof (System.Decimal))) 
 				return true;
 
 			return false;
@@ -454,18 +454,18 @@ namespace DravoTec.WinForms.DataProviders
 		}
 
 		/// <include file='Doc/RandomProvider.xml' path='//Main[@name="rndval"]/*' />
-		internal double NextRandomValue (int A_0, double A_1, Random A_2)
+		internal double NextRandomValue (int seriesIndex, double previous, Random rnd)
 		{
 			double q;
 			// XValue reads come from the sorted X cache at the current position; every other usage
 			// walks the Y scale, split into bands when FromValues applies.
 			if (fCurrentFieldUsage == FieldUsage.XValue)
-				q = fXSetup.GetSample (A_2, A_1, fPosition, false, false);
+				q = fXSetup.GetSample (rnd, previous, fPosition, false, false);
 			else
 				q = fYSetup.GetSample 
 				(
-					A_2, 
-					A_1, 
+					rnd, 
+					previous, 
 					fPosition, 
 					bFromValues, 
 					fCurrentFieldUsage == FieldUsage.FromValue
@@ -482,7 +482,7 @@ namespace DravoTec.WinForms.DataProviders
 				if (fSequence == 0 || fSequence == aSeriesValues.Length)
 				{
 					aSeriesValues [0] = q;
-					oGalleryDesign.GetRandomData (aSeriesValues, A_2, A_0, fSeries, fPosition, fPoints);
+					oGalleryDesign.GetRandomData (aSeriesValues, rnd, seriesIndex, fSeries, fPosition, fPoints);
 					fSequence = 0;
 				}
 				return aSeriesValues [fSequence++];
@@ -491,24 +491,24 @@ namespace DravoTec.WinForms.DataProviders
 			return q;
 		}
 		/// <include file='Doc/RandomProvider.xml' path='//Main[@name="rndlbl"]/*' />
-		internal string GetSeriesLabel (string A_0)
+		internal string GetSeriesLabel (string columnName)
 		{
 			string sValue;
 			// Falls back to the column name and a 1-based position, so "Label" at position 2 gives
 			// "Label 3".
 			if (oGalleryDesign == null || string.IsNullOrEmpty (sValue = oGalleryDesign.GetLabel (fPosition)))
-				sValue = A_0 + " " + (fPosition + 1).ToString (CultureInfo.CurrentCulture);
+				sValue = columnName + " " + (fPosition + 1).ToString (CultureInfo.CurrentCulture);
 
 			return sValue;
 		}
 		/// <include file='Doc/RandomProvider.xml' path='//Main[@name="rnddat"]/*' />
-		internal DateTime ShiftDate (DateTime A_0)
+		internal DateTime ShiftDate (DateTime date)
 		{
 			// At the first row the date steps back by the point count, so with 10 points rows 0 to
 			// 9 run from nine days before today up to today, one day per read.
 			if (fPosition == 0)
-				A_0 = A_0.AddDays (-fPoints);
-			return A_0.AddDays (1);
+				date = date.AddDays (-fPoints);
+			return date.AddDays (1);
 		}
 
 		private struct AxisScale
@@ -520,19 +520,19 @@ namespace DravoTec.WinForms.DataProviders
 			int iCount;
 			double [] aCache;
 
-			public void Initialize (Axis A_0, int A_1, bool A_2, bool A_3)
+			public void Initialize (Axis axis, int count, bool sorted, bool negativeValues)
 			{
-				double dMin = A_0.Min;
-				double dMax = A_0.Max;
+				double dMin = axis.Min;
+				double dMax = axis.Max;
 
 				// Auto-scaled or unset axes use 0 to 100, or -100 to 100 when negative values are
 				// allowed.
-				if (A_0.AutoScale ||
+				if (axis.AutoScale ||
 					dMin == double.MaxValue || dMin == double.MinValue ||
 					dMax == double.MaxValue || dMax == double.MinValue)
 				{
 					dMax = 100;
-					dMin = A_3 ? -100 : 0;
+					dMin = negativeValues ? -100 : 0;
 				}
 
 				if (dMax < dMin)
@@ -541,30 +541,30 @@ namespace DravoTec.WinForms.DataProviders
 				dDelta = dMax - dMin;
 				dEnd = dMax;
 				dStart = dMin;
-				iCount = A_1;
-				bSorted = A_2;
+				iCount = count;
+				bSorted = sorted;
 			}
-			public double GetSample (Random A_0, double A_1, int A_2, bool A_3, bool A_4)
+			public double GetSample (Random rnd, double previous, int position, bool split, bool fromValue)
 			{
 				if (!bSorted)
-					return NextWalkValue (A_0, A_1, A_3, A_4);
+					return NextWalkValue (rnd, previous, split, fromValue);
 				// The whole sorted series is built on first use. Its first value is pinned to 1%
 				// above the start and, unless reading FromValues, its last value to 1% below the
-				// end; on 0 to 100 that is 1 and 99. A_2 must lie in 0 to iCount-1.
+				// end; on 0 to 100 that is 1 and 99. position must lie in 0 to iCount-1.
 				if (aCache == null)
 				{
 					aCache = new double [iCount];
 					for (int i = 0; i < iCount; i++)
 					{
-						A_1 = NextWalkValue (A_0, A_1, A_3, A_4);
-						aCache [i] = A_1;
+						previous = NextWalkValue (rnd, previous, split, fromValue);
+						aCache [i] = previous;
 					}
 					aCache [0] = dStart + dDelta / 100;
-					if (!A_4)
+					if (!fromValue)
 						aCache [iCount - 1] = dEnd - dDelta / 100;
 					Array.Sort (aCache);
 				}
-				return aCache [A_2];
+				return aCache [position];
 			}
 			
 			public double NextWalkValue (Random rnd, double dFrom, bool bSplit, bool bFromValue)
@@ -609,19 +609,19 @@ namespace DravoTec.WinForms.DataProviders
 			TypeCode type;
 			DateTime date = DateTime.Today;
 
-			public RandomDataDescriptor(string A_0, Type A_1, int A_2) : base(A_0, A_1)
+			public RandomDataDescriptor(string name, Type propertyType, int index) : base(name, propertyType)
 			{
-				iIndex	= A_2;
+				iIndex	= index;
 				val		= Double.NaN;
 				// Seeded with the column index, so each column's sequence repeats across runs.
-				rnd		= new Random(A_2);
+				rnd		= new Random(index);
 				type	= Type.GetTypeCode(PropertyType);
 			}
 
-			public override object GetValue(object A_0)
+			public override object GetValue(object component)
 			{
 				RandomDataProvider oProvider;
-				oProvider	= (RandomDataProvider) A_0;
+				oProvider	= (RandomDataProvider) component;
 
 				TypeCode s = type;
 				// A Label read returns text unless the column is DateTime.
