@@ -33,11 +33,11 @@ namespace DravoTec.WinForms
         /// Width defaults to 1; the colour starts from the given element colour and is resolved
         /// through the ambient.
         /// </summary>
-        internal Line(IAmbient A_0, ElementColor A_1)
+        internal Line(IAmbient ambient, ElementColor color)
         {
-            this.m_ambient = A_0;
+            this.m_ambient = ambient;
             this.m_width = 1;
-            this.m_color = new AmbientColor(A_1);
+            this.m_color = new AmbientColor(color);
         }
 
         void IPersistable.Serialize(bool writeMode, IPersistBase persist)
@@ -57,9 +57,9 @@ namespace DravoTec.WinForms
             m_endCap = (LineCap) pers.Serialize("EndCap", (Enum) this.m_endCap, (Enum) LineCap.Flat);
         }
 
-        void IRequiresAmbient.SetAmbient(IAmbient A_0)
+        void IRequiresAmbient.SetAmbient(IAmbient ambient)
         {
-            SetAmbient(A_0);
+            SetAmbient(ambient);
         }
 
         protected void SetAmbient(IAmbient ambient)

@@ -17,12 +17,12 @@ namespace DravoTec.WinForms.Galleries {
 		/// <summary>
 		/// Always one series per paint call, whatever the argument.
 		/// </summary>
-		int IGalleryType.GetNumSeries(int A_0) {
+		int IGalleryType.GetNumSeries(int index) {
 			return 1;
 		}
 
-		GalleryProp IGalleryType.GetProperties(int A_0) {
-			switch (A_0) 
+		GalleryProp IGalleryType.GetProperties(int index) {
+			switch (index) 
 			{
 				case 1:
 					return GalleryProp.NeedPen | GalleryProp.Connected | GalleryProp.Horz | GalleryProp.Marker | GalleryProp.XY | GalleryProp.Centered | GalleryProp.Axis;
@@ -34,148 +34,148 @@ namespace DravoTec.WinForms.Galleries {
 			}
 		}
 
-		object IGalleryType.GetAttr(int A_0, GalleryAttribute A_1, object A_2, PaintMarkBase A_3) {
-			switch (A_1) {
+		object IGalleryType.GetAttr(int index, GalleryAttribute attribute, object value, PaintMarkBase marker) {
+			switch (attribute) {
 				case GalleryAttribute.Highlight:
-					return Chart.GenerateHighlight(Gallery.Lines, A_2);
+					return Chart.GenerateHighlight(Gallery.Lines, value);
 				case GalleryAttribute.NumSeriesPaint:
 					return null;
 				case GalleryAttribute.DesignString:
 					// Stores the design-time text that ToString returns in place of "Line".
-					m_sDesignDescription = A_2 as string;
+					m_sDesignDescription = value as string;
 					return null;
 				default:
 					return null;
 			}
 		}
 
-		void IGalleryType.Paint(int A_0, PaintMarkBase A_1, out int A_2, out int A_3) {
-			int nX = A_1.m_p3DMarker.x;
-			int nY = A_1.m_p3DMarker.y;
+		void IGalleryType.Paint(int index, PaintMarkBase marker, out int handled, out int passThrough) {
+			int nX = marker.m_p3DMarker.x;
+			int nY = marker.m_p3DMarker.y;
 			// Clearing the last point at the start of each series stops a segment joining the
 			// previous series' final point.
-			if (A_1.m_currentPoint == A_1.m_firstPoint) {
+			if (marker.m_currentPoint == marker.m_firstPoint) {
 				m_bHasLastPoint = false;
 			}
-			if (A_1.m_bPaint) {
+			if (marker.m_bPaint) {
 				// Clipped points still draw when the gallery is not Lines, so Step drawing can
 				// decide per piece which parts to skip.
-				if (A_1.m_clippedFlags == Outside.None || A_1.m_attributesThis.gallery != Gallery.Lines) {
-					Draw(A_1, nX, nY, m_nLastX, m_nLastY);
+				if (marker.m_clippedFlags == Outside.None || marker.m_attributesThis.gallery != Gallery.Lines) {
+					Draw(marker, nX, nY, m_nLastX, m_nLastY);
 				}
 			}
 			// Markers are painted after the segment so they sit on top of the line.
-			PaintPointMarker(A_1, m_nLastX, m_nLastY, nX, nY, !A_1.IsFlag(AttributesFlags.Show3D));
+			PaintPointMarker(marker, m_nLastX, m_nLastY, nX, nY, !marker.IsFlag(AttributesFlags.Show3D));
 			// Hidden points keep the previous coordinates, so the next visible point connects
 			// straight across the gap.
-			if (!A_1.m_hidden) {
+			if (!marker.m_hidden) {
 				m_nLastX = nX;
 				m_nLastY = nY;
 				m_bHasLastPoint = true;
 			}
-			A_2 = 0;
-			A_3 = 1;
+			handled = 0;
+			passThrough = 1;
 		}
 
-		private void Draw(PaintMarkBase A_0, int A_1, int A_2, int A_3, int A_4) {
+		private void Draw(PaintMarkBase marker, int x, int y, int lastX, int lastY) {
 			if (!m_bHasLastPoint) {
 				return;
 			}
-			if (A_0.m_attributesThis.gallery != Gallery.Step) {
-				DrawSegment(A_0, A_1, A_2, A_3, A_4);
+			if (marker.m_attributesThis.gallery != Gallery.Step) {
+				DrawSegment(marker, x, y, lastX, lastY);
 				return;
 			}
 
 			// Step shape depends on direction. With x decreasing, the vertical edge is at the last
 			// x, then the horizontal edge is at the current y. Otherwise the horizontal edge is at
 			// the last y, then the vertical edge is at the current x.
-			if (A_1 < A_3) {
-				if (A_4 != A_2 && (A_0.m_clippedFlagsLast & Outside.Right) == 0) {
-					DrawSegment(A_0, A_3, A_2, A_3, A_4);
+			if (x < lastX) {
+				if (lastY != y && (marker.m_clippedFlagsLast & Outside.Right) == 0) {
+					DrawSegment(marker, lastX, y, lastX, lastY);
 				}
-				if (A_3 != A_1 && (A_0.m_clippedFlags & Outside.Vertical) == 0) {
-					DrawSegment(A_0, A_1, A_2, A_3, A_2);
+				if (lastX != x && (marker.m_clippedFlags & Outside.Vertical) == 0) {
+					DrawSegment(marker, x, y, lastX, y);
 				}
 			} else {
-				if (A_3 != A_1 && (A_0.m_clippedFlagsLast & Outside.Vertical) == 0) {
-					DrawSegment(A_0, A_1, A_4, A_3, A_4);
+				if (lastX != x && (marker.m_clippedFlagsLast & Outside.Vertical) == 0) {
+					DrawSegment(marker, x, lastY, lastX, lastY);
 				}
-				if (A_4 != A_2 && (A_0.m_clippedFlags & Outside.Right) == 0) {
-					DrawSegment(A_0, A_1, A_2, A_1, A_4);
+				if (lastY != y && (marker.m_clippedFlags & Outside.Right) == 0) {
+					DrawSegment(marker, x, y, x, lastY);
 				}
 			}
 		}
 
-		internal static void DrawSegment(PaintMarkBase A_0, int A_1, int A_2, int A_3, int A_4) {
+		internal static void DrawSegment(PaintMarkBase marker, int x, int y, int lastX, int lastY) {
 			Point3D[] p3D;
-			if (!A_0.IsFlag(AttributesFlags.Show3D)) {
+			if (!marker.IsFlag(AttributesFlags.Show3D)) {
 				// In 2D, zero-length segments are skipped.
-				if (A_1 != A_3 || A_2 != A_4) {
-					A_0.m_gx.DrawLine(A_0.m_penBorder, A_3, A_4, A_1, A_2);
+				if (x != lastX || y != lastY) {
+					marker.m_gx.DrawLine(marker.m_penBorder, lastX, lastY, x, y);
 				}
 				return;
 			}
-			// In 3D, the lower x must sit in A_3/A_4 so the four corners keep a consistent winding
+			// In 3D, the lower x must sit in lastX/lastY so the four corners keep a consistent winding
 			// order.
-			if (A_3 > A_1) {
-				AxisFormatHelper.Swap(ref A_3, ref A_1);
-				AxisFormatHelper.Swap(ref A_4, ref A_2);
+			if (lastX > x) {
+				AxisFormatHelper.Swap(ref lastX, ref x);
+				AxisFormatHelper.Swap(ref lastY, ref y);
 			}
 			p3D = new Point3D[4];
 			// The quad spans depth from the marker z to z plus zWidth.
-			p3D[3].z = p3D[0].z = A_0.m_p3DMarker.z;
-			p3D[2].z = p3D[1].z = A_0.m_p3DMarker.z + A_0.m_zWidth;
-			p3D[3].x = p3D[2].x = A_1;
-			p3D[3].y = p3D[2].y = A_2;
-			p3D[1].x = p3D[0].x = A_3;
-			p3D[1].y = p3D[0].y = A_4;
-			A_0.m_engine3D.Plane(A_0.m_gx, p3D, 4, A_0.m_brushFill, A_0.m_bBorders ? A_0.m_penMarker : null);
+			p3D[3].z = p3D[0].z = marker.m_p3DMarker.z;
+			p3D[2].z = p3D[1].z = marker.m_p3DMarker.z + marker.m_zWidth;
+			p3D[3].x = p3D[2].x = x;
+			p3D[3].y = p3D[2].y = y;
+			p3D[1].x = p3D[0].x = lastX;
+			p3D[1].y = p3D[0].y = lastY;
+			marker.m_engine3D.Plane(marker.m_gx, p3D, 4, marker.m_brushFill, marker.m_bBorders ? marker.m_penMarker : null);
 		}
 
-		internal static void PaintPointMarker(PaintMarkBase A_0, int A_1, int A_2, int A_3, int A_4, bool A_5) {
+		internal static void PaintPointMarker(PaintMarkBase marker, int lastX, int lastY, int x, int y, bool drawMarker) {
 			Point p;
 			Point3D p3D;
-			if (A_0.m_bDetecting) {
+			if (marker.m_bDetecting) {
 				return;
 			}
 
 			// Each call finishes the previous point's marker and label, so they are drawn over the
 			// segment that just reached it. The last point also paints its own.
-			if (A_0.m_currentPoint != A_0.m_firstPoint) {
-				if (0 != (A_0.m_flags & (PaintMarkFlags.HighlightPoint | PaintMarkFlags.HighlightMarker))
-					&& A_0.SelectPoint(A_0.m_currentSeries, A_0.m_previousPoint, false)) {
-					A_0.CreateGDIObjects(false);
+			if (marker.m_currentPoint != marker.m_firstPoint) {
+				if (0 != (marker.m_flags & (PaintMarkFlags.HighlightPoint | PaintMarkFlags.HighlightMarker))
+					&& marker.SelectPoint(marker.m_currentSeries, marker.m_previousPoint, false)) {
+					marker.CreateGDIObjects(false);
 				}
-				if (!A_0.m_hiddenLast && A_0.m_clippedFlagsLast == Outside.None) {
-					if (A_5 && A_0.m_nOriginalMarkerShape != MarkerShape.None) {
-						A_0.DrawMarker(A_1, A_2, A_0.m_p3DMarker.z);
+				if (!marker.m_hiddenLast && marker.m_clippedFlagsLast == Outside.None) {
+					if (drawMarker && marker.m_nOriginalMarkerShape != MarkerShape.None) {
+						marker.DrawMarker(lastX, lastY, marker.m_p3DMarker.z);
 					}
-					p3D.x = A_1;
-					p3D.y = A_2;
-					p3D.z = A_0.m_p3DMarker.z;
-					p = A_0.m_engine3D.Project(ref p3D);
-					A_0.PaintCurrentPointLabel(p, true);
+					p3D.x = lastX;
+					p3D.y = lastY;
+					p3D.z = marker.m_p3DMarker.z;
+					p = marker.m_engine3D.Project(ref p3D);
+					marker.PaintCurrentPointLabel(p, true);
 				}
 			}
 
-			if (A_0.m_currentPoint != A_0.m_lastPoint) {
+			if (marker.m_currentPoint != marker.m_lastPoint) {
 				return;
 			}
 			// Restores the marker shape before the final point is selected and drawn.
-			A_0.m_attributesThis.markerShape = A_0.m_nOriginalMarkerShape;
-			if (A_0.SelectPoint(A_0.m_currentSeries, A_0.m_currentPoint, false)) {
-				A_0.CreateGDIObjects(true);
+			marker.m_attributesThis.markerShape = marker.m_nOriginalMarkerShape;
+			if (marker.SelectPoint(marker.m_currentSeries, marker.m_currentPoint, false)) {
+				marker.CreateGDIObjects(true);
 			}
-			if (A_0.m_hidden || A_0.m_clippedFlags != Outside.None) {
+			if (marker.m_hidden || marker.m_clippedFlags != Outside.None) {
 				return;
 			}
 
-			if (A_5 && A_0.m_attributesThis.markerShape != MarkerShape.None) {
-				A_0.DrawMarker(A_3, A_4, A_0.m_p3DMarker.z);
+			if (drawMarker && marker.m_attributesThis.markerShape != MarkerShape.None) {
+				marker.DrawMarker(x, y, marker.m_p3DMarker.z);
 			}
 
-			p = A_0.m_engine3D.Project(ref A_0.m_p3DMarker);
-			A_0.PaintCurrentPointLabel(p, false);
+			p = marker.m_engine3D.Project(ref marker.m_p3DMarker);
+			marker.PaintCurrentPointLabel(p, false);
 		}
 
 		public override string ToString() {

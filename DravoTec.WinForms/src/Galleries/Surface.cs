@@ -54,10 +54,10 @@ namespace DravoTec.WinForms.Galleries
 		/// <summary>
 		/// This method is part of the IRequiresAmbient implementation and should not be called directly.
 		/// </summary>
-		/// <param name="A_0"></param>
-		void IRequiresAmbient.SetAmbient(IAmbient A_0)
+		/// <param name="ambient"></param>
+		void IRequiresAmbient.SetAmbient(IAmbient ambient)
 		{
-			m_ambient = A_0;
+			m_ambient = ambient;
 		}
 		/// <summary>
 		/// This method is part of the IPersistable implementation and should not be called directly.
@@ -89,21 +89,21 @@ namespace DravoTec.WinForms.Galleries
 		/// <summary>
 		/// This method is part of the IGalleryType implementation and should not be called directly.
 		/// </summary>
-		/// <param name="A_0"></param>
+		/// <param name="index"></param>
 		/// <returns></returns>
-		int IGalleryType.GetNumSeries(int A_0)
+		int IGalleryType.GetNumSeries(int index)
 		{
 			return 1;
 		}
 		/// <summary>
 		/// This method is part of the IGalleryType implementation and should not be called directly.
 		/// </summary>
-		/// <param name="A_0"></param>
+		/// <param name="index"></param>
 		/// <returns></returns>
-		GalleryProp IGalleryType.GetProperties(int A_0)
+		GalleryProp IGalleryType.GetProperties(int index)
 		{
 			// Index 10 is the only one that omits No3D.
-			if (A_0 == 10)
+			if (index == 10)
 				return 
 					GalleryProp.MustCluster
 					| GalleryProp.NoDetect
@@ -133,18 +133,18 @@ namespace DravoTec.WinForms.Galleries
 		/// <summary>
 		/// This method is part of the IGalleryType implementation and should not be called directly.
 		/// </summary>
-		/// <param name="A_0"></param>
-		/// <param name="A_2"></param>
+		/// <param name="index"></param>
+		/// <param name="value"></param>
 		/// <returns></returns>
-		object IGalleryType.GetAttr(int A_0, GalleryAttribute A_1, object A_2, PaintMarkBase A_3)
+		object IGalleryType.GetAttr(int index, GalleryAttribute attribute, object value, PaintMarkBase marker)
 		{
-			switch (A_1)
+			switch (attribute)
 			{
 				case GalleryAttribute.DesignObject:
 					return new SurfaceDesign();
 				case GalleryAttribute.DesignString:
 					{
-						m_attrLegendName = A_2 as string;
+						m_attrLegendName = value as string;
 						return null;
 					}
 				default:
@@ -155,100 +155,100 @@ namespace DravoTec.WinForms.Galleries
 		/// <summary>
 		/// This method is part of the IGalleryType implementation and should not be called directly.
 		/// </summary>
-		/// <param name="A_0"></param>
-		/// <param name="A_1"></param>
-		/// <param name="A_2"></param>
-		/// <param name="A_3"></param>
-		void IGalleryType.Paint(int A_0, PaintMarkBase A_1, out int A_2, out int A_3)
+		/// <param name="index"></param>
+		/// <param name="marker"></param>
+		/// <param name="handled"></param>
+		/// <param name="passThrough"></param>
+		void IGalleryType.Paint(int index, PaintMarkBase marker, out int handled, out int passThrough)
 		{
-			if (A_1.m_bFirst)
+			if (marker.m_bFirst)
 			{
 				// Reallocated only when the series count changes, so values from an earlier pass
 				// can remain in the slots until overwritten.
-				if (m_point3DPrevValue == null || m_point3DPrevValue.Length != A_1.m_scaleInfo.m_seriesCount + 1)
-					m_point3DPrevValue = new Point[A_1.m_scaleInfo.m_seriesCount + 1];
+				if (m_point3DPrevValue == null || m_point3DPrevValue.Length != marker.m_scaleInfo.m_seriesCount + 1)
+					m_point3DPrevValue = new Point[marker.m_scaleInfo.m_seriesCount + 1];
 
 				// Number of color bands
-				double l_step = GetAxisCurrentStepAbs(A_1.m_axisY, A_1.m_minY, A_1.m_maxY);
+				double l_step = GetAxisCurrentStepAbs(marker.m_axisY, marker.m_minY, marker.m_maxY);
 				// Example: minY 0, maxY 95, step 10 gives ceil(9.5) = 10 bands, the last one
 				// partly filled.
-				m_line3DCount = (int)Math.Abs(Math.Ceiling((A_1.m_maxY - A_1.m_minY) / l_step));
+				m_line3DCount = (int)Math.Abs(Math.Ceiling((marker.m_maxY - marker.m_minY) / l_step));
 			}
 
 			// Present the colors. Only once at the beginning
-			if (A_1.m_currentSeries == 0 && A_1.m_currentPoint == A_1.m_firstPoint)
+			if (marker.m_currentSeries == 0 && marker.m_currentPoint == marker.m_firstPoint)
 			{
 				// Blender and pen are rebuilt once per pass, before the first cell is rendered.
-				GetColorBlender(A_1.m_attributesThis.color, A_1.m_attributesThis.alternateColor, m_line3DCount);
+				GetColorBlender(marker.m_attributesThis.color, marker.m_attributesThis.alternateColor, m_line3DCount);
 
 				if (m_showGridLines || m_showContourLines)
-					m_penGridLines = (Pen)A_1.m_penBorder.Clone();
+					m_penGridLines = (Pen)marker.m_penBorder.Clone();
 				else
 					m_penGridLines = null;
 			}
 
 			// Retrieve the current point's 3d position
-			int l_topX = A_1.m_p3DMarker.x;
+			int l_topX = marker.m_p3DMarker.x;
 			// -1 marks a point that is not painted, and Render skips any cell with such a corner.
-			int l_topY = A_1.m_bPaint ? A_1.m_xyValue : -1;
+			int l_topY = marker.m_bPaint ? marker.m_xyValue : -1;
 
 			// A cell needs a neighbour in both the series and the point direction, so the first
 			// series and the first point only record values.
-			if (A_1.m_bPaint
-				&& A_1.m_currentSeries != A_1.m_firstSeries
-				&& A_1.m_currentPoint != A_1.m_firstPoint)
+			if (marker.m_bPaint
+				&& marker.m_currentSeries != marker.m_firstSeries
+				&& marker.m_currentPoint != marker.m_firstPoint)
 			{
 				// Series may be walked in either direction, and the neighbour series is the one
 				// already visited.
-				int l_sign = (A_1.m_lastSeries < A_1.m_firstSeries) ? -1 : 1;
-				Render(A_1, l_topX, m_point3DPrevValue[A_1.m_currentSeries].X, l_topY,
-					m_point3DPrevValue[A_1.m_currentSeries].Y, m_prevValueY,
-					m_point3DPrevValue[A_1.m_currentSeries - l_sign].Y);
+				int l_sign = (marker.m_lastSeries < marker.m_firstSeries) ? -1 : 1;
+				Render(marker, l_topX, m_point3DPrevValue[marker.m_currentSeries].X, l_topY,
+					m_point3DPrevValue[marker.m_currentSeries].Y, m_prevValueY,
+					m_point3DPrevValue[marker.m_currentSeries - l_sign].Y);
 			}
 
 			// This is used for the next point, by remembering the previous values
-			m_prevValueY = m_point3DPrevValue[A_1.m_currentSeries].Y;
-			m_point3DPrevValue[A_1.m_currentSeries].X = l_topX;
-			m_point3DPrevValue[A_1.m_currentSeries].Y = l_topY;
-			A_2 = 1; A_3 = 0;
+			m_prevValueY = m_point3DPrevValue[marker.m_currentSeries].Y;
+			m_point3DPrevValue[marker.m_currentSeries].X = l_topX;
+			m_point3DPrevValue[marker.m_currentSeries].Y = l_topY;
+			handled = 1; passThrough = 0;
 
 			// Last series and last point end the pass, so the grid pen is released here.
-			if (A_1.m_currentSeries == A_1.m_lastSeries && A_1.m_currentPoint == A_1.m_lastPoint)
+			if (marker.m_currentSeries == marker.m_lastSeries && marker.m_currentPoint == marker.m_lastPoint)
 			{
 				// We need to delete the pen
 				((IGalleryType)this).Reset();
 			}
 		}
 
-		private void Render(PaintMarkBase A_0, int A_1, int A_2, int A_3, int A_4, int A_5, int A_6)
+		private void Render(PaintMarkBase marker, int x, int previousX, int y, int previousY, int neighbourPreviousY, int neighbourY)
 		{
 			// A corner without value leaves the cell empty
-			if (A_3 == -1 || A_4 == -1 || A_5 == -1 || A_6 == -1)
+			if (y == -1 || previousY == -1 || neighbourPreviousY == -1 || neighbourY == -1)
 				return;
 
-			IEngine3D l_engine = A_0.m_engine3D;
+			IEngine3D l_engine = marker.m_engine3D;
 			Point3D[] l_pointsXY = new Point3D[4];
 			Point3D[] l_pointsXYPrev = new Point3D[8];
 
-			int l_sign = (A_0.m_lastSeries < A_0.m_firstSeries) ? -1 : 1;
-			int l_z = A_0.m_p3DMarker.z + BarLayout.GetSeriesDepth(A_0.m_zDist, A_0.m_currentSeries, A_0.m_scaleInfo.m_seriesCount);
+			int l_sign = (marker.m_lastSeries < marker.m_firstSeries) ? -1 : 1;
+			int l_z = marker.m_p3DMarker.z + BarLayout.GetSeriesDepth(marker.m_zDist, marker.m_currentSeries, marker.m_scaleInfo.m_seriesCount);
 			// Depth one series step back; the series count divides here, so it must not be zero.
-			int l_zPrev = l_z - l_sign * (A_0.m_zDist + A_0.m_zDist / A_0.m_scaleInfo.m_seriesCount + 1);
+			int l_zPrev = l_z - l_sign * (marker.m_zDist + marker.m_zDist / marker.m_scaleInfo.m_seriesCount + 1);
 
-			l_pointsXY[0].x = A_2;
-			l_pointsXY[0].y = A_4;
+			l_pointsXY[0].x = previousX;
+			l_pointsXY[0].y = previousY;
 			l_pointsXY[0].z = l_z;
 
-			l_pointsXY[1].x = A_2;
-			l_pointsXY[1].y = A_5;
+			l_pointsXY[1].x = previousX;
+			l_pointsXY[1].y = neighbourPreviousY;
 			l_pointsXY[1].z = l_zPrev;
 
-			l_pointsXY[2].x = A_1;
-			l_pointsXY[2].y = A_6;
+			l_pointsXY[2].x = x;
+			l_pointsXY[2].y = neighbourY;
 			l_pointsXY[2].z = l_zPrev;
 
-			l_pointsXY[3].x = A_1;
-			l_pointsXY[3].y = A_3;
+			l_pointsXY[3].x = x;
+			l_pointsXY[3].y = y;
 			l_pointsXY[3].z = l_z;
 
 			// When the opposite corners are both above or both below the others, the cell is split in two triangles
@@ -259,10 +259,10 @@ namespace DravoTec.WinForms.Galleries
 					&& l_pointsXY[2].y < l_pointsXY[1].y && l_pointsXY[2].y < l_pointsXY[3].y);
 
 			// The value axis for Y
-			Axis l_axis = A_0.m_axisY;
-			double l_min = A_0.m_minY, l_max = A_0.m_maxY;
+			Axis l_axis = marker.m_axisY;
+			double l_min = marker.m_minY, l_max = marker.m_maxY;
 			double l_step = GetAxisCurrentStepAbs(l_axis, l_min, l_max);
-			int l_pixel = A_0.m_minYPix;
+			int l_pixel = marker.m_minYPix;
 			double l_value = l_min;
 
 			// Restarts the blender so every cell takes band colours in the same order.
@@ -286,7 +286,7 @@ namespace DravoTec.WinForms.Galleries
 					l_value = l_max;
 
 				int l_prevPixel = l_pixel;
-				l_pixel = l_axis.ValueToPixel(A_0.m_scaleInfo, l_value);
+				l_pixel = l_axis.ValueToPixel(marker.m_scaleInfo, l_value);
 				// The band's lower edge starts one pixel past the previous upper edge so adjacent
 				// bands do not overlap.
 				l_prevPixel++;
@@ -295,25 +295,25 @@ namespace DravoTec.WinForms.Galleries
 				{
 					// The first triangle uses corners 0, 1, 2; slot 1 is restored here because the
 					// second triangle below overwrites it.
-					l_pointsXY[1].x = A_2;
-					l_pointsXY[1].y = A_5;
+					l_pointsXY[1].x = previousX;
+					l_pointsXY[1].y = neighbourPreviousY;
 					l_pointsXY[1].z = l_zPrev;
 					int l_nPoints = MarkerRenderer.ClipPolygon(l_pointsXY, l_pointsXYPrev, l_pixel, l_prevPixel, 3);
 					if (l_nPoints != 0)
 					{
-						l_engine.Polygon3D(A_0.m_gx, l_pointsXYPrev, l_nPoints, l_brush, l_penBorder);
-						PaintPoints(A_0.m_gx, l_engine, l_pointsXYPrev, l_nPoints, l_prevPixel, l_penLine);
+						l_engine.Polygon3D(marker.m_gx, l_pointsXYPrev, l_nPoints, l_brush, l_penBorder);
+						PaintPoints(marker.m_gx, l_engine, l_pointsXYPrev, l_nPoints, l_prevPixel, l_penLine);
 					}
 
 					// The second triangle replaces corner 1 with corner 3, giving corners 0, 3, 2.
-					l_pointsXY[1].x = A_1;
-					l_pointsXY[1].y = A_3;
+					l_pointsXY[1].x = x;
+					l_pointsXY[1].y = y;
 					l_pointsXY[1].z = l_z;
 					l_nPoints = MarkerRenderer.ClipPolygon(l_pointsXY, l_pointsXYPrev, l_pixel, l_prevPixel, 3);
 					if (l_nPoints != 0)
 					{
-						l_engine.Polygon3D(A_0.m_gx, l_pointsXYPrev, l_nPoints, l_brush, l_penBorder);
-						PaintPoints(A_0.m_gx, l_engine, l_pointsXYPrev, l_nPoints, l_prevPixel, l_penLine);
+						l_engine.Polygon3D(marker.m_gx, l_pointsXYPrev, l_nPoints, l_brush, l_penBorder);
+						PaintPoints(marker.m_gx, l_engine, l_pointsXYPrev, l_nPoints, l_prevPixel, l_penLine);
 					}
 				}
 				else
@@ -321,8 +321,8 @@ namespace DravoTec.WinForms.Galleries
 					int l_nPoints = MarkerRenderer.ClipPolygon(l_pointsXY, l_pointsXYPrev, l_pixel, l_prevPixel, 4);
 					if (l_nPoints != 0)
 					{
-						l_engine.Polygon3D(A_0.m_gx, l_pointsXYPrev, l_nPoints, l_brush, l_penBorder);
-						PaintPoints(A_0.m_gx, l_engine, l_pointsXYPrev, l_nPoints, l_prevPixel, l_penLine);
+						l_engine.Polygon3D(marker.m_gx, l_pointsXYPrev, l_nPoints, l_brush, l_penBorder);
+						PaintPoints(marker.m_gx, l_engine, l_pointsXYPrev, l_nPoints, l_prevPixel, l_penLine);
 					}
 				}
 
@@ -368,16 +368,16 @@ namespace DravoTec.WinForms.Galleries
 		/// <summary>
 		/// Creates the color blender
 		/// </summary>
-		/// <param name="A_0"></param>
-		/// <param name="A_1"></param>
-		/// <param name="A_2"></param>
-		void GetColorBlender(Color A_0, Color A_1, int A_2)
+		/// <param name="fromColor"></param>
+		/// <param name="toColor"></param>
+		/// <param name="steps"></param>
+		void GetColorBlender(Color fromColor, Color toColor, int steps)
 		{
-			if (A_1.IsEmpty)
-				A_1 = BarLayout.GetColorShade(A_0, 0.0f);
+			if (toColor.IsEmpty)
+				toColor = BarLayout.GetColorShade(fromColor, 0.0f);
 			if (UseColorBlender)
 			{
-				this.m_colorBlender = new ColorBlender(A_0, A_1, A_2);
+				this.m_colorBlender = new ColorBlender(fromColor, toColor, steps);
 			}
 		}
 		/// <summary>
@@ -391,9 +391,9 @@ namespace DravoTec.WinForms.Galleries
 		/// <summary>
 		/// Gets the serie color.
 		/// </summary>
-		/// <param name="A_0"></param>
+		/// <param name="index"></param>
 		/// <returns></returns>
-		Color GetSeriesColor(int A_0)
+		Color GetSeriesColor(int index)
 		{
 			Color l_color = Color.Empty;
 
@@ -403,9 +403,9 @@ namespace DravoTec.WinForms.Galleries
 			}
 
 			if (m_colors != null)
-				l_color = l_color = m_colors[A_0 % m_colors.Length];
+				l_color = l_color = m_colors[index % m_colors.Length];
 			if (l_color == Color.Empty)
-				l_color = m_ambient.GetDefaultSeriesColor(A_0 % m_colors.Length);
+				l_color = m_ambient.GetDefaultSeriesColor(index % m_colors.Length);
 			return l_color;
 		}
 
@@ -414,20 +414,20 @@ namespace DravoTec.WinForms.Galleries
 		/// <summary>
 		/// Computes the step to be used for steps by data fitting
 		/// </summary>
-		/// <param name="A_2"></param>
+		/// <param name="max"></param>
 		/// <returns></returns>
-		double GetAxisCurrentStepAbs(Axis A_0, double A_1, double A_2)
+		double GetAxisCurrentStepAbs(Axis axis, double min, double max)
 		{
 			// An unresolved or code-derived step is recalculated on every call, so axis changes
 			// are followed; only a user step is kept.
 			if (this.m_step <= 0.0)
 			{
 				// negative to keep track that it has been set by code.
-				this.m_step = -A_0.CurrentStep;
+				this.m_step = -axis.CurrentStep;
 				// When the axis has no positive step, a tenth of the range is used; example: range
 				// 0 to 50 gives a step of 5.
 				if (this.m_step >= 0.0)
-					this.m_step = -Math.Abs((A_2 - A_1) / 10);
+					this.m_step = -Math.Abs((max - min) / 10);
 			}
 			return Math.Abs(m_step);
 		}
@@ -466,94 +466,94 @@ namespace DravoTec.WinForms.Galleries
 		/// <summary>
 		/// This method is part of the ILegendItemCollection implementation and should not be called directly.
 		/// </summary>
-		bool ILegendItemCollection.DrawLine(PaintMarkBase A_0)
+		bool ILegendItemCollection.DrawLine(PaintMarkBase pmb)
 		{
 			return false;
 		}
 		/// <summary>
 		/// This method is part of the ILegendItemCollection implementation and should not be called directly.
 		/// </summary>
-		void ILegendItemCollection.BeforeLoop(PaintMarkBase A_0, bool A_1, bool A_2, ref bool A_3)
+		void ILegendItemCollection.BeforeLoop(PaintMarkBase pmb, bool bLine, bool bScroll, ref bool bLegendWithMarker)
 		{
 			int l_seriesCount = ((ILegendItemCollection)this).CountVisible();
-			A_3 = true;
+			bLegendWithMarker = true;
 			// Items run from the top band down by default, and upward when the flag is set.
-			A_0.m_firstSeries = l_seriesCount-1;
-			A_0.m_lastSeries = 0;
+			pmb.m_firstSeries = l_seriesCount-1;
+			pmb.m_lastSeries = 0;
 
-			if (A_1)
-				BarLayout.SwapMinMax(ref A_0.m_firstSeries, ref A_0.m_lastSeries);
-			A_0.m_seriesSign = A_1 ? 1 : -1;
+			if (bLine)
+				BarLayout.SwapMinMax(ref pmb.m_firstSeries, ref pmb.m_lastSeries);
+			pmb.m_seriesSign = bLine ? 1 : -1;
 			// Starts one step before the first item because NextItem advances before it reads.
-			A_0.m_currentSeries = A_0.m_firstSeries - A_0.m_seriesSign;
-			A_0.SelectSeries(0);
+			pmb.m_currentSeries = pmb.m_firstSeries - pmb.m_seriesSign;
+			pmb.SelectSeries(0);
 
-			if (A_1)
+			if (bLine)
 			{
 				// Present the colors
-				GetColorBlender(A_0.m_attributesThis.color, A_0.m_attributesThis.alternateColor, l_seriesCount);
+				GetColorBlender(pmb.m_attributesThis.color, pmb.m_attributesThis.alternateColor, l_seriesCount);
 			}
 			else
 			{
 				// Present the colors
-				GetColorBlender(A_0.m_attributesThis.alternateColor, A_0.m_attributesThis.color, l_seriesCount);
+				GetColorBlender(pmb.m_attributesThis.alternateColor, pmb.m_attributesThis.color, l_seriesCount);
 			}
 		}
 		/// <summary>
 		/// This method is part of the ILegendItemCollection implementation and should not be called directly.
 		/// </summary>
-		void ILegendItemCollection.AfterLoop(PaintMarkBase A_0)
+		void ILegendItemCollection.AfterLoop(PaintMarkBase pmb)
 		{
 		}
 		/// <summary>
 		/// This method is part of the ILegendItemCollection implementation and should not be called directly.
 		/// </summary>
-		bool ILegendItemCollection.NextItem(PaintMarkBase A_0, bool A_1, out string A_2, out string A_3, out ILegendBoxItem A_4, out int A_5)
+		bool ILegendItemCollection.NextItem(PaintMarkBase pmb, bool bMarker, out string itemText, out string itemLabel, out ILegendBoxItem item, out int idx)
 		{
-			A_2 = A_3 = null;
-			A_4 = null;
-			A_5 = -1;
+			itemText = itemLabel = null;
+			item = null;
+			idx = -1;
 
 			// The current series already equals the last one after it has been emitted, so this
 			// ends the loop.
-			if (A_0.m_currentSeries == A_0.m_lastSeries)
+			if (pmb.m_currentSeries == pmb.m_lastSeries)
 				return false;
 
 			// next series
-			A_0.m_currentSeries = A_0.m_currentSeries + A_0.m_seriesSign;
-			A_5 = A_0.m_currentSeries;
-			Axis l_axis = A_0.m_axisY;
-			double l_step = GetAxisCurrentStepAbs(l_axis, A_0.m_minY, A_0.m_maxY);
+			pmb.m_currentSeries = pmb.m_currentSeries + pmb.m_seriesSign;
+			idx = pmb.m_currentSeries;
+			Axis l_axis = pmb.m_axisY;
+			double l_step = GetAxisCurrentStepAbs(l_axis, pmb.m_minY, pmb.m_maxY);
 			ValueFormat l_label_format = l_axis.GetActiveFormat();
 			System.Text.StringBuilder l_sb = new System.Text.StringBuilder();
 			int l_maxWidthMin = Math.Max(
 				l_label_format.FormatNumber(l_axis.Max).Length,
 				l_label_format.FormatNumber(l_axis.Min).Length);
 			// Example: axis Min 0, step 10, item 2 gives the label "20 - 30".
-			double l_min = l_axis.Min + l_step * A_0.m_currentSeries;
+			double l_min = l_axis.Min + l_step * pmb.m_currentSeries;
 			string l_minLabel = l_label_format.FormatNumber(l_min);
 			// Both ends are padded to the widest of the Min and Max labels so the legend entries
 			// line up.
 			l_minLabel = l_minLabel.PadLeft(l_maxWidthMin, ' ');
 			l_sb.Append(l_minLabel);
 			l_sb.Append(" - ");
-			l_min = l_axis.Min + l_step * (A_0.m_currentSeries+1);
+			l_min = l_axis.Min + l_step * (pmb.m_currentSeries+1);
 			string l_maxLabel = l_label_format.FormatNumber(l_min);
 			l_maxLabel = l_maxLabel.PadLeft(l_maxWidthMin, ' ');
 			l_sb.Append(l_maxLabel);
-			A_3 = l_sb.ToString();
-			A_0.m_attributesThis.markerShape = MarkerShape.None;
-			A_0.m_attributesThis.color = GetSeriesColor(A_0.m_currentSeries);
-			A_0.CreateGDIObjects(true);
+			itemLabel = l_sb.ToString();
+			pmb.m_attributesThis.markerShape = MarkerShape.None;
+			pmb.m_attributesThis.color = GetSeriesColor(pmb.m_currentSeries);
+			pmb.CreateGDIObjects(true);
 
 			return true;
 		}
 		/// <summary>
 		/// This method is part of the ILegendItemCollection implementation and should not be called directly.
 		/// </summary>
-		Size ILegendItemCollection.GetTextExtent(IGraphicsEx A_0, Font A_1, out bool A_2, out Size A_3)
+		Size ILegendItemCollection.GetTextExtent(IGraphicsEx gx, Font font, out bool bStringFormat, out Size sizeNameMax)
 		{
-			A_3 = Size.Empty;
+			sizeNameMax = Size.Empty;
 
 			Axis l_axis = m_ambient.GlobalAttributes.axisY;
 			ValueFormat l_label_format = l_axis.GetActiveFormat();
@@ -564,13 +564,13 @@ namespace DravoTec.WinForms.Galleries
 			// entry the same.
 			string l_nineString = string.Empty.PadLeft(l_maxWidthMin * 2, '9');
 			l_nineString += " - ";
-			A_2 = true;
-			return A_0.MeasureString(l_nineString, A_1).ToSize();
+			bStringFormat = true;
+			return gx.MeasureString(l_nineString, font).ToSize();
 		}
 		/// <summary>
 		/// This method is part of the ILegendItemCollection implementation and should not be called directly.
 		/// </summary>
-		bool ILegendItemCollection.GetHighlightArgs(Chart A_0, int A_1, Internal.Highlight.HighlightEventArgs A_2)
+		bool ILegendItemCollection.GetHighlightArgs(Chart chart, int row, Internal.Highlight.HighlightEventArgs args)
 		{
 			return false;
 		}
@@ -585,10 +585,10 @@ namespace DravoTec.WinForms.Galleries
 		/// <summary>
 		/// Repaints with the specified flags.
 		/// </summary>
-		/// <param name="A_0"></param>
-		void Repaint(RepaintFlags A_0)
+		/// <param name="flags"></param>
+		void Repaint(RepaintFlags flags)
 		{
-			if (m_ambient != null) m_ambient.Repaint(A_0 | RepaintFlags.RepaintEvenIfNotVisible);
+			if (m_ambient != null) m_ambient.Repaint(flags | RepaintFlags.RepaintEvenIfNotVisible);
 		}
 		/// <summary>
 		/// Gets a string representation of this object.

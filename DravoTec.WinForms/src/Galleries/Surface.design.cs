@@ -12,20 +12,20 @@ namespace DravoTec.WinForms.Galleries
 		{
 		}
 
-		void IGalleryDesign.GetRandomData(double[] A_0, Random A_1, int A_2, int A_3, int A_4, int A_5)
+		void IGalleryDesign.GetRandomData(double[] values, Random random, int series, int point, int seriesCount, int pointCount)
 		{
-            double l_nInvPoints = A_3;
+            double l_nInvPoints = point;
             // Sample surface (1 + sin·cos)/2 scaled into the set range; example: min 0, max 100
             // gives values from 0 to 100.
-            A_0[0] = m_minValue + (1.0 + Math.Sin(A_2 * 2.0 * Math.PI / (l_nInvPoints - 1))
-                                   * Math.Cos((A_4 + 5) *  2.0 * Math.PI / (l_nInvPoints - 1)))
+            values[0] = m_minValue + (1.0 + Math.Sin(series * 2.0 * Math.PI / (l_nInvPoints - 1))
+                                   * Math.Cos((seriesCount + 5) *  2.0 * Math.PI / (l_nInvPoints - 1)))
                                    * (m_maxValue - m_minValue) / 2;
 		}
 
-		void IGalleryDesign.SetRange(double A_0, double A_1)
+		void IGalleryDesign.SetRange(double minimum, double maximum)
 		{
-			m_minValue = A_0;
-			m_maxValue = A_1;
+			m_minValue = minimum;
+			m_maxValue = maximum;
 		}
 
 		int IGalleryDesign.DesiredSeries
@@ -45,7 +45,7 @@ namespace DravoTec.WinForms.Galleries
 			}
 		}
 
-		string IGalleryDesign.GetLabel(int A_0)
+		string IGalleryDesign.GetLabel(int index)
 		{
 			return null;
 		}
