@@ -19,17 +19,17 @@ namespace DravoTec.WinForms
 	{
 		#region Public parts
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public GlobalAttributes AllSeries { get { return sr; } }
+		public GlobalAttributes AllSeries { get { return allSeries; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public PaneCollection Panes { get { return sv; } }
+		public PaneCollection Panes { get { return panes; } }
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public Pane MainPane { get { return sv[0]; } }
+		public Pane MainPane { get { return panes[0]; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public AxisXCollection AxesX { get { return sq; } }
+		public AxisXCollection AxesX { get { return axesX; } }
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public AxisYCollection AxesY { get { return MainPane.Axes; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public AxisX AxisX { get { return (AxisX)sq[0]; } }
+		public AxisX AxisX { get { return (AxisX)axesX[0]; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public AxisY AxisY { get { return MainPane.AxisY; } }
 		/// <summary>
@@ -50,40 +50,40 @@ namespace DravoTec.WinForms
 		{
 			get
 			{
-				if (ss == null)
+				if (seriesAttributes == null)
 				{
-					ss = new SeriesAttributesCollection(this);
-					ss.SyncWithData((IData)rp);
+					seriesAttributes = new SeriesAttributesCollection(this);
+					seriesAttributes.SyncWithData((IData)data);
 				}
-				return ss;
+				return seriesAttributes;
 			}
 		}
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public PointAttributesCollection Points { get { if (st == null) st = new PointAttributesCollection(this); return st; } }
+		public PointAttributesCollection Points { get { if (points == null) points = new PointAttributesCollection(this); return points; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public ConditionalAttributesCollection ConditionalAttributes { get { if (sx == null) sx = new ConditionalAttributesCollection(this, Points); return sx; } }
+		public ConditionalAttributesCollection ConditionalAttributes { get { if (conditionalAttributes == null) conditionalAttributes = new ConditionalAttributesCollection(this, Points); return conditionalAttributes; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public TitleCollection Titles { get { if (su == null) su = new TitleCollection(this); return su; } }
+		public TitleCollection Titles { get { if (titles == null) titles = new TitleCollection(this); return titles; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public LegendBox LegendBox { get { if (te == null) { te = new LegendBox(this); AddBar(te, false); } return te; } }
+		public LegendBox LegendBox { get { if (legendBox == null) { legendBox = new LegendBox(this); AddBar(legendBox, false); } return legendBox; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public DataGrid DataGrid { get { if (td == null) { td = new DataGrid(this); td.Visible = false; AddBar(td, false); } return td; } }
+		public DataGrid DataGrid { get { if (dataGrid == null) { dataGrid = new DataGrid(this); dataGrid.Visible = false; AddBar(dataGrid, false); } return dataGrid; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public ToolBar ToolBar { get { if (th == null) { th = new ToolBar(this); th.Visible = false; CommandBuilder.PopulateToolBar(Commands, th, false, false); AddBar(th, false); } return th; } }
+		public ToolBar ToolBar { get { if (toolBar == null) { toolBar = new ToolBar(this); toolBar.Visible = false; CommandBuilder.PopulateToolBar(Commands, toolBar, false, false); AddBar(toolBar, false); } return toolBar; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public ToolBar MenuBar { get { if (ti == null) { ti = new ToolBar(this); ti.Visible = false; ti.ShowImages = false; CommandBuilder.PopulateToolBar(Commands, ti, false, false); AddBar(ti, false); } return ti; } }
+		public ToolBar MenuBar { get { if (menuBar == null) { menuBar = new ToolBar(this); menuBar.Visible = false; menuBar.ShowImages = false; CommandBuilder.PopulateToolBar(Commands, menuBar, false, false); AddBar(menuBar, false); } return menuBar; } }
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public CommandCollection Commands { get { if (tg == null) b(false, false, false); return tg; } }
+		public CommandCollection Commands { get { if (commands == null) b(false, false, false); return commands; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public ExtensionCollection Extensions { get { if (ta == null) ta = new ExtensionCollection(this); return ta; } }
+		public ExtensionCollection Extensions { get { if (extensions == null) extensions = new ExtensionCollection(this); return extensions; } }
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public DataValues Data { get { return rp; } }
+		public DataValues Data { get { return data; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public RandomData RandomData { get { if (randomData == null) randomData = new RandomData(rp); randomData.Attach(rp); return randomData; } }
+		public RandomData RandomData { get { if (randomData == null) randomData = new RandomData(data); randomData.Attach(data); return randomData; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public RealTimeSettings RealTime { get { if (realTime == null) realTime = new RealTimeSettings(rp); return realTime; } }
+		public RealTimeSettings RealTime { get { if (realTime == null) realTime = new RealTimeSettings(data); return realTime; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public DataSourceSettings DataSourceSettings { get { if (rq == null) rq = new DataSourceSettings(this); return rq; } }
+		public DataSourceSettings DataSourceSettings { get { if (dataSourceSettings == null) dataSourceSettings = new DataSourceSettings(this); return dataSourceSettings; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public HighlightAttributes Highlight { get { return highlightAttributes; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
@@ -91,21 +91,21 @@ namespace DravoTec.WinForms
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public Printer Printer { get { if (printer == null) printer = new Printer(this); return printer; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public Attributes3D View3D { get { return rt; } }
+		public Attributes3D View3D { get { return view3D; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public Margins PlotAreaMargin { get { return plotAreaMargin; } }
 		public AxesStyle AxesStyle { get { return axesStyle; } set { axesStyle = value; d(RepaintFlags.AllCalcs | RepaintFlags.Redraw); } }
 		public Color PlotAreaColor { get { return plotAreaColor.IsEmpty ? SystemColors.Window : plotAreaColor; } set { plotAreaColor = value; d(RepaintFlags.Redraw); } }
-		public IAdornment Background { get { return tf.Background; } set { SetBackgroundAdornment(value); } }
-		public IAdornment Border { get { return tf.Border; } set { SetBorderAdornment(value); } }
+		public IAdornment Background { get { return frame.Background; } set { SetBackgroundAdornment(value); } }
+		public IAdornment Border { get { return frame.Border; } set { SetBorderAdornment(value); } }
 
 		/// <summary>
 		/// The palette name; a change reloads the colors and repaints everything colored.
 		/// </summary>
 		public string Palette
 		{
-			get { return rv.Name; }
-			set { rv = new Palette(value); d(RepaintFlags.Color | RepaintFlags.Redraw); }
+			get { return palette.Name; }
+			set { palette = new Palette(value); d(RepaintFlags.Color | RepaintFlags.Redraw); }
 		}
 
 		/// <summary>
@@ -132,7 +132,7 @@ namespace DravoTec.WinForms
 			double min = AxisX.Min, max = AxisX.Max, last = 0;
 			// A category X axis (no X values) is not scaled to Min and Max: its points stand one
 			// unit apart from 1, or from a Min that was set, and a view from a to b shows b - a + 1.
-			if (!sn.UseXData)
+			if (!scaleInfo.UseXData)
 			{
 				min = AxisX.AutoScale ? 1 : min;
 				max = min + Data.Points;
@@ -143,26 +143,26 @@ namespace DravoTec.WinForms
 			d(RepaintFlags.AllCalcs | RepaintFlags.Redraw);
 		}
 
-		public bool ShouldSerializeCommands() { return tg != null; }
-		public bool ShouldSerializeConditionalAttributes() { return sx != null && sx.Count != 0; }
-		public bool ShouldSerializeDataGrid() { return td != null; }
-		public bool ShouldSerializeExtensions() { return ta != null && ta.Count != 0; }
-		public bool ShouldSerializeLegendBox() { return te != null; }
-		public bool ShouldSerializeMenuBar() { return ti != null; }
-		public bool ShouldSerializePanes() { return sv.Count > 1; }
-		public bool ShouldSerializePoint() { return st != null && st.Count != 0; }
-		public bool ShouldSerializeTitles() { return su != null && su.Count != 0; }
-		public bool ShouldSerializeToolBar() { return th != null; }
+		public bool ShouldSerializeCommands() { return commands != null; }
+		public bool ShouldSerializeConditionalAttributes() { return conditionalAttributes != null && conditionalAttributes.Count != 0; }
+		public bool ShouldSerializeDataGrid() { return dataGrid != null; }
+		public bool ShouldSerializeExtensions() { return extensions != null && extensions.Count != 0; }
+		public bool ShouldSerializeLegendBox() { return legendBox != null; }
+		public bool ShouldSerializeMenuBar() { return menuBar != null; }
+		public bool ShouldSerializePanes() { return panes.Count > 1; }
+		public bool ShouldSerializePoint() { return points != null && points.Count != 0; }
+		public bool ShouldSerializeTitles() { return titles != null && titles.Count != 0; }
+		public bool ShouldSerializeToolBar() { return toolBar != null; }
 		public bool ShouldSerializeBackColor() { return BackColor != DefaultBackColor; }
 		#endregion
 
 		#region Internal helpers
-		internal AttributesBase GlobalAttributes { get { return sr.Attributes; } }
+		internal AttributesBase GlobalAttributes { get { return allSeries.Attributes; } }
 		internal string GetStringFromTable(string key) { return LookupString(key); }
-		internal void PrepareGraphics(IGraphicsEx gx) { gx.Smooth = ru; }
-		internal bool OverridesSeriesAttributes(AttributeCode code) { return ss != null && ss.Count != 0; }
+		internal void PrepareGraphics(IGraphicsEx gx) { gx.Smooth = smoothFlags; }
+		internal bool OverridesSeriesAttributes(AttributeCode code) { return seriesAttributes != null && seriesAttributes.Count != 0; }
 		internal MessageBoxOptions GetOwnerWindow() { return RightToLeft == RightToLeft.Yes ? MessageBoxOptions.RtlReading | MessageBoxOptions.RightAlign : 0; }
-		internal void Hook(IAdornment background) { tf.Background = background; }
+		internal void Hook(IAdornment background) { frame.Background = background; }
 
 		/// <summary>
 		/// Applies a gallery command to one series or, with -1, to all of them: the built-in
@@ -176,14 +176,14 @@ namespace DravoTec.WinForms
 				gallery = command;
 			SetSeriesGallery(series, gallery);
 		}
-		internal void SetSeriesGallery(int series, int gallery) { (series < 0 ? sr : Series[series]).Gallery = (Gallery)gallery; }
+		internal void SetSeriesGallery(int series, int gallery) { (series < 0 ? allSeries : Series[series]).Gallery = (Gallery)gallery; }
 
 		/// <summary>
 		/// Builds the command collection and the handler that carries its commands out.
 		/// </summary>
 		internal void b(bool fullReset, bool skipExtensions, bool reserved)
 		{
-			tg = new CommandCollection();
+			commands = new CommandCollection();
 			CommandBuilder.InitCommands(this, fullReset, skipExtensions);
 			commandHandler = new ChartCommandHandler();
 			commandHandler.Attach(this);
@@ -239,7 +239,7 @@ namespace DravoTec.WinForms
 		internal Bitmap GetBitmap(object parameter)
 		{
 			Size size = exportImageSize.IsEmpty ? ClientSize : exportImageSize;
-			return tf.PaintToBitmap(size, PaintBar.Background | PaintBar.Adornment | PaintBar.Client);
+			return frame.PaintToBitmap(size, PaintBar.Background | PaintBar.Adornment | PaintBar.Client);
 		}
 
 		internal System.Drawing.Imaging.Metafile GetMetafile(object parameter)
@@ -252,7 +252,7 @@ namespace DravoTec.WinForms
 				mf = new System.Drawing.Imaging.Metafile(hdc, new Rectangle(Point.Empty, size), System.Drawing.Imaging.MetafileFrameUnit.Pixel);
 				g.ReleaseHdc(hdc);
 			}
-			tf.PaintToMetafile(mf, size);
+			frame.PaintToMetafile(mf, size);
 			return mf;
 		}
 		#endregion

@@ -46,7 +46,7 @@ namespace DravoTec.WinForms
 		#endregion
 
 		#region IAmbient
-		ScaleInfoBase IAmbient.ScaleInfo { get { return sn; } }
+		ScaleInfoBase IAmbient.ScaleInfo { get { return scaleInfo; } }
 		AttributesBase IAmbient.GlobalAttributes { get { return GlobalAttributes; } }
 		CultureInfo IAmbient.Culture { get { return Culture; } }
 		bool IAmbient.DesignMode { get { return DesignMode; } }
@@ -56,12 +56,12 @@ namespace DravoTec.WinForms
 		HighlightAttributes IAmbient.HighlightManager { get { return highlightAttributes; } }
 		ILegendItemCollection[] IAmbient.LegendBoxItems
 		{
-			get { return new ILegendItemCollection[] { (ILegendItemCollection)(ss != null ? (object)ss : sr), (ILegendItemCollection)AxisX }; }
+			get { return new ILegendItemCollection[] { (ILegendItemCollection)(seriesAttributes != null ? (object)seriesAttributes : allSeries), (ILegendItemCollection)AxisX }; }
 		}
 		void IAmbient.Repaint(RepaintFlags flags) { d(flags); }
 		string IAmbient.GetStringFromTable(string key) { return GetStringFromTable(key); }
-		Color IAmbient.GetPaletteColor(int index) { return rv.GetSeriesColor(index); }
-		Color IAmbient.GetDefaultSeriesColor(int index) { return rv.GetSeriesColor(index); }
+		Color IAmbient.GetPaletteColor(int index) { return palette.GetSeriesColor(index); }
+		Color IAmbient.GetDefaultSeriesColor(int index) { return palette.GetSeriesColor(index); }
 		ICommand IAmbient.GetCommand(CommandId id) { return Commands[id]; }
 		void IAmbient.GetSeriesAxes(int series, out AxisX axisX, out AxisY axisY)
 		{
@@ -80,20 +80,20 @@ namespace DravoTec.WinForms
 			if (r.IsEmpty)
 			{
 				LayoutNow();
-				r = tf.InsideRectangle;
+				r = frame.InsideRectangle;
 			}
 			if (r.Width <= 0 || r.Height <= 0)
 				return;
-			sn.UpdateScale();
+			scaleInfo.UpdateScale();
 			if (gx != null)
-				sn.PaintScale(gx, printing, ref r);
+				scaleInfo.PaintScale(gx, printing, ref r);
 			else
 				// Before the window exists, GraphicsEx scales on a 1×1 bitmap of its own.
 				using (Graphics g = IsHandleCreated ? CreateGraphics() : null)
 				using (GraphicsEx gxScreen = new GraphicsEx(g))
-					sn.PaintScale(gxScreen, printing, ref r);
+					scaleInfo.PaintScale(gxScreen, printing, ref r);
 		}
-		void IAmbient.ReloadLegendBox() { if (te != null) te.Repaint(); }
+		void IAmbient.ReloadLegendBox() { if (legendBox != null) legendBox.Repaint(); }
 		void IAmbient.SetFocus() { Focus(); }
 		void IAmbient.AfterUserChange() { d(RepaintFlags.Redraw); }
 		void IAmbient.ReplaceAxis(Axis axis, Axis newAxis)
@@ -124,7 +124,7 @@ namespace DravoTec.WinForms
 			}
 			// The palette holds the first 28 elements; the rest are plain system colors.
 			if ((int)element < 28)
-				return rv.GetElementColor(element);
+				return palette.GetElementColor(element);
 			return element == ElementColor.Transparency || element == ElementColor.ListBack ? Color.Transparent : SystemColors.Window;
 		}
 		int IAmbientDisplay.LogicalToPhysical(int value) { return ScaleInfoBase.LogicalToScreen(value); }
@@ -137,7 +137,7 @@ namespace DravoTec.WinForms
 				((ICommandCollection)Commands).ShowCommandMenu(null, uiObject.GetCommandMenu(), this, PointToClient(point), null, CommandMenuFlags.TopMenu, uiObject);
 		}
 		void IFrameAmbient.UpdateMargin(RepaintFlags repaint) { d(repaint | RepaintFlags.Layout); }
-		void IFrameAmbient.GetMargins(ref Size ptMinGap, ref Size ptMaxGap) { sn.GetPlotMargins(ref ptMinGap, ref ptMaxGap); }
+		void IFrameAmbient.GetMargins(ref Size ptMinGap, ref Size ptMaxGap) { scaleInfo.GetPlotMargins(ref ptMinGap, ref ptMaxGap); }
 		IFrameAmbient IAdornmentHost.FrameAmbient { get { return this; } }
 		void IAdornmentHost.RecalcLayout(bool now) { RecalcLayout(); }
 		void IAdornmentHost.OnAdornmentDirty(bool layout, bool repaint)
@@ -159,7 +159,7 @@ namespace DravoTec.WinForms
 		}
 		void IAdornmentHost.PaintBackground(ref PaintInfo paintInfo, ref Rectangle r, DockBorder border)
 		{
-			AxisFormatHelper.FillBackground(paintInfo.gx, ref r, tf.Background, BackColor);
+			AxisFormatHelper.FillBackground(paintInfo.gx, ref r, frame.Background, BackColor);
 		}
 		ElementColor adornmentColor;
 		void IAdornmentHost.SetElementInfo(AdornmentElement element, ElementColor color) { adornmentColor = color; }
@@ -167,13 +167,13 @@ namespace DravoTec.WinForms
 
 		#region IContainerX, IDualData, IDataAmbient
 		object IContainerX.Window { get { return this; } }
-		string[] IContainerX.PaletteNames { get { loadPaletteNames(); return tk; } }
+		string[] IContainerX.PaletteNames { get { loadPaletteNames(); return paletteNames; } }
 		bool IContainerX.ValidateSeriesGallery { get { return true; } }
 		CommandCollection IContainerX.Commands { get { return Commands; } }
-		Rectangle IContainerX.PlotArea { get { return (Rectangle)sn.m_rcChart; } }
+		Rectangle IContainerX.PlotArea { get { return (Rectangle)scaleInfo.m_rcChart; } }
 		void IContainerX.AddBar(IDockableBar bar, bool designMode) { AddBar(bar, designMode); }
-		void IContainerX.RemoveBar(IDockableBar bar) { tf.RemoveBar(bar); RecalcLayout(); }
-		Color[] IContainerX.GetPaletteColors() { return rv.Colors; }
+		void IContainerX.RemoveBar(IDockableBar bar) { frame.RemoveBar(bar); RecalcLayout(); }
+		Color[] IContainerX.GetPaletteColors() { return palette.Colors; }
 		Font IContainerX.DefaultFont() { return Font; }
 		IPersistBase IContainerX.CreateBinaryWriter(Stream stream) { return new BinaryPersister(stream); }
 		IPersistBase IContainerX.CreateBinaryReader(Stream stream) { return new BinaryPersistReader(stream); }
@@ -192,7 +192,7 @@ namespace DravoTec.WinForms
 		// chart runs its X axis along the pixels' y.
 		bool IContainerX.SolveAttach(AttachOperation operation, ref int x, ref int y, ref double dx, ref double dy)
 		{
-			if (sn.m_bHorizontal)
+			if (scaleInfo.m_bHorizontal)
 				AxisFormatHelper.a(ref x, ref y);
 			if (operation == AttachOperation.Get)
 			{
@@ -204,13 +204,13 @@ namespace DravoTec.WinForms
 				x = AxisX.ValueToPixel(dx);
 				y = AxisY.ValueToPixel(dy);
 			}
-			if (sn.m_bHorizontal)
+			if (scaleInfo.m_bHorizontal)
 				AxisFormatHelper.a(ref x, ref y);
 			return true;
 		}
-		void AddBar(IDockableBar bar, bool designMode) { tf.Add(bar, designMode); tf.PostAdd(bar); }
-		IDataEx IDualData.Data { get { return rp; } }
-		IDataEx IDualData.RawData { get { return ro; } }
+		void AddBar(IDockableBar bar, bool designMode) { frame.Add(bar, designMode); frame.PostAdd(bar); }
+		IDataEx IDualData.Data { get { return data; } }
+		IDataEx IDualData.RawData { get { return rawData; } }
 		void IDataAmbient.InvalidatePoint(int point, GalleryProp galleryProp, bool connected, bool scrollLabels, int offset) { d(RepaintFlags.Values); }
 		void IDataAmbient.ScrollPlotArea(int points, bool scrollLabels, bool invalidate) { if (invalidate) d(RepaintFlags.Values); }
 		void IDataAmbient.ResetAxesScale() { d(RepaintFlags.Scale); }
@@ -226,10 +226,10 @@ namespace DravoTec.WinForms
 				persist.FileContents = -1;
 			try
 			{
-				persist.Serialize("AllSeries", sr, null, ObjFlags.Owned | ObjFlags.Embeddable);
-				persist.Serialize("View3D", rt, null, ObjFlags.Owned | ObjFlags.Embeddable);
-				persist.Serialize("Panes", sv, null, ObjFlags.Owned | ObjFlags.Defaultable | ObjFlags.Embeddable);
-				persist.Serialize("AxesX", sq, null, ObjFlags.Owned | ObjFlags.Defaultable | ObjFlags.Embeddable);
+				persist.Serialize("AllSeries", allSeries, null, ObjFlags.Owned | ObjFlags.Embeddable);
+				persist.Serialize("View3D", view3D, null, ObjFlags.Owned | ObjFlags.Embeddable);
+				persist.Serialize("Panes", panes, null, ObjFlags.Owned | ObjFlags.Defaultable | ObjFlags.Embeddable);
+				persist.Serialize("AxesX", axesX, null, ObjFlags.Owned | ObjFlags.Defaultable | ObjFlags.Embeddable);
 				persist.Serialize("Series", Series, null, ObjFlags.Owned | ObjFlags.Defaultable | ObjFlags.Embeddable);
 				persist.Serialize("Titles", Titles, null, ObjFlags.Owned | ObjFlags.Defaultable | ObjFlags.Embeddable);
 				persist.Serialize("Extensions", Extensions, null, ObjFlags.Owned | ObjFlags.Embeddable);
@@ -274,7 +274,7 @@ namespace DravoTec.WinForms
 					return;
 				case FileFormat.Text:
 					StreamWriter writer = new StreamWriter(stream);
-					IData data = rp;
+					IData data = this.data;
 					for (int i = 0; i < data.Points; i++)
 					{
 						for (int s = 0; s < data.Series; s++)
@@ -343,13 +343,13 @@ namespace DravoTec.WinForms
 		void FreeResources()
 		{
 			// Nothing repaints or refreshes commands while the parts are taken down.
-			sc |= ChartStateFlags.DisposeFlag;
+			stateFlags |= ChartStateFlags.DisposeFlag;
 			commandHandler = null;
 			updateCount++;
 			customDispose((ChartUpdateFlags)(-1));
-			if (sz != null)
-				sz.Dispose();
-			tf.Dispose();
+			if (toolTipController != null)
+				toolTipController.Dispose();
+			frame.Dispose();
 		}
 		#endregion
 	}

@@ -1,7 +1,7 @@
 /*
- * The chart's state and the members its parts call: the fields behind the properties (sc flags,
- * sn scale info, sr/ss/st/sx attributes, sv panes, sq X axes, su titles, tf frame, tg commands,
- * th/ti tool and menu bar, te legend, td data grid, sz tooltips, ta extensions, rp/ro data), the
+ * The chart's state and the members its parts call: the fields behind the properties (state
+ * flags, scale info, series and point attributes, panes, X axes, titles, frame, commands, tool
+ * and menu bar, legend box, data grid, tooltips, extensions, data and raw data), the
  * ambient interfaces, painting through the frame into a SeriesMarkPainter, hit-testing, events,
  * persistence and export. The licence checker is taken from the licence provider once, in the
  * constructor; without a licence the chart keeps an unvalidated checker and its error stands.
@@ -26,34 +26,34 @@ namespace DravoTec.WinForms
 	public partial class Chart : IAmbient, MouseRouter, IToolTipProvider, Internal.Highlight.IHighlightSource
 	{
 		#region Fields
-		ChartStateFlags sc;
-		ChartScaleInfo sn;
-		IAdornment sp;
-		AxisXCollection sq;
-		GlobalAttributes sr;
-		SeriesAttributesCollection ss;
-		PointAttributesCollection st;
-		TitleCollection su;
-		PaneCollection sv;
-		ConditionalAttributesCollection sx;
-		ToolTipController sz;
-		ExtensionCollection ta;
-		DataGrid td;
-		LegendBox te;
-		DockableFrame tf;
-		CommandCollection tg;
-		ToolBar th;
-		ToolBar ti;
-		IUIObject tj;
-		string[] tk;
-		static DravoTec.WinForms.Internal.Palette tp = new DravoTec.WinForms.Internal.Palette();
-		static string[] tq;
-		DataValues rp, ro;
-		DataSourceSettings rq;
-		ChartStyles rs;
-		SmoothFlags ru = SmoothFlags.Text;
-		Attributes3D rt;
-		DravoTec.WinForms.Internal.Palette rv = new DravoTec.WinForms.Internal.Palette(DravoTec.WinForms.Internal.Palette.DefaultPaletteName);
+		ChartStateFlags stateFlags;
+		ChartScaleInfo scaleInfo;
+		IAdornment plotAreaBackground;
+		AxisXCollection axesX;
+		GlobalAttributes allSeries;
+		SeriesAttributesCollection seriesAttributes;
+		PointAttributesCollection points;
+		TitleCollection titles;
+		PaneCollection panes;
+		ConditionalAttributesCollection conditionalAttributes;
+		ToolTipController toolTipController;
+		ExtensionCollection extensions;
+		DataGrid dataGrid;
+		LegendBox legendBox;
+		DockableFrame frame;
+		CommandCollection commands;
+		ToolBar toolBar;
+		ToolBar menuBar;
+		IUIObject lastHitObject;
+		string[] paletteNames;
+		static DravoTec.WinForms.Internal.Palette namesPalette = new DravoTec.WinForms.Internal.Palette();
+		static string[] allPaletteNames;
+		DataValues data, rawData;
+		DataSourceSettings dataSourceSettings;
+		ChartStyles chartStyles;
+		SmoothFlags smoothFlags = SmoothFlags.Text;
+		Attributes3D view3D;
+		DravoTec.WinForms.Internal.Palette palette = new DravoTec.WinForms.Internal.Palette(DravoTec.WinForms.Internal.Palette.DefaultPaletteName);
 		HighlightAttributes highlightAttributes;
 		LicenseChecker licenseChecker;
 		Control colorSource;
@@ -96,25 +96,25 @@ namespace DravoTec.WinForms
 			if (licenseChecker == null)
 				licenseChecker = new LicenseChecker(typeof(Chart), null, false, LicenseStatus.NoFailure);
 			SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.Selectable, true);
-			tf = new DockableFrame(this);
-			rt = new Attributes3D(this);
-			sn = new ChartScaleInfo(this);
-			sv = new PaneCollection(this);
-			sq = new AxisXCollection(this);
-			sr = new GlobalAttributes(this);
+			frame = new DockableFrame(this);
+			view3D = new Attributes3D(this);
+			scaleInfo = new ChartScaleInfo(this);
+			panes = new PaneCollection(this);
+			axesX = new AxisXCollection(this);
+			allSeries = new GlobalAttributes(this);
 			highlightAttributes = new HighlightAttributes(this);
 			// A highlight that starts or ends repaints the plot, as it does the legend and grid.
 			highlightAttributes.Highlighted += delegate { d(RepaintFlags.Redraw); };
 			plotAreaMargin = new Margins(this);
-			rp = ro = new DataValues(this);
+			data = rawData = new DataValues(this);
 			// Labels read the data through the scale info before the first paint.
-			sn.LoadData();
+			scaleInfo.LoadData();
 			// A new chart shows lines until a gallery is chosen; the first type is applied the
 			// way a loaded one is, with nothing to deactivate.
 			IGalleryType lines;
 			IGalleryTypeEx linesEx;
-			sr.ResolveGalleryType(Gallery.Lines, out lines, out linesEx);
-			sr.ApplyGalleryType(Gallery.Lines, (int)Gallery.Lines, lines, linesEx, true);
+			allSeries.ResolveGalleryType(Gallery.Lines, out lines, out linesEx);
+			allSeries.ApplyGalleryType(Gallery.Lines, (int)Gallery.Lines, lines, linesEx, true);
 			AmbientUtils.SetAmbient(lines, this);
 			setDefaultBorder();
 			setDefaultBackground();
@@ -127,20 +127,20 @@ namespace DravoTec.WinForms
 		bool IFrameAmbient.IsSerializing { get { return IsSerializing; } }
 		internal bool IsDesignMode { get { return DesignMode; } }
 		internal bool IsInitializingFromDesignerOutput { get { return initCount != 0; } }
-		internal ScaleInfoBase ScaleInfo { get { return sn; } }
+		internal ScaleInfoBase ScaleInfo { get { return scaleInfo; } }
 		internal LicenseChecker License { get { return licenseChecker; } }
 		/// <summary>
 		/// Any failure bit in the licence outcome; the watermark and verified bits are no error.
 		/// </summary>
 		internal bool HasLicenseError { get { return (licenseChecker.d() & ~(LicenseStatus.aa | LicenseStatus.z)) != 0; } }
-		internal DataValues dataValues { get { return rp; } }
-		internal GlobalAttributes globalAttributes { get { return sr; } }
-		internal PointAttributesCollection pointAttributes { get { return st; } }
+		internal DataValues dataValues { get { return data; } }
+		internal GlobalAttributes globalAttributes { get { return allSeries; } }
+		internal PointAttributesCollection pointAttributes { get { return points; } }
 		internal CultureInfo Culture { get { return CultureInfo.CurrentCulture; } }
 		internal Chart DrawWindow { get { return this; } }
-		internal DockableFrame Frame { get { return tf; } }
+		internal DockableFrame Frame { get { return frame; } }
 		internal Size ExportImageSize { get { return exportImageSize; } set { exportImageSize = value; } }
-		internal IAdornment PlotAreaBackground { get { return sp; } }
+		internal IAdornment PlotAreaBackground { get { return plotAreaBackground; } }
 		/// <summary>
 		/// Room for the licence notice the painter draws at the bottom, when there is one.
 		/// </summary>
@@ -165,11 +165,11 @@ namespace DravoTec.WinForms
 		internal SeriesAttributes GetSeries(int series) { return e(series); }
 		internal SeriesAttributes GetSeriesAttributes(int series) { return e(series); }
 		internal SeriesAttributes GetSeriesEntry(int series) { return e(series); }
-		internal bool HasSeriesAttributes() { return ss != null; }
-		internal bool HasSeries() { return ss != null && ss.Count != 0; }
-		internal bool b(ChartStyles style) { return (rs & style) != 0; }
-		internal void a(ChartStyles style) { rs = style; }
-		internal bool b(IGraphicsEx gx) { return !((ScaleInfoBase)sn).IsPrinting; }
+		internal bool HasSeriesAttributes() { return seriesAttributes != null; }
+		internal bool HasSeries() { return seriesAttributes != null && seriesAttributes.Count != 0; }
+		internal bool b(ChartStyles style) { return (chartStyles & style) != 0; }
+		internal void a(ChartStyles style) { chartStyles = style; }
+		internal bool b(IGraphicsEx gx) { return !((ScaleInfoBase)scaleInfo).IsPrinting; }
 		internal bool IsAllowed(AllowChanges change) { return (allowChanges & change) != 0; }
 		internal AllowChanges AllowChanges { get { return allowChanges; } set { allowChanges = value; } }
 
@@ -178,9 +178,9 @@ namespace DravoTec.WinForms
 		/// </summary>
 		internal SeriesAttributes e(int series)
 		{
-			if (ss != null && series >= 0 && series < ss.Count)
-				return ss[series];
-			return sr;
+			if (seriesAttributes != null && series >= 0 && series < seriesAttributes.Count)
+				return seriesAttributes[series];
+			return allSeries;
 		}
 
 		/// <summary>
@@ -189,9 +189,9 @@ namespace DravoTec.WinForms
 		internal Axis[] e(bool all)
 		{
 			ArrayList list = new ArrayList();
-			foreach (Axis a in sq)
+			foreach (Axis a in axesX)
 				list.Add(a);
-			foreach (Pane p in sv)
+			foreach (Pane p in panes)
 				foreach (Axis a in p.Axes)
 					list.Add(a);
 			return (Axis[])list.ToArray(typeof(Axis));
@@ -201,7 +201,7 @@ namespace DravoTec.WinForms
 		internal void GetSeriesGroupSize(int series, out int first, out int size)
 		{
 			int last;
-			sn.GetSeriesRange(series, out first, out last);
+			scaleInfo.GetSeriesRange(series, out first, out last);
 			size = last - first + 1;
 		}
 		// The series that paint together with series as one group, e.g. the four of a high-low.
@@ -222,7 +222,7 @@ namespace DravoTec.WinForms
 		{
 			insertCalls(ref rf);
 			if ((rf & ~(RepaintFlags.Redraw | RepaintFlags.Rendering)) != 0)
-				sn.m_pendingUpdates |= RepaintFlags.Recalc;
+				scaleInfo.m_pendingUpdates |= RepaintFlags.Recalc;
 			if (commandHandler != null)
 				commandHandler.RefreshCommands(rf);
 			if ((rf & (RepaintFlags.Layout | RepaintFlags.RecalcSize | RepaintFlags.Legend)) != 0)
@@ -232,13 +232,13 @@ namespace DravoTec.WinForms
 				return;
 			Invalidate();
 		}
-		internal void a(RepaintFlags rf) { sn.m_pendingUpdates |= rf; }
+		internal void a(RepaintFlags rf) { scaleInfo.m_pendingUpdates |= rf; }
 		internal void RePaint(RepaintFlags rf) { d(rf); }
-		void a(bool disposing) { tf.DeleteAll(disposing, this); }
+		void a(bool disposing) { frame.DeleteAll(disposing, this); }
 		internal void d(bool now) { if (now) Update(); else Invalidate(); }
 		internal void e() { RecalcLayout(); }
 		void f() { ((IAdornmentHost)this).RecalcLayout(true); }
-		internal void RecalculateData(RepaintFlags rf) { a(rf | RepaintFlags.Recalc); sn.UpdateScale(); }
+		internal void RecalculateData(RepaintFlags rf) { a(rf | RepaintFlags.Recalc); scaleInfo.UpdateScale(); }
 		internal void RefreshAttributes(AttributeCode code) { d(RepaintFlags.Attributes); }
 		internal void Rebuild() { d(RepaintFlags.All); }
 		/// <summary>
@@ -256,15 +256,15 @@ namespace DravoTec.WinForms
 		/// Update calls nest and hold the frame's layout back (the printer lowers that hold to lay
 		/// the page out); the last EndUpdate repaints everything asked for meanwhile.
 		/// </summary>
-		public void BeginUpdate() { updateCount++; tf.IgnoreLayout++; }
+		public void BeginUpdate() { updateCount++; frame.IgnoreLayout++; }
 		public void EndUpdate()
 		{
 			if (updateCount > 0)
-				tf.IgnoreLayout--;
+				frame.IgnoreLayout--;
 			if (updateCount > 0 && --updateCount == 0)
 				d(RepaintFlags.Redraw);
 		}
-		public void CancelUpdate() { if (updateCount > 0) { updateCount--; tf.IgnoreLayout--; } }
+		public void CancelUpdate() { if (updateCount > 0) { updateCount--; frame.IgnoreLayout--; } }
 
 		/// <summary>
 		/// Recomputes the scale from the current data on the next paint.
@@ -287,12 +287,12 @@ namespace DravoTec.WinForms
 			if (!layoutPending || updateCount != 0)
 				return;
 			layoutPending = false;
-			tf.HasSize = true;
+			frame.HasSize = true;
 			// A visible pass puts each bar's own window, which takes its mouse, over its strip;
 			// the measuring pass then lays the plot out for painting.
-			tf.RecalcLayout(gx, LayoutFlag.FullLayout);
-			tf.RecalcLayout(gx, LayoutFlag.FullLayout | LayoutFlag.NoVisible);
-			sn.m_pendingUpdates |= RepaintFlags.Recalc;
+			frame.RecalcLayout(gx, LayoutFlag.FullLayout);
+			frame.RecalcLayout(gx, LayoutFlag.FullLayout | LayoutFlag.NoVisible);
+			scaleInfo.m_pendingUpdates |= RepaintFlags.Recalc;
 		}
 
 		void LayoutNow()
@@ -317,7 +317,7 @@ namespace DravoTec.WinForms
 			{
 				Rectangle r = ClientRectangle;
 				DoLayout(gx);
-				PaintBar pb = tf.Paint(gx, ref r, PaintBar.Background | PaintBar.Adornment);
+				PaintBar pb = frame.Paint(gx, ref r, PaintBar.Background | PaintBar.Adornment);
 				((IFrameClient)this).PaintClient(pb | PaintBar.Client, gx, ref r);
 			}
 			finally
@@ -344,7 +344,7 @@ namespace DravoTec.WinForms
 		protected override void OnSizeChanged(EventArgs e)
 		{
 			base.OnSizeChanged(e);
-			tf.HasSize = true;
+			frame.HasSize = true;
 			RecalcLayout();
 		}
 
@@ -352,23 +352,23 @@ namespace DravoTec.WinForms
 		{
 			if (r.Width <= 0 || r.Height <= 0)
 				return;
-			sn.UpdateScale();
-			sn.PaintScale(gx, (paintBar & PaintBar.Printing) != 0, ref r);
+			scaleInfo.UpdateScale();
+			scaleInfo.PaintScale(gx, (paintBar & PaintBar.Printing) != 0, ref r);
 			int marks;
 			SeriesMarkPainter painter = new SeriesMarkPainter(this, gx);
 			painter.m_wPaintBar = paintBar;
-			painter.PaintFrame(tf, out marks);
+			painter.PaintFrame(frame, out marks);
 		}
 
 		void IFrameClient.LayoutClient(BarLayoutEventArgs e, LayoutClientState state)
 		{
-			sn.m_pendingUpdates |= RepaintFlags.Recalc;
+			scaleInfo.m_pendingUpdates |= RepaintFlags.Recalc;
 		}
 
 		void IFrameClient.GetAdornmentInfo(ref AdornmentInfo info)
 		{
 			info.clrBack = BackColor;
-			info.adornmentBack = tf.Background;
+			info.adornmentBack = frame.Background;
 			info.host = this;
 		}
 
@@ -384,7 +384,7 @@ namespace DravoTec.WinForms
 		{
 			HitType type;
 			IUIObject uio = HitTest(e.X, e.Y, out type);
-			tj = uio;
+			lastHitObject = uio;
 			return new HitTestEventArgs(e, null, uio as IHitTestElement);
 		}
 
@@ -396,7 +396,7 @@ namespace DravoTec.WinForms
 		{
 			if (!ShouldSerializeExtensions())
 				return false;
-			foreach (object extension in ta)
+			foreach (object extension in extensions)
 			{
 				IMouseX mouse = extension as IMouseX;
 				if (mouse != null && (which == 0 ? mouse.MouseDown(e) : which == 1 ? mouse.MouseMove(e) : mouse.MouseUp(e)))
@@ -416,7 +416,7 @@ namespace DravoTec.WinForms
 			OnMouseDown(args);
 			if (args.Handled || ExtensionsHandle(e, 0) || e.Button != MouseButtons.Left)
 				return;
-			IUIObjectTrack track = tj as IUIObjectTrack;
+			IUIObjectTrack track = lastHitObject as IUIObjectTrack;
 			if (track != null && track.MouseTrack(e.X, e.Y))
 			{
 				tracking = track;
@@ -438,9 +438,9 @@ namespace DravoTec.WinForms
 				return;
 			if (((IToolTipProvider)this).a())
 			{
-				if (sz == null)
-					sz = new ToolTipController(this, this, -1, 0);
-				sz.TryReleaseTip();
+				if (toolTipController == null)
+					toolTipController = new ToolTipController(this, this, -1, 0);
+				toolTipController.TryReleaseTip();
 			}
 			((Internal.Highlight.IHighlightManager)highlightAttributes).OnMouseMove(e.X, e.Y, this);
 			if (mouseMoveHandler != null)
@@ -484,7 +484,7 @@ namespace DravoTec.WinForms
 			HitTestEventArgs args = MakeHitArgs(e);
 			OnMouseUp(args);
 			if (!args.Handled && e.Button == MouseButtons.Right)
-				((IAmbientDisplay)this).ShowContextMenu(PointToScreen(e.Location), tj, false);
+				((IAmbientDisplay)this).ShowContextMenu(PointToScreen(e.Location), lastHitObject, false);
 		}
 		protected override void OnMouseClick(MouseEventArgs e) { base.OnMouseClick(e); OnMouseClick(MakeHitArgs(e)); }
 		protected override void OnMouseDoubleClick(MouseEventArgs e) { base.OnMouseDoubleClick(e); OnMouseDoubleClick(MakeHitArgs(e)); }
@@ -497,9 +497,9 @@ namespace DravoTec.WinForms
 		/// <summary>
 		/// The UI object last hit by the mouse, and the tooltip shown for it.
 		/// </summary>
-		internal IUIObject q() { return tj; }
-		internal void a(string tip) { if (sz == null) sz = new ToolTipController(this, this, -1, 0); sz.ShowTip(tip); }
-		internal void m() { if (sz != null) sz.HideTip(); }
+		internal IUIObject q() { return lastHitObject; }
+		internal void a(string tip) { if (toolTipController == null) toolTipController = new ToolTipController(this, this, -1, 0); toolTipController.ShowTip(tip); }
+		internal void m() { if (toolTipController != null) toolTipController.HideTip(); }
 
 		/// <summary>
 		/// Tooltips show with the ToolTips style or a GetTip handler: the hit element's title,

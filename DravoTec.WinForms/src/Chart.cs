@@ -1,10 +1,10 @@
 /*
  * Releases or resets selected chart state, applies rectangle zooms to the axes, and expands and
- * queues repaint flags. customDispose reads the DisposeFlag bit in sc to choose between two
- * behaviours: tearing parts down, or restoring their defaults. The same sc bits are exposed raw
+ * queues repaint flags. customDispose reads the DisposeFlag bit in stateFlags to choose between two
+ * behaviours: tearing parts down, or restoring their defaults. The same stateFlags bits are exposed raw
  * through InternalFlag and singly through IgnoreBackground. Adornment setters, Antialiasing,
  * GalleryAttributes and ExtraStyle each finish by passing RepaintFlags to d. insertCalls widens a
- * flag set in a fixed order before merging it into sn.m_pendingUpdates.
+ * flag set in a fixed order before merging it into scaleInfo.m_pendingUpdates.
  */
 namespace DravoTec.WinForms
 {
@@ -24,43 +24,43 @@ namespace DravoTec.WinForms
 		{
 			// When DisposeFlag is set, parts are disposed and left null. Otherwise several
 			// sections rebuild defaults instead, as Adornments and Commands do.
-			bool disposing = (sc & ChartStateFlags.DisposeFlag) != 0;
-			// tf.IgnoreLayout is raised here and lowered at the end, so the counter brackets every
+			bool disposing = (stateFlags & ChartStateFlags.DisposeFlag) != 0;
+			// frame.IgnoreLayout is raised here and lowered at the end, so the counter brackets every
 			// reset below.
-			if (tf != null)
-				tf.IgnoreLayout++;
+			if (frame != null)
+				frame.IgnoreLayout++;
 			if ((flags & ChartUpdateFlags.ResetData) != 0)
-				rp = ro = new DataValues(this);
+				data = rawData = new DataValues(this);
 			if ((flags & ChartUpdateFlags.SeriesAttributes) != 0)
 			{
-				if (ss != null)
+				if (seriesAttributes != null)
 				{
-					((IDisposable)ss).Dispose();
-					ss.Clear();
-					ss = null;
+					((IDisposable)seriesAttributes).Dispose();
+					seriesAttributes.Clear();
+					seriesAttributes = null;
 				}
 				// flags is a local enum copy, so adding PointAttributes here affects only this
 				// call. Resetting series attributes therefore always clears point attributes too.
 				flags |= ChartUpdateFlags.PointAttributes;
-				if (sr != null)
-					sr.MultiMask = MultiFlag.None;
+				if (allSeries != null)
+					allSeries.MultiMask = MultiFlag.None;
 			}
-			if ((flags & ChartUpdateFlags.PointAttributes) != 0 && st != null)
+			if ((flags & ChartUpdateFlags.PointAttributes) != 0 && points != null)
 			{
-				((IDisposable)st).Dispose();
-				st.Clear();
-				st = null;
+				((IDisposable)points).Dispose();
+				points.Clear();
+				points = null;
 			}
-			if ((flags & ChartUpdateFlags.ConditionalAttributes) != 0 && sx != null)
+			if ((flags & ChartUpdateFlags.ConditionalAttributes) != 0 && conditionalAttributes != null)
 			{
-				((IDisposable)sx).Dispose();
-				sx.Clear();
-				sx = null;
+				((IDisposable)conditionalAttributes).Dispose();
+				conditionalAttributes.Clear();
+				conditionalAttributes = null;
 			}
 			if ((flags & ChartUpdateFlags.Panes) != 0)
 			{
-				sv.Clear();
-				sq.Clear();
+				panes.Clear();
+				axesX.Clear();
 			}
 			if ((flags & (ChartUpdateFlags.AxisSections | ChartUpdateFlags.AxisGridLines)) != 0)
 			{
@@ -72,32 +72,32 @@ namespace DravoTec.WinForms
 						axis.DisposeCustomGridLines();
 				}
 			}
-			if ((flags & ChartUpdateFlags.Titles) != 0 && su != null)
+			if ((flags & ChartUpdateFlags.Titles) != 0 && titles != null)
 			{
-				((IDisposable)su).Dispose();
-				su.Clear();
-				su = null;
+				((IDisposable)titles).Dispose();
+				titles.Clear();
+				titles = null;
 			}
-			// If SeriesAttributes ran first, ss is already null and only the axis labels are
+			// If SeriesAttributes ran first, seriesAttributes is already null and only the axis labels are
 			// reset.
 			if ((flags & ChartUpdateFlags.SeriesText) != 0)
 			{
-				if (ss != null)
-					ss.ClearText();
+				if (seriesAttributes != null)
+					seriesAttributes.ClearText();
 				foreach (Axis axis in e(true))
 					axis.ResetLabels();
 			}
 			if ((flags & ChartUpdateFlags.Bars) != 0)
 			{
-				// th and ti are nulled here, before the Commands section. When Bars and Commands
-				// are both requested, the new tg is therefore not assigned to any toolbar.
-				th = null;
-				ti = null;
-				te = null;
-				td = null;
-				if (sz != null && disposing)
-					sz.Dispose();
-				tj = null;
+				// toolBar and menuBar are nulled here, before the Commands section. When Bars and Commands
+				// are both requested, the new command collection is therefore not assigned to any toolbar.
+				toolBar = null;
+				menuBar = null;
+				legendBox = null;
+				dataGrid = null;
+				if (toolTipController != null && disposing)
+					toolTipController.Dispose();
+				lastHitObject = null;
 				a(disposing);
 			}
 			if ((flags & ChartUpdateFlags.Adornments) != 0)
@@ -108,8 +108,8 @@ namespace DravoTec.WinForms
 					Background = null;
 					AxisFormatHelper.a((object)Border);
 					Border = null;
-					AxisFormatHelper.a((object)sp);
-					sp = null;
+					AxisFormatHelper.a((object)plotAreaBackground);
+					plotAreaBackground = null;
 				}
 				else
 				{
@@ -119,29 +119,29 @@ namespace DravoTec.WinForms
 			}
 			if ((flags & ChartUpdateFlags.Commands) != 0)
 			{
-				if (tg != null)
+				if (commands != null)
 				{
-					tg.Dispose();
-					tg = null;
+					commands.Dispose();
+					commands = null;
 				}
 				if (!disposing)
 				{
 					b(false, false, false);
-					if (th != null)
-						((IToolBar)th).Commands = tg;
-					if (ti != null)
-						((IToolBar)ti).Commands = tg;
+					if (toolBar != null)
+						((IToolBar)toolBar).Commands = commands;
+					if (menuBar != null)
+						((IToolBar)menuBar).Commands = commands;
 				}
 			}
-			if (ta != null && (flags & ChartUpdateFlags.Extensions) != 0)
+			if (extensions != null && (flags & ChartUpdateFlags.Extensions) != 0)
 			{
 				if (disposing)
 				{
 					// The extensions are copied into an array before ResetAll(false), so disposal
 					// walks that snapshot. Only entries implementing IDisposable are disposed.
-					object[] extensions = new object[ta.Count];
-					ta.CopyTo(extensions, 0);
-					ta.ResetAll(false);
+					object[] extensions = new object[this.extensions.Count];
+					this.extensions.CopyTo(extensions, 0);
+					this.extensions.ResetAll(false);
 					foreach (object extension in extensions)
 					{
 						IDisposable disposable = extension as IDisposable;
@@ -150,18 +150,18 @@ namespace DravoTec.WinForms
 					}
 				}
 				else
-					ta.ResetAll(true);
-				// ta is set to null on both the disposing and the resetting path.
-				ta = null;
+					extensions.ResetAll(true);
+				// extensions is set to null on both the disposing and the resetting path.
+				extensions = null;
 			}
 			if ((flags & ChartUpdateFlags.DataSource) != 0)
 			{
 				if (disposing)
-					AxisFormatHelper.a((object)rq);
-				rq = null;
+					AxisFormatHelper.a((object)dataSourceSettings);
+				dataSourceSettings = null;
 			}
-			if (tf != null)
-				tf.IgnoreLayout--;
+			if (frame != null)
+				frame.IgnoreLayout--;
 		}
 		#endregion
 		#region Internal Methods
@@ -172,16 +172,16 @@ namespace DravoTec.WinForms
 			OnUserZooming(zoom);
 			if (zoom.Handled)
 				return;
-			if (sn.m_bHorizontal)
+			if (scaleInfo.m_bHorizontal)
 			{
 				AxisFormatHelper.a(ref x1, ref y1);
 				AxisFormatHelper.a(ref x2, ref y2);
 			}
 			// The orientation flips the test: without m_bHorizontal it fires when x1 > x2, and
 			// with it when x1 < x2. The y test works the same way.
-			if (sn.m_bHorizontal ? x1 < x2 : x1 > x2)
+			if (scaleInfo.m_bHorizontal ? x1 < x2 : x1 > x2)
 				AxisFormatHelper.a(ref x1, ref x2);
-			if (sn.m_bHorizontal ? y1 < y2 : y1 > y2)
+			if (scaleInfo.m_bHorizontal ? y1 < y2 : y1 > y2)
 				AxisFormatHelper.a(ref y1, ref y2);
 			// All axes are zoomed inside a single BeginUpdate/EndUpdate pair, and null entries
 			// from e(true) are skipped.
@@ -202,7 +202,7 @@ namespace DravoTec.WinForms
 				{
 					v1 = a.PixelToValue(x1);
 					v2 = a.PixelToValue(x2);
-					if (!sn.m_bUseXData && !a.LabelsFormat.IsDateTime)
+					if (!scaleInfo.m_bUseXData && !a.LabelsFormat.IsDateTime)
 					{
 						// For category-style X axes, the range is narrowed to whole values. For
 						// example, 2.3 and 7.8 become 3 and 7.
@@ -217,29 +217,29 @@ namespace DravoTec.WinForms
 		}
 		internal ChartStateFlags InternalFlag
 		{
-			// Gives raw access to sc, whose bits include the DisposeFlag read by customDispose and
+			// Gives raw access to stateFlags, whose bits include the DisposeFlag read by customDispose and
 			// IgnoreBackgroundFlag.
-			get { return sc; }
-			set { sc = value; }
+			get { return stateFlags; }
+			set { stateFlags = value; }
 		}
 		internal bool IgnoreBackground
 		{
-			get { return (sc & ChartStateFlags.IgnoreBackgroundFlag) != 0; }
+			get { return (stateFlags & ChartStateFlags.IgnoreBackgroundFlag) != 0; }
 			set
 			{
-				// Only IgnoreBackgroundFlag is set or cleared; the other bits of sc are kept.
+				// Only IgnoreBackgroundFlag is set or cleared; the other bits of stateFlags are kept.
 				if (value)
-					sc |= ChartStateFlags.IgnoreBackgroundFlag;
+					stateFlags |= ChartStateFlags.IgnoreBackgroundFlag;
 				else
-					sc &= ~ChartStateFlags.IgnoreBackgroundFlag;
+					stateFlags &= ~ChartStateFlags.IgnoreBackgroundFlag;
 			}
 		}
 		#endregion
 		#region Adornments
 		internal void SetBackgroundAdornment(IAdornment ac)
 		{
-			tf.Background = ac;
-			// A null adornment is accepted and stored in tf.Background; only a non-null one gets
+			frame.Background = ac;
+			// A null adornment is accepted and stored in frame.Background; only a non-null one gets
 			// this chart as its Host.
 			if (ac != null)
 				ac.Host = this;
@@ -247,7 +247,7 @@ namespace DravoTec.WinForms
 		}
 		internal void SetBorderAdornment(IAdornment ac)
 		{
-			tf.Border = ac;
+			frame.Border = ac;
 			if (ac != null)
 				ac.Host = this;
 			// Unlike the background setter, this one calls f() instead of d.
@@ -276,29 +276,29 @@ namespace DravoTec.WinForms
 			if ((rf & (RepaintFlags.Values | RepaintFlags.Labels | RepaintFlags.Series | RepaintFlags.Points | RepaintFlags.Legend | RepaintFlags.Color)) != 0)
 				rf |= RepaintFlags.Vectorial;
 			// rf is passed by ref, so the caller also sees the widened set that is merged here.
-			sn.m_pendingUpdates |= rf;
+			scaleInfo.m_pendingUpdates |= rf;
 		}
 		void loadPaletteNames()
 		{
-			if (tk == null)
+			if (paletteNames == null)
 			{
-				// The lock on typeof(Chart) serializes the filling of tq. tq is filled only while
-				// null, and tk then refers to that same array.
+				// The lock on typeof(Chart) serializes the filling of allPaletteNames. allPaletteNames is filled only while
+				// null, and paletteNames then refers to that same array.
 				lock (typeof(Chart))
 				{
-					if (tq == null)
+					if (allPaletteNames == null)
 					{
-						tq = new string[10];
-						// Each call passes a palette name, the shared ten-slot tq array, and its
-						// own index array to tp.GetSubPalettes.
-						tp.GetSubPalettes("Default", tq, new int[] { 0 });
-						tp.GetSubPalettes("Schemes", tq, new int[] { -1, 1, 6, 8 });
-						tp.GetSubPalettes("Schemes2", tq, new int[] { -1, 2, 5 });
-						tp.GetSubPalettes("DravoTec6", tq, new int[] { -1, -1, 4, 3 });
-						tp.GetSubPalettes("Schemes3", tq, new int[] { 7 });
-						tp.GetSubPalettes("HighContrast", tq, new int[] { 9 });
+						allPaletteNames = new string[10];
+						// Each call passes a palette name, the shared ten-slot allPaletteNames array, and its
+						// own index array to namesPalette.GetSubPalettes.
+						namesPalette.GetSubPalettes("Default", allPaletteNames, new int[] { 0 });
+						namesPalette.GetSubPalettes("Schemes", allPaletteNames, new int[] { -1, 1, 6, 8 });
+						namesPalette.GetSubPalettes("Schemes2", allPaletteNames, new int[] { -1, 2, 5 });
+						namesPalette.GetSubPalettes("DravoTec6", allPaletteNames, new int[] { -1, -1, 4, 3 });
+						namesPalette.GetSubPalettes("Schemes3", allPaletteNames, new int[] { 7 });
+						namesPalette.GetSubPalettes("HighContrast", allPaletteNames, new int[] { 9 });
 					}
-					tk = tq;
+					paletteNames = allPaletteNames;
 				}
 			}
 		}
@@ -306,20 +306,20 @@ namespace DravoTec.WinForms
 		#region Private/Internal Methods
 		internal bool HasMultiMask()
 		{
-			// Returns true only when ss exists and sr.MultiMask is not None. customDispose sets
+			// Returns true only when seriesAttributes exists and allSeries.MultiMask is not None. customDispose sets
 			// MultiMask to None when it resets series attributes.
-			return ss != null && !(sr.MultiMask == MultiFlag.None);
+			return seriesAttributes != null && !(allSeries.MultiMask == MultiFlag.None);
 		}
 		void randomIfNeeded()
 		{
 			// Nothing happens while designer output is being loaded or while serializing.
-			// Otherwise ro is asked for random data first, and then ss is synced with rp.
+			// Otherwise rawData is asked for random data first, and then seriesAttributes is synced with data.
 			if (IsInitializingFromDesignerOutput)
 				return;
 			if (IsSerializing)
 				return;
-			((IDataEx)ro).RandomIfNeeded(RandomFlags.None);
-			ss.SyncWithData((IData)rp);
+			((IDataEx)rawData).RandomIfNeeded(RandomFlags.None);
+			seriesAttributes.SyncWithData((IData)data);
 		}
 		#endregion
 		#region Public Properties
@@ -328,21 +328,21 @@ namespace DravoTec.WinForms
 		{
 			// Returns true when any bit other than Text is set, so text-only smoothing reads as
 			// false.
-			get { return (ru & ~SmoothFlags.Text) != 0; }
+			get { return (smoothFlags & ~SmoothFlags.Text) != 0; }
 			// true enables Antialias, HighQuality and Text. false keeps Text only if
 			// b(ChartStyles.NoTextSmoothing) returns false, and otherwise leaves None.
-			set { ru = value ? (SmoothFlags.Antialias | SmoothFlags.HighQuality | SmoothFlags.Text) : (b((ChartStyles.NoTextSmoothing)) ? SmoothFlags.None : SmoothFlags.Text); d(RepaintFlags.Rendering | RepaintFlags.OnPreData | RepaintFlags.CleanLayout); }
+			set { smoothFlags = value ? (SmoothFlags.Antialias | SmoothFlags.HighQuality | SmoothFlags.Text) : (b((ChartStyles.NoTextSmoothing)) ? SmoothFlags.None : SmoothFlags.Text); d(RepaintFlags.Rendering | RepaintFlags.OnPreData | RepaintFlags.CleanLayout); }
 		}
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), RefreshProperties(RefreshProperties.All)]
 		public Gallery Gallery
 		{
-			get { return sr.Gallery; }
-			set { sr.Gallery = value; }
+			get { return allSeries.Gallery; }
+			set { allSeries.Gallery = value; }
 		}
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Content), TypeConverter(typeof(ExpandableObjectConverter)), Editor("DravoTec.Designer.ExternalEditor,DravoTec.Designer, Version=7.0.2893.24841", typeof(System.Drawing.Design.UITypeEditor)), EldevexDescription("Chart.GalleryAttributes"), Category("Attributes")]
 		public object GalleryAttributes
 		{
-			get { return sr.GalleryType; }
+			get { return allSeries.GalleryType; }
 			set
 			{
 				IGalleryType gt = value as IGalleryType;
@@ -359,16 +359,16 @@ namespace DravoTec.WinForms
 					return;
 				g = Extensions.RegisterExtension((object)gt);
 				// A nonzero key from RegisterExtension is used with refGallery 0. A zero key falls
-				// back to ta.FindGalleryKey, which supplies both the key and refGallery.
+				// back to extensions.FindGalleryKey, which supplies both the key and refGallery.
 				if (g != 0)
 					refGallery = 0;
 				else
-					g = ta.FindGalleryKey(gt, out refGallery);
+					g = extensions.FindGalleryKey(gt, out refGallery);
 				// WarnOfGalleryChange is turned off only for the ApplyGalleryType call. Afterwards
 				// it is set to true rather than to its earlier value.
-				sr.WarnOfGalleryChange = false;
-				sr.ApplyGalleryType((DravoTec.WinForms.Gallery)g, refGallery, gt, value as IGalleryTypeEx, false);
-				sr.WarnOfGalleryChange = true;
+				allSeries.WarnOfGalleryChange = false;
+				allSeries.ApplyGalleryType((DravoTec.WinForms.Gallery)g, refGallery, gt, value as IGalleryTypeEx, false);
+				allSeries.WarnOfGalleryChange = true;
 				a(RepaintFlags.OnPreData | RepaintFlags.OnSerData | RepaintFlags.OnPointData | RepaintFlags.OnAxisData);
 				d(RepaintFlags.Values | RepaintFlags.Labels | RepaintFlags.Series | RepaintFlags.Points | RepaintFlags.Vectorial | RepaintFlags.Rendering | RepaintFlags.OnPreData | RepaintFlags.OnSerData | RepaintFlags.OnPointData | RepaintFlags.OnAxisData | RepaintFlags.CleanLayout);
 				// In design mode, RandomData is refreshed so the new gallery shows sample values.
@@ -379,16 +379,16 @@ namespace DravoTec.WinForms
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public ChartStyles ExtraStyle
 		{
-			get { return rs; }
+			get { return chartStyles; }
 			set
 			{
 				RepaintFlags repaintFlags = RepaintFlags.Vectorial | RepaintFlags.Rendering;
 				// The old styles are saved so that, after a(value), changes to the
 				// EnableAnimations or Glass bits can be detected; e() runs only when one of them
 				// differs.
-				ChartStyles origExtraStyles = rs;
+				ChartStyles origExtraStyles = chartStyles;
 				a(value);
-				if ((rs & ChartStyles.EnableAnimations) != (origExtraStyles & ChartStyles.EnableAnimations) || (rs & ChartStyles.Glass) != (origExtraStyles & ChartStyles.Glass))
+				if ((chartStyles & ChartStyles.EnableAnimations) != (origExtraStyles & ChartStyles.EnableAnimations) || (chartStyles & ChartStyles.Glass) != (origExtraStyles & ChartStyles.Glass))
 					e();
 				if (repaintFlags != 0)
 					d(repaintFlags);
