@@ -73,7 +73,7 @@ namespace DravoTec.WinForms
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public ToolBar MenuBar { get { if (menuBar == null) { menuBar = new ToolBar(this); menuBar.Visible = false; menuBar.ShowImages = false; CommandBuilder.PopulateToolBar(Commands, menuBar, false, false); AddBar(menuBar, false); } return menuBar; } }
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public CommandCollection Commands { get { if (commands == null) b(false, false, false); return commands; } }
+		public CommandCollection Commands { get { if (commands == null) CreateCommands(false, false, false); return commands; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public ExtensionCollection Extensions { get { if (extensions == null) extensions = new ExtensionCollection(this); return extensions; } }
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -169,7 +169,7 @@ namespace DravoTec.WinForms
 		/// galleries' commands follow Line (Lines) in gallery order; an extension's gallery is
 		/// known by its command id.
 		/// </summary>
-		internal void a(int series, int command)
+		internal void ApplyGalleryCommand(int series, int command)
 		{
 			int gallery = command - (int)CommandId.Line + (int)Gallery.Lines;
 			if (gallery < (int)Gallery.Lines || gallery > (int)Gallery.Gantt)
@@ -181,7 +181,7 @@ namespace DravoTec.WinForms
 		/// <summary>
 		/// Builds the command collection and the handler that carries its commands out.
 		/// </summary>
-		internal void b(bool fullReset, bool skipExtensions, bool reserved)
+		internal void CreateCommands(bool fullReset, bool skipExtensions, bool reserved)
 		{
 			commands = new CommandCollection();
 			CommandBuilder.InitCommands(this, fullReset, skipExtensions);
@@ -190,15 +190,15 @@ namespace DravoTec.WinForms
 			commandHandler.RefreshCommands(RepaintFlags.All);
 		}
 		internal void m_disconnectCommands(bool fullReset) { commandHandler = null; }
-		internal void m_setRepaintFlags(RepaintFlags rf) { a(rf); }
+		internal void m_setRepaintFlags(RepaintFlags rf) { AddPendingUpdates(rf); }
 
 		/// <summary>
 		/// The named resource set of this assembly for the UI culture, read into the given set type
 		/// (null for the plain one) by a resource manager, which picks the reader the file needs.
 		/// </summary>
-		internal ResourceSet CreateResourceSet(string name, Type type) { return a(name, type).GetResourceSet(CultureInfo.CurrentUICulture, true, true); }
-		void a4() { resourceSet = CreateResourceSet("CfxStrings", null); }
-		internal static ResourceManager a(string name, Type type) { return new ResourceManager("DravoTec.WinForms." + name, typeof(Chart).Assembly, type); }
+		internal ResourceSet CreateResourceSet(string name, Type type) { return CreateResourceManager(name, type).GetResourceSet(CultureInfo.CurrentUICulture, true, true); }
+		void LoadStrings() { resourceSet = CreateResourceSet("CfxStrings", null); }
+		internal static ResourceManager CreateResourceManager(string name, Type type) { return new ResourceManager("DravoTec.WinForms." + name, typeof(Chart).Assembly, type); }
 
 		/// <summary>
 		/// A resource of this assembly by file name: a .png as an Image, anything else as its

@@ -167,8 +167,8 @@ namespace DravoTec.WinForms
 		internal SeriesAttributes GetSeriesEntry(int series) { return e(series); }
 		internal bool HasSeriesAttributes() { return seriesAttributes != null; }
 		internal bool HasSeries() { return seriesAttributes != null && seriesAttributes.Count != 0; }
-		internal bool b(ChartStyles style) { return (chartStyles & style) != 0; }
-		internal void a(ChartStyles style) { chartStyles = style; }
+		internal bool HasStyle(ChartStyles style) { return (chartStyles & style) != 0; }
+		internal void SetStyles(ChartStyles style) { chartStyles = style; }
 		internal bool b(IGraphicsEx gx) { return !((ScaleInfoBase)scaleInfo).IsPrinting; }
 		internal bool IsAllowed(AllowChanges change) { return (allowChanges & change) != 0; }
 		internal AllowChanges AllowChanges { get { return allowChanges; } set { allowChanges = value; } }
@@ -205,7 +205,7 @@ namespace DravoTec.WinForms
 			size = last - first + 1;
 		}
 		// The series that paint together with series as one group, e.g. the four of a high-low.
-		internal void a(int series, out int first, out int last) { first = series; last = series + Series[series].GetPaintSeriesCount() - 1; }
+		internal void GetPaintSeriesRange(int series, out int first, out int last) { first = series; last = series + Series[series].GetPaintSeriesCount() - 1; }
 
 		internal string GetInfo(string format, HitType hitType, int series, int point, GetInfoStringFlag flags)
 		{
@@ -232,20 +232,20 @@ namespace DravoTec.WinForms
 				return;
 			Invalidate();
 		}
-		internal void a(RepaintFlags rf) { scaleInfo.m_pendingUpdates |= rf; }
+		internal void AddPendingUpdates(RepaintFlags rf) { scaleInfo.m_pendingUpdates |= rf; }
 		internal void RePaint(RepaintFlags rf) { d(rf); }
-		void a(bool disposing) { frame.DeleteAll(disposing, this); }
-		internal void d(bool now) { if (now) Update(); else Invalidate(); }
+		void DeleteAdornments(bool disposing) { frame.DeleteAll(disposing, this); }
+		internal void Redraw(bool now) { if (now) Update(); else Invalidate(); }
 		internal void e() { RecalcLayout(); }
-		void f() { ((IAdornmentHost)this).RecalcLayout(true); }
-		internal void RecalculateData(RepaintFlags rf) { a(rf | RepaintFlags.Recalc); scaleInfo.UpdateScale(); }
+		void RecalcFrameLayout() { ((IAdornmentHost)this).RecalcLayout(true); }
+		internal void RecalculateData(RepaintFlags rf) { AddPendingUpdates(rf | RepaintFlags.Recalc); scaleInfo.UpdateScale(); }
 		internal void RefreshAttributes(AttributeCode code) { d(RepaintFlags.Attributes); }
 		internal void Rebuild() { d(RepaintFlags.All); }
 		/// <summary>
-		/// Around a command the chart runs itself: au hides the tooltip first, bq repaints after.
+		/// Around a command the chart runs itself: BeginCommand hides the tooltip first, EndCommand repaints after.
 		/// </summary>
-		internal void au() { m(); }
-		internal void bq() { d(RepaintFlags.Redraw); }
+		internal void BeginCommand() { HideTip(); }
+		internal void EndCommand() { d(RepaintFlags.Redraw); }
 		void CalcSize()
 		{
 			layoutPending = true;
@@ -497,15 +497,15 @@ namespace DravoTec.WinForms
 		/// <summary>
 		/// The UI object last hit by the mouse, and the tooltip shown for it.
 		/// </summary>
-		internal IUIObject q() { return lastHitObject; }
-		internal void a(string tip) { if (toolTipController == null) toolTipController = new ToolTipController(this, this, -1, 0); toolTipController.ShowTip(tip); }
-		internal void m() { if (toolTipController != null) toolTipController.HideTip(); }
+		internal IUIObject GetLastHitObject() { return lastHitObject; }
+		internal void ShowTip(string tip) { if (toolTipController == null) toolTipController = new ToolTipController(this, this, -1, 0); toolTipController.ShowTip(tip); }
+		internal void HideTip() { if (toolTipController != null) toolTipController.HideTip(); }
 
 		/// <summary>
 		/// Tooltips show with the ToolTips style or a GetTip handler: the hit element's title,
 		/// which the handler may change.
 		/// </summary>
-		bool IToolTipProvider.a() { return b(ChartStyles.ToolTips) || getTipHandler != null; }
+		bool IToolTipProvider.a() { return HasStyle(ChartStyles.ToolTips) || getTipHandler != null; }
 		string IToolTipProvider.a(Point point)
 		{
 			HitType type;

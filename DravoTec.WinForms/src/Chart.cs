@@ -98,7 +98,7 @@ namespace DravoTec.WinForms
 				if (toolTipController != null && disposing)
 					toolTipController.Dispose();
 				lastHitObject = null;
-				a(disposing);
+				DeleteAdornments(disposing);
 			}
 			if ((flags & ChartUpdateFlags.Adornments) != 0)
 			{
@@ -126,7 +126,7 @@ namespace DravoTec.WinForms
 				}
 				if (!disposing)
 				{
-					b(false, false, false);
+					CreateCommands(false, false, false);
 					if (toolBar != null)
 						((IToolBar)toolBar).Commands = commands;
 					if (menuBar != null)
@@ -250,8 +250,8 @@ namespace DravoTec.WinForms
 			frame.Border = ac;
 			if (ac != null)
 				ac.Host = this;
-			// Unlike the background setter, this one calls f() instead of d.
-			f();
+			// Unlike the background setter, this one calls RecalcFrameLayout() instead of d.
+			RecalcFrameLayout();
 		}
 		void setDefaultBackground()
 		{
@@ -330,8 +330,8 @@ namespace DravoTec.WinForms
 			// false.
 			get { return (smoothFlags & ~SmoothFlags.Text) != 0; }
 			// true enables Antialias, HighQuality and Text. false keeps Text only if
-			// b(ChartStyles.NoTextSmoothing) returns false, and otherwise leaves None.
-			set { smoothFlags = value ? (SmoothFlags.Antialias | SmoothFlags.HighQuality | SmoothFlags.Text) : (b((ChartStyles.NoTextSmoothing)) ? SmoothFlags.None : SmoothFlags.Text); d(RepaintFlags.Rendering | RepaintFlags.OnPreData | RepaintFlags.CleanLayout); }
+			// HasStyle(ChartStyles.NoTextSmoothing) returns false, and otherwise leaves None.
+			set { smoothFlags = value ? (SmoothFlags.Antialias | SmoothFlags.HighQuality | SmoothFlags.Text) : (HasStyle((ChartStyles.NoTextSmoothing)) ? SmoothFlags.None : SmoothFlags.Text); d(RepaintFlags.Rendering | RepaintFlags.OnPreData | RepaintFlags.CleanLayout); }
 		}
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), RefreshProperties(RefreshProperties.All)]
 		public Gallery Gallery
@@ -369,7 +369,7 @@ namespace DravoTec.WinForms
 				allSeries.WarnOfGalleryChange = false;
 				allSeries.ApplyGalleryType((DravoTec.WinForms.Gallery)g, refGallery, gt, value as IGalleryTypeEx, false);
 				allSeries.WarnOfGalleryChange = true;
-				a(RepaintFlags.OnPreData | RepaintFlags.OnSerData | RepaintFlags.OnPointData | RepaintFlags.OnAxisData);
+				AddPendingUpdates(RepaintFlags.OnPreData | RepaintFlags.OnSerData | RepaintFlags.OnPointData | RepaintFlags.OnAxisData);
 				d(RepaintFlags.Values | RepaintFlags.Labels | RepaintFlags.Series | RepaintFlags.Points | RepaintFlags.Vectorial | RepaintFlags.Rendering | RepaintFlags.OnPreData | RepaintFlags.OnSerData | RepaintFlags.OnPointData | RepaintFlags.OnAxisData | RepaintFlags.CleanLayout);
 				// In design mode, RandomData is refreshed so the new gallery shows sample values.
 				if (IsDesignMode)
@@ -383,11 +383,11 @@ namespace DravoTec.WinForms
 			set
 			{
 				RepaintFlags repaintFlags = RepaintFlags.Vectorial | RepaintFlags.Rendering;
-				// The old styles are saved so that, after a(value), changes to the
+				// The old styles are saved so that, after SetStyles(value), changes to the
 				// EnableAnimations or Glass bits can be detected; e() runs only when one of them
 				// differs.
 				ChartStyles origExtraStyles = chartStyles;
-				a(value);
+				SetStyles(value);
 				if ((chartStyles & ChartStyles.EnableAnimations) != (origExtraStyles & ChartStyles.EnableAnimations) || (chartStyles & ChartStyles.Glass) != (origExtraStyles & ChartStyles.Glass))
 					e();
 				if (repaintFlags != 0)

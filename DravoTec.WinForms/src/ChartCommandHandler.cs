@@ -288,7 +288,7 @@ namespace DravoTec.WinForms
 			// it happens once.
 			if (this.RepaintPending)
 			{
-				this.chart.d(false);
+				this.chart.Redraw(false);
 				this.RepaintPending = false;
 			}
 			if (e.nID <= 30207)
@@ -308,7 +308,7 @@ namespace DravoTec.WinForms
 					return true;
 				}
 			}
-			this.chart.au();
+			this.chart.BeginCommand();
 			return false;
 		}
 
@@ -343,7 +343,7 @@ namespace DravoTec.WinForms
 			// exports.
 			if (dFlag1)
 			{
-				this.chart.bq();
+				this.chart.EndCommand();
 			}
 		}
 
@@ -361,7 +361,7 @@ namespace DravoTec.WinForms
 			switch (dID)
 			{
 				case CommandId.Line:
-					this.chart.a(-1, 29481 + dnPos);
+					this.chart.ApplyGalleryCommand(-1, 29481 + dnPos);
 					return;
 				case CommandId.Show3D:
 					this.chart.View3D.Enabled = !this.chart.View3D.Enabled;
@@ -390,7 +390,7 @@ namespace DravoTec.WinForms
 				case CommandId.Gallery:
 					if (e.nNotify == (_pb.CommandEventNotify)0)
 					{
-						this.chart.a(-1, dnPos);
+						this.chart.ApplyGalleryCommand(-1, dnPos);
 					}
 					return;
 				case CommandId.Color:
@@ -727,7 +727,7 @@ namespace DravoTec.WinForms
 			int dnSubIndex = e.SubIndex;
 			_pb.IAmbient dIAmbient = this.ambient;
 			Color dItemColor = dIAmbient.GetPaletteColor((dnSubIndex >= 0) ? dnSubIndex : 0);
-			_pb.IUIObject dObject = this.chart.DrawWindow.q();
+			_pb.IUIObject dObject = this.chart.DrawWindow.GetLastHitObject();
 			if (commandId != CommandId.ColorCombo)
 			{
 				dRect.Width = dRect.Height;

@@ -895,7 +895,7 @@ namespace DravoTec.WinForms
 			return AxisFormatHelper.a(ref m_rcControl, ref m_rcChart, aag.NagMessageHeight);
 		}
 		public override void GetSeriesRange(int series, out int first, out int last) {
-			aag.a(series, out first, out last);
+			aag.GetPaintSeriesRange(series, out first, out last);
 		}
 
 		/// <summary>

@@ -404,7 +404,7 @@ namespace DravoTec.WinForms
 
         internal static string GetResourceText(string key)
         {
-            ResourceManager manager = a("CfxStrings", (Type)null);
+            ResourceManager manager = CreateResourceManager("CfxStrings", (Type)null);
             // The set for the current UI culture is created if needed, falling back through parent
             // cultures. It is closed once the string has been read.
             ResourceSet set = manager.GetResourceSet(System.Threading.Thread.CurrentThread.CurrentUICulture, true, true);
@@ -436,7 +436,7 @@ namespace DravoTec.WinForms
             // The resource set is loaded on first use.
             if (resourceSet == null)
             {
-                this.a4();
+                this.LoadStrings();
             }
 
             return resourceSet.GetString(key);

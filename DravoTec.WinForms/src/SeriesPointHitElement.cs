@@ -254,7 +254,7 @@ namespace DravoTec.WinForms
                     // swallowed without setting bContinue.
                     if (args.nNotify == ((CommandEventNotify) 0))
                     {
-                        this.chart.a(this.seriesIndex, args.nID2);
+                        this.chart.ApplyGalleryCommand(this.seriesIndex, args.nID2);
                     }
                     return;
 
@@ -302,7 +302,7 @@ namespace DravoTec.WinForms
                     return;
 
                 case CommandId.Line:
-                    this.chart.a(this.seriesIndex, (int) (0x7329 + args.nID2));
+                    this.chart.ApplyGalleryCommand(this.seriesIndex, (int) (0x7329 + args.nID2));
                     return;
             }
             args.bContinue = true;
@@ -440,7 +440,7 @@ namespace DravoTec.WinForms
                 {
                     str = yAxis.GetActiveFormat().FormatNumber(num2);
                 }
-                this.chart.DrawWindow.a(str);
+                this.chart.DrawWindow.ShowTip(str);
             }
             // Moving X values can shift the scale, so the whole chart is repainted.
             if (scaleInfo.m_bUseXData)
@@ -460,7 +460,7 @@ namespace DravoTec.WinForms
             ScaleInfoBase scaleInfo = this.ambient.ScaleInfo;
             if (scaleInfo.IsStyle(ChartStyles.ToolTips))
             {
-                this.chart.DrawWindow.m();
+                this.chart.DrawWindow.HideTip();
             }
             this.trackRect = Rectangle.Empty;
             this.chart.AllSeries.PointLabelOrganizer.e();
