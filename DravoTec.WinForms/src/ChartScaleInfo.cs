@@ -32,7 +32,7 @@ namespace DravoTec.WinForms
 
 		internal ChartScaleInfo(Chart chart)
 		{
-			this.aag = chart;
+			this.m_chart = chart;
 			m_nLogX = m_nLogY = 0;
 			m_nScrollPos = 0;
 			m_xyDist = 0;
@@ -45,7 +45,7 @@ namespace DravoTec.WinForms
 				| RepaintFlags.Recalc
 				| RepaintFlags.Zoom;
 
-			m_engine3D = new Engine3D(aag.View3D);
+			m_engine3D = new Engine3D(m_chart.View3D);
 		}
 
 		#endregion
@@ -108,14 +108,14 @@ namespace DravoTec.WinForms
 			m_pendingUpdates&=~RepaintFlags.Recalc;
 
 			// figuring out attributes that this scale info has to worry about
-			ga=aag.AllSeries;
+			ga=m_chart.AllSeries;
 			// Attributes are copied into fields once per pass so that every helper below works
 			// from the same snapshot.
 			m_dwTypeProp=ga.TypeProp;
 			m_attributesFlags=ga.Attributes.flags;
 			m_bUseXData=UseXData;
-			m_chartAllowChanges=aag.AllowChanges;
-			m_wallWidth=aag.View3D.BoxThickness;
+			m_chartAllowChanges=m_chart.AllowChanges;
+			m_wallWidth=m_chart.View3D.BoxThickness;
 			m_seriesCount = m_data.Series;
 			m_pointCount = m_data.Points;
 
@@ -129,8 +129,8 @@ namespace DravoTec.WinForms
 
 			// Per-pane counters exist only for axis galleries with panes set; AnalyzeSeries fills
 			// them and switches to per-pane depth whenever the array is non-null.
-			if((m_dwTypeProp&GalleryProp.Axis)!=0 && aag.ShouldSerializePanes())
-				panes=aag.Panes;
+			if((m_dwTypeProp&GalleryProp.Axis)!=0 && m_chart.ShouldSerializePanes())
+				panes=m_chart.Panes;
 
 			if(panes==null)
 				m_paneInfo=null;
@@ -152,7 +152,7 @@ namespace DravoTec.WinForms
 				m_nNumMark=m_pointCount;
 				m_visibleSeriesCount=m_seriesCount;
 
-				wp=new SeriesMarkPainter(aag, false, false);
+				wp=new SeriesMarkPainter(m_chart, false, false);
 				wp.m_gx=gx;
 				wp.InitializePaint(false);
 
@@ -173,10 +173,10 @@ namespace DravoTec.WinForms
 				// resources are released.
 				if(!m_data.Y.HasData || (m_dwTypeProp&GalleryProp.Axis)==0)
 				{
-					aag.AxisX.ApplyAutoRange(this);
-					aag.AxisX.UpdateScrollState(this,0,true);
-					aag.AxisY.ApplyAutoRange(this);
-					aag.AxisY.UpdateScrollState(this,0,true);
+					m_chart.AxisX.ApplyAutoRange(this);
+					m_chart.AxisX.UpdateScrollState(this,0,true);
+					m_chart.AxisY.ApplyAutoRange(this);
+					m_chart.AxisY.UpdateScrollState(this,0,true);
 					if(m_pointCount!=0)
 						m_xyDist=AxisFormatHelper.a(m_rcChart.Width/m_pointCount);
 					m_engine3D.Resize(ref m_rcControl, 0, AxisFormatHelper.a(m_rcChart.Width,wp.m_nDepthVal,100), m_nDepth);
@@ -214,16 +214,16 @@ namespace DravoTec.WinForms
 				// scroll view, or, with autoscroll, to the number of marks that fit at the axis's
 				// pixels per unit. Example: nLength 600, 20 physical pixels per unit and nDepthS 0
 				// give 30 marks.
-				bAutoScroll=aag.AxisX.AutoScroll;
-				if(aag.AxisX.CalculateScrollFromMinMax && !m_bUseXData)
+				bAutoScroll=m_chart.AxisX.AutoScroll;
+				if(m_chart.AxisX.CalculateScrollFromMinMax && !m_bUseXData)
 				{
 					double scrollMin,scrollMax;
-					aag.AxisX.GetScrollView(out scrollMin,out scrollMax);
+					m_chart.AxisX.GetScrollView(out scrollMin,out scrollMax);
 					m_nNumMark=Math.Abs((int)(scrollMax-scrollMin))+1;
 				}
 				else if(bAutoScroll && !m_bUseXData)
 				{
-					double pixNumMark=LogicalToPhysical(aag.AxisX.PixelsPerUnit);
+					double pixNumMark=LogicalToPhysical(m_chart.AxisX.PixelsPerUnit);
 					m_nNumMark=(int)(nLength/pixNumMark-nDepthS);
 				}
 
@@ -266,13 +266,13 @@ namespace DravoTec.WinForms
 				if(object.ReferenceEquals(null,gx))
 				{
 					bCreated=true;
-					gx=AxisFormatHelper.b(aag);
+					gx=AxisFormatHelper.b(m_chart);
 					wp.m_gx=gx;
 				}
 
 				wp.AdjustView3D();
-				aag.AxesX.LayoutAxes(this,gx,nLength-1,nHeight-1);
-				aag.Panes.a(this,gx,nLength-1,nHeight-1);
+				m_chart.AxesX.LayoutAxes(this,gx,nLength-1,nHeight-1);
+				m_chart.Panes.a(this,gx,nLength-1,nHeight-1);
 				UpdatePaneBounds();
 
 				// After the axes have laid out, autoscroll takes the mark count from the axis
@@ -280,7 +280,7 @@ namespace DravoTec.WinForms
 				if(!m_bUseXData && bAutoScroll)
 				{
 					double rangeMin,rangeMax;
-					aag.AxisX.GetRange(out rangeMin,out rangeMax,true);
+					m_chart.AxisX.GetRange(out rangeMin,out rangeMax,true);
 					m_nNumMark=Math.Abs((int)(rangeMax-rangeMin));
 				}
 
@@ -326,7 +326,7 @@ namespace DravoTec.WinForms
 		/// <param name="wp"></param>
 		void AnalyzeSeries(SeriesMarkPainter wp)
 		{
-			GlobalAttributes ga=aag.AllSeries;
+			GlobalAttributes ga=m_chart.AllSeries;
 			int first,last;
 			bool valid;
 
@@ -354,7 +354,7 @@ namespace DravoTec.WinForms
 				// series of a group.
 				for(int index=0;index<m_seriesCount;index+=required)
 				{
-					SeriesAttributes series=aag.e(index);
+					SeriesAttributes series=m_chart.e(index);
 					Gallery gallery=series.Gallery;
 					GalleryProp typeProp=series.TypeProp;
 					required=series.RequiredSeries;
@@ -373,7 +373,7 @@ namespace DravoTec.WinForms
 						}
 						for(int other=index+1;other<end;other++)
 						{
-							if(aag.e(other).Gallery!=gallery)
+							if(m_chart.e(other).Gallery!=gallery)
 							{
 								valid=false;
 								break;
@@ -396,7 +396,7 @@ namespace DravoTec.WinForms
 					// A new depth row or side-by-side slot starts unless this group stacks onto a
 					// group of the same gallery just before it. Example: stacked groups of gallery
 					// A, A, then B count two slots, not three.
-					bool stackable=aag.e(index).Stacked && (typeProp&GalleryProp.Stacked)!=0;
+					bool stackable=m_chart.e(index).Stacked && (typeProp&GalleryProp.Stacked)!=0;
 					if(!stackable || gallery!=previousGallery)
 					{
 						if(wp.IsFlag(AttributesFlags.Cluster))
@@ -411,7 +411,7 @@ namespace DravoTec.WinForms
 					// pane.
 					if(m_paneInfo!=null)
 					{
-						AxisY axisY=aag.e(index).AxisY;
+						AxisY axisY=m_chart.e(index).AxisY;
 						int paneIndex=axisY.Pane.Index;
 						m_paneInfo[paneIndex].seriesCount++;
 						m_paneInfo[paneIndex].depth+=nDepth;
@@ -500,7 +500,7 @@ namespace DravoTec.WinForms
 			if(m_paneInfo==null)
 				return;
 			for(int i=0;i<m_paneInfo.Length;i++)
-				m_paneInfo[i].bounds=aag.Panes[i].GetBounds(this);
+				m_paneInfo[i].bounds=m_chart.Panes[i].GetBounds(this);
 		}
 
 		/// <summary>
@@ -620,7 +620,7 @@ namespace DravoTec.WinForms
 		{
 			// Even spacing is on only with real-time fast scroll, and the flag is recomputed on
 			// every pass.
-			if(aag.RealTime.FastScroll)
+			if(m_chart.RealTime.FastScroll)
 				m_flags|=ScaleFlags.EvenSpacing;
 			else
 				m_flags&=~ScaleFlags.EvenSpacing;
@@ -633,18 +633,18 @@ namespace DravoTec.WinForms
 			// charts) is then moved so the span is exactly m_nNumMark steps, 590 here, which is
 			// why no remainder is left.
 			m_xyDist=AxisFormatHelper.a((nLength-1)/m_nNumMark);
-			aag.AxisX.RoundStep();
+			m_chart.AxisX.RoundStep();
 
 			if(!m_bHorizontal)
 			{
-				if(aag.AxisX.Inverted)
+				if(m_chart.AxisX.Inverted)
 					m_rcChart.left=m_rcChart.right-m_nNumMark*m_xyDist;
 				else
 					m_rcChart.right=m_rcChart.left+m_nNumMark*m_xyDist;
 			}
 			else
 			{
-				if(aag.AxisX.Inverted)
+				if(m_chart.AxisX.Inverted)
 					m_rcChart.top=m_rcChart.bottom-m_nNumMark*m_xyDist;
 				else
 					m_rcChart.bottom=m_rcChart.top+m_nNumMark*m_xyDist;
@@ -660,7 +660,7 @@ namespace DravoTec.WinForms
 		{
 			// Stores both the raw data and the data view that layout reads, and returns the raw
 			// one, which CommitData commits.
-			IDualData dualData = aag;
+			IDualData dualData = m_chart;
 			IDataEx data = dualData.RawData;
 			this.m_dataRaw = data;
 			this.m_data = dualData.Data;
@@ -700,12 +700,12 @@ namespace DravoTec.WinForms
 					m_flags|=ScaleFlags.Print;
 			}
 
-			// The chart rectangle is the control rectangle inset by the margins in aah, converted
+			// The chart rectangle is the control rectangle inset by the margins in m_rcMargins, converted
 			// from logical units each time.
-			m_rcChart.left=m_rcControl.left +LogicalToPhysical(aah.left);
-			m_rcChart.top =m_rcControl.top  +LogicalToPhysical(aah.top);
-			m_rcChart.right=m_rcControl.right-LogicalToPhysical(aah.right);
-			m_rcChart.bottom=m_rcControl.bottom-LogicalToPhysical(aah.bottom);
+			m_rcChart.left=m_rcControl.left +LogicalToPhysical(m_rcMargins.left);
+			m_rcChart.top =m_rcControl.top  +LogicalToPhysical(m_rcMargins.top);
+			m_rcChart.right=m_rcControl.right-LogicalToPhysical(m_rcMargins.right);
+			m_rcChart.bottom=m_rcControl.bottom-LogicalToPhysical(m_rcMargins.bottom);
 		}
 
 		/// <summary>
@@ -720,7 +720,7 @@ namespace DravoTec.WinForms
 
 			// Normally the data is randomized only where needed and the pending edits are
 			// committed, reporting whether anything changed. While Randomizing is pending, the
-			// flag is cleared, aag.DataSourceSettings.e() runs instead and the data counts as
+			// flag is cleared, m_chart.DataSourceSettings.e() runs instead and the data counts as
 			// changed.
 			if ((m_pendingUpdates & RepaintFlags.Randomizing) == 0)
 			{
@@ -730,12 +730,12 @@ namespace DravoTec.WinForms
 			else
 			{
 				m_pendingUpdates&=~RepaintFlags.Randomizing;
-				aag.DataSourceSettings.RefreshChartData();
+				m_chart.DataSourceSettings.RefreshChartData();
 				bChanged = true;
 			}
 
 			// The counts are read after the series collection has been updated from m_data.
-			aag.Series.SyncWithData(m_data);
+			m_chart.Series.SyncWithData(m_data);
 			m_seriesCount=m_data.Series;
 			m_pointCount=m_data.Points;
 
@@ -751,11 +751,11 @@ namespace DravoTec.WinForms
 			// Runs once per instance, since AutoLoaded is never cleared here, and never in design
 			// mode. The current state is saved as default before loading, and PersLoading is set
 			// only while Load runs.
-			if((aag.Personalize.AutoLoad)  && !aag.IsDesignMode && ((m_flags&ScaleFlags.AutoLoaded)==0))
+			if((m_chart.Personalize.AutoLoad)  && !m_chart.IsDesignMode && ((m_flags&ScaleFlags.AutoLoaded)==0))
 			{
-				aag.Personalize.SetAsDefault();
+				m_chart.Personalize.SetAsDefault();
 				m_flags|=ScaleFlags.AutoLoaded | ScaleFlags.PersLoading;
-				aag.Personalize.Load();
+				m_chart.Personalize.Load();
 				m_flags&=~ScaleFlags.PersLoading;
 				return true;
 			}
@@ -768,7 +768,7 @@ namespace DravoTec.WinForms
 		/// <returns></returns>
 		bool PrepareBounds(IGraphicsEx gx,ref Rectangle rc,bool painting)
 		{
-			if(aag.ShouldSerializeExtensions())
+			if(m_chart.ShouldSerializeExtensions())
 			{
 				// IgnoreInvalDraw is set only while the extension runs.
 				m_flags|=ScaleFlags.IgnoreInvalDraw;
@@ -781,9 +781,9 @@ namespace DravoTec.WinForms
 				objA[1]=rc;
 				objA[2]=painting;
 
-				if(aag.Extensions.InvokeExtensionMethod(ExtensionId.Paint,IPaintXMethod.PaintRecalc,objA))
+				if(m_chart.Extensions.InvokeExtensionMethod(ExtensionId.Paint,IPaintXMethod.PaintRecalc,objA))
 				{
-					Rectangle inside=aag.Frame.InsideRectangle;
+					Rectangle inside=m_chart.Frame.InsideRectangle;
 					AxisFormatHelper.a(out rc,ref inside);
 				}
 				m_flags&=~ScaleFlags.IgnoreInvalDraw;
@@ -822,9 +822,9 @@ namespace DravoTec.WinForms
 			// refreshes the snapshot in m_attributesFlags.
 			if ((m_pendingUpdates&RepaintFlags.RedrawMulti)!=0)
 			{
-				attributesBase=aag.AllSeries.Attributes;
-				attributesBase.SetFlag(AttributesFlags.Show3D,aag.View3D.Enabled);
-				attributesBase.SetFlag(AttributesFlags.Cluster,aag.View3D.Cluster);
+				attributesBase=m_chart.AllSeries.Attributes;
+				attributesBase.SetFlag(AttributesFlags.Show3D,m_chart.View3D.Enabled);
+				attributesBase.SetFlag(AttributesFlags.Cluster,m_chart.View3D.Cluster);
 				m_attributesFlags=attributesBase.flags;
 				m_pendingUpdates&=~RepaintFlags.RedrawMulti;
 			}
@@ -847,7 +847,7 @@ namespace DravoTec.WinForms
 			// Each series is renumbered to its list position, and JunctionTab[k] keeps the number
 			// it had before. Example: a list holding series 1 then 0 renumbers them 0 and 1 and
 			// yields {1, 0}, which ReorderSeries applies to the data.
-			foreach(SeriesAttributes stB in (IEnumerable)aag.Series)
+			foreach(SeriesAttributes stB in (IEnumerable)m_chart.Series)
 			{
 				int t = stB.Series;
 				if(t != k)
@@ -866,13 +866,13 @@ namespace DravoTec.WinForms
 			if(!Nochange)
 			{
 				//New ordering of the series
-				aag.AllSeries.Attributes.multiMask|=MultiFlag.SeriesOrder;
+				m_chart.AllSeries.Attributes.multiMask|=MultiFlag.SeriesOrder;
 				((IDataEx)m_data).ReorderSeries(JunctionTab);
 			}
 			else if(InOriginalOrder)
 			{
 				//Cleaning of the sort flag
-				aag.AllSeries.Attributes.multiMask&=~MultiFlag.SeriesOrder;
+				m_chart.AllSeries.Attributes.multiMask&=~MultiFlag.SeriesOrder;
 			}
 		}
 		#endregion
@@ -885,17 +885,17 @@ namespace DravoTec.WinForms
 		{
 			// A forced data-driven style or missing X values always mean not XY; otherwise the
 			// gallery's XY property decides.
-			if ((aag.ExtraStyle&ChartStyles.ForceDataDriven)!=0 || !m_data.X.HasData)
+			if ((m_chart.ExtraStyle&ChartStyles.ForceDataDriven)!=0 || !m_data.X.HasData)
 				return false;
-			return (aag.AllSeries.TypeProp&GalleryProp.XY)!=0;
+			return (m_chart.AllSeries.TypeProp&GalleryProp.XY)!=0;
 		}
 
 		public override Rectangle[] GetMarginsArray()
 		{
-			return AxisFormatHelper.a(ref m_rcControl, ref m_rcChart, aag.NagMessageHeight);
+			return AxisFormatHelper.a(ref m_rcControl, ref m_rcChart, m_chart.NagMessageHeight);
 		}
 		public override void GetSeriesRange(int series, out int first, out int last) {
-			aag.GetPaintSeriesRange(series, out first, out last);
+			m_chart.GetPaintSeriesRange(series, out first, out last);
 		}
 
 		/// <summary>
@@ -917,7 +917,7 @@ namespace DravoTec.WinForms
 			RECT gaps, defaults;
 
 			if(wp==null)
-				wp = new SeriesMarkPainter(aag, false, false);
+				wp = new SeriesMarkPainter(m_chart, false, false);
 
 			gx=wp.m_gx;
 			createdIt=false;
@@ -925,7 +925,7 @@ namespace DravoTec.WinForms
 			// disposed at the end.
 			if (object.ReferenceEquals(null,gx) || (m_flags&ScaleFlags.Print)!=0)
 			{	
-				gx=AxisFormatHelper.b(aag);
+				gx=AxisFormatHelper.b(m_chart);
 				createdIt=true;
 			}
 
@@ -937,11 +937,11 @@ namespace DravoTec.WinForms
 			// rc serves as four sizes, not a rectangle: X, Y, Width and Height collect the space
 			// needed at the left, top, right and bottom.
 			rc = new Rectangle(0, 0, 0, 0);
-			hasAxis=(aag.AllSeries.TypeProp&GalleryProp.Axis)!=0;
+			hasAxis=(m_chart.AllSeries.TypeProp&GalleryProp.Axis)!=0;
 			if(hasAxis)
 			{
-				aag.Panes.a(this, gx, pu, ref rc);
-				aag.AxesX.LayoutAxes(this, gx, pu, ref rc);
+				m_chart.Panes.a(this, gx, pu, ref rc);
+				m_chart.AxesX.LayoutAxes(this, gx, pu, ref rc);
 
 				// In 3D the wall thickness is added to the left or right according to X3DSign, and
 				// to the bottom when there is a floor; with scroll bars, an autoscrolling axis
@@ -954,12 +954,12 @@ namespace DravoTec.WinForms
 						minTh=Math.Max(m3D, 8);
 
 					if(X3DSign<0)
-						rc.X+=aag.AxisY.AutoScroll?minTh:m3D;
+						rc.X+=m_chart.AxisY.AutoScroll?minTh:m3D;
 					else
-						rc.Width+=aag.AxisY.AutoScroll?minTh:m3D;
+						rc.Width+=m_chart.AxisY.AutoScroll?minTh:m3D;
 
 					if(HasFloor)
-						rc.Height += aag.AxisX.AutoScroll?minTh:m3D;
+						rc.Height += m_chart.AxisX.AutoScroll?minTh:m3D;
 
 					// Unrotated views also reserve the slanted depth of the wall at the top and
 					// right.
@@ -975,7 +975,7 @@ namespace DravoTec.WinForms
 					{
 						// Label extents are converted to physical units only when the axis reports
 						// no change.
-						tlsx=liItems.GetTextExtent(gx, aag.AxisX.Font, false, out axisChanged);
+						tlsx=liItems.GetTextExtent(gx, m_chart.AxisX.Font, false, out axisChanged);
 						if(!axisChanged)
 							tlsx.Width=LogicalToPhysical(tlsx.Width);
 						rc.Width+=tlsx.Width; 
@@ -983,14 +983,14 @@ namespace DravoTec.WinForms
 				}
 			}
 
-			if(aag.ShouldSerializeTitles())
-				aag.Titles.DoPaint(gx,pu,ref rc);
+			if(m_chart.ShouldSerializeTitles())
+				m_chart.Titles.DoPaint(gx,pu,ref rc);
 
 			// Each side takes the explicit PlotAreaMargin if it is non-zero, else the frame gap
 			// plus the needed space, else the default, and never less than the needed space.
 			// Example: left margin 0, gap 10 and rc.X 40 give 50; with gap 0, the axis default of
 			// 35 is raised to 40.
-			gaps=aag.Frame.Gaps;
+			gaps=m_chart.Frame.Gaps;
 			if(hasAxis)
 				defaults=new RECT(35, 30, 30, 30);
 			else
@@ -998,7 +998,7 @@ namespace DravoTec.WinForms
 
 			if((pu&RepaintFlags.RedrawPlotAreaLeft)!=0)
 			{
-				theLeft=aag.PlotAreaMargin.Left;
+				theLeft=m_chart.PlotAreaMargin.Left;
 				if(theLeft==0)
 				{
 					theLeft=gaps.left;
@@ -1007,12 +1007,12 @@ namespace DravoTec.WinForms
 					else
 						theLeft=defaults.left;
 				}
-				aah.left=Math.Max(theLeft, rc.X);
+				m_rcMargins.left=Math.Max(theLeft, rc.X);
 			}
 
 			if((pu&RepaintFlags.RedrawPlotAreaTop)!=0)
 			{
-				theTop=aag.PlotAreaMargin.Top;
+				theTop=m_chart.PlotAreaMargin.Top;
 				if(theTop==0)
 				{
 					theTop=gaps.top;
@@ -1021,12 +1021,12 @@ namespace DravoTec.WinForms
 					else
 						theTop=defaults.top;
 				}
-				aah.top=Math.Max(theTop,rc.Y);
+				m_rcMargins.top=Math.Max(theTop,rc.Y);
 			}
 
 			if((pu&RepaintFlags.RedrawPlotAreaRight)!=0)
 			{
-				theRight=aag.PlotAreaMargin.Right;
+				theRight=m_chart.PlotAreaMargin.Right;
 				if(theRight==0)
 				{
 					theRight=gaps.right;
@@ -1035,14 +1035,14 @@ namespace DravoTec.WinForms
 					else
 						theRight=defaults.right;
 				}
-				aah.right=Math.Max(theRight,rc.Width);
+				m_rcMargins.right=Math.Max(theRight,rc.Width);
 			}
 
 			if((pu&RepaintFlags.RedrawPlotAreaBottom)!=0)
 			{
 				// The bottom's needed space also includes NagMessageHeight.
-				rc.Height+=aag.NagMessageHeight;
-				theBottom=aag.PlotAreaMargin.Bottom;
+				rc.Height+=m_chart.NagMessageHeight;
+				theBottom=m_chart.PlotAreaMargin.Bottom;
 				if(theBottom==0)
 				{
 					theBottom=gaps.bottom;
@@ -1051,7 +1051,7 @@ namespace DravoTec.WinForms
 					else
 						theBottom=defaults.bottom;
 				}
-				aah.bottom=Math.Max(theBottom,rc.Height);
+				m_rcMargins.bottom=Math.Max(theBottom,rc.Height);
 			}
 
 			if (createdIt)
@@ -1070,10 +1070,10 @@ namespace DravoTec.WinForms
 			if ((m_pendingUpdates & PlotAreaFlags)!=0)
 				ComputeMargins(null);
 
-			leftTop.Width=aah.left;
-			leftTop.Height=aah.top;
-			rightBottom.Width=aah.right;
-			rightBottom.Height=aah.bottom;
+			leftTop.Width=m_rcMargins.left;
+			leftTop.Height=m_rcMargins.top;
+			rightBottom.Width=m_rcMargins.right;
+			rightBottom.Height=m_rcMargins.bottom;
 		}
 
 
@@ -1131,7 +1131,7 @@ namespace DravoTec.WinForms
 
 			// An inverted X axis flips the point order after the rotation check, so two reversals
 			// cancel out.
-			if(aag.AxisX.Inverted)
+			if(m_chart.AxisX.Inverted)
 				m_pointSign=(short)(-m_pointSign);
 
 			// The point bounds come from m_nNumMark; for example, 10 marks drawn backwards run
@@ -1162,16 +1162,16 @@ namespace DravoTec.WinForms
 			if(pos<0)
 				pos=-pos;
 
-			if(aag.ShouldSerializeDataGrid())
+			if(m_chart.ShouldSerializeDataGrid())
 			{
 				// The grid follows only when it uses the chart's size, and the legend repaints
 				// only when the X axis is shown in it.
-				if(aag.DataGrid.UseChartSize)
-					aag.DataGrid.ScrollPosition=pos;
+				if(m_chart.DataGrid.UseChartSize)
+					m_chart.DataGrid.ScrollPosition=pos;
 			}
-			if(aag.ShouldSerializeLegendBox() && ((ILegendItemCollection)aag.AxisX).ShowInLegend)
+			if(m_chart.ShouldSerializeLegendBox() && ((ILegendItemCollection)m_chart.AxisX).ShowInLegend)
 			{
-				aag.LegendBox.Repaint();
+				m_chart.LegendBox.Repaint();
 			}
 		}
 		#endregion
