@@ -31,7 +31,7 @@ namespace DravoTec.WinForms
 		}
 
 		/// <summary>Returns a copy, not bound to a chart.</summary>
-		internal Attributes3D e()
+		internal Attributes3D CloneUnbound()
 		{
 			Attributes3D copy = (Attributes3D)MemberwiseClone();
 			copy.ambient = null;

@@ -82,7 +82,7 @@ namespace DravoTec.WinForms
 			}
 
 			double dDataValue = dValue + pi.labelOffset + pi.dataOffset;
-			string strLabel = layoutCache.a( dDataValue, GetActiveFormat() );
+			string strLabel = layoutCache.FormatLabel( dDataValue, GetActiveFormat() );
 
 			SizeF szText = pi.gx.MeasureString( strLabel, Font );
 			Size sz = szText.ToSize();
@@ -411,7 +411,7 @@ namespace DravoTec.WinForms
 			}
 			else
 			{
-				strToPaint = layoutCache.a( labelOffset, valueFormat );
+				strToPaint = layoutCache.FormatLabel( labelOffset, valueFormat );
 				checkOverlap = (!pi.clipped && singleLevel) || bLabel;
 			}
 

@@ -51,7 +51,7 @@ namespace DravoTec.WinForms
 			{
 				this.UpdateTickSource(scaleInfo);
 			}
-			if (this.layoutCache.a() && !this.isLayoutValid)
+			if (this.layoutCache.FollowsDataValues() && !this.isLayoutValid)
 			{
 				if (!this.IsValidValue(this.scaleOrigin) || !this.IsValidValue(this.valueRange))
 				{
@@ -183,7 +183,7 @@ namespace DravoTec.WinForms
 			// is set.
 			if (!createTextSize && (this.axisStyles & AxisStyles.RoundStep) != AxisStyles.None)
 			{
-				this.layoutCache.a(range, ref num13, ref num12);
+				this.layoutCache.RoundSteps(range, ref num13, ref num12);
 			}
 			// A zero step is marked by setting both steps to -1.
 			if (num13 == 0.0)

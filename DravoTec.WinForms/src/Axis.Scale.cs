@@ -178,7 +178,7 @@ namespace DravoTec.WinForms
                 AxisFormatHelper.a(ref this.valueRange, ref this.scaleOrigin);
             }
             this.UpdateTickSource(base.Ambient.ScaleInfo);
-            this.layoutCache.a(ref this.valueRange, ref this.scaleOrigin);
+            this.layoutCache.RoundRange(ref this.valueRange, ref this.scaleOrigin);
             if (swapped)
             {
                 AxisFormatHelper.a(ref this.valueRange, ref this.scaleOrigin);

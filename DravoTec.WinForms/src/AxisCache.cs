@@ -3,17 +3,17 @@ namespace DravoTec.WinForms
 	/// <summary>
 	/// The tick source of an axis (linear/logarithmic, dates, custom steps): it rounds the range,
 	/// rounds the step, formats labels and tells whether it walks data values.
-	/// a(value, format): label text; a(ref min, ref max): rounds the range; a(): whether ticks
-	/// follow data values; a(range, ref step, ref minorStep): rounds the steps. GetTickPosition
+	/// FormatLabel gives the label text, RoundRange rounds the range, FollowsDataValues tells whether ticks
+	/// follow data values and RoundSteps rounds the steps. GetTickPosition
 	/// gives the distance from the start of the walk to the first tick; GetTickRange gives the
 	/// current tick's label value through position and the distance to the next tick.
 	/// </summary>
 	internal interface AxisCache
 	{
-		string a(double value, ValueFormat format);
-		void a(ref double min, ref double max);
-		bool a();
-		void a(double range, ref double step, ref double minorStep);
+		string FormatLabel(double value, ValueFormat format);
+		void RoundRange(ref double min, ref double max);
+		bool FollowsDataValues();
+		void RoundSteps(double range, ref double step, ref double minorStep);
 		double GetTickPosition(double value, double origin, double step, ref bool centered);
 		double GetTickRange(double value, double limit, out bool hasData, out bool showLabel, ref double position);
 	}

@@ -167,7 +167,7 @@ namespace DravoTec.WinForms
 			if ((format & 255) == 1)
 			{
 				reader = new CompactBinaryReader(reader.BaseStream);
-				q |= PersFlags.Compact;
+				persistFlags |= PersFlags.Compact;
 				compact = true;
 			}
 			else
@@ -230,7 +230,7 @@ namespace DravoTec.WinForms
 					}
 					else
 					{
-						assembly = PaletteNameCodec.a(assemblyName, (q & PersFlags.LoadAssemblies) != 0);
+						assembly = PaletteNameCodec.a(assemblyName, (persistFlags & PersFlags.LoadAssemblies) != 0);
 					}
 					registry.SetObject(assembly, assemblyId);
 				}
@@ -309,7 +309,7 @@ namespace DravoTec.WinForms
 		}
 		private void ReadListItems(object list, ObjFlags flags)
 		{
-			bool keepItems = (q & PersFlags.Merge) != 0;
+			bool keepItems = (persistFlags & PersFlags.Merge) != 0;
 			PropertyInfo itemProperty = null;
 			TypeCode itemTypeCode = (TypeCode)reader.ReadInt16();
 			ObjFlags itemFlags = 0;
@@ -405,7 +405,7 @@ namespace DravoTec.WinForms
 				typeCode = (TypeCode)reader.ReadInt16();
 				if (typeCode != TypeCode.Object)
 				{
-					elementType = PersistenceBase.a(typeCode);
+					elementType = PersistenceBase.GetArrayElementType(typeCode);
 				}
 				else
 				{
@@ -446,7 +446,7 @@ namespace DravoTec.WinForms
 				for (int i = 0; i < length; i++)
 				{
 					object item = null;
-					if ((q & PersFlags.Merge) != 0 && array != null && i < array.Length)
+					if ((persistFlags & PersFlags.Merge) != 0 && array != null && i < array.Length)
 					{
 						item = array.GetValue(i);
 					}
@@ -488,7 +488,7 @@ namespace DravoTec.WinForms
 		private object ReadObject(object value, string typeName, ObjFlags flags, long id)
 		{
 			object original = value;
-			if ((q & PersFlags.Merge) == 0 && (flags & ObjFlags.KeepExisting) == 0)
+			if ((persistFlags & PersFlags.Merge) == 0 && (flags & ObjFlags.KeepExisting) == 0)
 			{
 				value = null;
 			}
@@ -532,7 +532,7 @@ namespace DravoTec.WinForms
 				EventHandler handler = null;
 				if (notify)
 				{
-					handler = u;
+					handler = createObjectHandler;
 				}
 				result = PaletteNameCodec.a(type, handler, targetAssembly);
 				if (result == null)
@@ -561,7 +561,7 @@ namespace DravoTec.WinForms
 			case 2:
 				for (int index = 0; reader.ReadByte() != 0; index += 2)
 				{
-					object item = Serialize(index.ToString(t), null, null, 0);
+					object item = Serialize(index.ToString(culture), null, null, 0);
 					PaletteNameCodec.a(result, item);
 				}
 				return result;

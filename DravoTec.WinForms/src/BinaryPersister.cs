@@ -26,11 +26,11 @@ namespace DravoTec.WinForms
 			writer = new BinaryWriter( stream );
 			idGenerator = new ObjectIDGenerator();
 			// Set for every instance, so GetAssemblyName always passes true.
-			q |= PersFlags.VBIL;
+			persistFlags |= PersFlags.VBIL;
 		}
 		private string GetAssemblyName( Assembly assembly )
 		{
-			return PaletteNameCodec.a( assembly, ((q & PersFlags.VBIL) != 0) );
+			return PaletteNameCodec.a( assembly, ((persistFlags & PersFlags.VBIL) != 0) );
 		}
 		public bool Serialize( string name, ref bool value, bool defaultValue )
 		{
@@ -159,9 +159,9 @@ namespace DravoTec.WinForms
 		public Enum SerializeEnum( string name, Enum value, Enum defaultValue )
 		{
 			if( Enum.GetUnderlyingType( value.GetType() ) == typeof( int ) )
-				writer.Write( Convert.ToInt32( value, t ) );
+				writer.Write( Convert.ToInt32( value, culture ) );
 			else
-				writer.Write( Convert.ToInt64( value, t ) );
+				writer.Write( Convert.ToInt64( value, culture ) );
 			return value;
 		}
 		Enum IPersistBase.Serialize( string name, Enum value, Enum defaultValue )

@@ -113,7 +113,7 @@ namespace DravoTec.WinForms
 		/// Applies to attr the attributes of the cell's column, then its row, then the cell itself;
 		/// false when none exist.
 		/// </summary>
-		internal bool a(CellAttributes attr, int row, int column)
+		internal bool ApplyCellAttributes(CellAttributes attr, int row, int column)
 		{
 			bool found = false;
 			CellAttributes[] order = { Find(-1, column), Find(row, -1), Find(row, column) };

@@ -436,7 +436,7 @@ namespace DravoTec.WinForms
 			}
 			if (ExtensionsHandle(e, 1))
 				return;
-			if (((IToolTipProvider)this).a())
+			if (((IToolTipProvider)this).HasToolTips())
 			{
 				if (toolTipController == null)
 					toolTipController = new ToolTipController(this, this, -1, 0);
@@ -488,11 +488,11 @@ namespace DravoTec.WinForms
 		}
 		protected override void OnMouseClick(MouseEventArgs e) { base.OnMouseClick(e); OnMouseClick(MakeHitArgs(e)); }
 		protected override void OnMouseDoubleClick(MouseEventArgs e) { base.OnMouseDoubleClick(e); OnMouseDoubleClick(MakeHitArgs(e)); }
-		void MouseRouter.a(HitTestEventArgs args) { OnMouseDown(args); }
-		void MouseRouter.b(HitTestEventArgs args) { OnMouseUp(args); }
-		void MouseRouter.c(HitTestEventArgs args) { OnMouseMove(args); }
-		void MouseRouter.d(HitTestEventArgs args) { OnMouseClick(args); }
-		void MouseRouter.e(HitTestEventArgs args) { OnMouseDoubleClick(args); }
+		void MouseRouter.RouteMouseDown(HitTestEventArgs args) { OnMouseDown(args); }
+		void MouseRouter.RouteMouseUp(HitTestEventArgs args) { OnMouseUp(args); }
+		void MouseRouter.RouteMouseMove(HitTestEventArgs args) { OnMouseMove(args); }
+		void MouseRouter.RouteMouseClick(HitTestEventArgs args) { OnMouseClick(args); }
+		void MouseRouter.RouteMouseDoubleClick(HitTestEventArgs args) { OnMouseDoubleClick(args); }
 
 		/// <summary>
 		/// The UI object last hit by the mouse, and the tooltip shown for it.
@@ -505,8 +505,8 @@ namespace DravoTec.WinForms
 		/// Tooltips show with the ToolTips style or a GetTip handler: the hit element's title,
 		/// which the handler may change.
 		/// </summary>
-		bool IToolTipProvider.a() { return HasStyle(ChartStyles.ToolTips) || getTipHandler != null; }
-		string IToolTipProvider.a(Point point)
+		bool IToolTipProvider.HasToolTips() { return HasStyle(ChartStyles.ToolTips) || getTipHandler != null; }
+		string IToolTipProvider.GetToolTipText(Point point)
 		{
 			HitType type;
 			IUIObject uio = HitTest(point.X, point.Y, out type);

@@ -272,7 +272,7 @@ namespace DravoTec.WinForms
 
 				wp.AdjustView3D();
 				m_chart.AxesX.LayoutAxes(this,gx,nLength-1,nHeight-1);
-				m_chart.Panes.a(this,gx,nLength-1,nHeight-1);
+				m_chart.Panes.LayoutPanes(this,gx,nLength-1,nHeight-1);
 				UpdatePaneBounds();
 
 				// After the axes have laid out, autoscroll takes the mark count from the axis
@@ -940,7 +940,7 @@ namespace DravoTec.WinForms
 			hasAxis=(m_chart.AllSeries.TypeProp&GalleryProp.Axis)!=0;
 			if(hasAxis)
 			{
-				m_chart.Panes.a(this, gx, pu, ref rc);
+				m_chart.Panes.PaintAxes(this, gx, pu, ref rc);
 				m_chart.AxesX.LayoutAxes(this, gx, pu, ref rc);
 
 				// In 3D the wall thickness is added to the left or right according to X3DSign, and

@@ -60,7 +60,7 @@ namespace DravoTec.WinForms {
             base.PrepareItemBeforeAdding(item, index);
             SeriesAttributes series = item as SeriesAttributes;
             if (series != null)
-                series.r();
+                series.InheritGalleryType();
             }
         /// <summary>
         /// Adds a range of <see cref="SeriesAttributes"/> objects to the end of the <see cref="SeriesAttributesCollection"/>.

@@ -247,7 +247,7 @@ namespace DravoTec.WinForms
 			/// Selects the first checked sub-command of the selector at position, as a selector
 			/// shows its selected child.
 			/// </summary>
-			public void c(int position)
+			public void SelectCheckedChild(int position)
 			{
 				ICommandCollection commands = owner.commands;
 				for (int i = 0; i < ids.Count; i++)

@@ -360,7 +360,7 @@ namespace DravoTec.WinForms
 			for (int i = 0; i < merge_count; ++i) {
 				Command c = this.cmd[insertPosition + i];
 				if ((c.Style & CommandStyles.Selector) != 0) {
-					c.SubCommands.c(insertPosition + i);
+					c.SubCommands.SelectCheckedChild(insertPosition + i);
 				}
 			}
 			return reserved_low;

@@ -11,10 +11,10 @@ namespace DravoTec.WinForms
         /// </summary>
         internal struct CellStyle
         {
-            internal Brush aet;
-            internal Pen b;
-            internal Font c;
-            internal Color d;
+            internal Brush brush;
+            internal Pen pen;
+            internal Font font;
+            internal Color color;
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace DravoTec.WinForms
             SeriesMarkPainter painter;
             IGraphicsEx gx;
             /// <summary>Monochrome: black and gray replace the colors.</summary>
-            internal bool d;
+            internal bool monochrome;
             HighlightType type;
             Color textColor;
             Color altColor;
@@ -40,23 +40,23 @@ namespace DravoTec.WinForms
                 this.grid = grid;
                 this.painter = painter;
                 this.gx = gx;
-                d = painter.IsStyle(ChartStyles.Monochrome);
+                monochrome = painter.IsStyle(ChartStyles.Monochrome);
                 type = HighlightType.SeriesPoint;
                 textColor = altColor = Color.Empty;
                 drawText = null;
                 highlighted = new CellStyle();
-                highlighted.aet = new SolidBrush(d ? Color.Black : SystemColors.Highlight);
-                highlighted.b = null;
-                highlighted.c = grid.Font;
-                highlighted.d = d ? Color.White : SystemColors.HighlightText;
+                highlighted.brush = new SolidBrush(monochrome ? Color.Black : SystemColors.Highlight);
+                highlighted.pen = null;
+                highlighted.font = grid.Font;
+                highlighted.color = monochrome ? Color.White : SystemColors.HighlightText;
             }
 
             /// <summary>Sets what the following cells show and their text colors and alignment.</summary>
-            internal void a(HighlightType type, Color textColor, Color altColor, StringAlignment alignment)
+            internal void SetCells(HighlightType type, Color textColor, Color altColor, StringAlignment alignment)
             {
                 this.type = type;
-                this.textColor = d ? Color.Black : textColor;
-                this.altColor = d ? Color.Black : altColor;
+                this.textColor = monochrome ? Color.Black : textColor;
+                this.altColor = monochrome ? Color.Black : altColor;
                 if (drawText != null)
                     drawText.Dispose();
                 drawText = new DrawText(this.textColor, alignment, StringAlignment.Center, DrawTextStyles.SingleLine);
@@ -96,7 +96,7 @@ namespace DravoTec.WinForms
                     drawText.Color = color;
                     drawText.DrawString(gx, font, text, ref rcText);
                 }
-                if (font != baseFont && font != highlighted.c)
+                if (font != baseFont && font != highlighted.font)
                     font.Dispose();
             }
 
@@ -105,7 +105,7 @@ namespace DravoTec.WinForms
                 if (drawText != null)
                     drawText.Dispose();
                 drawText = null;
-                highlighted.aet.Dispose();
+                highlighted.brush.Dispose();
             }
         }
     }

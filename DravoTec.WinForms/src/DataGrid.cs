@@ -1437,11 +1437,11 @@ namespace DravoTec.WinForms
         /// </summary>
         void PaintRowStripes(IGraphicsEx gx, ref HighlightPainter hp)
         {
-            // When hp.d is set, black lines and light gray stripes replace the configured colors.
-            Brush hb = new SolidBrush(hp.d ? Color.Black : HorizontalGridColor);
+            // When hp.monochrome is set, black lines and light gray stripes replace the configured colors.
+            Brush hb = new SolidBrush(hp.monochrome ? Color.Black : HorizontalGridColor);
             Brush hb2 = null;
             if (interlaceMode == Interlaced.Horizontal)
-                hb2 = new SolidBrush(hp.d ? Color.LightGray : BackColorDataAlternate);
+                hb2 = new SolidBrush(hp.monochrome ? Color.LightGray : BackColorDataAlternate);
 
             Rectangle rc = new Rectangle(clientBounds.X, 0, contentRect.Width + (contentRect.X - clientBounds.X), 1);
             Rectangle rc2 = new Rectangle(clientBounds.X, contentRect.Y, rowState.headerSize, cellHeight);
@@ -1476,10 +1476,10 @@ namespace DravoTec.WinForms
         /// </summary>
         void PaintColumnStripes(IGraphicsEx gx, ref HighlightPainter hp)
         {
-            Brush hb = new SolidBrush(hp.d ? Color.Black : VerticalGridColor);
+            Brush hb = new SolidBrush(hp.monochrome ? Color.Black : VerticalGridColor);
             Brush hb2 = null;
             if (interlaceMode == Interlaced.Vertical)
-                hb2 = new SolidBrush(hp.d ? Color.LightGray : BackColorDataAlternate);
+                hb2 = new SolidBrush(hp.monochrome ? Color.LightGray : BackColorDataAlternate);
 
             Rectangle rc = new Rectangle(clientBounds.X, contentRect.Y, 1, contentRect.Height + 1);
             gx.FillRectangle(hb, rc);
@@ -1531,7 +1531,7 @@ namespace DravoTec.WinForms
             bool drawLine = rowState.legendItems.DrawLine(painter);
             StringAlignment alignment = ambient.RightToLeft ? StringAlignment.Far : StringAlignment.Near;
             Color altColor = interlaceMode == Interlaced.Horizontal ? TextColorDataAlternate : Color.Empty;
-            hp.a(isVertical ? HighlightType.Point : HighlightType.Series, TextColorData, altColor, alignment);
+            hp.SetCells(isVertical ? HighlightType.Point : HighlightType.Series, TextColorData, altColor, alignment);
             if (isVertical)
                 painter.m_currentPoint += painter.m_pointSign * step;
             else
@@ -1580,7 +1580,7 @@ namespace DravoTec.WinForms
             columnState.legendItems.BeforeLoop(painter, false, false, ref unused);
             bool drawLine = columnState.legendItems.DrawLine(painter);
             int points = columnState.position;
-            hp.a(isVertical ? HighlightType.Series : HighlightType.Point, TextColorHeader, Color.Empty, StringAlignment.Center);
+            hp.SetCells(isVertical ? HighlightType.Series : HighlightType.Point, TextColorHeader, Color.Empty, StringAlignment.Center);
             if (isVertical)
                 painter.m_currentSeries += painter.m_seriesSign * step;
             else
@@ -1622,7 +1622,7 @@ namespace DravoTec.WinForms
             drawHorz = Math.Min(drawHorz, rowState.totalCount);
             int firstSeries = MapVisibleIndex(rowState.position, true);
             Color altColor = interlaceMode != Interlaced.None ? TextColorDataAlternate : Color.Empty;
-            hp.a(HighlightType.SeriesPoint, TextColorData, altColor, StringAlignment.Far);
+            hp.SetCells(HighlightType.SeriesPoint, TextColorData, altColor, StringAlignment.Far);
 
             int seriesIndex = firstSeries;
             Rectangle cellRect = contentRect;
@@ -1810,7 +1810,7 @@ namespace DravoTec.WinForms
             attr.BorderColor = HorizontalGridColor;
             if (cellAttributes == null)
                 return false;
-            if (!cellAttributes.a(attr, iRow, iColumn))
+            if (!cellAttributes.ApplyCellAttributes(attr, iRow, iColumn))
                 return false;
 
             Pen bd = null;
@@ -1838,9 +1838,9 @@ namespace DravoTec.WinForms
         /// </summary>
         static void PaintCellStyle(IGraphicsEx gx, Rectangle rc, ref Font font, ref Color color, CellStyle style)
         {
-            font = style.c;
-            color = style.d;
-            PaintCellBox(gx, rc, style.aet, style.b);
+            font = style.font;
+            color = style.color;
+            PaintCellBox(gx, rc, style.brush, style.pen);
         }
 
         /// <summary>
@@ -2709,7 +2709,7 @@ namespace DravoTec.WinForms
         /// repaints fully if it moved; otherwise it invalidates just the cell, widened for a whole
         /// series or point.
         /// </summary>
-        void IHighlightTarget.a(object sender, HighlightEventArgs args)
+        void IHighlightTarget.OnHighlight(object sender, HighlightEventArgs args)
         {
             HighlightModes mode = args.Mode;
             if ((mode & HighlightModes.GlobalChange) != 0)

@@ -279,12 +279,12 @@ namespace DravoTec.WinForms
 			return null;
 		}
 	
-		bool IToolTipProvider.a()
+		bool IToolTipProvider.HasToolTips()
 		{
 			return false;
 		}
 
-		string IToolTipProvider.a(Point ptPosition)
+		string IToolTipProvider.GetToolTipText(Point ptPosition)
 		{
 			return null;
 		}

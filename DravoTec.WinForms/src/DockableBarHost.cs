@@ -101,7 +101,7 @@ namespace DravoTec.WinForms
 			this.pressedElement = args.Object as IHitTestElement;
 			if (this.mouseRouter != null && args != null)
 			{
-				this.mouseRouter.a(args);
+				this.mouseRouter.RouteMouseDown(args);
 				if (args.Handled)
 					return;
 			}
@@ -118,7 +118,7 @@ namespace DravoTec.WinForms
 			HitTestEventArgs args = this.CreateHitTestArgs(e, null);
 			if (this.mouseRouter != null && args != null)
 			{
-				this.mouseRouter.c(args);
+				this.mouseRouter.RouteMouseMove(args);
 				if (args.Handled)
 					return;
 			}
@@ -142,7 +142,7 @@ namespace DravoTec.WinForms
 
 			if (this.mouseRouter != null && args != null)
 			{
-				this.mouseRouter.b(args);
+				this.mouseRouter.RouteMouseUp(args);
 				if (args.Handled)
 					return;
 			}
@@ -173,7 +173,7 @@ namespace DravoTec.WinForms
 			base.OnMouseClick(e);
 
 			if (this.mouseRouter != null)
-				this.mouseRouter.d(this.CreateHitTestArgs(e, this.pressedElement));
+				this.mouseRouter.RouteMouseClick(this.CreateHitTestArgs(e, this.pressedElement));
 		}
 
 		protected override void OnMouseDoubleClick(MouseEventArgs e)
@@ -181,7 +181,7 @@ namespace DravoTec.WinForms
 			base.OnMouseDoubleClick(e);
 
 			if (this.mouseRouter != null)
-				this.mouseRouter.e(this.CreateHitTestArgs(e, this.pressedElement));
+				this.mouseRouter.RouteMouseDoubleClick(this.CreateHitTestArgs(e, this.pressedElement));
 		}
 		protected override void OnMouseEnter(EventArgs e)
 		{

@@ -36,13 +36,13 @@ namespace DravoTec.WinForms
 		void Hook()
 		{
 			if (HighlightManager != null && target != null)
-				HighlightManager.Highlighted += new HighlightEventHandler(target.a);
+				HighlightManager.Highlighted += new HighlightEventHandler(target.OnHighlight);
 		}
 
 		void Unhook()
 		{
 			if (HighlightManager != null && target != null)
-				HighlightManager.Highlighted -= new HighlightEventHandler(target.a);
+				HighlightManager.Highlighted -= new HighlightEventHandler(target.OnHighlight);
 		}
 
 		internal IHighlightTarget Target

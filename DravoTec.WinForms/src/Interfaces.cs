@@ -31,6 +31,6 @@ namespace DravoTec.WinForms
 
 	public interface IHighlightTarget
 	{
-		void a(object sender, HighlightEventArgs args);
+		void OnHighlight(object sender, HighlightEventArgs args);
 	}
 }

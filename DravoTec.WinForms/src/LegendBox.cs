@@ -289,7 +289,7 @@ namespace DravoTec.WinForms
 			ResetMouseEventArgs();
 		}
 
-		void IHighlightTarget.a(object sender, Internal.Highlight.HighlightEventArgs args)
+		void IHighlightTarget.OnHighlight(object sender, Internal.Highlight.HighlightEventArgs args)
 		{
 			Internal.Highlight.HighlightModes mode = args.Mode;
 			if ((mode & Internal.Highlight.HighlightModes.GlobalChange) == 0)

@@ -13,10 +13,10 @@ namespace DravoTec.WinForms
 		{
 		}
 
-		string AxisCache.a(double value, ValueFormat format) { return FormatLogValue(value, format); }
-		void AxisCache.a(ref double min, ref double max) { AdjustLogScaleRange(ref min, ref max); }
-		bool AxisCache.a() { return HasDataValues(); }
-		void AxisCache.a(double range, ref double step, ref double minorStep) { ComputeLogTickSteps(range, ref step, ref minorStep); }
+		string AxisCache.FormatLabel(double value, ValueFormat format) { return FormatLogValue(value, format); }
+		void AxisCache.RoundRange(ref double min, ref double max) { AdjustLogScaleRange(ref min, ref max); }
+		bool AxisCache.FollowsDataValues() { return HasDataValues(); }
+		void AxisCache.RoundSteps(double range, ref double step, ref double minorStep) { ComputeLogTickSteps(range, ref step, ref minorStep); }
 		double AxisCache.GetTickPosition(double value, double origin, double step, ref bool centered) { return GetLogTickPosition(value, origin, step, ref centered); }
 		double AxisCache.GetTickRange(double value, double limit, out bool hasData, out bool showLabel, ref double position) { return GetLogTickRange(value, limit, out hasData, out showLabel, ref position); }
 

@@ -78,7 +78,7 @@ namespace DravoTec.WinForms
 		/// their proportions, after each takes the room for its title and separator, and lays
 		/// their Y axes out in their slices.
 		/// </summary>
-		internal void a(ScaleInfoBase si, IGraphicsEx gx, int length, int height)
+		internal void LayoutPanes(ScaleInfoBase si, IGraphicsEx gx, int length, int height)
 		{
 			bool horizontal = si.m_bHorizontal;
 			double total = 0;
@@ -111,21 +111,21 @@ namespace DravoTec.WinForms
 		}
 
 		/// <summary>Lets the axes of every pane add the margins they need to rc.</summary>
-		internal void a(ScaleInfoBase si, IGraphicsEx gx, RepaintFlags flags, ref Rectangle rc)
+		internal void PaintAxes(ScaleInfoBase si, IGraphicsEx gx, RepaintFlags flags, ref Rectangle rc)
 		{
 			foreach (Pane pane in this)
 				pane.PaintAxes(si, gx, flags, ref rc);
 		}
 
 		/// <summary>Paints the frame and background of every pane.</summary>
-		internal void a(SeriesMarkPainter pm, IAdornment background, bool rotateView)
+		internal void PaintFrames(SeriesMarkPainter pm, IAdornment background, bool rotateView)
 		{
 			foreach (Pane pane in this)
 				pane.PaintFrame(pm, background, rotateView);
 		}
 
 		/// <summary>Paints the axes of every pane in the pass paint selects.</summary>
-		internal AxisPaint a(SeriesMarkPainter pm, Rectangle[] rects, AxisPaint paint)
+		internal AxisPaint ResolveAxisPaint(SeriesMarkPainter pm, Rectangle[] rects, AxisPaint paint)
 		{
 			AxisPaint ret = AxisPaint.None;
 			foreach (Pane pane in this)
@@ -134,7 +134,7 @@ namespace DravoTec.WinForms
 		}
 
 		/// <summary>Returns the pane element at x, y, or null.</summary>
-		internal IUIObject a(SeriesMarkPainter pm, Rectangle[] rects, int x, int y, bool axesOnly)
+		internal IUIObject HitTest(SeriesMarkPainter pm, Rectangle[] rects, int x, int y, bool axesOnly)
 		{
 			foreach (Pane pane in this)
 			{

@@ -9,9 +9,9 @@ namespace DravoTec.WinForms
 	// follow in a fixed order, so every element is always open.
 	internal abstract class PersistenceBase
 	{
-		protected PersFlags q;
-		protected CultureInfo t = CultureInfo.CurrentCulture;
-		protected EventHandler u;
+		protected PersFlags persistFlags;
+		protected CultureInfo culture = CultureInfo.CurrentCulture;
+		protected EventHandler createObjectHandler;
 		private int fileContents;
 		private int fileVersion;
 
@@ -19,11 +19,11 @@ namespace DravoTec.WinForms
 		{
 		}
 
-		public PersFlags Flags { get { return q; } set { q = value; } }
+		public PersFlags Flags { get { return persistFlags; } set { persistFlags = value; } }
 		public int FileContents { get { return fileContents; } set { fileContents = value; } }
 		public int FileVersion { get { return fileVersion; } set { fileVersion = value; } }
-		public CultureInfo Culture { get { return t; } set { t = value; } }
-		public EventHandler CreateObjectDelegate { get { return u; } set { u = value; } }
+		public CultureInfo Culture { get { return culture; } set { culture = value; } }
+		public EventHandler CreateObjectDelegate { get { return createObjectHandler; } set { createObjectHandler = value; } }
 
 		public bool OpenElement(string name)
 		{
@@ -35,7 +35,7 @@ namespace DravoTec.WinForms
 		}
 
 		// Element type of an array stored by its TypeCode.
-		public static Type a(TypeCode typeCode)
+		public static Type GetArrayElementType(TypeCode typeCode)
 		{
 			switch (typeCode)
 			{

@@ -153,13 +153,13 @@ namespace DravoTec.WinForms
 		}
 
 		/// <summary>A point starts being dragged: labels stop moving until it is dropped.</summary>
-		internal void c()
+		internal void BeginTracking()
 		{
 			tracking = true;
 		}
 
 		/// <summary>The dragged point is dropped: labels are placed again.</summary>
-		internal void e()
+		internal void EndTracking()
 		{
 			tracking = false;
 			if (ambient != null)

@@ -8,7 +8,7 @@ namespace DravoTec.WinForms
 		/// Once the series is in a chart, a gallery of its own gets its gallery type from that
 		/// chart; SetGallery leaves the type unset when the gallery attribute itself is unchanged.
 		/// </summary>
-		internal void r()
+		internal void InheritGalleryType()
 		{
 			object gallery = GetAttribute(AttributeCode.Gallery, false);
 			if (gallery != null && _galleryType == null && Ambient != null)

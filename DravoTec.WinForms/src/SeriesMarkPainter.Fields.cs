@@ -24,7 +24,7 @@ namespace DravoTec.WinForms
 		int m_nDepth, m_nCluster, m_nValidated, m_currentSeriesAttributes;
 		PaneCollection panes;
 		PaneBuffer[] paneStates;
-		bool isContour, hasDistance, pointAxes, m_bAxis, m_bConnectedMarkers, yr, zg;
+		bool isContour, hasDistance, pointAxes, m_bAxis, m_bConnectedMarkers, sectionAttributesApplied, keepScanning;
 		double m_iniValue, m_minX, m_maxX;
 		int m_xyLastIndex, m_cyLabel;
 		Point m_labelOffset, m_labelOffsetUser;

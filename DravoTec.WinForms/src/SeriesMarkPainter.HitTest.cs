@@ -112,14 +112,14 @@ namespace DravoTec.WinForms
 				uio = yi.AxesX.FindObjectAt(this, xChart, x, y, false);
 				if (uio != null)
 					return uio;
-				uio = yi.Panes.a(this, xChart, x, y, false);
+				uio = yi.Panes.HitTest(this, xChart, x, y, false);
 				if (uio != null)
 					return uio;
 			}
 			// Titles are only tested when not detecting series points.
 			if (!bDetect && yi.ShouldSerializeTitles())
 			{
-				uio = yi.Titles.a(this, xChart);
+				uio = yi.Titles.HitTest(this, xChart);
 				if (uio != null)
 					return uio;
 			}
@@ -136,7 +136,7 @@ namespace DravoTec.WinForms
 			IUIObject uio = yi.AxesX.FindObjectAt(this, xChart, x, y, true);
 			if (uio != null)
 				return uio;
-			return yi.Panes.a(this, xChart, x, y, true);
+			return yi.Panes.HitTest(this, xChart, x, y, true);
 		}
 
 		private IUIObject HitTestMarker(bool bDetect, int x, int y)
@@ -160,9 +160,9 @@ namespace DravoTec.WinForms
 			// For stacked charts the loop keeps scanning after a hit, so a later series at the
 			// same position can replace an earlier one.
 			if (yp.stacked != Stacked.No)
-				zg = true;
+				keepScanning = true;
 			else
-				zg = m_scaleInfo.m_multiStacked;
+				keepScanning = m_scaleInfo.m_multiStacked;
 			int nSeries = -1, nPoint = -1;
 			bool bLastInBetween = false;
 			bool bInBetween = false;
@@ -210,7 +210,7 @@ namespace DravoTec.WinForms
 					b(out nLeft, out nTop);
 					if (m_bHitMarker || DetectCheck())
 					{
-						if (!zg)
+						if (!keepScanning)
 						{
 							nSeries = m_currentSeriesAttributes;
 							nPoint = m_currentPoint;
@@ -234,7 +234,7 @@ namespace DravoTec.WinForms
 			// No point found, so fall back to axes, panes and titles.
 			if (nSeries < 0 || nPoint < 0)
 				return FindLayoutObject(bDetect, x, y, true);
-			if (zg)
+			if (keepScanning)
 				bInBetween = bLastInBetween;
 			m_attributesThis.galleryType.Reset();
 			if (m_bConnected)

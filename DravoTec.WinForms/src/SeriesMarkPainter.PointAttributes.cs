@@ -91,7 +91,7 @@ namespace DravoTec.WinForms
 				bEachBar = IsFlag(AttributesFlags.EachBar);
 			// The previous point swapped in axis-section attributes; start again from the shared
 			// series attributes.
-			if(yr)
+			if(sectionAttributesApplied)
 				m_attributesThis = yq;
 			if(bEachBar)
 			{
@@ -125,15 +125,15 @@ namespace DravoTec.WinForms
 				}
 			}
 			m_attributesThis.pointIndex = pIndex;
-			yr = false;
-			// Axis sections may replace the attributes for this point; yr records it so the next
+			sectionAttributesApplied = false;
+			// Axis sections may replace the attributes for this point; sectionAttributesApplied records it so the next
 			// point resets them.
 			if(za)
 			{
 				attr = m_axisX.ApplyAttributes(m_attributesThis);
 				if(attr != null)
 				{
-					yr = true;
+					sectionAttributesApplied = true;
 					m_attributesThis = attr;
 					bModified = true;
 				}

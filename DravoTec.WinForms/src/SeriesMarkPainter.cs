@@ -221,7 +221,7 @@ namespace DravoTec.WinForms
                 // shadow multi flag is also cleared and Monochrome added.
                 if (m_engine3D.Shadow != Shadow.None)
                 {
-                    Attributes3D attrs = view3D.e();
+                    Attributes3D attrs = view3D.CloneUnbound();
                     attrs.Shadow = Shadow.None;
                     attrs.Enabled = view3D.Enabled;
                     m_engine3D = new Engine3D(attrs);
@@ -398,13 +398,13 @@ namespace DravoTec.WinForms
 
             if (hasAxis && !IsStyle(ChartStyles.OnlyChart))
             {
-                chart.Panes.a(this, chart.PlotAreaBackground, !isContour);
+                chart.Panes.PaintFrames(this, chart.PlotAreaBackground, !isContour);
                 chart.AxesX.ApplyAmbient(this);
 
                 AxisPaint panePaint = isContour
                     ? AxisPaint.Before
                     : AxisPaint.Axis | AxisPaint.Grid | AxisPaint.Labels | AxisPaint.Title | AxisPaint.CustomGrid | AxisPaint.Before;
-                noaxis = chart.Panes.a(this, rectMargins, panePaint);
+                noaxis = chart.Panes.ResolveAxisPaint(this, rectMargins, panePaint);
                 noaxis |= chart.AxesX.PaintAxes(this, rectMargins, AxisPaint.Axis | AxisPaint.Grid | AxisPaint.Labels | AxisPaint.Title | AxisPaint.CustomGrid | AxisPaint.Before);
 
                 if (is3d && IsFlag(AttributesFlags.Cluster))
@@ -442,7 +442,7 @@ namespace DravoTec.WinForms
                 {
                     Rectangle[] rcMargins = m_scaleInfo.GetMarginsArray();
                     chart.AxesX.PaintAxes(this, rcMargins, axisPaint);
-                    chart.Panes.a(this, rcMargins, isContour ? AxisPaint.None : axisPaint);
+                    chart.Panes.ResolveAxisPaint(this, rcMargins, isContour ? AxisPaint.None : axisPaint);
                 }
 
                 DrawRealTimeMarkers();

@@ -365,7 +365,7 @@ namespace DravoTec.WinForms
                     this.xOffset = 0.0;
                 }
             }
-            this.chart.AllSeries.PointLabelOrganizer.c();
+            this.chart.AllSeries.PointLabelOrganizer.BeginTracking();
             // The direction returned depends on the same flags used for the offsets: both axes
             // when X values are stored, otherwise the single axis the values run along.
             if (scaleInfo.m_bUseXData)
@@ -463,7 +463,7 @@ namespace DravoTec.WinForms
                 this.chart.DrawWindow.HideTip();
             }
             this.trackRect = Rectangle.Empty;
-            this.chart.AllSeries.PointLabelOrganizer.e();
+            this.chart.AllSeries.PointLabelOrganizer.EndTracking();
         }
 
         /// <summary>

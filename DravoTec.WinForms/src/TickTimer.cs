@@ -1,7 +1,7 @@
 /*
  * Windows Forms Timer adapted to ITimer. The constructor sets the interval and subscribes the tick
- * handler; a(interval, dispose) stops the timer, changes its interval unless given -1, and
- * optionally disposes it; a() starts it.
+ * handler; Stop(interval, dispose) stops the timer, changes its interval unless given -1, and
+ * optionally disposes it; Start() starts it.
  */
 #define TRACE
 using System;
@@ -24,7 +24,7 @@ namespace DravoTec.WinForms
 			this.Tick += handler;
 		}
 
-		void ITimer.a(int interval, bool dispose)
+		void ITimer.Stop(int interval, bool dispose)
 		{
 			Stop();
 			if (interval != -1)
@@ -33,7 +33,7 @@ namespace DravoTec.WinForms
 				base.Dispose();
 		}
 
-		void ITimer.a()
+		void ITimer.Start()
 		{
 			Start();
 		}

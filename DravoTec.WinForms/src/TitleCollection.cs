@@ -70,7 +70,7 @@ namespace DravoTec.WinForms
 		}
 
 		/// <summary>Paints the titles for detection and returns the one under the detection point.</summary>
-		internal IUIObject a(SeriesMarkPainter painter, Rectangle[] rects)
+		internal IUIObject HitTest(SeriesMarkPainter painter, Rectangle[] rects)
 		{
 			Rectangle[] parts = (Rectangle[])rects.Clone();
 			Rectangle none = Rectangle.Empty;

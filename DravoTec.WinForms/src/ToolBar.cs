@@ -301,9 +301,9 @@ namespace DravoTec.WinForms
 		}
 
 		#region Interface IToolTipProvider
-		bool IToolTipProvider.a()		{return (state & ToolBarFlags.b) == 0;}
+		bool IToolTipProvider.HasToolTips()		{return (state & ToolBarFlags.b) == 0;}
 
-		string IToolTipProvider.a(Point port)
+		string IToolTipProvider.GetToolTipText(Point port)
 		{
 			// current is the last emphasized index; -1 means no tooltip.
 			if (current < 0)

@@ -84,7 +84,7 @@ namespace DravoTec.WinForms
 		private void OnTimerTick(object sender, EventArgs e)
 		{
 			Point r_clientPos = control.PointToClient(Control.MousePosition);
-			string r_text = this.provider.a(r_clientPos);
+			string r_text = this.provider.GetToolTipText(r_clientPos);
 			int r_reshowDelay;
 			if (!string.IsNullOrEmpty(r_text))
 			{
@@ -100,14 +100,14 @@ namespace DravoTec.WinForms
 			}
 
 			if (this.timer != null)
-				this.timer.a(r_reshowDelay, false);
+				this.timer.Stop(r_reshowDelay, false);
 		}
 
 		public void DisposeTimer()
 		{
 			if (this.timer != null)
 			{
-				this.timer.a(-1, true);
+				this.timer.Stop(-1, true);
 				this.timer = null;
 			}
 		}
@@ -120,16 +120,16 @@ namespace DravoTec.WinForms
 				return true;
 			}
 
-			// When the provider's a() is false, all tooltip texts are removed and the timer stays
+			// When the provider's HasToolTips() is false, all tooltip texts are removed and the timer stays
 			// stopped.
-			if (!provider.a())
+			if (!provider.HasToolTips())
 			{
 				toolTip.RemoveAll();
 				return false;
 			}
 
 			if (timer != null)
-				timer.a();
+				timer.Start();
 			return false;
 		}
 
@@ -142,7 +142,7 @@ namespace DravoTec.WinForms
 		public void RestartDelay()
 		{
 			if (this.timer != null)
-				this.timer.a(toolTip.InitialDelay, false);
+				this.timer.Stop(toolTip.InitialDelay, false);
 			this.HideTip();
 		}
 	}

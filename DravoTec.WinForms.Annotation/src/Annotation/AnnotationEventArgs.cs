@@ -24,7 +24,7 @@ namespace DravoTec.WinForms.Annotation
 		/// <summary>
 		/// Set by a handler to cancel the built-in action of the command.
 		/// </summary>
-		public bool b;
+		public bool Cancel;
 
 		public AnnotationCommandEventArgs(int commandId)
 		{

@@ -265,7 +265,7 @@ namespace DravoTec.WinForms.Annotation
 			annotations.OnInternalCommand( args );
 
 			// A handler that sets b cancels the default action.
-			return !args.b;
+			return !args.Cancel;
 		}
 
 		private void CmdEvent( object sender, CommandsEventArgs e )

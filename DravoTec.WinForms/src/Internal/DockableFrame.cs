@@ -13,8 +13,8 @@ namespace DravoTec.WinForms.Internal
    /// </summary>
    public sealed class DockableFrame : DockableFrameCore
    {
-      Control fb;
-      Control.ControlCollection fc;
+      Control client;
+      Control.ControlCollection clientControls;
 
       /// <summary>
       /// Initializes a new instance of the DockableFrame class.
@@ -23,8 +23,8 @@ namespace DravoTec.WinForms.Internal
       internal DockableFrame(IFrameClient frameClient)
          : base(frameClient)
       {
-         fb = (Control)frameClient;
-         fc = fb.Controls;
+         client = (Control)frameClient;
+         clientControls = client.Controls;
       }
 
       #region IContainerBase Members
@@ -34,10 +34,10 @@ namespace DravoTec.WinForms.Internal
       {
          if (designMode)
             ((Control)bar.Control).Enabled = false;
-         fc.Add((Control)bar.Control);
+         clientControls.Add((Control)bar.Control);
          base.Add(bar, designMode);
 
-         bar.BarEvent(BarEvent.ParentVisible, fb.Visible);
+         bar.BarEvent(BarEvent.ParentVisible, client.Visible);
       }
 
       /// <inheritdoc/>
@@ -49,13 +49,13 @@ namespace DravoTec.WinForms.Internal
       /// <inheritdoc/>
       public override void DeleteAll(bool disposing, object controlMain)
       {
-         for (int i = fc.Count - 1; i >= 0; i--)
+         for (int i = clientControls.Count - 1; i >= 0; i--)
          {
-            Control control = fc[i];
+            Control control = clientControls[i];
             if (disposing)
                control.Dispose();
          }
-         fc.Clear();
+         clientControls.Clear();
          if (disposing)
          {
             foreach (object bar in Bars)
@@ -71,15 +71,15 @@ namespace DravoTec.WinForms.Internal
       /// <inheritdoc/>
       public override void RemoveBar(IDockableBar barImpl)
       {
-         fc.Remove((Control)barImpl.Control);
+         clientControls.Remove((Control)barImpl.Control);
          base.RemoveBar(barImpl);
       }
       #endregion
 
       internal Control.ControlCollection Controls
       {
-         get { return fc; }
-         set { fc = value; }
+         get { return clientControls; }
+         set { clientControls = value; }
       }
 
       /// <inheritdoc/>
@@ -87,7 +87,7 @@ namespace DravoTec.WinForms.Internal
       {
          get
          {
-            return fb.DisplayRectangle;
+            return client.DisplayRectangle;
          }
          set
          {
@@ -96,7 +96,7 @@ namespace DravoTec.WinForms.Internal
 
       internal Control Container
       {
-         get { return fb; }
+         get { return client; }
       }
    }
 }

@@ -20,7 +20,7 @@ namespace DravoTec.WinForms.Internal
 		/// The client that supplies adornment info, lays out and paints the client area, and is
 		/// repainted after an on-screen layout.
 		/// </summary>
-		readonly IFrameClient	am;
+		readonly IFrameClient	frameClient;
 		/// <summary>
 		/// Per-edge external gaps, rebuilt from the visible bars by RecalcGaps on every layout.
 		/// </summary>
@@ -61,14 +61,14 @@ namespace DravoTec.WinForms.Internal
 		/// Bars kept sorted by ZOrder by Add; layout, painting, events and persistence all walk it
 		/// in this order.
 		/// </summary>
-		ArrayList				arr;
+		ArrayList				bars;
 
 		protected DockableFrameCore(IFrameClient frameClient)
 		{
-			am = frameClient;
+			this.frameClient = frameClient;
 			blockSerialize = frameClient as IAdornmentHost;
 			origin = new Point(0,0);
-			arr = new ArrayList();
+			bars = new ArrayList();
 		}
 
 		public abstract void PostAdd(IDockableBar bar);
@@ -135,7 +135,7 @@ namespace DravoTec.WinForms.Internal
 		{
 			get
 			{
-				return am;
+				return frameClient;
 			}
 		}
 
@@ -200,7 +200,7 @@ namespace DravoTec.WinForms.Internal
 		public IAdornment GetAdornmentInfo(ref AdornmentInfo info)
 		{
 			// Fills info from the client but returns the frame's own border, not a built-in one.
-			am.GetAdornmentInfo(ref info);
+			frameClient.GetAdornmentInfo(ref info);
 			return border;
 		}
 
@@ -274,11 +274,11 @@ namespace DravoTec.WinForms.Internal
 			// going from 0 to 8.
 			if (!this.dock.Equals(dockOld))
 			{
-				am.LayoutClient(evt, LayoutClientState.PreLayout);
+				frameClient.LayoutClient(evt, LayoutClientState.PreLayout);
 			}
 			if ((layoutFlags & LayoutFlag.IgnoreBars) == 0)
 			{
-				IEnumerator ie_1 = arr.GetEnumerator();
+				IEnumerator ie_1 = bars.GetEnumerator();
 				try
 				{
 					while (ie_1.MoveNext())
@@ -346,12 +346,12 @@ namespace DravoTec.WinForms.Internal
 			// kept.
 			if ((layoutFlags & LayoutFlag.NoVisible) != 0)
 			{
-				am.LayoutClient(evt, LayoutClientState.LayoutPaint);
+				frameClient.LayoutClient(evt, LayoutClientState.LayoutPaint);
 				this.draw = evt.m_rect;
 				return;
 			}
-			am.LayoutClient(evt, LayoutClientState.Layout);
-			((IAmbientDisplay)am).Repaint();
+			frameClient.LayoutClient(evt, LayoutClientState.Layout);
+			((IAmbientDisplay)frameClient).Repaint();
 			this.draw.Size = evt.m_rect.Size;
 		}
 
@@ -378,7 +378,7 @@ namespace DravoTec.WinForms.Internal
 			}
 			PaintBar result = paintBarBase;
 			pp.adornment = adornment;
-			am.GetAdornmentInfo(ref pp.adornmentInfo);
+			frameClient.GetAdornmentInfo(ref pp.adornmentInfo);
 			Color clrBack = pp.adornmentInfo.clrBack;
 			IAdornment adornmentBack = pp.adornmentInfo.adornmentBack;
 			pp.adornmentBack = adornmentBack;
@@ -453,7 +453,7 @@ namespace DravoTec.WinForms.Internal
 			{
 				return;
 			}
-			IEnumerator ie_1 = arr.GetEnumerator();
+			IEnumerator ie_1 = bars.GetEnumerator();
 			try
 			{
 				while (ie_1.MoveNext())
@@ -474,7 +474,7 @@ namespace DravoTec.WinForms.Internal
 		public void SendBarEvent(BarEvent barEvent, object objParam)
 		{
 			// Broadcasts in list order; entries that are not bars are skipped.
-			IEnumerator ie_1 = this.arr.GetEnumerator();
+			IEnumerator ie_1 = this.bars.GetEnumerator();
 			try
 			{
 				while (ie_1.MoveNext())
@@ -493,29 +493,29 @@ namespace DravoTec.WinForms.Internal
 		{
 			// The ambient is set before the position is chosen. A -1 from GetBarPosition (ZOrder
 			// 0) appends, and AddToFrame runs only after the bar is in the list.
-			AmbientUtils.SetFrameAmbient(bar, am);
+			AmbientUtils.SetFrameAmbient(bar, frameClient);
 			int pos = GetBarPosition(bar);
 			if(pos != -1)
 			{
-				arr.Insert(pos, bar);
+				bars.Insert(pos, bar);
 			}
 			else
 			{
-				arr.Add(bar);
+				bars.Add(bar);
 			}
 			bar.AddToFrame(this);
 		}
 
 		public virtual void RemoveBar(IDockableBar barImpl)
 		{
-			arr.Remove(barImpl);
+			bars.Remove(barImpl);
 			// Relayout with no graphics object so the freed edge space is reclaimed.
 			RecalcLayout(null, LayoutFlag.FullLayout);
 		}
 
 		public virtual void DeleteAll(bool disposing, object controlMain)
 		{
-			arr.Clear();
+			bars.Clear();
 			RecalcLayout(null, LayoutFlag.FullLayout);
 		}
 				
@@ -556,7 +556,7 @@ namespace DravoTec.WinForms.Internal
 			short hasMore = 1;
 			if(bStoreOrLoad)
 			{
-				IEnumerator ie_1 = this.arr.GetEnumerator();
+				IEnumerator ie_1 = this.bars.GetEnumerator();
 				try
 				{
 					while (ie_1.MoveNext())
@@ -625,7 +625,7 @@ namespace DravoTec.WinForms.Internal
 
 			BarLayoutEventArgs evt = new BarLayoutEventArgs(border, blockSerialize,
 				ref draw, gx, layoutPaint);
-			am.LayoutClient(evt, LayoutClientState.PreLayoutPaint);
+			frameClient.LayoutClient(evt, LayoutClientState.PreLayoutPaint);
 		}
 
 		public void DoPaint(IGraphicsEx gx, ref Rectangle r,
@@ -635,7 +635,7 @@ namespace DravoTec.WinForms.Internal
 			// rectangle from BeginPaint's layout.
 			PaintBar palTemp = Paint(gx, ref r,
 				paintBar | PaintBar.Background | PaintBar.Client);
-			am.PaintClient(palTemp, gx, ref draw);
+			frameClient.PaintClient(palTemp, gx, ref draw);
 		}
 
 		public void EndPaint(IGraphicsEx gx, LayoutFlag layoutReset)
@@ -653,7 +653,7 @@ namespace DravoTec.WinForms.Internal
 		{
 			get
 			{
-				return arr;
+				return bars;
 			}
 		}
 
@@ -684,7 +684,7 @@ namespace DravoTec.WinForms.Internal
 			// Each edge takes the ExternalGap of the last visible bar docked there, not a sum.
 			// Bars on other dock areas add nothing.
 			dock.left = dock.top = dock.right = dock.bottom = 0;
-			IEnumerator ie_1 = arr.GetEnumerator();
+			IEnumerator ie_1 = bars.GetEnumerator();
 			try
 			{
 				while (ie_1.MoveNext())
@@ -750,7 +750,7 @@ namespace DravoTec.WinForms.Internal
 			{
 				return -1;
 			}
-			IEnumerator ie_1 = arr.GetEnumerator();
+			IEnumerator ie_1 = bars.GetEnumerator();
 			try
 			{
 				while (ie_1.MoveNext())

@@ -428,7 +428,7 @@ namespace DravoTec.WinForms.Internal
 		void RemoveAt(int index);
 		void Add(int commandId);
 		void AddRange(int[] commandIds);
-		void c(int position);
+		void SelectCheckedChild(int position);
 	}
 
 	public interface ICommandCollection
@@ -554,15 +554,15 @@ namespace DravoTec.WinForms.Internal
 
 	public interface IToolTipProvider
 	{
-		bool a();
-		string a(Point point);
+		bool HasToolTips();
+		string GetToolTipText(Point point);
 	}
 
 	public interface ITimer : IDisposable
 	{
 		int Interval { get; set; }
-		void a(int interval, bool dispose);
-		void a();
+		void Stop(int interval, bool dispose);
+		void Start();
 	}
 
 	public interface IScrollBarContainer
