@@ -442,7 +442,7 @@ namespace DravoTec.WinForms
 			}
 			else if (this.stepSize != 2.718281828459045)
 			{
-				result = AxisFormatHelper.a(value, this.stepSize);
+				result = AxisFormatHelper.Log(value, this.stepSize);
 			}
 			else
 			{

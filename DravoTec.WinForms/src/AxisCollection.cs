@@ -68,7 +68,7 @@ namespace DravoTec.WinForms
             {
                 axis.DrawAxis(scaleInfo, graphics, ref rectangle, flags);
             }
-            AxisFormatHelper.a(out bounds, ref rectangle);
+            AxisFormatHelper.CopyRectangle(out bounds, ref rectangle);
         }
 
         internal AxisPaint PaintAxes(SeriesMarkPainter painter, Rectangle[] rects, AxisPaint paint)

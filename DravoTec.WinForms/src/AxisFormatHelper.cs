@@ -11,7 +11,8 @@ using DravoTec.WinForms.Internal;
 namespace DravoTec.WinForms
 {
 	// Shared static helpers of the chart: geometry, colours and pens, dates, the persistence flag
-	// helper and the fill helpers of the dialogs. Some keep their short names (a, b, c, d, e).
+	// helper and the fill helpers of the dialogs. The short names (a, b, c) are second names of
+	// named helpers.
 	public static class AxisFormatHelper
 	{
 		public enum FillStyle
@@ -32,13 +33,13 @@ namespace DravoTec.WinForms
 			a(ref x, ref y);
 		}
 
-		public static void a(out Rectangle target, ref Rectangle source)
+		public static void CopyRectangle(out Rectangle target, ref Rectangle source)
 		{
 			target = source;
 		}
 
 		// Widens size to hold extent in both directions.
-		public static void a(Size extent, ref Size size)
+		public static void GrowToFit(Size extent, ref Size size)
 		{
 			size.Width = Math.Max(size.Width, extent.Width);
 			size.Height = Math.Max(size.Height, extent.Height);
@@ -65,7 +66,7 @@ namespace DravoTec.WinForms
 		}
 
 		// Keeps pixel coordinates within the range GDI draws safely.
-		public static int a(int value)
+		public static int ClampCoordinate(int value)
 		{
 			return Math.Max(short.MinValue, Math.Min(short.MaxValue, value));
 		}
@@ -90,7 +91,7 @@ namespace DravoTec.WinForms
 		}
 
 		// Logarithm of value in the given base.
-		public static double a(double value, double logBase)
+		public static double Log(double value, double logBase)
 		{
 			return Math.Log(value, logBase);
 		}
@@ -98,7 +99,7 @@ namespace DravoTec.WinForms
 		// A depth of at least one pixel, within the drawable range.
 		public static int LimitDepth(int depth)
 		{
-			return Math.Max(1, a(depth));
+			return Math.Max(1, ClampCoordinate(depth));
 		}
 
 		// Where series index of count sits within its depth slot when the series form one
@@ -137,7 +138,7 @@ namespace DravoTec.WinForms
 		// space needed at the left, top, right and bottom in X, Y, Width and Height.
 		public static void InflateShrink(ref Rectangle rect, RepaintFlags what, int size)
 		{
-			a(ref rect, what, new Size(size, size));
+			InflateShrink(ref rect, what, new Size(size, size));
 		}
 
 		public static void a(ref Rectangle rect, RepaintFlags what, int size)
@@ -146,7 +147,7 @@ namespace DravoTec.WinForms
 		}
 
 		// The same with the width added at the left or right, the height at the top or bottom.
-		public static void a(ref Rectangle rect, RepaintFlags what, Size size)
+		public static void InflateShrink(ref Rectangle rect, RepaintFlags what, Size size)
 		{
 			if (((int)what & (1 << (int)DockArea.Left)) != 0)
 			{
@@ -199,7 +200,7 @@ namespace DravoTec.WinForms
 		}
 
 		// Centre and radii of the ellipse in r; square makes it a circle centred in r.
-		public static void a(ref Rectangle r, out int cx, out int cy, out int rx, out int ry, bool square)
+		public static void GetEllipse(ref Rectangle r, out int cx, out int cy, out int rx, out int ry, bool square)
 		{
 			if (square)
 			{
@@ -214,7 +215,7 @@ namespace DravoTec.WinForms
 
 		// Margin rectangles around the plot area, indexed Left, Top, Right, Bottom; the top one
 		// starts below the message strip of the given height.
-		public static Rectangle[] a(ref RECT control, ref RECT chart, int messageHeight)
+		public static Rectangle[] GetMarginRectangles(ref RECT control, ref RECT chart, int messageHeight)
 		{
 			int top = control.top + messageHeight;
 			return new Rectangle[] {
@@ -300,7 +301,7 @@ namespace DravoTec.WinForms
 
 		// A back colour as a control can show it (translucent when it is) and a tone that stands
 		// out against it.
-		public static void b(Color color, out Color back, out Color contrast)
+		public static void GetBackColors(Color color, out Color back, out Color contrast)
 		{
 			back = color;
 			contrast = GetContrastColor(BorderEffect.Opposite, color);
@@ -335,7 +336,7 @@ namespace DravoTec.WinForms
 		}
 
 		// True when system colours are in high-contrast mode.
-		public static bool b()
+		public static bool IsHighContrast()
 		{
 			return SystemInformation.HighContrast;
 		}
@@ -383,7 +384,7 @@ namespace DravoTec.WinForms
 		}
 
 		// Paints a palette sample for a list: its series colours as swatches beside its name.
-		public static void a(Graphics g, Rectangle bounds, string paletteName, bool selected)
+		public static void DrawPaletteSample(Graphics g, Rectangle bounds, string paletteName, bool selected)
 		{
 			g.FillRectangle(selected ? SystemBrushes.Highlight : SystemBrushes.Window, bounds);
 			Color[] colors = new Palette(paletteName).Colors;
@@ -458,14 +459,14 @@ namespace DravoTec.WinForms
 		}
 
 		// Boolean as written by ToString ("True"/"False"), also 1/0.
-		public static void a(string text, out bool value)
+		public static void ParseBoolean(string text, out bool value)
 		{
 			text = text.Trim();
 			value = string.Compare(text, bool.TrueString, true, CultureInfo.InvariantCulture) == 0 || text == "1";
 		}
 
 		// Point as written by Point.ToString: "{X=1,Y=2}".
-		public static Point d(string text)
+		public static Point ParsePoint(string text)
 		{
 			string[] parts = text.Trim('{', '}', ' ').Split(',');
 			Point p = Point.Empty;
@@ -486,7 +487,7 @@ namespace DravoTec.WinForms
 		}
 
 		// Colour as written: a colour name, or "#" and the ARGB hex of an unnamed one.
-		public static Color e(string text)
+		public static Color ParseColor(string text)
 		{
 			text = text.Trim();
 			if (text.StartsWith("#"))
@@ -535,7 +536,7 @@ namespace DravoTec.WinForms
 			obj = null;
 		}
 
-		public static object a(ResourceSet resources, string name, bool ignoreCase)
+		public static object GetResourceObject(ResourceSet resources, string name, bool ignoreCase)
 		{
 			return resources.GetObject(name, ignoreCase);
 		}
@@ -546,7 +547,7 @@ namespace DravoTec.WinForms
 		}
 
 		// Label text as a GetInfo text code gives it; a title keeps to one line.
-		public static string a(CultureInfo culture, string text, GetInfoStringFlag flags)
+		public static string GetInfoText(CultureInfo culture, string text, GetInfoStringFlag flags)
 		{
 			if ((flags & GetInfoStringFlag.Title) != 0)
 			{
@@ -628,7 +629,7 @@ namespace DravoTec.WinForms
 			return QueryFont(font, ref changed);
 		}
 
-		public static int b(MouseEventArgs e)
+		public static int GetClicks(MouseEventArgs e)
 		{
 			return e.Clicks;
 		}

@@ -784,7 +784,7 @@ namespace DravoTec.WinForms
 			{
 				return;
 			}
-			AxisFormatHelper.a(e.Graphics, e.Bounds, ((_pb.IContainerX)this.chart).PaletteNames[e.SubIndex], (e.State & DrawItemCmdState.Selected) != 0);
+			AxisFormatHelper.DrawPaletteSample(e.Graphics, e.Bounds, ((_pb.IContainerX)this.chart).PaletteNames[e.SubIndex], (e.State & DrawItemCmdState.Selected) != 0);
 		}
 
 		/// <summary>

@@ -178,7 +178,7 @@ namespace DravoTec.WinForms
 					m_chart.AxisY.ApplyAutoRange(this);
 					m_chart.AxisY.UpdateScrollState(this,0,true);
 					if(m_pointCount!=0)
-						m_xyDist=AxisFormatHelper.a(m_rcChart.Width/m_pointCount);
+						m_xyDist=AxisFormatHelper.ClampCoordinate(m_rcChart.Width/m_pointCount);
 					m_engine3D.Resize(ref m_rcControl, 0, AxisFormatHelper.a(m_rcChart.Width,wp.m_nDepthVal,100), m_nDepth);
 					wp.DisposeResources();
 					return false;
@@ -289,7 +289,7 @@ namespace DravoTec.WinForms
 				{
 					// Integer division, with the leftover pixels kept in m_nRemainder. Example:
 					// nLength 605 and 10 marks give a quotient of 60 and a remainder of 5.
-					m_xyDist=AxisFormatHelper.a(nLength/m_nNumMark);
+					m_xyDist=AxisFormatHelper.ClampCoordinate(nLength/m_nNumMark);
 					m_nRemainder=(short)(nLength%m_nNumMark);
 				}
 
@@ -549,25 +549,25 @@ namespace DravoTec.WinForms
 			if(!wp.IsFlag(AttributesFlags.Show3D))
 			{
 				m_zMax=0;
-				m_xWall=AxisFormatHelper.a(m_rcChart.left);
+				m_xWall=AxisFormatHelper.ClampCoordinate(m_rcChart.left);
 				m_zWall=1;	// "sort" of fake move for computing in 2d.
 				return;
 			}
 
 			// Depth is one mark width scaled by the depth fraction for each row. Example: 50 * 0.5
 			// * 2 rows = 50.
-			m_zMax=AxisFormatHelper.a((int)(nwBase*nDepthSize*m_nDepth));
+			m_zMax=AxisFormatHelper.ClampCoordinate((int)(nwBase*nDepthSize*m_nDepth));
 			// The depth wall sits at z 0 when ZSign is negative, otherwise at the full depth but
 			// never below 1; the side wall follows X3DSign to the left or right edge.
 			if(ZSign<0)
 				m_zWall=0;
 			else
-				m_zWall=AxisFormatHelper.a(Math.Max(m_zMax,1));
+				m_zWall=AxisFormatHelper.ClampCoordinate(Math.Max(m_zMax,1));
 
 			if(X3DSign<0)
-				m_xWall=AxisFormatHelper.a(m_rcChart.left);
+				m_xWall=AxisFormatHelper.ClampCoordinate(m_rcChart.left);
 			else
-				m_xWall=AxisFormatHelper.a(m_rcChart.right);
+				m_xWall=AxisFormatHelper.ClampCoordinate(m_rcChart.right);
 		}
 
 		/// <summary>
@@ -587,12 +587,12 @@ namespace DravoTec.WinForms
 				m_xSign=-1;
 
 				// pixel limits of the chart in the sign dimension
-				m_minYPix=AxisFormatHelper.a(m_rcChart.left);
-				m_maxYPix=AxisFormatHelper.a(m_rcChart.right);
+				m_minYPix=AxisFormatHelper.ClampCoordinate(m_rcChart.left);
+				m_maxYPix=AxisFormatHelper.ClampCoordinate(m_rcChart.right);
 
 				// pixel limits in the main dimension.. also dependant on the signs..
-				m_minXPix=AxisFormatHelper.a(m_rcChart.bottom);
-				m_maxXPix=AxisFormatHelper.a(m_rcChart.top);
+				m_minXPix=AxisFormatHelper.ClampCoordinate(m_rcChart.bottom);
+				m_maxXPix=AxisFormatHelper.ClampCoordinate(m_rcChart.top);
 			}
 			else
 			{
@@ -603,12 +603,12 @@ namespace DravoTec.WinForms
 				m_xSign=1; 
 
 				// they will be drawn from bottom to top
-				m_minYPix=AxisFormatHelper.a(m_rcChart.bottom);
-				m_maxYPix=AxisFormatHelper.a(m_rcChart.top); 
+				m_minYPix=AxisFormatHelper.ClampCoordinate(m_rcChart.bottom);
+				m_maxYPix=AxisFormatHelper.ClampCoordinate(m_rcChart.top); 
 
 				// the point-to-point distance will start from left to right..
-				m_minXPix=AxisFormatHelper.a(m_rcChart.left);
-				m_maxXPix=AxisFormatHelper.a(m_rcChart.right);
+				m_minXPix=AxisFormatHelper.ClampCoordinate(m_rcChart.left);
+				m_maxXPix=AxisFormatHelper.ClampCoordinate(m_rcChart.right);
 			}
 		}
 
@@ -632,7 +632,7 @@ namespace DravoTec.WinForms
 			// 59. The right edge (the left one when X is inverted; bottom or top for horizontal
 			// charts) is then moved so the span is exactly m_nNumMark steps, 590 here, which is
 			// why no remainder is left.
-			m_xyDist=AxisFormatHelper.a((nLength-1)/m_nNumMark);
+			m_xyDist=AxisFormatHelper.ClampCoordinate((nLength-1)/m_nNumMark);
 			m_chart.AxisX.RoundStep();
 
 			if(!m_bHorizontal)
@@ -784,7 +784,7 @@ namespace DravoTec.WinForms
 				if(m_chart.Extensions.InvokeExtensionMethod(ExtensionId.Paint,IPaintXMethod.PaintRecalc,objA))
 				{
 					Rectangle inside=m_chart.Frame.InsideRectangle;
-					AxisFormatHelper.a(out rc,ref inside);
+					AxisFormatHelper.CopyRectangle(out rc,ref inside);
 				}
 				m_flags&=~ScaleFlags.IgnoreInvalDraw;
 			}
@@ -892,7 +892,7 @@ namespace DravoTec.WinForms
 
 		public override Rectangle[] GetMarginsArray()
 		{
-			return AxisFormatHelper.a(ref m_rcControl, ref m_rcChart, m_chart.NagMessageHeight);
+			return AxisFormatHelper.GetMarginRectangles(ref m_rcControl, ref m_rcChart, m_chart.NagMessageHeight);
 		}
 		public override void GetSeriesRange(int series, out int first, out int last) {
 			m_chart.GetPaintSeriesRange(series, out first, out last);

@@ -67,7 +67,7 @@ namespace DravoTec.WinForms
 				Size size = gx.MeasureString(line.BuildLabel(axis), line.Font).ToSize();
 				if (axis.IsHorizontal(scaleInfo))
 					AxisFormatHelper.a(ref size);
-				AxisFormatHelper.a(ref objectArea, side, size);
+				AxisFormatHelper.InflateShrink(ref objectArea, side, size);
 			}
 		}
 

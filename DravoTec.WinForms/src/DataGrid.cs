@@ -841,7 +841,7 @@ namespace DravoTec.WinForms
             }
 
             Color solidBack, other;
-            AxisFormatHelper.b(backColor, out solidBack, out other);
+            AxisFormatHelper.GetBackColors(backColor, out solidBack, out other);
             tb.CausesValidation = false;
             tb.ForeColor = foreColor;
             // WinForms text boxes do not accept transparent back colors, so a translucent result
@@ -1022,7 +1022,7 @@ namespace DravoTec.WinForms
             if (ms.Button != MouseButtons.Left)
                 return false;
 
-            int clicks = AxisFormatHelper.b(ms);
+            int clicks = AxisFormatHelper.GetClicks(ms);
             if (clicks == 1)
             {
                 if ((columnState.scrollBar != null) && (columnState.scrollBar.IsHit(iLeft, iTop)))
@@ -2014,11 +2014,11 @@ namespace DravoTec.WinForms
                 AxisY yAxis;
                 ambient.GetSeriesAxes(iSeries, out xAxis, out yAxis);
                 Size extent = yAxis.MeasureRange(gx, font, true);
-                AxisFormatHelper.a(extent, ref size);
+                AxisFormatHelper.GrowToFit(extent, ref size);
                 if (hasScrollSpace)
                 {
                     extent = xAxis.MeasureRange(gx, font, true);
-                    AxisFormatHelper.a(extent, ref size);
+                    AxisFormatHelper.GrowToFit(extent, ref size);
                 }
                 iSeries++;
                 counted++;

@@ -352,7 +352,7 @@ namespace DravoTec.WinForms
                     {
                         if (!string.IsNullOrEmpty(text))
                         {
-                            sb.Append(AxisFormatHelper.a(culture, text, infoFlags));
+                            sb.Append(AxisFormatHelper.GetInfoText(culture, text, infoFlags));
                         }
                         else
                         {

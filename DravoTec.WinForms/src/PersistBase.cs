@@ -93,7 +93,7 @@ internal abstract class PersistBase : IPersistBase {
 			}
 			return false;
 		}
-		AxisFormatHelper.a(text, out value);
+		AxisFormatHelper.ParseBoolean(text, out value);
 		return true;
 	}
 
@@ -189,7 +189,7 @@ internal abstract class PersistBase : IPersistBase {
 			return false;
 		}
 
-		value = AxisFormatHelper.e(text);
+		value = AxisFormatHelper.ParseColor(text);
 		return true;
 	}
 
@@ -205,7 +205,7 @@ internal abstract class PersistBase : IPersistBase {
 			return false;
 		}
 
-		value = AxisFormatHelper.d(text);
+		value = AxisFormatHelper.ParsePoint(text);
 		return true;
 	}
 

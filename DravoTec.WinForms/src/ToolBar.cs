@@ -708,7 +708,7 @@ namespace DravoTec.WinForms
 			Color	shadow,
 					light;
 
-			AxisFormatHelper.b(bkc, out shadow, out light);
+			AxisFormatHelper.GetBackColors(bkc, out shadow, out light);
 
 			paintScheme.painterBack	= this;
 			paintScheme.brushBack	= new SolidBrush(bkc);

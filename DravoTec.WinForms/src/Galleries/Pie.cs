@@ -277,7 +277,7 @@ namespace DravoTec.WinForms.Galleries
 				r.Height -= pady * 2;
 				r.Y += pady;
 			}
-			AxisFormatHelper.a(ref r, out cx, out cy, out rx, out ry, (flags & PieFlags.Square2) != 0);
+			AxisFormatHelper.GetEllipse(ref r, out cx, out cy, out rx, out ry, (flags & PieFlags.Square2) != 0);
 			Paint(p, ref r, out depth, ref cx, ref cy, ref rx, ref ry, out separation);
 			return r;
 		}

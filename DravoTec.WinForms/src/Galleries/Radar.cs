@@ -147,7 +147,7 @@ namespace DravoTec.WinForms.Galleries
             // cx, cy, cw and ch are used below as the plot center and the horizontal and vertical
             // radius; clamping cw and ch to 1 keeps them positive when the rectangle has shrunk to
             // nothing.
-            AxisFormatHelper.a(ref rect, out cx, out cy, out cw, out ch, true);
+            AxisFormatHelper.GetEllipse(ref rect, out cx, out cy, out cw, out ch, true);
             cw = Math.Max(cw, 1);
             ch = Math.Max(ch, 1);
             bool bUseXData = ((pmb.m_flags & PaintMarkFlags.UseXData) != 0);

@@ -40,8 +40,8 @@ namespace DravoTec.WinForms.Internal {
       case 245: return SystemColors.ActiveCaptionText;
       case 246: return SystemColors.ActiveCaption;
       case 247: return SystemColors.ControlDarkDark;
-      case 248: return AxisFormatHelper.b() ? SystemColors.Control : SystemColors.ControlLightLight;
-      case 249: return AxisFormatHelper.b() ? SystemColors.Control : SystemColors.ControlLight;
+      case 248: return AxisFormatHelper.IsHighContrast() ? SystemColors.Control : SystemColors.ControlLightLight;
+      case 249: return AxisFormatHelper.IsHighContrast() ? SystemColors.Control : SystemColors.ControlLight;
       case 250: return SystemColors.ControlText;
       case 251: return SystemColors.WindowText;
       case 252: return SystemColors.ControlDark;
@@ -78,7 +78,7 @@ namespace DravoTec.WinForms.Internal {
           Assembly asm = Assembly.Load(values[0]);
           ResourceManager r = new ResourceManager(values[1], asm, null);
           rset = r.GetResourceSet(CultureInfo.InvariantCulture, true, true);
-          data = (byte[]) AxisFormatHelper.a(rset, values[2], true);
+          data = (byte[]) AxisFormatHelper.GetResourceObject(rset, values[2], true);
           subName = values[3];
         }
         if (data == null) {
@@ -89,7 +89,7 @@ namespace DravoTec.WinForms.Internal {
           if (rset != null)
             rset.Close();
           rset = new ResourceSet(values[0]);
-          data = (byte[]) AxisFormatHelper.a(rset, values[1], true);
+          data = (byte[]) AxisFormatHelper.GetResourceObject(rset, values[1], true);
           this.isUser = true;
         }
       } catch (System.IO.FileNotFoundException) {

@@ -285,7 +285,7 @@ namespace DravoTec.WinForms.Internal.UI {
 				item = this.chart.Palette;
 
 			if (item != null)
-				AxisFormatHelper.a(e.Graphics, e.Bounds, item, (e.State & DrawItemState.Selected) != 0);
+				AxisFormatHelper.DrawPaletteSample(e.Graphics, e.Bounds, item, (e.State & DrawItemState.Selected) != 0);
 		}
 
 		private void OnXAngleChanged(object sender, EventArgs e) {
