@@ -486,7 +486,7 @@ namespace DravoTec.WinForms
 			if ((this.repaintFlags & rp) != RepaintFlags.None)
 			{
 				this.ApplyAutoRange(scaleInfo);
-				AxisFormatHelper.a(ref objectArea, this.repaintFlags, this.MeasureAdjustedSize(scaleInfo, graphicsObject));
+				AxisFormatHelper.InflateShrink(ref objectArea, this.repaintFlags, this.MeasureAdjustedSize(scaleInfo, graphicsObject));
 			}
 			if (this.customGridLines != null)
 			{

@@ -262,12 +262,12 @@ namespace DravoTec.WinForms
                 if ((ibase.Flags & PersFlags.Compact) != 0)
                 {
                     uint l = (uint)axisStyles;
-                    l = AxisFormatHelper.a(ibase, "AutoScale", l, (uint)AxisStyles.AutoScale, true, true);
-                    l = AxisFormatHelper.a(ibase, "Notify", l, (uint)AxisStyles.Notify, false, true);
-                    l = AxisFormatHelper.a(ibase, "Visible", l, (uint)AxisStyles.Hide, true, false); // inversed flag
-                    l = AxisFormatHelper.a(ibase, "ForceZero", l, (uint)AxisStyles.ForceZero, true, true);
-                    l = AxisFormatHelper.a(ibase, "Staggered", l, (uint)AxisStyles.Staggered, false, true);
-                    l = AxisFormatHelper.a(ibase, "Inverted", l, (uint)AxisStyles.Invert, false, true);
+                    l = AxisFormatHelper.SerializeFlag(ibase, "AutoScale", l, (uint)AxisStyles.AutoScale, true, true);
+                    l = AxisFormatHelper.SerializeFlag(ibase, "Notify", l, (uint)AxisStyles.Notify, false, true);
+                    l = AxisFormatHelper.SerializeFlag(ibase, "Visible", l, (uint)AxisStyles.Hide, true, false); // inversed flag
+                    l = AxisFormatHelper.SerializeFlag(ibase, "ForceZero", l, (uint)AxisStyles.ForceZero, true, true);
+                    l = AxisFormatHelper.SerializeFlag(ibase, "Staggered", l, (uint)AxisStyles.Staggered, false, true);
+                    l = AxisFormatHelper.SerializeFlag(ibase, "Inverted", l, (uint)AxisStyles.Invert, false, true);
                     axisStyles = (AxisStyles)l;
                 }
 
@@ -419,10 +419,10 @@ namespace DravoTec.WinForms
             ResetLabels();
             this.DisposeSections();
             this.DisposeCustomGridLines();
-            AxisFormatHelper.a((object)this.axisTitle);
+            AxisFormatHelper.DisposeObject((object)this.axisTitle);
             ambientFont.Dispose();
-            AxisFormatHelper.a((object)scrollBar);
-            AxisFormatHelper.a((object)axisTitle);
+            AxisFormatHelper.DisposeObject((object)scrollBar);
+            AxisFormatHelper.DisposeObject((object)axisTitle);
         }
 
         void IRequiresAmbient.SetAmbient(IAmbient m)

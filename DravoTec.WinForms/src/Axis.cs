@@ -78,7 +78,7 @@ namespace DravoTec.WinForms
 
 		double ComputeScaledValue(ScaleInfoBase scaleInfo, double min, int l)
 		{
-			if (this.c(scaleInfo))
+			if (this.IsScrollable(scaleInfo))
 			{
 				double pix = scaleInfo.LogicalToPhysical(this.logicalOrigin);
 				double value = l / pix;
@@ -96,9 +96,9 @@ namespace DravoTec.WinForms
 		{
 			int i = 0;
 
-			if (this.c(scaleInfo))
+			if (this.IsScrollable(scaleInfo))
 			{
-				double delta = Math.Abs(this.e(this.maximumValue) - this.e(this.minimumValue));
+				double delta = Math.Abs(this.ToLogScale(this.maximumValue) - this.ToLogScale(this.minimumValue));
 
 				// A zero step would divide by zero, so the count stays 0.
 				if (max != 0)
@@ -186,7 +186,7 @@ namespace DravoTec.WinForms
 				iLine += pi.bHorz ? pi.nWall : -pi.nWall;
 			}
 
-			exists = this.d(scaleInfo);
+			exists = this.ScrollBarFollowsDepth(scaleInfo);
 
 			// With the extra depth offset, the rectangle and the line move by m_zDesp, and the bar
 			// is placed on the other side of the line.
@@ -266,7 +266,7 @@ namespace DravoTec.WinForms
 			date = new DateTime(1970, 12, 21);
 			l2 = date;
 			doDay = false;
-			sizeTest = this.a(qgr, pLogFont, AxisFormatHelper.a(date), 0, vf);
+			sizeTest = this.MeasureValueText(qgr, pLogFont, AxisFormatHelper.FromDateTime(date), 0, vf);
 			culture = new CultureInfo("en-US");
 			pText = vf.FormatDateTime(date, culture);
 
@@ -281,7 +281,7 @@ namespace DravoTec.WinForms
 				for (i = 0; i < 6; i++)
 				{
 					date = date.AddDays(1);
-					size = this.a(qgr, pLogFont, AxisFormatHelper.a(date), 0, vf);
+					size = this.MeasureValueText(qgr, pLogFont, AxisFormatHelper.FromDateTime(date), 0, vf);
 
 					if (size.Width > sizeTest.Width)
 					{
@@ -303,7 +303,7 @@ namespace DravoTec.WinForms
 				for (i = 1; i <= 12; i++)
 				{
 					date = new DateTime(l2.Year, i, l2.Day);
-					size = this.a(qgr, pLogFont, AxisFormatHelper.a(date), 0, vf);
+					size = this.MeasureValueText(qgr, pLogFont, AxisFormatHelper.FromDateTime(date), 0, vf);
 
 					if (size.Width > sizeTest.Width)
 					{
@@ -331,7 +331,7 @@ namespace DravoTec.WinForms
 						date = date.AddDays(1);
 					}
 
-					size = this.a(qgr, pLogFont, AxisFormatHelper.a(date), 0, vf);
+					size = this.MeasureValueText(qgr, pLogFont, AxisFormatHelper.FromDateTime(date), 0, vf);
 					sizeTest = new Size(Math.Max(size.Width, sizeTest.Width), Math.Max(size.Height, sizeTest.Height));
 				}
 			}
@@ -363,8 +363,8 @@ namespace DravoTec.WinForms
 			// mapped by e.
 			if (this.stepSize != 0)
 			{
-				this.visibleMinimum = Math.Max(this.e(this.minimumValue), Math.Floor(this.visibleMinimum));
-				this.visibleMaximum = Math.Min(this.e(this.maximumValue), Math.Ceiling(this.visibleMaximum));
+				this.visibleMinimum = Math.Max(this.ToLogScale(this.minimumValue), Math.Floor(this.visibleMinimum));
+				this.visibleMaximum = Math.Min(this.ToLogScale(this.maximumValue), Math.Ceiling(this.visibleMaximum));
 				return;
 			}
 
@@ -421,7 +421,7 @@ namespace DravoTec.WinForms
 			bool ignoreDirtyOrig;
 
 			Ambient.GetCommand(CommandId.AxisGrid).Checked = this.Grids.Major.Visible;
-			Ambient.GetCommand(CommandId.Axis2Levels).Checked = this.a(AxisStyles.Show2Levels);
+			Ambient.GetCommand(CommandId.Axis2Levels).Checked = this.HasStyle(AxisStyles.Show2Levels);
 			Ambient.GetCommand(CommandId.AxisVertical).Checked = (this.angleDegrees == 90);
 			Ambient.GetCommand(CommandId.AxisInterlaced).Checked = this.Grids.Interlaced;
 
@@ -430,7 +430,7 @@ namespace DravoTec.WinForms
 			commandMenu = Ambient.GetCommand(CommandId.ContextMenuAxis);
 			idx = commandMenu.SubCommands.IndexOf((int)CommandId.Compact);
 
-			isDate = this.h() && this.valueFormat.IsDate;
+			isDate = this.LabelsFromValues() && this.valueFormat.IsDate;
 
 			// Edits to the menu structure are made with dirty tracking turned off, and the
 			// previous setting is put back afterwards.
@@ -479,7 +479,7 @@ namespace DravoTec.WinForms
 				break;
 
 			case CommandId.Font:
-				this.Font = AxisFormatHelper.a(this.Font, ref changed);
+				this.Font = AxisFormatHelper.QueryFont(this.Font, ref changed);
 				break;
 
 			case CommandId.Options:
@@ -498,7 +498,7 @@ namespace DravoTec.WinForms
 			case CommandId.CompactMonth:
 			case CommandId.CompactQuarter:
 			case CommandId.CompactYear:
-				if (this.h() && this.valueFormat.IsDate)
+				if (this.LabelsFromValues() && this.valueFormat.IsDate)
 				{
 					// Compact commands are passed on to further handlers only when the labels are
 					// dates.
@@ -519,7 +519,7 @@ namespace DravoTec.WinForms
 				break;
 
 			default:
-				base.a(sender, e);
+				base.OnCommand(sender, e);
 				break;
 			}
 		}
@@ -621,7 +621,7 @@ namespace DravoTec.WinForms
 
 			pos = (double)context;
 
-			if (!this.a(Ambient.ScaleInfo.m_bUseXData))
+			if (!this.IsFirstAndNotY(Ambient.ScaleInfo.m_bUseXData))
 			{
 				e.Resolver = new AxisValueResolver(ownerChart, this, pos,
 					((this.axisStyles & AxisStyles.HighlightValues) != 0) ? HighlightCondition.Value : HighlightCondition.None, true);
@@ -630,7 +630,7 @@ namespace DravoTec.WinForms
 			}
 
 			gallery = ownerChart.GalleryAttributes as IGalleryType;
-			this.a(out pixels, out sectionRatio, true);
+			this.GetUnitSections(out pixels, out sectionRatio, true);
 
 			count = (int)sectionRatio;
 

@@ -55,16 +55,6 @@ namespace DravoTec.WinForms
 			s = new Size(s.Height, s.Width);
 		}
 
-		public static void a(ref Rectangle r)
-		{
-			Transpose(ref r);
-		}
-
-		public static void a(ref Size s)
-		{
-			Transpose(ref s);
-		}
-
 		// Keeps pixel coordinates within the range GDI draws safely.
 		public static int ClampCoordinate(int value)
 		{
@@ -78,11 +68,6 @@ namespace DravoTec.WinForms
 				return 0;
 			}
 			return (int)Math.Round((long)value * numerator / (double)denominator, MidpointRounding.AwayFromZero);
-		}
-
-		public static int a(int value, int numerator, int denominator)
-		{
-			return MulDiv(value, numerator, denominator);
 		}
 
 		public static double ClampValue(double value, double min, double max)
@@ -124,26 +109,11 @@ namespace DravoTec.WinForms
 			return area == DockArea.Top || area == DockArea.Bottom;
 		}
 
-		public static bool a(DockArea area)
-		{
-			return IsVertical(area);
-		}
-
-		public static bool b(DockArea area)
-		{
-			return IsHorizontalDock(area);
-		}
-
 		// Adds size to the side(s) whose margin bit (1 << DockArea) is set in what; rect holds the
 		// space needed at the left, top, right and bottom in X, Y, Width and Height.
 		public static void InflateShrink(ref Rectangle rect, RepaintFlags what, int size)
 		{
 			InflateShrink(ref rect, what, new Size(size, size));
-		}
-
-		public static void a(ref Rectangle rect, RepaintFlags what, int size)
-		{
-			InflateShrink(ref rect, what, size);
 		}
 
 		// The same with the width added at the left or right, the height at the top or bottom.
@@ -194,11 +164,6 @@ namespace DravoTec.WinForms
 			}
 		}
 
-		public static Rectangle a(ref Rectangle bounds, ref Size size, StringAlignment alignment, StringAlignment lineAlignment, bool vertical, bool keepFar)
-		{
-			return AlignRectangle(ref bounds, ref size, alignment, lineAlignment, vertical, keepFar);
-		}
-
 		// Centre and radii of the ellipse in r; square makes it a circle centred in r.
 		public static void GetEllipse(ref Rectangle r, out int cx, out int cy, out int rx, out int ry, bool square)
 		{
@@ -246,19 +211,9 @@ namespace DravoTec.WinForms
 			return Math.Max(0, Math.Min(255, c));
 		}
 
-		public static Color a(int alpha, int red, int green, int blue)
-		{
-			return ColorFromArgb(alpha, red, green, blue);
-		}
-
 		public static Color ApplyAlpha(int alpha, Color color)
 		{
 			return Color.FromArgb(Clamp(alpha), color);
-		}
-
-		public static Color a(int alpha, Color color)
-		{
-			return ApplyAlpha(alpha, color);
 		}
 
 		public static Color GetModifiedColorWithAlpha(byte alpha, Color color)
@@ -358,11 +313,6 @@ namespace DravoTec.WinForms
 			}
 		}
 
-		public static void a(ref PaintInfo pi, ref Rectangle r, IAdornment adornment, Color back)
-		{
-			PrintBack(ref pi, ref r, adornment, back);
-		}
-
 		public static void FillBackground(IGraphicsEx gx, ref Rectangle r, IAdornment adornment, Color back)
 		{
 			PaintInfo pi = new PaintInfo();
@@ -414,11 +364,6 @@ namespace DravoTec.WinForms
 			return FromDateTime(date);
 		}
 
-		public static double a(DateTime date)
-		{
-			return FromDateTime(date);
-		}
-
 		public static DateTime ToDateTime(double value)
 		{
 			return DateTime.FromOADate(value);
@@ -446,11 +391,6 @@ namespace DravoTec.WinForms
 			bool value = ((bits & mask) != 0) == positive;
 			persist.Serialize(name, ref value, defaultValue);
 			return value == positive ? bits | mask : bits & ~mask;
-		}
-
-		public static uint a(IPersistBase persist, string name, uint bits, uint mask, bool defaultValue, bool positive)
-		{
-			return SerializeFlag(persist, name, bits, mask, defaultValue, positive);
 		}
 
 		public static uint Persist(IPersistBase persist, string name, uint bits, uint mask, bool defaultValue, bool positive)
@@ -514,11 +454,6 @@ namespace DravoTec.WinForms
 			{
 				disposable.Dispose();
 			}
-		}
-
-		public static void a(object obj)
-		{
-			DisposeObject(obj);
 		}
 
 		public static void DisposeImage(object image)
@@ -624,11 +559,6 @@ namespace DravoTec.WinForms
 			return QueryFont(font, ref changed);
 		}
 
-		public static Font a(Font font, ref bool changed)
-		{
-			return QueryFont(font, ref changed);
-		}
-
 		public static int GetClicks(MouseEventArgs e)
 		{
 			return e.Clicks;
@@ -661,11 +591,6 @@ namespace DravoTec.WinForms
 		public static IGraphicsEx GetGraphics(object owner)
 		{
 			return new GraphicsEx(null);
-		}
-
-		public static IGraphicsEx b(object owner)
-		{
-			return GetGraphics(owner);
 		}
 		#endregion
 	}

@@ -85,10 +85,5 @@ namespace DravoTec.WinForms
 		{
 			return what == UIValue.TextColor ? (object)TextColor : null;
 		}
-
-		protected void a(object sender, CommandsEventArgs e)
-		{
-			OnCommand(sender, e);
-		}
 	}
 }

@@ -636,7 +636,7 @@ namespace DravoTec.WinForms
 			case TypeCode.Decimal:
 				return reader.ReadDecimal();
 			case TypeCode.DateTime:
-				return AxisFormatHelper.a(reader.ReadDouble());
+				return AxisFormatHelper.ToDateTime(reader.ReadDouble());
 			case TypeCode.String:
 				return reader.ReadString();
 			default:

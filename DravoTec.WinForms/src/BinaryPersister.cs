@@ -563,7 +563,7 @@ namespace DravoTec.WinForms
 				case TypeCode.DateTime:
 					System.DateTime dateTime = (System.DateTime)value;
 					// DateTime is converted by AxisFormatHelper.a rather than written as ticks.
-					writer.Write( AxisFormatHelper.a( dateTime ) );
+					writer.Write( AxisFormatHelper.FromDateTime( dateTime ) );
 					break;
 				case TypeCode.String:
 					writer.Write( (string)value );

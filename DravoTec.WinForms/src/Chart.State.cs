@@ -236,7 +236,6 @@ namespace DravoTec.WinForms
 		internal void RePaint(RepaintFlags rf) { d(rf); }
 		void DeleteAdornments(bool disposing) { frame.DeleteAll(disposing, this); }
 		internal void Redraw(bool now) { if (now) Update(); else Invalidate(); }
-		internal void e() { RecalcLayout(); }
 		void RecalcFrameLayout() { ((IAdornmentHost)this).RecalcLayout(true); }
 		internal void RecalculateData(RepaintFlags rf) { AddPendingUpdates(rf | RepaintFlags.Recalc); scaleInfo.UpdateScale(); }
 		internal void RefreshAttributes(AttributeCode code) { d(RepaintFlags.Attributes); }

@@ -104,11 +104,11 @@ namespace DravoTec.WinForms
 			{
 				if (disposing)
 				{
-					AxisFormatHelper.a((object)Background);
+					AxisFormatHelper.DisposeObject((object)Background);
 					Background = null;
-					AxisFormatHelper.a((object)Border);
+					AxisFormatHelper.DisposeObject((object)Border);
 					Border = null;
-					AxisFormatHelper.a((object)plotAreaBackground);
+					AxisFormatHelper.DisposeObject((object)plotAreaBackground);
 					plotAreaBackground = null;
 				}
 				else
@@ -157,7 +157,7 @@ namespace DravoTec.WinForms
 			if ((flags & ChartUpdateFlags.DataSource) != 0)
 			{
 				if (disposing)
-					AxisFormatHelper.a((object)dataSourceSettings);
+					AxisFormatHelper.DisposeObject((object)dataSourceSettings);
 				dataSourceSettings = null;
 			}
 			if (frame != null)
@@ -384,12 +384,12 @@ namespace DravoTec.WinForms
 			{
 				RepaintFlags repaintFlags = RepaintFlags.Vectorial | RepaintFlags.Rendering;
 				// The old styles are saved so that, after SetStyles(value), changes to the
-				// EnableAnimations or Glass bits can be detected; e() runs only when one of them
+				// EnableAnimations or Glass bits can be detected; RecalcLayout() runs only when one of them
 				// differs.
 				ChartStyles origExtraStyles = chartStyles;
 				SetStyles(value);
 				if ((chartStyles & ChartStyles.EnableAnimations) != (origExtraStyles & ChartStyles.EnableAnimations) || (chartStyles & ChartStyles.Glass) != (origExtraStyles & ChartStyles.Glass))
-					e();
+					RecalcLayout();
 				if (repaintFlags != 0)
 					d(repaintFlags);
 			}

@@ -678,7 +678,7 @@ namespace DravoTec.WinForms
 					}
 					return;
 				case CommandId.Font:
-					this.chart.Font = AxisFormatHelper.a(this.chart.Font, ref redraw);
+					this.chart.Font = AxisFormatHelper.QueryFont(this.chart.Font, ref redraw);
 					return;
 				case CommandId.AxesOptionsDialog:
 					// The follow-up flag is cleared only when the properties dialog returns false.

@@ -179,7 +179,7 @@ namespace DravoTec.WinForms
 					m_chart.AxisY.UpdateScrollState(this,0,true);
 					if(m_pointCount!=0)
 						m_xyDist=AxisFormatHelper.ClampCoordinate(m_rcChart.Width/m_pointCount);
-					m_engine3D.Resize(ref m_rcControl, 0, AxisFormatHelper.a(m_rcChart.Width,wp.m_nDepthVal,100), m_nDepth);
+					m_engine3D.Resize(ref m_rcControl, 0, AxisFormatHelper.MulDiv(m_rcChart.Width,wp.m_nDepthVal,100), m_nDepth);
 					wp.DisposeResources();
 					return false;
 				}
@@ -266,7 +266,7 @@ namespace DravoTec.WinForms
 				if(object.ReferenceEquals(null,gx))
 				{
 					bCreated=true;
-					gx=AxisFormatHelper.b(m_chart);
+					gx=AxisFormatHelper.GetGraphics(m_chart);
 					wp.m_gx=gx;
 				}
 
@@ -925,7 +925,7 @@ namespace DravoTec.WinForms
 			// disposed at the end.
 			if (object.ReferenceEquals(null,gx) || (m_flags&ScaleFlags.Print)!=0)
 			{	
-				gx=AxisFormatHelper.b(m_chart);
+				gx=AxisFormatHelper.GetGraphics(m_chart);
 				createdIt=true;
 			}
 

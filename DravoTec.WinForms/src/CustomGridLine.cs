@@ -97,9 +97,9 @@ namespace DravoTec.WinForms
             if (0 != (((int)persist.Flags) & (int)PersFlags.Designer))
             {
                uint W = (uint)(int)m_extraStyle;
-               W = AxisFormatHelper.a(persist, "ShowText", W, (uint)(CustomGridLineStyles.HideText), true, false);
-               W = AxisFormatHelper.a(persist, "ShowLine", W, (uint)(CustomGridLineStyles.HideLine), true, false);
-               W = AxisFormatHelper.a(persist, "OutsideText", W, (uint)(CustomGridLineStyles.OutsideText), false, true);
+               W = AxisFormatHelper.SerializeFlag(persist, "ShowText", W, (uint)(CustomGridLineStyles.HideText), true, false);
+               W = AxisFormatHelper.SerializeFlag(persist, "ShowLine", W, (uint)(CustomGridLineStyles.HideLine), true, false);
+               W = AxisFormatHelper.SerializeFlag(persist, "OutsideText", W, (uint)(CustomGridLineStyles.OutsideText), false, true);
                m_extraStyle = (CustomGridLineStyles)W;
             }
             this.m_alignment = (StringAlignment)(object)persist.Serialize("Alignment", (Enum)this.m_alignment, (Enum)StringAlignment.Near);
@@ -131,7 +131,7 @@ namespace DravoTec.WinForms
          {
             if (W.Length != 0)
                W.Append("=");
-            W.Append(axis.q().FormatNumber(m_value));
+            W.Append(axis.GetActiveFormat().FormatNumber(m_value));
          }
          return W.ToString();
       }
@@ -181,7 +181,7 @@ namespace DravoTec.WinForms
 
             if (painter.q())
             {
-               titleColor = painter.a(titleColor, highlightState);
+               titleColor = painter.ResolveStateColor(titleColor, highlightState);
             }
 
             // With OutsideText set and alignment not Center, Near and Far swap, because the label
@@ -238,14 +238,14 @@ namespace DravoTec.WinForms
             if (painter.m_bDetecting == true)
             {
                if (IsHorz)
-                  AxisFormatHelper.a(ref z);
-               Rectangle rcText = AxisFormatHelper.a(ref margin, ref z, IsHorz ? this.m_lineAlignment : stringAlign, IsHorz ? stringAlign : this.m_lineAlignment, IsHorz, false);
+                  AxisFormatHelper.Transpose(ref z);
+               Rectangle rcText = AxisFormatHelper.AlignRectangle(ref margin, ref z, IsHorz ? this.m_lineAlignment : stringAlign, IsHorz ? stringAlign : this.m_lineAlignment, IsHorz, false);
                W.FillRectangle(painter.m_brushFill, rcText);
             }
             else
             {
                if (IsHorz)
-                  AxisFormatHelper.a(ref margin);
+                  AxisFormatHelper.Transpose(ref margin);
                dt.DrawString(W, objFont, sText, ref margin);
             }
 
@@ -315,7 +315,7 @@ namespace DravoTec.WinForms
                TextColor = Color.FromArgb(textColor.A, Ambient.GetPaletteColor(e.nID2));
                break;
             case CommandId.Font:
-               Font = AxisFormatHelper.a(Font, ref bContinue);
+               Font = AxisFormatHelper.QueryFont(Font, ref bContinue);
                break;
             case CommandId.ShowText:
                ShowText = !ShowText;

@@ -66,7 +66,7 @@ namespace DravoTec.WinForms
 					continue;
 				Size size = gx.MeasureString(line.BuildLabel(axis), line.Font).ToSize();
 				if (axis.IsHorizontal(scaleInfo))
-					AxisFormatHelper.a(ref size);
+					AxisFormatHelper.Transpose(ref size);
 				AxisFormatHelper.InflateShrink(ref objectArea, side, size);
 			}
 		}

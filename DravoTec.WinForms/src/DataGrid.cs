@@ -1171,8 +1171,8 @@ namespace DravoTec.WinForms
                 case BarEvent.BestSize:
                 {
                     BarBestSize bbs = ((BarBestSize)param);
-                    bool horizontal = AxisFormatHelper.b(bbs.nDockPos);
-                    bool vertical = AxisFormatHelper.a(bbs.nDockPos);
+                    bool horizontal = AxisFormatHelper.IsHorizontalDock(bbs.nDockPos);
+                    bool vertical = AxisFormatHelper.IsVertical(bbs.nDockPos);
                     int x = bbs.rTotal.Width;
                     int y = bbs.rTotal.Height;
                     if (maxSizePercent != 0)
@@ -1341,7 +1341,7 @@ namespace DravoTec.WinForms
             CommandId commandId = (CommandId)e.nID;
             if (commandId == CommandId.Font)
             {
-                Font = AxisFormatHelper.a(Font, ref processed);
+                Font = AxisFormatHelper.QueryFont(Font, ref processed);
                 return;
             }
             if (commandId == CommandId.ToolLeft)
@@ -1453,7 +1453,7 @@ namespace DravoTec.WinForms
             {
                 // Row bottoms come from AxisFormatHelper.a with the row number, content height and
                 // visible count, not from cellHeight.
-                rc2.Height = contentRect.Y + AxisFormatHelper.a(n + 1, contentRect.Height, rowState.visibleCount) - rc2.Y;
+                rc2.Height = contentRect.Y + AxisFormatHelper.MulDiv(n + 1, contentRect.Height, rowState.visibleCount) - rc2.Y;
                 rc.Y = rc2.Y;
                 bool alternate = interlaceMode == Interlaced.Horizontal && (n + rowState.position) % 2 == 1;
                 if (alternate)
@@ -1489,7 +1489,7 @@ namespace DravoTec.WinForms
             int n = 0;
             while (n < columnState.visibleCount)
             {
-                rc2.Width = contentRect.X + AxisFormatHelper.a(n + 1, contentRect.Width, columnState.visibleCount) - rc2.X;
+                rc2.Width = contentRect.X + AxisFormatHelper.MulDiv(n + 1, contentRect.Width, columnState.visibleCount) - rc2.X;
                 rc.X = rc2.X;
                 if (interlaceMode == Interlaced.Vertical && (n + columnState.position) % 2 == 0)
                     gx.FillRectangle(hb2, rc.X + 1, contentRect.Y + 1, cellWidth, contentRect.Height - 1);
@@ -1541,7 +1541,7 @@ namespace DravoTec.WinForms
             Rectangle rc = new Rectangle(clientBounds.X, contentRect.Y, rowState.headerSize, cellHeight);
             while (row < lastRow)
             {
-                rc.Height = contentRect.Y + AxisFormatHelper.a(row - rowState.position + 1, contentRect.Height, rowState.visibleCount) - rc.Y;
+                rc.Height = contentRect.Y + AxisFormatHelper.MulDiv(row - rowState.position + 1, contentRect.Height, rowState.visibleCount) - rc.Y;
                 if (!pairedRows || (row & 1) == 0)
                 {
                     string label, units;
@@ -1589,7 +1589,7 @@ namespace DravoTec.WinForms
             Rectangle rc = new Rectangle(contentRect.X, clientBounds.Y, cellWidth, cellHeight);
             while (points < maxSeries)
             {
-                rc.Width = contentRect.X + AxisFormatHelper.a(points - columnState.position + 1, contentRect.Width, columnState.visibleCount) - rc.X;
+                rc.Width = contentRect.X + AxisFormatHelper.MulDiv(points - columnState.position + 1, contentRect.Width, columnState.visibleCount) - rc.X;
                 if (!pairedColumns || (points & 1) == 0)
                 {
                     string label, units;
@@ -1629,7 +1629,7 @@ namespace DravoTec.WinForms
             int row = rowState.position;
             while (row < drawHorz)
             {
-                cellRect.Height = contentRect.Y + AxisFormatHelper.a(row - rowState.position + 1, areaHeight, rowState.visibleCount) - cellRect.Y;
+                cellRect.Height = contentRect.Y + AxisFormatHelper.MulDiv(row - rowState.position + 1, areaHeight, rowState.visibleCount) - cellRect.Y;
                 // Cells above or left of the client area are skipped. Reaching a cell below or
                 // right of it ends the whole paint or the row.
                 if (cellRect.Bottom >= clientBounds.Y)
@@ -1650,7 +1650,7 @@ namespace DravoTec.WinForms
                     int col = columnState.position;
                     while (col < drawVert)
                     {
-                        cellRect.Width = contentRect.X + AxisFormatHelper.a(col - columnState.position + 1, areaWidth, columnState.visibleCount) - cellRect.X;
+                        cellRect.Width = contentRect.X + AxisFormatHelper.MulDiv(col - columnState.position + 1, areaWidth, columnState.visibleCount) - cellRect.X;
                         if (cellRect.Right >= clientBounds.X)
                         {
                             if (cellRect.X > clientBounds.Right)

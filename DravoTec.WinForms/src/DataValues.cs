@@ -36,7 +36,6 @@ namespace DravoTec.WinForms {
 		public static bool IsHidden(double value) { return value == Hidden; }
 		public static bool IsHiddenValue(double value) { return value >= Hidden || value <= -Hidden || double.IsNaN(value); }
 		public static bool IsNull(double value) { return IsHiddenValue(value); }
-		internal static bool b(double value) { return IsHidden(value); }
 		public static double ZeroIfHidden(double value) { return IsHiddenValue(value) ? 0 : value; }
 		/// <summary>Converts a source value; null and DBNull become Hidden.</summary>
 		public static double ToDouble(object value) {

@@ -24,8 +24,8 @@ namespace DravoTec.WinForms
             Gallery gallery = attributes.Gallery;
             GalleryProp typeProp = attributes.TypeProp;
             CultureInfo culture = Culture;
-            ValueFormat formatX = axisX.q();
-            ValueFormat formatY = axisY.q();
+            ValueFormat formatX = axisX.GetActiveFormat();
+            ValueFormat formatY = axisY.GetActiveFormat();
             // Percentages use as many decimals as the Y axis. With Decimals = 2 this is "N2", so
             // 12.5 shows as "12.50" in the chart culture.
             string percentFormat = "N" + formatY.Decimals.ToString(CultureInfo.InvariantCulture);
@@ -236,7 +236,7 @@ namespace DravoTec.WinForms
 
                         case 'p':
                         case 't':
-                            if (DataValues.b(seriesTotal))
+                            if (DataValues.IsHidden(seriesTotal))
                             {
                                 seriesTotal = data.GetSeriesTotal(series, out seriesMin, out seriesMax);
                             }
@@ -313,7 +313,7 @@ namespace DravoTec.WinForms
 
                         case 'P':
                         case 'T':
-                            if (DataValues.b(pointTotal))
+                            if (DataValues.IsHidden(pointTotal))
                             {
                                 pointTotal = data.GetPointTotal(point, out pointMin, out pointMax);
                             }
@@ -359,7 +359,7 @@ namespace DravoTec.WinForms
                             skipSeparators = true;
                         }
                     }
-                    else if (!DataValues.b(value))
+                    else if (!DataValues.IsHidden(value))
                     {
                         // A Hidden value, such as a missing ini or X value, prints nothing.
                         sb.Append(valueFormat.FormatNumber(value));

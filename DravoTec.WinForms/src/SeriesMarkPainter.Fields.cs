@@ -69,15 +69,8 @@ namespace DravoTec.WinForms
 		bool zc => m_bConnectedMarkers;
 
 		// second names of the painter's steps
-		int a(int columns, int cell, int volume) => LayoutSeriesCell(columns, cell, volume);
-		void b(out int nextSeries, out int nextPoint) => PaintPointMarkers(out nextSeries, out nextPoint);
-		int c(int series) => SelectSeries(series);
-		int i() => CalculateGridColumns();
-		void j() => RestoreEngine3D();
-		void k() => SwapIn3DEngine();
 		internal bool q() => HasHighlight;
 		internal bool PrepareHighlight() => HasHighlight;
-		internal Color a(Color color, HighlightState state) => ResolveStateColor(color, state);
 		internal Color AdjustColor(Color color, HighlightState state) => ResolveStateColor(color, state);
 		internal Color Adorn(Color color, HighlightState state) => ResolveStateColor(color, state);
 		Color ResolveHighlightedColor(Color color, HighlightState state) => ResolveStateColor(color, state);

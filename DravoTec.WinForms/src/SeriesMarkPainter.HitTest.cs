@@ -20,7 +20,7 @@ namespace DravoTec.WinForms
 				// on a multiple gallery the series depends on the cell under the point
 				int nVstep = m_scaleInfo.m_visibleSeriesCount -
 					m_scaleInfo.m_nDepth + 1;
-				nUseX = i();
+				nUseX = CalculateGridColumns();
 				// Rows needed to hold nVstep cells at nUseX per row, rounded up; e.g. 7 cells at 3
 				// per row gives 3 rows.
 				int nVert = (nVstep + nUseX - 1) / nUseX;
@@ -60,15 +60,15 @@ namespace DravoTec.WinForms
 				// A cell beyond the last visible series holds no series, so nothing is hit.
 				if (m_currentSeries >= nSeriesCount)
 					return null;
-				a(nUseX, nLeft, (int)yq.volume);
+				LayoutSeriesCell(nUseX, nLeft, (int)yq.volume);
 			}
 			else
 			{
 				m_firstSeries = m_currentSeries = m_scaleInfo.m_firstSeries;
 				m_lastSeries = m_scaleInfo.m_lastSeries;
-				a(1, -1, 100);
+				LayoutSeriesCell(1, -1, 100);
 			}
-			c(m_currentSeries);
+			SelectSeries(m_currentSeries);
 			ApplyPointLabels(true);
 			int gi = yq.galleryIndex;
 			IGalleryType prv = yq.galleryType;
@@ -86,10 +86,10 @@ namespace DravoTec.WinForms
 			{
 				m_bAxis = false;
 				// k and j bracket the detection paint pass, so they stay paired around Paint.
-				k();
+				SwapIn3DEngine();
 				int nStatus, nExtra;
 				prv.Paint(gi, this, out nStatus, out nExtra);
-				j();
+				RestoreEngine3D();
 				if (nStatus == 0 && nExtra == 0)
 					bHandled = true;
 			}
@@ -207,7 +207,7 @@ namespace DravoTec.WinForms
 						Rectangle rcMarker;
 						m_bPaint = HitTestMarker(x, y, false, out rcMarker, false);
 					}
-					b(out nLeft, out nTop);
+					PaintPointMarkers(out nLeft, out nTop);
 					if (m_bHitMarker || DetectCheck())
 					{
 						if (!keepScanning)

@@ -202,17 +202,17 @@ namespace DravoTec.WinForms
                     m_engine3D = new Engine3D(view3D);
                     attributes.flags |= AttributesFlags.Show3D | AttributesFlags.Cluster;
                     if (m_scaleInfo.m_rcControl.Height != 0)
-                        m_nDepthVal = AxisFormatHelper.a(100, m_scaleInfo.m_rcControl.Width, m_scaleInfo.m_rcControl.Height);
+                        m_nDepthVal = AxisFormatHelper.MulDiv(100, m_scaleInfo.m_rcControl.Width, m_scaleInfo.m_rcControl.Height);
                     isContour = true;
                 }
             }
 
             // Without Show3D the view is never rotated, and the engine is replaced by
-            // Engine3D.a().
+            // Engine3D.CreateDefault().
             if ((attributes.flags & AttributesFlags.Show3D) == 0)
             {
                 m_rotatedView = false;
-                m_engine3D = Engine3D.a();
+                m_engine3D = Engine3D.CreateDefault();
             }
 
             if (fDetecting)

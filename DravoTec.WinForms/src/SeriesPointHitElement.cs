@@ -284,7 +284,7 @@ namespace DravoTec.WinForms
                 case CommandId.Font:
                 {
                     Font oldFont = (Font) this.GetAttribute(AttributeCode.PointLabels_Font);
-                    Font font2 = AxisFormatHelper.a(oldFont, ref handled);
+                    Font font2 = AxisFormatHelper.QueryFont(oldFont, ref handled);
                     // Font does not overload the inequality operator, so this compares references:
                     // the attribute is written only when the helper returns a different instance.
                     if (font2 != oldFont)

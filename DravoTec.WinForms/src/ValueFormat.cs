@@ -142,7 +142,7 @@ namespace DravoTec.WinForms {
                 case AxisFormat.LongDate:
                 case AxisFormat.Time:
                 case AxisFormat.DateTime:
-                    return FormatDateTime(AxisFormatHelper.a(d), cultureinfo);
+                    return FormatDateTime(AxisFormatHelper.ToDateTime(d), cultureinfo);
             }
             return d.ToString(formatString, cultureinfo);
         }
@@ -176,7 +176,7 @@ namespace DravoTec.WinForms {
                 case AxisFormat.LongDate:
                 case AxisFormat.Time:
                 case AxisFormat.DateTime:
-                    return AxisFormatHelper.a(DateTime.Parse(s, cultureinfo));
+                    return AxisFormatHelper.FromDateTime(DateTime.Parse(s, cultureinfo));
             }
             // Percentage text is divided by 100 here, so "25 %" parses back to 0.25, the inverse
             // of the "P" format, which multiplies by 100.

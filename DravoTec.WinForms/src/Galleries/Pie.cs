@@ -105,11 +105,11 @@ namespace DravoTec.WinForms.Galleries
 			if ( ( iPersist.Flags & PersFlags.Compact ) != 0 )
 			{
 				uint f = (uint) flags;
-				f = AxisFormatHelper.a( iPersist, "Square", f, 1, true, true );
-				f = AxisFormatHelper.a( iPersist, "Shadows", f, 2, false, true );
-				f = AxisFormatHelper.a( iPersist, "LabelsInside", f, 4, true, true );
-				f = AxisFormatHelper.a( iPersist, "ShowLines", f, 8, true, true );
-				f = AxisFormatHelper.a( iPersist, "Stacked", f, 16, false, true );
+				f = AxisFormatHelper.SerializeFlag( iPersist, "Square", f, 1, true, true );
+				f = AxisFormatHelper.SerializeFlag( iPersist, "Shadows", f, 2, false, true );
+				f = AxisFormatHelper.SerializeFlag( iPersist, "LabelsInside", f, 4, true, true );
+				f = AxisFormatHelper.SerializeFlag( iPersist, "ShowLines", f, 8, true, true );
+				f = AxisFormatHelper.SerializeFlag( iPersist, "Stacked", f, 16, false, true );
 				flags = (PieFlags) f;
 			}
 			else
@@ -213,8 +213,8 @@ namespace DravoTec.WinForms.Galleries
 				if (o >= 90)
 					o = 85;
 
-				int ht = AxisFormatHelper.a(r.Height, o, 90);
-				at = AxisFormatHelper.a(r.Height / 3, o, 90);
+				int ht = AxisFormatHelper.MulDiv(r.Height, o, 90);
+				at = AxisFormatHelper.MulDiv(r.Height / 3, o, 90);
 				// ht is removed from the height and at becomes the side depth. Moving Y by half
 				// their difference keeps the top ellipse and its side centred in the area.
 				r.Height -= ht;

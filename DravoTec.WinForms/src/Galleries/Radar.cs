@@ -64,12 +64,12 @@ namespace DravoTec.WinForms.Galleries
             if ((persBase.Flags & PersFlags.Compact) != 0)
             {
                 uint config = (uint)_config;
-                config = AxisFormatHelper.a(persBase, "ShowLines", config, 1u, true, true);
-                config = AxisFormatHelper.a(persBase, "FillArea", config, 2u, false, true);
-                config = AxisFormatHelper.a(persBase, "Circular", config, 4u, false, true);
-                config = AxisFormatHelper.a(persBase, "Closed", config, 8u, true, true);
-                config = AxisFormatHelper.a(persBase, "Clockwise", config, 32u, true, true);
-                config = AxisFormatHelper.a(persBase, "Shadows", config, 16u, false, true);
+                config = AxisFormatHelper.SerializeFlag(persBase, "ShowLines", config, 1u, true, true);
+                config = AxisFormatHelper.SerializeFlag(persBase, "FillArea", config, 2u, false, true);
+                config = AxisFormatHelper.SerializeFlag(persBase, "Circular", config, 4u, false, true);
+                config = AxisFormatHelper.SerializeFlag(persBase, "Closed", config, 8u, true, true);
+                config = AxisFormatHelper.SerializeFlag(persBase, "Clockwise", config, 32u, true, true);
+                config = AxisFormatHelper.SerializeFlag(persBase, "Shadows", config, 16u, false, true);
                 _config = (RadarOptions)config;
             }
             else
@@ -478,11 +478,11 @@ namespace DravoTec.WinForms.Galleries
                 {
                     if (i < (cnt + 1) / 2)
                     {
-                        color = AxisFormatHelper.a(insideColor.A, color.R - dr, color.G - dg, color.B - db);
+                        color = AxisFormatHelper.ColorFromArgb(insideColor.A, color.R - dr, color.G - dg, color.B - db);
                     }
                     else if (i != cnt)
                     {
-                        color = AxisFormatHelper.a(insideColor.A, color.R + dr, color.G + dg, color.B + db);
+                        color = AxisFormatHelper.ColorFromArgb(insideColor.A, color.R + dr, color.G + dg, color.B + db);
                     }
                     else
                     {

@@ -397,7 +397,7 @@ namespace DravoTec.WinForms.Internal
 				}
 				if (adornment == null)
 				{
-					AxisFormatHelper.a(ref pp, ref redoLayoutBackWithoutBounds, background, clrBack);
+					AxisFormatHelper.PrintBack(ref pp, ref redoLayoutBackWithoutBounds, background, clrBack);
 				}
 				else if (noBack)
 				{
@@ -406,7 +406,7 @@ namespace DravoTec.WinForms.Internal
 					adornment.RecalcLayout((AdornmentItem)0, ref rOuter, ref pp.adornmentInfo.rBack, 1);
 					pp.adornmentInfo.ptOffset = pp.adornmentInfo.rBack.Location;
 					pp.paintBar |= (PaintBar)0x280;
-					AxisFormatHelper.a(ref pp, ref redoLayoutBackWithoutBounds, background, clrBack);
+					AxisFormatHelper.PrintBack(ref pp, ref redoLayoutBackWithoutBounds, background, clrBack);
 					pp.paintBar &= ~(PaintBar)0x201;
 				}
 			}

@@ -63,11 +63,6 @@ namespace DravoTec.WinForms.Internal
 			return new Engine3D(null);
 		}
 
-		public static Engine3D a()
-		{
-			return CreateDefault();
-		}
-
 		public int AngleX { get { return view.AngleX; } }
 		public int AngleY { get { return view.AngleY; } }
 		public bool Rotated { get { return view.Rotated; } }

@@ -34,7 +34,7 @@ namespace DravoTec.WinForms.Internal {
       byte c = elementIndices[(int) elem];
       if (c < ColorCount) return colors[c];
       switch (c) {
-      case 242: return AxisFormatHelper.a(32, SystemColors.Highlight);
+      case 242: return AxisFormatHelper.ApplyAlpha(32, SystemColors.Highlight);
       case 243: return SystemColors.HighlightText;
       case 244: return SystemColors.Highlight;
       case 245: return SystemColors.ActiveCaptionText;

@@ -17,7 +17,7 @@ namespace DravoTec.WinForms.Internal.UI {
 			ResourceSet set = ch.CreateResourceSet("UI.DevStudioPrompt", typeof(ResourceSetOptimized));
 			ResourceLookup mng = new ResourceLookup(set, typeof(DevStudioPromptDialog));
 
-			ControlFactory.a(mng, this);
+			ControlFactory.ApplyFormProperties(mng, this);
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
@@ -25,11 +25,11 @@ namespace DravoTec.WinForms.Internal.UI {
 			this.StartPosition = FormStartPosition.CenterParent;
 			this.SuspendLayout();
 			for (int i = 1; i <= 4; i++)
-				this.Controls.Add(ControlFactory.j(mng, String.Format(CultureInfo.InvariantCulture, "lbMsg{0}", i)));
+				this.Controls.Add(ControlFactory.CreateLabel(mng, String.Format(CultureInfo.InvariantCulture, "lbMsg{0}", i)));
 
-			this.showChartRadio = ControlFactory.e(mng, "rbShowChart");
-			this.moreInfoRadio = ControlFactory.e(mng, "rbMoreInfo");
-			this.okButton = ControlFactory.i(mng, "");
+			this.showChartRadio = ControlFactory.CreateRadioButton(mng, "rbShowChart");
+			this.moreInfoRadio = ControlFactory.CreateRadioButton(mng, "rbMoreInfo");
+			this.okButton = ControlFactory.CreateButton(mng, "");
 
 			this.okButton.Enabled = false;
 
@@ -115,25 +115,25 @@ namespace DravoTec.WinForms.Internal.UI {
 			this.SuspendLayout();
 			ResourceLookup mng = new ResourceLookup(this.resources, typeof(Chart3DOptionsPanel));
 			CommandCollection commands = this.chart.Commands;
-			this.axesCombo = ControlFactory.a(mng, "cbAxes", commands, -1, 0x40, -1);
-			this.axesLabel = ControlFactory.j(mng, "lbAxes");
-			this.stackedCombo = ControlFactory.a(mng, "cbStacked", commands, -1, 0x3d, -1);
-			this.stackedLabel = ControlFactory.j(mng, "lbStacked");
-			this.clusterCheck = ControlFactory.f(mng, "checkCluster");
-			this.view3DCheck = ControlFactory.f(mng, "check3D");
-			this.rotatedCheck = ControlFactory.f(mng, "checkRotated");
-			this.insideColorLabel = ControlFactory.j(mng, "lbInsideColor");
-			this.backColorDropDown = ControlFactory.a(mng, "cbBackColor", commands, 0x13, this.chart.BackColor.ToArgb());
-			this.backColorLabel = ControlFactory.j(mng, "lbBackColor");
-			this.insideColorDropDown = ControlFactory.a(mng, "cbInsideColor", commands, 0x13, this.chart.PlotAreaColor.ToArgb());
-			this.paletteLabel = ControlFactory.j(mng, "lbPalette");
-			this.paletteCombo = ControlFactory.jf(mng, "cbPalette");
-			this.xAngleLabel = ControlFactory.j(mng, "lbXAngle");
-			this.xAngleUpDown = ControlFactory.b(mng, "udXAngle");
-			this.yAngleLabel = ControlFactory.j(mng, "lbYAngle");
-			this.yAngleUpDown = ControlFactory.b(mng, "udYAngle");
-			this.rotatePicture = ControlFactory.a(mng, "pictureRotate");
-			this.smoothCheck = ControlFactory.f(mng, "checkSmooth");
+			this.axesCombo = ControlFactory.CreateCommandComboBox(mng, "cbAxes", commands, -1, 0x40, -1);
+			this.axesLabel = ControlFactory.CreateLabel(mng, "lbAxes");
+			this.stackedCombo = ControlFactory.CreateCommandComboBox(mng, "cbStacked", commands, -1, 0x3d, -1);
+			this.stackedLabel = ControlFactory.CreateLabel(mng, "lbStacked");
+			this.clusterCheck = ControlFactory.CreateCheckBox(mng, "checkCluster");
+			this.view3DCheck = ControlFactory.CreateCheckBox(mng, "check3D");
+			this.rotatedCheck = ControlFactory.CreateCheckBox(mng, "checkRotated");
+			this.insideColorLabel = ControlFactory.CreateLabel(mng, "lbInsideColor");
+			this.backColorDropDown = ControlFactory.CreateCommandEditor(mng, "cbBackColor", commands, 0x13, this.chart.BackColor.ToArgb());
+			this.backColorLabel = ControlFactory.CreateLabel(mng, "lbBackColor");
+			this.insideColorDropDown = ControlFactory.CreateCommandEditor(mng, "cbInsideColor", commands, 0x13, this.chart.PlotAreaColor.ToArgb());
+			this.paletteLabel = ControlFactory.CreateLabel(mng, "lbPalette");
+			this.paletteCombo = ControlFactory.CreateComboBox(mng, "cbPalette");
+			this.xAngleLabel = ControlFactory.CreateLabel(mng, "lbXAngle");
+			this.xAngleUpDown = ControlFactory.CreateNumericUpDown(mng, "udXAngle");
+			this.yAngleLabel = ControlFactory.CreateLabel(mng, "lbYAngle");
+			this.yAngleUpDown = ControlFactory.CreateNumericUpDown(mng, "udYAngle");
+			this.rotatePicture = ControlFactory.CreatePictureBox(mng, "pictureRotate");
+			this.smoothCheck = ControlFactory.CreateCheckBox(mng, "checkSmooth");
 			this.xAngleUpDown.Increment = new decimal(5);
 			this.xAngleUpDown.Maximum = new decimal(90);
 			this.xAngleUpDown.Minimum = new decimal(-90);
@@ -147,14 +147,14 @@ namespace DravoTec.WinForms.Internal.UI {
 			this.ballSize = this.ballsBitmap.Height;
 			this.rotatePicture.SizeMode = PictureBoxSizeMode.StretchImage;
 			this.radius = ScaleInfoBase.LogicalToScreen(0x37);
-			this.effectsGroup = ControlFactory.a(mng, "groupEffects", new Control[] {
+			this.effectsGroup = ControlFactory.CreateGroupBox(mng, "groupEffects", new Control[] {
 																		  this.axesCombo,
 																		  this.axesLabel,
 																		  this.stackedCombo,
 																		  this.stackedLabel,
 																		  this.smoothCheck
 																	  });
-			this.colorsGroup = ControlFactory.a(mng, "groupColors", new Control[] {
+			this.colorsGroup = ControlFactory.CreateGroupBox(mng, "groupColors", new Control[] {
 																		 this.backColorLabel,
 																		 this.backColorDropDown,
 																		 this.insideColorLabel,
@@ -162,7 +162,7 @@ namespace DravoTec.WinForms.Internal.UI {
 																		 this.paletteLabel,
 																		 this.paletteCombo
 																	 });
-			this.view3DGroup = ControlFactory.a(mng, "group3D", new Control[] {
+			this.view3DGroup = ControlFactory.CreateGroupBox(mng, "group3D", new Control[] {
 																	  this.clusterCheck,
 																	  this.view3DCheck,
 																	  this.rotatedCheck,

@@ -10,33 +10,18 @@ namespace DravoTec.WinForms
 		// Non-zero while the axis takes a scroll position without recomputing or repainting.
 		internal int RepaintDisable;
 
-		bool a(AxisStyles style) { return HasStyle(style); }
-
-		bool a(bool useXData) { return IsFirstAndNotY(useXData); }
-
-		Size a(IGraphicsEx graphics, Font font, double value, double fallback, ValueFormat format)
-		{
-			return MeasureValueText(graphics, font, value, fallback, format);
-		}
-
 		// Pixels per unit and the number of unit sections the validated range spans.
-		void a(out double pixels, out double sections, bool applyScale)
+		void GetUnitSections(out double pixels, out double sections, bool applyScale)
 		{
 			pixels = zoomStart;
-			sections = applyScale ? Math.Abs(maximumValue - minimumValue) : Math.Abs(e(maximumValue) - e(minimumValue));
+			sections = applyScale ? Math.Abs(maximumValue - minimumValue) : Math.Abs(ToLogScale(maximumValue) - ToLogScale(minimumValue));
 		}
 
-		bool c(ScaleInfoBase scaleInfo) { return IsScrollable(scaleInfo); }
-
 		// In 3D the scroll bar follows the depth offset and sits on the other side of the line.
-		bool d(ScaleInfoBase scaleInfo) { return scaleInfo.IsFlag(AttributesFlags.Show3D); }
-
-		double e(double value) { return ToLogScale(value); }
+		bool ScrollBarFollowsDepth(ScaleInfoBase scaleInfo) { return scaleInfo.IsFlag(AttributesFlags.Show3D); }
 
 		// Labels come from values (not from a label collection), so date formats apply.
-		bool h() { return GetActiveLabels().IsEmpty; }
-
-		internal ValueFormat q() { return GetActiveFormat(); }
+		bool LabelsFromValues() { return GetActiveLabels().IsEmpty; }
 
 		internal bool IsGridVisible() { return Grids.Major.Visible; }
 
