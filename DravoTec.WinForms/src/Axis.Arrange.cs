@@ -249,8 +249,8 @@ namespace DravoTec.WinForms
 
 		private void OrderRanges()
 		{
-			AxisFormatHelper.a(ref this.valueRange, ref this.scaleOrigin);
-			AxisFormatHelper.a(ref this.minimumValue, ref this.maximumValue);
+			AxisFormatHelper.Swap(ref this.valueRange, ref this.scaleOrigin);
+			AxisFormatHelper.Swap(ref this.minimumValue, ref this.maximumValue);
 		}
 
 		internal bool ExpandRange(double value)

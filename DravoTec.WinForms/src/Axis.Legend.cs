@@ -85,7 +85,7 @@ namespace DravoTec.WinForms {
 			// For lines the bounds pass through AxisFormatHelper.a, and the walk then uses a step
 			// of -1 instead of +1.
 			if (bLine)
-				AxisFormatHelper.a(ref pmb.m_firstPoint, ref pmb.m_lastPoint);
+				AxisFormatHelper.Swap(ref pmb.m_firstPoint, ref pmb.m_lastPoint);
 			pmb.m_pointSign = bLine ? -1 : 1;
 			// Starting one step before m_firstPoint lets NextItem advance before reading, so its
 			// first call yields m_firstPoint. With sign -1, first 0 makes current 1, and the first

@@ -308,7 +308,7 @@ namespace DravoTec.WinForms
 				maximumValue = minimumValue + scaleInfo.m_pointCount;
 				if ((axisStyles & AxisStyles.Inverted)!=0)
 				{
-					AxisFormatHelper.a(ref minimumValue, ref maximumValue);
+					AxisFormatHelper.Swap(ref minimumValue, ref maximumValue);
 				}
 			}
 			else

@@ -175,13 +175,13 @@ namespace DravoTec.WinForms
             bool swapped = (this.valueRange > this.scaleOrigin) || ((this.axisStyles & AxisStyles.Inverted) != 0);
             if (swapped)
             {
-                AxisFormatHelper.a(ref this.valueRange, ref this.scaleOrigin);
+                AxisFormatHelper.Swap(ref this.valueRange, ref this.scaleOrigin);
             }
             this.UpdateTickSource(base.Ambient.ScaleInfo);
             this.layoutCache.RoundRange(ref this.valueRange, ref this.scaleOrigin);
             if (swapped)
             {
-                AxisFormatHelper.a(ref this.valueRange, ref this.scaleOrigin);
+                AxisFormatHelper.Swap(ref this.valueRange, ref this.scaleOrigin);
             }
             this.Repaint(this.repaintFlags | RepaintFlags.RequiresRelayout);
         }

@@ -21,16 +21,11 @@ namespace DravoTec.WinForms
 		}
 
 		#region Geometry
-		public static void a<T>(ref T x, ref T y)
+		public static void Swap<T>(ref T x, ref T y)
 		{
 			T t = x;
 			x = y;
 			y = t;
-		}
-
-		public static void Swap<T>(ref T x, ref T y)
-		{
-			a(ref x, ref y);
 		}
 
 		public static void CopyRectangle(out Rectangle target, ref Rectangle source)

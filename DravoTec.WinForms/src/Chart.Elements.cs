@@ -94,8 +94,8 @@ namespace DravoTec.WinForms
 		public Attributes3D View3D { get { return view3D; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public Margins PlotAreaMargin { get { return plotAreaMargin; } }
-		public AxesStyle AxesStyle { get { return axesStyle; } set { axesStyle = value; d(RepaintFlags.AllCalcs | RepaintFlags.Redraw); } }
-		public Color PlotAreaColor { get { return plotAreaColor.IsEmpty ? SystemColors.Window : plotAreaColor; } set { plotAreaColor = value; d(RepaintFlags.Redraw); } }
+		public AxesStyle AxesStyle { get { return axesStyle; } set { axesStyle = value; RePaint(RepaintFlags.AllCalcs | RepaintFlags.Redraw); } }
+		public Color PlotAreaColor { get { return plotAreaColor.IsEmpty ? SystemColors.Window : plotAreaColor; } set { plotAreaColor = value; RePaint(RepaintFlags.Redraw); } }
 		public IAdornment Background { get { return frame.Background; } set { SetBackgroundAdornment(value); } }
 		public IAdornment Border { get { return frame.Border; } set { SetBorderAdornment(value); } }
 
@@ -105,7 +105,7 @@ namespace DravoTec.WinForms
 		public string Palette
 		{
 			get { return palette.Name; }
-			set { palette = new Palette(value); d(RepaintFlags.Color | RepaintFlags.Redraw); }
+			set { palette = new Palette(value); RePaint(RepaintFlags.Color | RepaintFlags.Redraw); }
 		}
 
 		/// <summary>
@@ -118,9 +118,9 @@ namespace DravoTec.WinForms
 			{
 				zoom = value;
 				if (!value)
-					foreach (Axis a in e(true))
+					foreach (Axis a in GetAllAxes(true))
 						a.ZoomOff();
-				d(RepaintFlags.AllCalcs | RepaintFlags.Redraw);
+				RePaint(RepaintFlags.AllCalcs | RepaintFlags.Redraw);
 			}
 		}
 
@@ -140,7 +140,7 @@ namespace DravoTec.WinForms
 			}
 			AxisX.Zoom(min, min + (max - min) * 100 / percentage - last);
 			zoom = true;
-			d(RepaintFlags.AllCalcs | RepaintFlags.Redraw);
+			RePaint(RepaintFlags.AllCalcs | RepaintFlags.Redraw);
 		}
 
 		public bool ShouldSerializeCommands() { return commands != null; }

@@ -58,18 +58,18 @@ namespace DravoTec.WinForms
 		{
 			get { return new ILegendItemCollection[] { (ILegendItemCollection)(seriesAttributes != null ? (object)seriesAttributes : allSeries), (ILegendItemCollection)AxisX }; }
 		}
-		void IAmbient.Repaint(RepaintFlags flags) { d(flags); }
+		void IAmbient.Repaint(RepaintFlags flags) { RePaint(flags); }
 		string IAmbient.GetStringFromTable(string key) { return GetStringFromTable(key); }
 		Color IAmbient.GetPaletteColor(int index) { return palette.GetSeriesColor(index); }
 		Color IAmbient.GetDefaultSeriesColor(int index) { return palette.GetSeriesColor(index); }
 		ICommand IAmbient.GetCommand(CommandId id) { return Commands[id]; }
 		void IAmbient.GetSeriesAxes(int series, out AxisX axisX, out AxisY axisY)
 		{
-			SeriesAttributes attributes = e(series);
+			SeriesAttributes attributes = GetSeriesAttributes(series);
 			axisX = attributes.AxisX;
 			axisY = attributes.AxisY;
 		}
-		bool IAmbient.IsSeriesVisible(int series) { return e(series).Visible; }
+		bool IAmbient.IsSeriesVisible(int series) { return GetSeriesAttributes(series).Visible; }
 		void IAmbient.PrepareGraphics(IGraphicsEx gx) { PrepareGraphics(gx); }
 		/// <summary>
 		/// Brings the scale up to date outside a paint too; without graphics or rectangle the
@@ -95,7 +95,7 @@ namespace DravoTec.WinForms
 		}
 		void IAmbient.ReloadLegendBox() { if (legendBox != null) legendBox.Repaint(); }
 		void IAmbient.SetFocus() { Focus(); }
-		void IAmbient.AfterUserChange() { d(RepaintFlags.Redraw); }
+		void IAmbient.AfterUserChange() { RePaint(RepaintFlags.Redraw); }
 		void IAmbient.ReplaceAxis(Axis axis, Axis newAxis)
 		{
 			foreach (SeriesAttributes attributes in Series)
@@ -136,7 +136,7 @@ namespace DravoTec.WinForms
 			if (uiObject != null)
 				((ICommandCollection)Commands).ShowCommandMenu(null, uiObject.GetCommandMenu(), this, PointToClient(point), null, CommandMenuFlags.TopMenu, uiObject);
 		}
-		void IFrameAmbient.UpdateMargin(RepaintFlags repaint) { d(repaint | RepaintFlags.Layout); }
+		void IFrameAmbient.UpdateMargin(RepaintFlags repaint) { RePaint(repaint | RepaintFlags.Layout); }
 		void IFrameAmbient.GetMargins(ref Size ptMinGap, ref Size ptMaxGap) { scaleInfo.GetPlotMargins(ref ptMinGap, ref ptMaxGap); }
 		IFrameAmbient IAdornmentHost.FrameAmbient { get { return this; } }
 		void IAdornmentHost.RecalcLayout(bool now) { RecalcLayout(); }
@@ -193,7 +193,7 @@ namespace DravoTec.WinForms
 		bool IContainerX.SolveAttach(AttachOperation operation, ref int x, ref int y, ref double dx, ref double dy)
 		{
 			if (scaleInfo.m_bHorizontal)
-				AxisFormatHelper.a(ref x, ref y);
+				AxisFormatHelper.Swap(ref x, ref y);
 			if (operation == AttachOperation.Get)
 			{
 				dx = AxisX.PixelToValue(x);
@@ -205,16 +205,16 @@ namespace DravoTec.WinForms
 				y = AxisY.ValueToPixel(dy);
 			}
 			if (scaleInfo.m_bHorizontal)
-				AxisFormatHelper.a(ref x, ref y);
+				AxisFormatHelper.Swap(ref x, ref y);
 			return true;
 		}
 		void AddBar(IDockableBar bar, bool designMode) { frame.Add(bar, designMode); frame.PostAdd(bar); }
 		IDataEx IDualData.Data { get { return data; } }
 		IDataEx IDualData.RawData { get { return rawData; } }
-		void IDataAmbient.InvalidatePoint(int point, GalleryProp galleryProp, bool connected, bool scrollLabels, int offset) { d(RepaintFlags.Values); }
-		void IDataAmbient.ScrollPlotArea(int points, bool scrollLabels, bool invalidate) { if (invalidate) d(RepaintFlags.Values); }
-		void IDataAmbient.ResetAxesScale() { d(RepaintFlags.Scale); }
-		void IDataAmbient.ChangeDataSourceAtDesignTime() { d(RepaintFlags.All); }
+		void IDataAmbient.InvalidatePoint(int point, GalleryProp galleryProp, bool connected, bool scrollLabels, int offset) { RePaint(RepaintFlags.Values); }
+		void IDataAmbient.ScrollPlotArea(int points, bool scrollLabels, bool invalidate) { if (invalidate) RePaint(RepaintFlags.Values); }
+		void IDataAmbient.ResetAxesScale() { RePaint(RepaintFlags.Scale); }
+		void IDataAmbient.ChangeDataSourceAtDesignTime() { RePaint(RepaintFlags.All); }
 		#endregion
 
 		#region Persistence
@@ -241,7 +241,7 @@ namespace DravoTec.WinForms
 			}
 			// Settings loaded leave the data as it is, so a data source is not read again.
 			if (!writeMode)
-				d(RepaintFlags.All & ~RepaintFlags.Randomizing);
+				RePaint(RepaintFlags.All & ~RepaintFlags.Randomizing);
 		}
 
 		/// <summary>
@@ -332,12 +332,12 @@ namespace DravoTec.WinForms
 			Export(FileFormat.BinaryTemplate, stream);
 			info.AddValue("Chart", stream.ToArray());
 		}
-		void IDeserializationCallback.OnDeserialization(object sender) { d(RepaintFlags.All); }
+		void IDeserializationCallback.OnDeserialization(object sender) { RePaint(RepaintFlags.All); }
 		void ISupportInitialize.BeginInit() { initCount++; }
 		void ISupportInitialize.EndInit()
 		{
 			if (initCount > 0 && --initCount == 0)
-				d(RepaintFlags.All);
+				RePaint(RepaintFlags.All);
 		}
 
 		void FreeResources()

@@ -104,7 +104,7 @@ namespace DravoTec.WinForms
 			allSeries = new GlobalAttributes(this);
 			highlightAttributes = new HighlightAttributes(this);
 			// A highlight that starts or ends repaints the plot, as it does the legend and grid.
-			highlightAttributes.Highlighted += delegate { d(RepaintFlags.Redraw); };
+			highlightAttributes.Highlighted += delegate { RePaint(RepaintFlags.Redraw); };
 			plotAreaMargin = new Margins(this);
 			data = rawData = new DataValues(this);
 			// Labels read the data through the scale info before the first paint.
@@ -161,10 +161,6 @@ namespace DravoTec.WinForms
 				return "/" + id;
 			}
 		}
-		internal SeriesAttributes GetAttr(int series) { return e(series); }
-		internal SeriesAttributes GetSeries(int series) { return e(series); }
-		internal SeriesAttributes GetSeriesAttributes(int series) { return e(series); }
-		internal SeriesAttributes GetSeriesEntry(int series) { return e(series); }
 		internal bool HasSeriesAttributes() { return seriesAttributes != null; }
 		internal bool HasSeries() { return seriesAttributes != null && seriesAttributes.Count != 0; }
 		internal bool HasStyle(ChartStyles style) { return (chartStyles & style) != 0; }
@@ -176,7 +172,7 @@ namespace DravoTec.WinForms
 		/// <summary>
 		/// The series attributes of one series, or the chart-wide ones when it has none of its own.
 		/// </summary>
-		internal SeriesAttributes e(int series)
+		internal SeriesAttributes GetSeriesAttributes(int series)
 		{
 			if (seriesAttributes != null && series >= 0 && series < seriesAttributes.Count)
 				return seriesAttributes[series];
@@ -186,7 +182,7 @@ namespace DravoTec.WinForms
 		/// <summary>
 		/// Every axis: the X axes, then the Y axes of each pane; nulls are skipped by the callers.
 		/// </summary>
-		internal Axis[] e(bool all)
+		internal Axis[] GetAllAxes(bool all)
 		{
 			ArrayList list = new ArrayList();
 			foreach (Axis a in axesX)
@@ -196,7 +192,6 @@ namespace DravoTec.WinForms
 					list.Add(a);
 			return (Axis[])list.ToArray(typeof(Axis));
 		}
-		internal Axis[] GetAllAxes(bool all) { return e(all); }
 
 		internal void GetSeriesGroupSize(int series, out int first, out int size)
 		{
@@ -218,7 +213,7 @@ namespace DravoTec.WinForms
 		/// Widens the flags, queues them on the scale info and invalidates unless an update is
 		/// pending; layout flags have the frame laid out again before the next paint.
 		/// </summary>
-		internal void d(RepaintFlags rf)
+		internal void RePaint(RepaintFlags rf)
 		{
 			insertCalls(ref rf);
 			if ((rf & ~(RepaintFlags.Redraw | RepaintFlags.Rendering)) != 0)
@@ -233,18 +228,17 @@ namespace DravoTec.WinForms
 			Invalidate();
 		}
 		internal void AddPendingUpdates(RepaintFlags rf) { scaleInfo.m_pendingUpdates |= rf; }
-		internal void RePaint(RepaintFlags rf) { d(rf); }
 		void DeleteAdornments(bool disposing) { frame.DeleteAll(disposing, this); }
 		internal void Redraw(bool now) { if (now) Update(); else Invalidate(); }
 		void RecalcFrameLayout() { ((IAdornmentHost)this).RecalcLayout(true); }
 		internal void RecalculateData(RepaintFlags rf) { AddPendingUpdates(rf | RepaintFlags.Recalc); scaleInfo.UpdateScale(); }
-		internal void RefreshAttributes(AttributeCode code) { d(RepaintFlags.Attributes); }
-		internal void Rebuild() { d(RepaintFlags.All); }
+		internal void RefreshAttributes(AttributeCode code) { RePaint(RepaintFlags.Attributes); }
+		internal void Rebuild() { RePaint(RepaintFlags.All); }
 		/// <summary>
 		/// Around a command the chart runs itself: BeginCommand hides the tooltip first, EndCommand repaints after.
 		/// </summary>
 		internal void BeginCommand() { HideTip(); }
-		internal void EndCommand() { d(RepaintFlags.Redraw); }
+		internal void EndCommand() { RePaint(RepaintFlags.Redraw); }
 		void CalcSize()
 		{
 			layoutPending = true;
@@ -261,7 +255,7 @@ namespace DravoTec.WinForms
 			if (updateCount > 0)
 				frame.IgnoreLayout--;
 			if (updateCount > 0 && --updateCount == 0)
-				d(RepaintFlags.Redraw);
+				RePaint(RepaintFlags.Redraw);
 		}
 		public void CancelUpdate() { if (updateCount > 0) { updateCount--; frame.IgnoreLayout--; } }
 

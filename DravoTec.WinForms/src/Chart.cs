@@ -64,7 +64,7 @@ namespace DravoTec.WinForms
 			}
 			if ((flags & (ChartUpdateFlags.AxisSections | ChartUpdateFlags.AxisGridLines)) != 0)
 			{
-				foreach (Axis axis in e(true))
+				foreach (Axis axis in GetAllAxes(true))
 				{
 					if ((flags & ChartUpdateFlags.AxisSections) != 0)
 						axis.DisposeSections();
@@ -84,7 +84,7 @@ namespace DravoTec.WinForms
 			{
 				if (seriesAttributes != null)
 					seriesAttributes.ClearText();
-				foreach (Axis axis in e(true))
+				foreach (Axis axis in GetAllAxes(true))
 					axis.ResetLabels();
 			}
 			if ((flags & ChartUpdateFlags.Bars) != 0)
@@ -174,19 +174,19 @@ namespace DravoTec.WinForms
 				return;
 			if (scaleInfo.m_bHorizontal)
 			{
-				AxisFormatHelper.a(ref x1, ref y1);
-				AxisFormatHelper.a(ref x2, ref y2);
+				AxisFormatHelper.Swap(ref x1, ref y1);
+				AxisFormatHelper.Swap(ref x2, ref y2);
 			}
 			// The orientation flips the test: without m_bHorizontal it fires when x1 > x2, and
 			// with it when x1 < x2. The y test works the same way.
 			if (scaleInfo.m_bHorizontal ? x1 < x2 : x1 > x2)
-				AxisFormatHelper.a(ref x1, ref x2);
+				AxisFormatHelper.Swap(ref x1, ref x2);
 			if (scaleInfo.m_bHorizontal ? y1 < y2 : y1 > y2)
-				AxisFormatHelper.a(ref y1, ref y2);
+				AxisFormatHelper.Swap(ref y1, ref y2);
 			// All axes are zoomed inside a single BeginUpdate/EndUpdate pair, and null entries
-			// from e(true) are skipped.
+			// from GetAllAxes(true) are skipped.
 			BeginUpdate();
-			foreach (Axis a in e(true))
+			foreach (Axis a in GetAllAxes(true))
 			{
 				if (a == null)
 					continue;
@@ -243,7 +243,7 @@ namespace DravoTec.WinForms
 			// this chart as its Host.
 			if (ac != null)
 				ac.Host = this;
-			d(RepaintFlags.Rendering | RepaintFlags.Background | RepaintFlags.CleanLayout);
+			RePaint(RepaintFlags.Rendering | RepaintFlags.Background | RepaintFlags.CleanLayout);
 		}
 		internal void SetBorderAdornment(IAdornment ac)
 		{
@@ -331,7 +331,7 @@ namespace DravoTec.WinForms
 			get { return (smoothFlags & ~SmoothFlags.Text) != 0; }
 			// true enables Antialias, HighQuality and Text. false keeps Text only if
 			// HasStyle(ChartStyles.NoTextSmoothing) returns false, and otherwise leaves None.
-			set { smoothFlags = value ? (SmoothFlags.Antialias | SmoothFlags.HighQuality | SmoothFlags.Text) : (HasStyle((ChartStyles.NoTextSmoothing)) ? SmoothFlags.None : SmoothFlags.Text); d(RepaintFlags.Rendering | RepaintFlags.OnPreData | RepaintFlags.CleanLayout); }
+			set { smoothFlags = value ? (SmoothFlags.Antialias | SmoothFlags.HighQuality | SmoothFlags.Text) : (HasStyle((ChartStyles.NoTextSmoothing)) ? SmoothFlags.None : SmoothFlags.Text); RePaint(RepaintFlags.Rendering | RepaintFlags.OnPreData | RepaintFlags.CleanLayout); }
 		}
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), RefreshProperties(RefreshProperties.All)]
 		public Gallery Gallery
@@ -370,7 +370,7 @@ namespace DravoTec.WinForms
 				allSeries.ApplyGalleryType((DravoTec.WinForms.Gallery)g, refGallery, gt, value as IGalleryTypeEx, false);
 				allSeries.WarnOfGalleryChange = true;
 				AddPendingUpdates(RepaintFlags.OnPreData | RepaintFlags.OnSerData | RepaintFlags.OnPointData | RepaintFlags.OnAxisData);
-				d(RepaintFlags.Values | RepaintFlags.Labels | RepaintFlags.Series | RepaintFlags.Points | RepaintFlags.Vectorial | RepaintFlags.Rendering | RepaintFlags.OnPreData | RepaintFlags.OnSerData | RepaintFlags.OnPointData | RepaintFlags.OnAxisData | RepaintFlags.CleanLayout);
+				RePaint(RepaintFlags.Values | RepaintFlags.Labels | RepaintFlags.Series | RepaintFlags.Points | RepaintFlags.Vectorial | RepaintFlags.Rendering | RepaintFlags.OnPreData | RepaintFlags.OnSerData | RepaintFlags.OnPointData | RepaintFlags.OnAxisData | RepaintFlags.CleanLayout);
 				// In design mode, RandomData is refreshed so the new gallery shows sample values.
 				if (IsDesignMode)
 					RandomData.Update();
@@ -391,7 +391,7 @@ namespace DravoTec.WinForms
 				if ((chartStyles & ChartStyles.EnableAnimations) != (origExtraStyles & ChartStyles.EnableAnimations) || (chartStyles & ChartStyles.Glass) != (origExtraStyles & ChartStyles.Glass))
 					RecalcLayout();
 				if (repaintFlags != 0)
-					d(repaintFlags);
+					RePaint(repaintFlags);
 			}
 		}
 		#endregion

@@ -208,7 +208,7 @@ namespace DravoTec.WinForms
 				nLength=m_rcChart.Width;
 				nHeight=m_rcChart.Height;
 				if(m_bHorizontal)
-					AxisFormatHelper.a(ref nLength,ref nHeight);
+					AxisFormatHelper.Swap(ref nLength,ref nHeight);
 
 				// m_nNumMark starts as the point count. For non-XY data it is narrowed to the
 				// scroll view, or, with autoscroll, to the number of marks that fit at the axis's
@@ -354,7 +354,7 @@ namespace DravoTec.WinForms
 				// series of a group.
 				for(int index=0;index<m_seriesCount;index+=required)
 				{
-					SeriesAttributes series=m_chart.e(index);
+					SeriesAttributes series=m_chart.GetSeriesAttributes(index);
 					Gallery gallery=series.Gallery;
 					GalleryProp typeProp=series.TypeProp;
 					required=series.RequiredSeries;
@@ -373,7 +373,7 @@ namespace DravoTec.WinForms
 						}
 						for(int other=index+1;other<end;other++)
 						{
-							if(m_chart.e(other).Gallery!=gallery)
+							if(m_chart.GetSeriesAttributes(other).Gallery!=gallery)
 							{
 								valid=false;
 								break;
@@ -396,7 +396,7 @@ namespace DravoTec.WinForms
 					// A new depth row or side-by-side slot starts unless this group stacks onto a
 					// group of the same gallery just before it. Example: stacked groups of gallery
 					// A, A, then B count two slots, not three.
-					bool stackable=m_chart.e(index).Stacked && (typeProp&GalleryProp.Stacked)!=0;
+					bool stackable=m_chart.GetSeriesAttributes(index).Stacked && (typeProp&GalleryProp.Stacked)!=0;
 					if(!stackable || gallery!=previousGallery)
 					{
 						if(wp.IsFlag(AttributesFlags.Cluster))
@@ -411,7 +411,7 @@ namespace DravoTec.WinForms
 					// pane.
 					if(m_paneInfo!=null)
 					{
-						AxisY axisY=m_chart.e(index).AxisY;
+						AxisY axisY=m_chart.GetSeriesAttributes(index).AxisY;
 						int paneIndex=axisY.Pane.Index;
 						m_paneInfo[paneIndex].seriesCount++;
 						m_paneInfo[paneIndex].depth+=nDepth;

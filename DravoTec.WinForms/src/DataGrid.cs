@@ -900,7 +900,7 @@ namespace DravoTec.WinForms
             if (hasScrollSpace)
                 iSeries *= 2;
             if (isVertical)
-                AxisFormatHelper.a(ref iPoint, ref iSeries);
+                AxisFormatHelper.Swap(ref iPoint, ref iSeries);
             iColumn = iPoint + 1;
             iRow = headerVisible ? iSeries + 1 : iSeries;
         }
@@ -916,7 +916,7 @@ namespace DravoTec.WinForms
             iSeries = MapVisibleIndex(index, true);
             iPoint = MapVisibleIndex(iColumn - 1, false);
             if (isVertical)
-                AxisFormatHelper.a(ref iPoint, ref iSeries);
+                AxisFormatHelper.Swap(ref iPoint, ref iSeries);
             // Only positive indices are halved, so the -1 from the header row is kept.
             if (hasScrollSpace && iSeries > 0)
                 iSeries = iSeries / 2;
@@ -1898,7 +1898,7 @@ namespace DravoTec.WinForms
             iSeries = iRow;
             iPoint = iColumn;
             if (isVertical)
-                AxisFormatHelper.a(ref iSeries, ref iPoint);
+                AxisFormatHelper.Swap(ref iSeries, ref iPoint);
 
             bool useX;
             if (hasScrollSpace)
@@ -2223,8 +2223,8 @@ namespace DravoTec.WinForms
         /// </summary>
         void SwapScrollStates()
         {
-            AxisFormatHelper.a(ref columnState.offset, ref rowState.offset);
-            AxisFormatHelper.a(ref columnState.totalCount, ref rowState.totalCount);
+            AxisFormatHelper.Swap(ref columnState.offset, ref rowState.offset);
+            AxisFormatHelper.Swap(ref columnState.totalCount, ref rowState.totalCount);
             ILegendItemCollection bc = rowState.legendItems;
             rowState.legendItems = columnState.legendItems;
             columnState.legendItems = bc;

@@ -320,7 +320,7 @@ namespace DravoTec.WinForms {
 			for (int p = 0; p < points; p++) {
 				double positive = 0, negative = 0;
 				for (int s = 0; s < series; s++) {
-					SeriesAttributes attributes = chart.GetSeries(s);
+					SeriesAttributes attributes = chart.GetSeriesAttributes(s);
 					if (!attributes.Visible)
 						continue;
 					AxisY axisY = attributes.AxisY;

@@ -18,7 +18,7 @@ namespace DravoTec.WinForms
             series = System.Math.Max(series, 0);
             point = System.Math.Max(point, 0);
             IData data = dataValues;
-            SeriesAttributes attributes = this.e(series);
+            SeriesAttributes attributes = this.GetSeriesAttributes(series);
             Axis axisX = attributes.AxisX;
             Axis axisY = attributes.AxisY;
             Gallery gallery = attributes.Gallery;
@@ -158,7 +158,7 @@ namespace DravoTec.WinForms
                                     groupStart = series;
                                     // With multiple galleries, the group is the run of adjacent
                                     // earlier series that share this series' gallery.
-                                    while (groupStart > 0 && this.e(groupStart - 1).Gallery == gallery)
+                                    while (groupStart > 0 && this.GetSeriesAttributes(groupStart - 1).Gallery == gallery)
                                     {
                                         groupStart--;
                                     }
@@ -289,7 +289,7 @@ namespace DravoTec.WinForms
                             // used.
                             if (pointAttributes != null)
                             {
-                                pointSettings = pointAttributes.a(series, point);
+                                pointSettings = pointAttributes.GetAttributesAt(series, point);
                                 if (pointSettings != null)
                                 {
                                     text = pointSettings.Text;
@@ -297,7 +297,7 @@ namespace DravoTec.WinForms
 
                                 if (text == null)
                                 {
-                                    pointSettings = pointAttributes.a(-1, point);
+                                    pointSettings = pointAttributes.GetAttributesAt(-1, point);
                                     if (pointSettings != null)
                                     {
                                         text = pointSettings.Text;

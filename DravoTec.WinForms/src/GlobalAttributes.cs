@@ -529,7 +529,7 @@ namespace DravoTec.WinForms
 				// going back at most oldNumSeries-1 places.
 				for (int i = 1; i < oldNumSeries && i <= seriesIndex; i++)
 				{
-					if (chart.GetSeries(seriesIndex - i).Gallery != oldGallery)
+					if (chart.GetSeriesAttributes(seriesIndex - i).Gallery != oldGallery)
 						break;
 					first--;
 				}
@@ -551,7 +551,7 @@ namespace DravoTec.WinForms
 					// gallery. Otherwise nothing is changed.
 					for (int i = 0; i < numSeries; i++, index++)
 					{
-						if (chart.GetSeries(index).Gallery != oldGallery)
+						if (chart.GetSeriesAttributes(index).Gallery != oldGallery)
 							return false;
 					}
 				}
@@ -559,10 +559,10 @@ namespace DravoTec.WinForms
 				int current = first;
 				int count = 0;
 				for (; count < numSeries; count++, current++)
-					chart.GetSeries(current).SetGallery(newGallery, galleryIndex, newType, newTypeEx);
+					chart.GetSeriesAttributes(current).SetGallery(newGallery, galleryIndex, newType, newTypeEx);
 
 				for (; count < oldNumSeries; count++, current++)
-					chart.GetSeries(current).SetGallery(DravoTec.WinForms.Gallery.Lines, 1, null, null);
+					chart.GetSeriesAttributes(current).SetGallery(DravoTec.WinForms.Gallery.Lines, 1, null, null);
 			}
 			else if (seriesIndex != -1)
 			{

@@ -37,7 +37,7 @@ namespace DravoTec.WinForms
 		{
 			get
 			{
-				PointAttributes attr = a(series, point);
+				PointAttributes attr = GetAttributesAt(series, point);
 				if (attr == null)
 					this[series, point] = attr = new PointAttributes(ambient);
 				return attr;
@@ -56,15 +56,9 @@ namespace DravoTec.WinForms
 		}
 
 		/// <summary>Returns the attributes of a point, or null when it has none.</summary>
-		internal PointAttributes a(int series, int point)
-		{
-			return (PointAttributes)items[Key(series, point)];
-		}
-
-		/// <summary>Returns the attributes of a point, or null when it has none.</summary>
 		public PointAttributes GetAttributesAt(int series, int point)
 		{
-			return a(series, point);
+			return (PointAttributes)items[Key(series, point)];
 		}
 
 		/// <summary>
@@ -73,7 +67,7 @@ namespace DravoTec.WinForms
 		/// </summary>
 		internal bool Highlight(int series, int point, AttributesBase attributes)
 		{
-			PointAttributes all = a(-1, point), own = a(series, point);
+			PointAttributes all = GetAttributesAt(-1, point), own = GetAttributesAt(series, point);
 			if (all != null)
 				all.Apply(attributes);
 			if (own != null)

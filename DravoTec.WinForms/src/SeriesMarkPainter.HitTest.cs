@@ -45,7 +45,7 @@ namespace DravoTec.WinForms
 					int nIndex = 0, nFound = 0;
 					while (nIndex < nSeriesCount)
 					{
-						SeriesAttributes sa = yi.e(nIndex);
+						SeriesAttributes sa = yi.GetSeriesAttributes(nIndex);
 						if (sa.Visible)
 						{
 							if (nFound >= nLeft)
@@ -260,7 +260,7 @@ namespace DravoTec.WinForms
 					nx = m_xyWidth / (m_scaleInfo.m_nSideBySide * 2);
 					ny = 3;
 					if (m_scaleInfo.m_bHorizontal)
-						AxisFormatHelper.a(ref nx, ref ny);
+						AxisFormatHelper.Swap(ref nx, ref ny);
 				}
 				rc = new Rectangle(pt.X - nx, pt.Y - ny, nx * 2, ny * 2);
 			}

@@ -65,7 +65,7 @@ namespace DravoTec.WinForms
                         }
                     }
 
-                    SeriesAttributes sa = chart.GetAttr(m_currentSeries);
+                    SeriesAttributes sa = chart.GetSeriesAttributes(m_currentSeries);
                     bool bVisible = sa.Visible;
                     Gallery galleryThis = sa.Gallery;
                     bool bFound;
@@ -162,10 +162,10 @@ namespace DravoTec.WinForms
                 return;
             }
 
-            SeriesAttributes saPrev = chart.GetAttr(series);
+            SeriesAttributes saPrev = chart.GetSeriesAttributes(series);
             Gallery galleryPrev = saPrev.Gallery;
             GalleryProp galleryFlagsPrev = saPrev.TypeProp;
-            SeriesAttributes saThis = chart.GetAttr(m_currentSeries);
+            SeriesAttributes saThis = chart.GetSeriesAttributes(m_currentSeries);
             Gallery galleryThis = saThis.Gallery;
             GalleryProp galleryFlagsThis = saThis.TypeProp;
 
@@ -177,11 +177,11 @@ namespace DravoTec.WinForms
             // above.
             if (m_scaleInfo.m_multiStacked)
             {
-                bool bStackedThis = chart.GetAttr(m_currentSeries).Stacked && (galleryFlagsThis & GalleryProp.Stacked) != 0;
+                bool bStackedThis = chart.GetSeriesAttributes(m_currentSeries).Stacked && (galleryFlagsThis & GalleryProp.Stacked) != 0;
 
                 if (m_seriesSign < 0)
                 {
-                    bool bStackedPrev = chart.GetAttr(series).Stacked && (galleryFlagsPrev & GalleryProp.Stacked) != 0;
+                    bool bStackedPrev = chart.GetSeriesAttributes(series).Stacked && (galleryFlagsPrev & GalleryProp.Stacked) != 0;
                     bNewGroup = !bStackedPrev || (galleryFlagsThis & GalleryProp.Stacked) == 0 || galleryPrev != galleryThis;
                 }
                 else

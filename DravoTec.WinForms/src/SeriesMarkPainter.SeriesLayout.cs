@@ -350,7 +350,7 @@ namespace DravoTec.WinForms{
 					// colors follow the original order.
 					int position = series;
 					if(seriesList.Count>0)
-						position = chart.GetSeriesEntry(series).OriginalPosition;
+						position = chart.GetSeriesAttributes(series).OriginalPosition;
 					this.ApplySeriesStyle(clonedAttributes,position);
 				}
 				chart.Series.ApplyAttributesAt(series,clonedAttributes);

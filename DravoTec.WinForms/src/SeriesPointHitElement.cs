@@ -75,9 +75,9 @@ namespace DravoTec.WinForms
                 {
                     if (series != -1)
                     {
-                        this.attributes[num++] = pointAttributess.a(series, point);
+                        this.attributes[num++] = pointAttributess.GetAttributesAt(series, point);
                     }
-                    this.attributes[num++] = pointAttributess.a(-1, point);
+                    this.attributes[num++] = pointAttributess.GetAttributesAt(-1, point);
                 }
                 if (seriesAttributess != null && series != -1)
                 {
@@ -93,7 +93,7 @@ namespace DravoTec.WinForms
         {
             if (this.chart != null)
             {
-                this.chart.d(flags);
+                this.chart.RePaint(flags);
             }
         }
 
@@ -334,7 +334,7 @@ namespace DravoTec.WinForms
             // MouseTracking uses, so both methods map pixels to axes in the same way.
             if (scaleInfo.m_bHorizontal)
             {
-                AxisFormatHelper.a(ref x, ref y);
+                AxisFormatHelper.Swap(ref x, ref y);
             }
             AxisX xAxis;
             AxisY yAxis;
@@ -384,7 +384,7 @@ namespace DravoTec.WinForms
             ScaleInfoBase scaleInfo = this.ambient.ScaleInfo;
             if (scaleInfo.m_bHorizontal)
             {
-                AxisFormatHelper.a(ref x, ref y);
+                AxisFormatHelper.Swap(ref x, ref y);
             }
             AxisX xAxis;
             AxisY yAxis;
@@ -481,7 +481,7 @@ namespace DravoTec.WinForms
             point = index.point;
             if (this.chart.ShouldSerializePoint() && !this.chart.Highlight.IgnorePointAttributes)
             {
-                PointAttributes attributes = this.chart.Points.a(series, point);
+                PointAttributes attributes = this.chart.Points.GetAttributesAt(series, point);
                 if (attributes != null)
                 {
                     args.Resolver = new PointAttributesResolver(this.chart, attributes);

@@ -508,7 +508,7 @@ namespace DravoTec.WinForms.Galleries
 						GeometryHelper.NormalizeAngle(ref a1);
 						GeometryHelper.NormalizeAngle(ref a2);
 						if (sweep < 0)
-							AxisFormatHelper.a(ref a1, ref a2);
+							AxisFormatHelper.Swap(ref a1, ref a2);
 
 						double t1 = Math.Tan(GeometryHelper.ToRadians(a1));
 						double t2 = Math.Tan(GeometryHelper.ToRadians(a2));

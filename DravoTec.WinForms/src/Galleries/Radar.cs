@@ -436,7 +436,7 @@ namespace DravoTec.WinForms.Galleries
                 pts[2].X = x2; pts[2].Y = y2;
                 if (Clockwise)
                 {
-                    AxisFormatHelper.a(ref pts[1], ref pts[2]);
+                    AxisFormatHelper.Swap(ref pts[1], ref pts[2]);
                 }
                 x = x2;
                 y = y2;

@@ -221,7 +221,7 @@ namespace DravoTec.WinForms.Internal.UI {
 			if (colorIndex != -1)
 				this.chart.PlotAreaColor = this.ambient.GetPaletteColor(colorIndex);
 
-			this.chart.d((RepaintFlags) 0x1F0020);
+			this.chart.RePaint((RepaintFlags) 0x1F0020);
 		}
 
 		private void LoadValues() {
