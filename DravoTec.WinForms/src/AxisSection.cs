@@ -218,7 +218,7 @@ namespace DravoTec.WinForms
         /// </summary>
         internal bool GetHighlightStates(SeriesMarkPainter pa, out HighlightState backgroundState, out HighlightState textState)
         {
-            if (pa.PrepareHighlight())
+            if (pa.HasHighlight)
             {
                 AxisSectionTest highlightTest = new AxisSectionTest(mAxis, this);
                 backgroundState = pa.m_highlightManager.GetState(Internal.Highlight.HighlightType.AxisSection, highlightTest);
@@ -257,7 +257,7 @@ namespace DravoTec.WinForms
             if (pa.IsStyle(ChartStyles.Monochrome))
                 color = Color.LightGray;
 
-            color = pa.AdjustColor(color, highlightState);
+            color = pa.ResolveStateColor(color, highlightState);
 
             // The brush is disposed by hand; an exception in FillAxisBar would skip both the
             // dispose and the CurrentObject reset.

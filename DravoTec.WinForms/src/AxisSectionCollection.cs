@@ -203,7 +203,7 @@ namespace DravoTec.WinForms
                 Color tempColor = axsec.TextColor;
                 if (!tempColor.IsEmpty)
                 {
-                    tempColor = painter.Adorn(tempColor, modeSelectedAdornment);
+                    tempColor = painter.ResolveStateColor(tempColor, modeSelectedAdornment);
                     oldAttributes.udt = attributes.udt = new DrawText(oldAttributes.udt, tempColor);
                 }
             }
@@ -229,7 +229,7 @@ namespace DravoTec.WinForms
             // Div Coloring
             if (axsec.Grids.ShouldSerializeInterlacedColor())
             {
-                oldAttributes.colorInterlaced = painter.Adorn(axsec.Grids.InterlacedColor, modeSelected);
+                oldAttributes.colorInterlaced = painter.ResolveStateColor(axsec.Grids.InterlacedColor, modeSelected);
                 oldAttributes.interlaced = axsec.Grids.Interlaced;
             }
 

@@ -145,7 +145,7 @@ namespace DravoTec.WinForms
          W.CurrentObject = this;
          bool IsHorz = axis.IsHorizontal(scaleInfo);
          HighlightState highlightState = HighlightState.Normal;
-         if (painter.q())
+         if (painter.HasHighlight)
          {
             highlightState = painter.m_highlightManager.GetState(HighlightType.CustomGridLine, this);
          }
@@ -179,7 +179,7 @@ namespace DravoTec.WinForms
                titleColor = ((m_extraStyle & CustomGridLineStyles.ColorText) != 0 ? (Color)Color : (Color)TextColor);
             }
 
-            if (painter.q())
+            if (painter.HasHighlight)
             {
                titleColor = painter.ResolveStateColor(titleColor, highlightState);
             }

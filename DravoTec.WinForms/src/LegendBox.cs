@@ -452,7 +452,7 @@ namespace DravoTec.WinForms
 					(enumerator as IDisposable).Dispose();
 				}
 			}
-			paintMark.DisposeAll();
+			paintMark.DisposeResources();
 			return false;
 		}
 
@@ -489,7 +489,7 @@ namespace DravoTec.WinForms
 			}
 			StringAlignment alignment = this.IsRightToLeft ? StringAlignment.Far : StringAlignment.Near;
 			StringAlignment lineAlignment = StringAlignment.Near;
-			paintMark.PrepareLoop(false);
+			paintMark.InitializePaint(false);
 			legendItemCollection.BeforeLoop(paintMark, inverted, true, ref hasLines);
 			if (hasLines)
 			{
@@ -650,7 +650,7 @@ namespace DravoTec.WinForms
 				}
 			}
 			legendItemCollection.AfterLoop(paintMark);
-			paintMark.DisposeAll();
+			paintMark.DisposeResources();
 			drawText.Dispose();
 			drawKey.Dispose();
 			if (ownsBaseFont)
@@ -1002,7 +1002,7 @@ namespace DravoTec.WinForms
 			}
 			SeriesMarkPainter paintMark = new SeriesMarkPainter(this._ambient as Chart, new Internal.GraphicsEx((Graphics)null));
 			paintMark.m_bDetecting = true;
-			paintMark.PrepareLoop(false);
+			paintMark.InitializePaint(false);
 			bool hasLines = false;
 			coll.BeforeLoop(paintMark, inverted, true, ref hasLines);
 			string key;
@@ -1036,7 +1036,7 @@ namespace DravoTec.WinForms
 			pointFlags = index;
 			coll.AfterLoop(paintMark);
 			item = currentItem;
-			paintMark.DisposeAll();
+			paintMark.DisposeResources();
 			return true;
 		}
 		private bool IsRightToLeft

@@ -527,7 +527,7 @@ namespace DravoTec.WinForms
 			Chart chart = this.Ambient as Chart;
 			SeriesMarkPainter seriesView = new SeriesMarkPainter(chart, false, true);
 			seriesView.m_gx = new DravoTec.WinForms.Internal.GraphicsEx(g);
-			seriesView.CreateSvGraphicsObjects(false);
+			seriesView.InitializePaint(false);
 			seriesView.m_currentSeries = this.Series;
 			seriesView.SelectSeries(seriesView.m_currentSeries);
 			if ( -1 != item)
@@ -541,7 +541,7 @@ namespace DravoTec.WinForms
 			seriesView.DrawSeriesMarker(pt.X, pt.Y, radius, 0, drawLine);
 			// The painter's graphics objects are released after each draw. If drawing throws, this
 			// step does not run.
-			seriesView.DestroyGraphicsObjects();
+			seriesView.DisposeResources();
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]

@@ -19,7 +19,7 @@ namespace DravoTec.WinForms
 			using (Pen pen = new Pen(brush)) {
 				// Horizontal charts pass no panes, so the enumerator yields the walls from the
 				// scale info alone.
-				PaneCollection panes = m_scaleInfo.m_bHorizontal ? null : m_chart.Panes;
+				PaneCollection panes = m_scaleInfo.m_bHorizontal ? null : chart.Panes;
 				foreach (Rectangle rcInt in new PaneEnumerator(panes, m_scaleInfo)) {
 					// Walls are inset one pixel from each pane's top and bottom so adjacent panes
 					// keep a visible gap.
@@ -35,7 +35,7 @@ namespace DravoTec.WinForms
 		}
 
 		public override int GetReqSeries(int pane) {
-			return m_chart.GetSeriesAttributes(pane).RequiredSeries;
+			return chart.GetSeriesAttributes(pane).RequiredSeries;
 		}
 
 		public void DrawCenteredText(Font font, string message) {
@@ -119,7 +119,7 @@ namespace DravoTec.WinForms
 					PaintInfo ppt = new PaintInfo();
 					ppt.gx = m_gx;
 					ppt.adornmentInfo.ptOffset = ptOffset;
-					ppt.adornmentInfo.host = m_chart;
+					ppt.adornmentInfo.host = chart;
 					ppt.paintBar = paintBar;
 					AxisFormatHelper.PrintBack(ref ppt, ref rc, adornments, backColor);
 				}
@@ -130,8 +130,8 @@ namespace DravoTec.WinForms
 
 		private bool LegendVisible {
 			get {
-				if (m_chart.ShouldSerializeLegendBox())
-					return m_chart.LegendBox.Visible;
+				if (chart.ShouldSerializeLegendBox())
+					return chart.LegendBox.Visible;
 				return false;
 			}
 		}
@@ -149,8 +149,8 @@ namespace DravoTec.WinForms
 			if (LegendVisible)
 				return null;
 
-			if (m_chart.HasSeries())
-				labels = m_chart.Series;
+			if (chart.HasSeries())
+				labels = chart.Series;
 
 			if (labels == null)
 				return null;
@@ -193,7 +193,7 @@ namespace DravoTec.WinForms
 			int nNum = m_scaleInfo.m_data.Series;
 
 			for (int i = 0; i < nNum; ++i) {
-				if (m_chart.GetSeriesAttributes(i).Visible) {
+				if (chart.GetSeriesAttributes(i).Visible) {
 					// Labels are indexed by series number, so hidden series still use up their
 					// slot and keep later labels aligned.
 					string szTitle = cLabel[i];
@@ -215,7 +215,7 @@ namespace DravoTec.WinForms
 		private void DrawRealTimeMarkers() {
 			if (m_scaleInfo.IsPrinting)
 				return;
-			if (m_chart.RealTime.Mode != RealTimeMode.Loop)
+			if (chart.RealTime.Mode != RealTimeMode.Loop)
 				return;
 
 			int point;
@@ -240,7 +240,7 @@ namespace DravoTec.WinForms
 			if ((m_scaleInfo.m_dwTypeProp & GalleryProp.Centered) == 0)
 				m_xyIndex += m_scaleInfo.m_xSign * m_scaleInfo.m_xyDist / 2;
 
-			Pen pen = CreatePen(m_chart.RealTime.LoopMarker, ElementColor.BkElement);
+			Pen pen = CreatePen(chart.RealTime.LoopMarker, ElementColor.BkElement);
 
 			if (m_scaleInfo.m_bHorizontal)
 				DrawBaseLines(pen, m_xyIndex, false);
@@ -382,7 +382,7 @@ namespace DravoTec.WinForms
 			if (PrepareDetect(true)) {
 				// Borders are widened to at least 3 pixels during detection so that thin outlines
 				// can still be hit with the mouse.
-				m_penBorder = AxisFormatHelper.CreatePen(Color.Black, (float)Math.Max(3, (int)m_chartAttributes.border.width));
+				m_penBorder = AxisFormatHelper.CreatePen(Color.Black, (float)Math.Max(3, (int)attributes.border.width));
 				m_brushFill = Brushes.Black;
 				m_penMarker = Pens.Black;
 				m_penMarkerLeft = Pens.Black;

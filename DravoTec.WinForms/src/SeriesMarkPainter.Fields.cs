@@ -31,8 +31,8 @@ namespace DravoTec.WinForms
 		StringAlignment m_labelsAlignment, m_labelsLineAlignment;
 		DrawText m_udtLabels, m_udtLabelsInvert;
 		PointLabelOrganizer pointLabelOrganizer;
-		Brush pointFont;
-		Pen labelBrush, m_penMarkerLeft;
+		Brush labelBackBrush;
+		Pen labelBorderPen, m_penMarkerLeft;
 		Font m_markerFont;
 		LineInfo lineInfo, m_lineborder;
 		Color fillColor, strokeColor, fillColorThis, fillColor2This;
@@ -44,43 +44,11 @@ namespace DravoTec.WinForms
 		object visibilityFilter;
 		static Image s_watermarkImage;
 
-		// second names of the chart
-		Chart m_chart => chart;
-		Chart yi => chart;
+		// the chart as its ambient
 		IAmbient m_ambient => chart;
-		IAmbient yh => chart;
-		IAmbient seriesData => chart;
 
-		// second names of the chart-wide and series attributes
-		AttributesBase yp => attributes;
-		AttributesBase m_attributesChart => attributes;
-		AttributesBase m_chartAttributes => attributes;
-		AttributesBase yq => clonedAttributes;
-
-		// second names of the label and point state
-		MultiFlag yn { get => multiFlagMask; set => multiFlagMask = value; }
-		Brush ys { get => pointFont; set => pointFont = value; }
-		Pen yt { get => labelBrush; set => labelBrush = value; }
-		object zd => pointLabelOrganizer;
-		SeriesPointInfo m_galleryObj => highlightInfo;
-		PaneCollection m_barOffset => panes;
-		bool yz => hasDistance;
-		bool za => pointAxes;
-		bool zc => m_bConnectedMarkers;
-
-		// second names of the painter's steps
-		internal bool q() => HasHighlight;
-		internal bool PrepareHighlight() => HasHighlight;
-		internal Color AdjustColor(Color color, HighlightState state) => ResolveStateColor(color, state);
-		internal Color Adorn(Color color, HighlightState state) => ResolveStateColor(color, state);
-		Color ResolveHighlightedColor(Color color, HighlightState state) => ResolveStateColor(color, state);
-		Color ElementToColor(ElementColor element, Color color) => ResolveElementColor(element, color);
-		static StringAlignment OppositeAlignment(StringAlignment align) => FlipAlignment(align);
+		// second name of a painter's step
 		bool IsDetectEnabled() => ValidateLicenseSilently();
-		internal bool PrepareLoop(bool bAxis) => InitializePaint(bAxis);
-		internal bool CreateSvGraphicsObjects(bool bAxis) => InitializePaint(bAxis);
-		internal void DisposeAll() => DisposeResources();
-		internal void DestroyGraphicsObjects() => DisposeResources();
 
 		/// <summary>
 		/// Loads the attributes of a series and restarts its accumulation.

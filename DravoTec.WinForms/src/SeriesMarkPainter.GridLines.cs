@@ -14,7 +14,7 @@ namespace DravoTec.WinForms {
 			m_nAccumulate = (m_dwTypeProp & (GalleryProp.Stacked | GalleryProp.Percentage)) != 0 ? ACCUMFLAG.Accumulate : ACCUMFLAG.None;
 			// Stacked100 on either the series or the chart switches to per-value accumulation with
 			// percentages in place of the values.
-			if ((m_attributesThis != null && m_attributesThis.stacked == Stacked.Stacked100) || m_attributesChart.stacked == Stacked.Stacked100)
+			if ((m_attributesThis != null && m_attributesThis.stacked == Stacked.Stacked100) || attributes.stacked == Stacked.Stacked100)
 				m_nAccumulate |= ACCUMFLAG.PerValue | ACCUMFLAG.ReplacePercentage;
 			if ((m_dwTypeProp & GalleryProp.AcumSeries) != 0)
 				m_nAccumulate |= ACCUMFLAG.Accumulate | ACCUMFLAG.PerSeries;
@@ -22,7 +22,7 @@ namespace DravoTec.WinForms {
 			if (m_attributesThis != null && m_attributesThis.stacked == Stacked.Normal && (m_attributesThis.barShape == BarShape.Cone || m_attributesThis.barShape == BarShape.Pyramid))
 				m_nAccumulate |= ACCUMFLAG.PerValue;
 			if (m_modeHighlight != Internal.Highlight.HighlightModes.None)
-				m_galleryObj.ConnectedMarkers = m_bConnectedMarkers;
+				highlightInfo.ConnectedMarkers = m_bConnectedMarkers;
 		}
 
 		private void DrawAxisGrids(bool all, bool back) {
@@ -65,7 +65,7 @@ namespace DravoTec.WinForms {
 			// The sign of X3DSign flips which side the depth edge goes on; when it is negative
 			// the back line uses the left edge.
 			bool l_bRightSide = m_scaleInfo.X3DSign >= 0 ? back : !back;
-			foreach (Rectangle l_rcSurrounding in new PaneEnumerator(m_scaleInfo.m_bHorizontal ? m_chart.Panes : null, m_scaleInfo))
+			foreach (Rectangle l_rcSurrounding in new PaneEnumerator(m_scaleInfo.m_bHorizontal ? chart.Panes : null, m_scaleInfo))
 				if (!IsFlag(AttributesFlags.Show3D))
 					m_gx.DrawLine(pen, l_rcSurrounding.Left, pos, l_rcSurrounding.Right, pos);
 				else {
@@ -82,7 +82,7 @@ namespace DravoTec.WinForms {
 		///    Paints a vertical line in position pos.
 		/// </summary>
 		public void DrawWallLines(Pen pen, int pos, bool back) {
-			foreach (Rectangle l_rcSurrounding in new PaneEnumerator(m_scaleInfo.m_bHorizontal ? null : m_chart.Panes, m_scaleInfo))
+			foreach (Rectangle l_rcSurrounding in new PaneEnumerator(m_scaleInfo.m_bHorizontal ? null : chart.Panes, m_scaleInfo))
 				if (!IsFlag(AttributesFlags.Show3D))
 					m_gx.DrawLine(pen, pos, l_rcSurrounding.Top, pos, l_rcSurrounding.Bottom);
 				else {
@@ -132,7 +132,7 @@ namespace DravoTec.WinForms {
 			Pen l_pen = new Pen(brush);
 			try {
 				// Each pane gets its own face, inset one pixel from its left and right edges.
-				foreach (Rectangle l_rcSurrounding in new PaneEnumerator(m_scaleInfo.m_bHorizontal ? m_chart.Panes : null, m_scaleInfo)) {
+				foreach (Rectangle l_rcSurrounding in new PaneEnumerator(m_scaleInfo.m_bHorizontal ? chart.Panes : null, m_scaleInfo)) {
 					l_pt3dRec[0].x = l_pt3dRec[3].x = l_rcSurrounding.Left + 1;
 					l_pt3dRec[1].x = l_pt3dRec[2].x = l_rcSurrounding.Right - 1;
 					m_engine3D.Polygon3D(m_gx, l_pt3dRec, 4, brush, l_pen);

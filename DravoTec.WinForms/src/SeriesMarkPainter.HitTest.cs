@@ -36,7 +36,7 @@ namespace DravoTec.WinForms
 				// cell 5.
 				nLeft = iY * nUseX + iX;
 				if (!IsMulti(MultiFlag.Gallery) && m_scaleInfo.m_visibleSeriesCount == nSeriesCount)
-					m_currentSeries = nLeft * yq.GetReqSeries();
+					m_currentSeries = nLeft * clonedAttributes.GetReqSeries();
 				else
 				{
 					// Walk the series in steps of RequiredSeries, counting only visible ones,
@@ -45,7 +45,7 @@ namespace DravoTec.WinForms
 					int nIndex = 0, nFound = 0;
 					while (nIndex < nSeriesCount)
 					{
-						SeriesAttributes sa = yi.GetSeriesAttributes(nIndex);
+						SeriesAttributes sa = chart.GetSeriesAttributes(nIndex);
 						if (sa.Visible)
 						{
 							if (nFound >= nLeft)
@@ -60,7 +60,7 @@ namespace DravoTec.WinForms
 				// A cell beyond the last visible series holds no series, so nothing is hit.
 				if (m_currentSeries >= nSeriesCount)
 					return null;
-				LayoutSeriesCell(nUseX, nLeft, (int)yq.volume);
+				LayoutSeriesCell(nUseX, nLeft, (int)clonedAttributes.volume);
 			}
 			else
 			{
@@ -70,8 +70,8 @@ namespace DravoTec.WinForms
 			}
 			SelectSeries(m_currentSeries);
 			ApplyPointLabels(true);
-			int gi = yq.galleryIndex;
-			IGalleryType prv = yq.galleryType;
+			int gi = clonedAttributes.galleryIndex;
+			IGalleryType prv = clonedAttributes.galleryType;
 			bool bHandled = false;
 			IGalleryTypeHitTest gp3 = prv as IGalleryTypeHitTest;
 			IUIObject uio3 = null;
@@ -97,8 +97,8 @@ namespace DravoTec.WinForms
 			if (!bHandled)
 				return uio3;
 			if (uio3 == null)
-				uio3 = new SeriesPointHitElement(yi, m_currentSeries, m_currentPoint,
-					(m_flags & PaintMarkFlags.InBetween) == 0, zc);
+				uio3 = new SeriesPointHitElement(chart, m_currentSeries, m_currentPoint,
+					(m_flags & PaintMarkFlags.InBetween) == 0, m_bConnectedMarkers);
 			return uio3;
 		}
 
@@ -109,17 +109,17 @@ namespace DravoTec.WinForms
 			if (bCheckAxes && !IsStyle(ChartStyles.OnlyChart))
 			{
 				// Axes are checked before panes, so an axis overlapping a pane wins.
-				uio = yi.AxesX.FindObjectAt(this, xChart, x, y, false);
+				uio = chart.AxesX.FindObjectAt(this, xChart, x, y, false);
 				if (uio != null)
 					return uio;
-				uio = yi.Panes.HitTest(this, xChart, x, y, false);
+				uio = chart.Panes.HitTest(this, xChart, x, y, false);
 				if (uio != null)
 					return uio;
 			}
 			// Titles are only tested when not detecting series points.
-			if (!bDetect && yi.ShouldSerializeTitles())
+			if (!bDetect && chart.ShouldSerializeTitles())
 			{
-				uio = yi.Titles.HitTest(this, xChart);
+				uio = chart.Titles.HitTest(this, xChart);
 				if (uio != null)
 					return uio;
 			}
@@ -133,10 +133,10 @@ namespace DravoTec.WinForms
 				return null;
 			if (IsStyle(ChartStyles.OnlyChart))
 				return null;
-			IUIObject uio = yi.AxesX.FindObjectAt(this, xChart, x, y, true);
+			IUIObject uio = chart.AxesX.FindObjectAt(this, xChart, x, y, true);
 			if (uio != null)
 				return uio;
-			return yi.Panes.HitTest(this, xChart, x, y, true);
+			return chart.Panes.HitTest(this, xChart, x, y, true);
 		}
 
 		private IUIObject HitTestMarker(bool bDetect, int x, int y)
@@ -145,7 +145,7 @@ namespace DravoTec.WinForms
 			uio = FindPaneOrAxisHit(x, y, true);
 			if (uio != null)
 				return uio;
-			GlobalAttributes ssc = yi.AllSeries;
+			GlobalAttributes ssc = chart.AllSeries;
 			IGalleryTypeHitTest gp3 = ssc.GalleryType as IGalleryTypeHitTest;
 			if (gp3 != null)
 			{
@@ -159,7 +159,7 @@ namespace DravoTec.WinForms
 			}
 			// For stacked charts the loop keeps scanning after a hit, so a later series at the
 			// same position can replace an earlier one.
-			if (yp.stacked != Stacked.No)
+			if (attributes.stacked != Stacked.No)
 				keepScanning = true;
 			else
 				keepScanning = m_scaleInfo.m_multiStacked;
@@ -245,7 +245,7 @@ namespace DravoTec.WinForms
 				if (!bInBetween && m_pointSign > 0)
 					nPoint = m_currentPoint - 1;
 			}
-			SeriesPointHitElement hit = new SeriesPointHitElement(yi, nSeries, nPoint, bInBetween, zc);
+			SeriesPointHitElement hit = new SeriesPointHitElement(chart, nSeries, nPoint, bInBetween, m_bConnectedMarkers);
 			Rectangle rc = Rectangle.Empty;
 			if (bInBetween)
 			{

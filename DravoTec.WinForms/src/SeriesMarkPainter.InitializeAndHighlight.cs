@@ -160,13 +160,13 @@ namespace DravoTec.WinForms {
 				// Matches BeginPaint at the start of InitializePaint.
 				m_engine3D.EndPaint();
 			}
-			if (pointFont!=null) {
-				pointFont.Dispose();
-				pointFont=null;
+			if (labelBackBrush!=null) {
+				labelBackBrush.Dispose();
+				labelBackBrush=null;
 			}
-			if (labelBrush!=null) {
-				labelBrush.Dispose();
-				labelBrush=null;
+			if (labelBorderPen!=null) {
+				labelBorderPen.Dispose();
+				labelBorderPen=null;
 			}
 			if (pointLabelOrganizer !=null) {
 				pointLabelOrganizer.Release();

@@ -192,32 +192,32 @@ namespace DravoTec.WinForms
         int markerOffset = 0;
         if (((m_dwTypeProp & GalleryProp.Marker) != 0) && (m_attributesThis.markerShape != MarkerShape.None))
           markerOffset = m_attributesThis.markerSize + 1;
-        pointLabelOrganizer.AddLabel(drawText, text, point, markerOffset, m_labelFont, pointFont, labelBrush);
+        pointLabelOrganizer.AddLabel(drawText, text, point, markerOffset, m_labelFont, labelBackBrush, labelBorderPen);
         return;
       }
 
       // CurrentObject is cleared while the label is drawn and restored afterwards.
       object regLabel = m_gx.CurrentObject;
       m_gx.CurrentObject = null;
-      // pointFont, when set, fills the box and labelBrush, when set, outlines it. A returned
+      // labelBackBrush, when set, fills the box and labelBorderPen, when set, outlines it. A returned
       // polygon is used for both; otherwise the bounds rectangle is used.
-      if ((pointFont != null) || (labelBrush != null))
+      if ((labelBackBrush != null) || (labelBorderPen != null))
       {
         Rectangle bounds;
         Point[] polygon = drawText.GetTextBounds(m_gx, m_labelFont, text, point, out bounds);
         if (polygon != null)
         {
-          if (pointFont != null)
-            m_gx.FillPolygon(pointFont, polygon);
-          if (labelBrush != null)
-            m_gx.DrawPolygon(labelBrush, polygon);
+          if (labelBackBrush != null)
+            m_gx.FillPolygon(labelBackBrush, polygon);
+          if (labelBorderPen != null)
+            m_gx.DrawPolygon(labelBorderPen, polygon);
         }
         else
         {
-          if (pointFont != null)
-            m_gx.FillRectangle(pointFont, bounds);
-          if (labelBrush != null)
-            m_gx.DrawRectangle(labelBrush, bounds);
+          if (labelBackBrush != null)
+            m_gx.FillRectangle(labelBackBrush, bounds);
+          if (labelBorderPen != null)
+            m_gx.DrawRectangle(labelBorderPen, bounds);
         }
       }
       drawText.DrawString(m_gx, m_labelFont, text, point);

@@ -19,7 +19,7 @@ namespace DravoTec.WinForms
 
 			int nDist=m_scaleInfo.m_xyDist;
 
-			if(!yz)
+			if(!hasDistance)
 				nDist = m_axisX.GetDistance(nDist, m_currentPoint);
 
 			// the last visible point of a connected gallery only gets a thin strip

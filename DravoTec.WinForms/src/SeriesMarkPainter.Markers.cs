@@ -133,7 +133,7 @@ namespace DravoTec.WinForms
                     do
                     {
                         m_currentSeries += m_seriesSign;
-                        bVisible = seriesData.IsSeriesVisible(m_currentSeries);
+                        bVisible = m_ambient.IsSeriesVisible(m_currentSeries);
                     } while (m_currentSeries != m_lastSeries
                              && (IsMulti(MultiFlag.Visible) || visibilityFilter != null)
                              && !bVisible);

@@ -129,7 +129,7 @@ namespace DravoTec.WinForms
 
             // When no line is given, the pen comes from the default element color, or black in
             // monochrome.
-            return new Pen(ElementToColor(colorDefault, color));
+            return new Pen(ResolveElementColor(colorDefault, color));
         }
 
         /// <summary>
@@ -145,7 +145,7 @@ namespace DravoTec.WinForms
             if (IsStyle(ChartStyles.Monochrome))
                 color = Color.Black;
 
-            color = ResolveHighlightedColor(color, hilite);
+            color = ResolveStateColor(color, hilite);
             Pen pen = line.CreatePen(color);
 
             // A highlighted line gets one extra pixel of width on top of its own width. For

@@ -33,7 +33,7 @@ namespace DravoTec.WinForms
 			if((m_dwTypeProp & GalleryProp.Marker) == 0)
 				m_attributesThis.markerShape = MarkerShape.None;
 			else if(!IsMulti(MultiFlag.MarkerShape))
-				m_attributesThis.markerShape = yp.markerShape;
+				m_attributesThis.markerShape = attributes.markerShape;
 			if(IsMulti(MultiFlag.Gallery))
 				m_bFirst = true;
 			// Each series gets an equal slice of the Z extent; with more than one slice, volume is
@@ -44,7 +44,7 @@ namespace DravoTec.WinForms
 				m_zWidth = m_zDist * m_attributesThis.volume/100;
 			else
 				m_zWidth = m_zDist;
-			if(!yi.ShouldSerializePoint())
+			if(!chart.ShouldSerializePoint())
 				ApplyPointLabels(false);
 		}
 
@@ -57,8 +57,8 @@ namespace DravoTec.WinForms
 			if(m_currentPoint != -1)
 			{
 				object oDynIndex = m_attributesThis.galleryType.GetAttr(m_attributesThis.galleryIndex, GalleryAttribute.DynamicSeries, 0, this);
-				if(oDynIndex == null && m_attributesThis.galleryType != yp.galleryType && m_attributesThis.galleryIndex != yp.galleryIndex)
-					oDynIndex = yp.galleryType.GetAttr(yp.galleryIndex, GalleryAttribute.DynamicSeriesOnMainGallery, 0, this);
+				if(oDynIndex == null && m_attributesThis.galleryType != attributes.galleryType && m_attributesThis.galleryIndex != attributes.galleryIndex)
+					oDynIndex = attributes.galleryType.GetAttr(attributes.galleryIndex, GalleryAttribute.DynamicSeriesOnMainGallery, 0, this);
 				if(oDynIndex != null && (int) oDynIndex != index)
 				{
 					index = (int) oDynIndex;
@@ -79,7 +79,7 @@ namespace DravoTec.WinForms
 
 			// Keep the mask of the styling left from the previous point, so that a reset back to
 			// the shared attributes still marks those properties as changed for label refresh.
-			if(m_attributesThis != yq)
+			if(m_attributesThis != clonedAttributes)
 				mask = m_attributesThis.multiMask;
 			else
 				mask = 0;
@@ -92,22 +92,22 @@ namespace DravoTec.WinForms
 			// The previous point swapped in axis-section attributes; start again from the shared
 			// series attributes.
 			if(sectionAttributesApplied)
-				m_attributesThis = yq;
+				m_attributesThis = clonedAttributes;
 			if(bEachBar)
 			{
 				// Per-point colouring works on a clone so the shared series attributes are never
 				// changed.
-				m_attributesThis = yq.Clone();
+				m_attributesThis = clonedAttributes.Clone();
 				ApplySeriesStyle(m_attributesThis, pIndex);
 			}
 			bVisible = false;
 			bModified = false;
 			bHighlight = false;
-			if(yi.ShouldSerializePoint())
+			if(chart.ShouldSerializePoint())
 			{
 				if(!bEachBar)
-					m_attributesThis = yq.Clone();
-				yi.Points.Highlight(p, pIndex, m_attributesThis);
+					m_attributesThis = clonedAttributes.Clone();
+				chart.Points.Highlight(p, pIndex, m_attributesThis);
 				bModified = true;
 				if(m_modeHighlight != Internal.Highlight.HighlightModes.None)
 					bHighlight = true;
@@ -120,7 +120,7 @@ namespace DravoTec.WinForms
 				if(bHighlight)
 				{
 					if(!bEachBar)
-						m_attributesThis = yq.Clone();
+						m_attributesThis = clonedAttributes.Clone();
 					bModified = true;
 				}
 			}
@@ -128,7 +128,7 @@ namespace DravoTec.WinForms
 			sectionAttributesApplied = false;
 			// Axis sections may replace the attributes for this point; sectionAttributesApplied records it so the next
 			// point resets them.
-			if(za)
+			if(pointAxes)
 			{
 				attr = m_axisX.ApplyAttributes(m_attributesThis);
 				if(attr != null)
@@ -141,8 +141,8 @@ namespace DravoTec.WinForms
 			if(bHighlight)
 				bVisible |= DimOrHighlight(p, indexIntern, bPlotting);
 			ApplyMonochromeStyle(m_attributesThis);
-			if(m_attributesThis != yq)
-				yn |= mask | m_attributesThis.multiMask;
+			if(m_attributesThis != clonedAttributes)
+				multiFlagMask |= mask | m_attributesThis.multiMask;
 			// Only rebuild label resources when this point's attributes differ from the series
 			// defaults.
 			if(bModified)
@@ -159,32 +159,32 @@ namespace DravoTec.WinForms
 				return;
 			// The font, alignment and offsets are cached and only recomputed the first time or
 			// when a point changed a label-related property.
-			if(m_labelFont == null || (yn & (MultiFlag.PointLabelAlignment | MultiFlag.PointLabelAngle |
+			if(m_labelFont == null || (multiFlagMask & (MultiFlag.PointLabelAlignment | MultiFlag.PointLabelAngle |
 				MultiFlag.AxisY | MultiFlag.PointLabelTextColor | MultiFlag.PointLabelFont)) != 0)
 			{
-				Font f = m_attributesThis.pointLabels.font ?? ((IAmbientDisplay) yh).AmbientFont;
+				Font f = m_attributesThis.pointLabels.font ?? ((IAmbientDisplay) m_ambient).AmbientFont;
 				m_labelFont = f;
 				m_labelsAlignment = m_attributesThis.pointLabels.alignment;
 				m_labelsLineAlignment = m_attributesThis.pointLabels.lineAlignment;
 				if(m_axisY.Inverted)
 				{
-					m_labelsAlignment = OppositeAlignment(m_labelsAlignment);
-					m_labelsLineAlignment = OppositeAlignment(m_labelsLineAlignment);
+					m_labelsAlignment = FlipAlignment(m_labelsAlignment);
+					m_labelsLineAlignment = FlipAlignment(m_labelsLineAlignment);
 				}
 				m_cyLabel = (int) m_gx.GetFontHeight(m_labelFont);
 				// Stacked labels sit on the other side of the point, so the line alignment flips
 				// and the height becomes negative.
-				if(yp.stacked != Stacked.No)
+				if(attributes.stacked != Stacked.No)
 				{
-					m_labelsLineAlignment = OppositeAlignment(m_labelsLineAlignment);
+					m_labelsLineAlignment = FlipAlignment(m_labelsLineAlignment);
 					m_cyLabel = -m_cyLabel;
 				}
 				//	pixel offsets
 				if(m_scaleInfo.m_bHorizontal)
 				{
 					StringAlignment t = m_labelsAlignment;
-					m_labelsAlignment = OppositeAlignment(m_labelsLineAlignment);
-					m_labelsLineAlignment = OppositeAlignment(t);
+					m_labelsAlignment = FlipAlignment(m_labelsLineAlignment);
+					m_labelsLineAlignment = FlipAlignment(t);
 					m_labelOffsetUser.X = m_attributesThis.pointLabels.offset.Y;
 					m_labelOffsetUser.Y = -m_attributesThis.pointLabels.offset.X;
 				}
@@ -206,26 +206,26 @@ namespace DravoTec.WinForms
 					m_udtLabelsInvert = null;
 				}
 			}
-			if((ys == null && !m_attributesThis.pointLabels.backColor.IsEmpty) || (yn & MultiFlag.PointLabelBackColor) != 0)
+			if((labelBackBrush == null && !m_attributesThis.pointLabels.backColor.IsEmpty) || (multiFlagMask & MultiFlag.PointLabelBackColor) != 0)
 			{
-				// The brush is only disposed when zd is null; otherwise it is left alone.
-				if(ys != null && zd == null)
+				// The brush is only disposed when pointLabelOrganizer is null; otherwise it is left alone.
+				if(labelBackBrush != null && pointLabelOrganizer == null)
 				{
-					ys.Dispose();
-					ys = null;
+					labelBackBrush.Dispose();
+					labelBackBrush = null;
 				}
 				if(!m_attributesThis.pointLabels.backColor.IsEmpty)
-					ys = new SolidBrush(m_attributesThis.pointLabels.backColor);
+					labelBackBrush = new SolidBrush(m_attributesThis.pointLabels.backColor);
 			}
-			if((yt == null && !m_attributesThis.pointLabels.borderColor.IsEmpty) || (yn & (MultiFlag.PointLabelBorderColor | MultiFlag.PointLabelBorderWidth)) != 0)
+			if((labelBorderPen == null && !m_attributesThis.pointLabels.borderColor.IsEmpty) || (multiFlagMask & (MultiFlag.PointLabelBorderColor | MultiFlag.PointLabelBorderWidth)) != 0)
 			{
-				if(yt != null && zd == null)
+				if(labelBorderPen != null && pointLabelOrganizer == null)
 				{
-					yt.Dispose();
-					yt = null;
+					labelBorderPen.Dispose();
+					labelBorderPen = null;
 				}
 				if(!m_attributesThis.pointLabels.borderColor.IsEmpty)
-					yt = AxisFormatHelper.CreatePen(m_attributesThis.pointLabels.borderColor, (float) m_attributesThis.pointLabels.borderWidth);
+					labelBorderPen = AxisFormatHelper.CreatePen(m_attributesThis.pointLabels.borderColor, (float) m_attributesThis.pointLabels.borderWidth);
 			}
 		}
 
@@ -248,11 +248,11 @@ namespace DravoTec.WinForms
 			m_dwMultiMask |= MultiFlag.BorderColor | MultiFlag.Color | MultiFlag.Pattern;
 			attr.multiMask |= MultiFlag.BorderColor | MultiFlag.Color | MultiFlag.Pattern;
 			// A pattern of -1 means each series uses the hatch style matching its index.
-			attr.pattern = yp.pattern == (HatchStyle) (-1) ? (HatchStyle) index : yp.pattern;
-			attr.color = yp.color.IsEmpty ? yh.GetDefaultSeriesColor(index) : yp.color;
-			attr.alternateColor = yp.alternateColor.IsEmpty ?
+			attr.pattern = attributes.pattern == (HatchStyle) (-1) ? (HatchStyle) index : attributes.pattern;
+			attr.color = attributes.color.IsEmpty ? m_ambient.GetDefaultSeriesColor(index) : attributes.color;
+			attr.alternateColor = attributes.alternateColor.IsEmpty ?
 				AxisFormatHelper.GetAppropriateColor(BorderEffect.Opposite, attr.color) :
-				yp.alternateColor;
+				attributes.alternateColor;
 		}
 
 		public void ApplyMonochromeStyle(AttributesBase attr)
@@ -283,15 +283,15 @@ namespace DravoTec.WinForms
 			masked = MultiFlag.Picture | MultiFlag.FillMode | MultiFlag.Color | MultiFlag.BkColor | MultiFlag.Pattern;
 			// When the rectangle was loaded already, the fill is only rebuilt if a point changed a
 			// fill property.
-			if(!bLoadedRect || (yn & masked) != 0)
+			if(!bLoadedRect || (multiFlagMask & masked) != 0)
 			{
 				Rectangle rc = m_scaleInfo.m_paneInfo != null ? m_scaleInfo.m_paneInfo[m_axisY.GetPane().Index].bounds : m_rcChart;
 				this.ApplyFill(ref rc, true);
 			}
 			maskAxis = MultiFlag.BorderWidth | MultiFlag.BorderStyle | MultiFlag.BorderColor | MultiFlag.BorderEffect | MultiFlag.Color | MultiFlag.LineCap;
-			if(!bLoadedRect || (yn & maskAxis) != 0)
+			if(!bLoadedRect || (multiFlagMask & maskAxis) != 0)
 				RefreshPens();
-			bRedo = (yn & (MultiFlag.MarkerSize | MultiFlag.MarkerFont)) != 0;
+			bRedo = (multiFlagMask & (MultiFlag.MarkerSize | MultiFlag.MarkerFont)) != 0;
 			if(!bLoadedRect || ((m_dwTypeProp & GalleryProp.Marker) != 0 && (bRedo || m_markerFont == null)))
 				CreateMarkerFont();
 		}

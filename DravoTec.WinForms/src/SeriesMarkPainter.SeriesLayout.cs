@@ -125,7 +125,7 @@ namespace DravoTec.WinForms{
 						// The caption fills the band of height yThickness just above the shrunken
 						// chart rectangle, inside the margin LayoutSeriesCell left.
 						Rectangle rcThis = new Rectangle(m_rcChart.X,m_rcChart.Y-yThickness,m_rcChart.Width,yThickness);
-						drText.DrawString(this.m_gx,m_labelFont ?? ((IAmbientDisplay) yh).AmbientFont,text,ref rcThis);
+						drText.DrawString(this.m_gx,m_labelFont ?? ((IAmbientDisplay) m_ambient).AmbientFont,text,ref rcThis);
 					}
 					cell++;
 				}
@@ -242,8 +242,8 @@ namespace DravoTec.WinForms{
 			m_nSideBySide = System.Math.Max(m_scaleInfo.m_paneInfo[panesIndex].sideBySide,1);
 			this.m_nSide=this.paneStates[panesIndex].side;
 			this.m_nCluster=this.paneStates[panesIndex].cluster;
-			this.m_minYPix=m_scaleInfo.m_minYPix+m_scaleInfo.m_ySign*m_barOffset[panesIndex].OffsetFromMin;
-			this.m_maxYPix=m_scaleInfo.m_maxYPix-m_scaleInfo.m_ySign*m_barOffset[panesIndex].OffsetFromMax;
+			this.m_minYPix=m_scaleInfo.m_minYPix+m_scaleInfo.m_ySign*panes[panesIndex].OffsetFromMin;
+			this.m_maxYPix=m_scaleInfo.m_maxYPix-m_scaleInfo.m_ySign*panes[panesIndex].OffsetFromMax;
 			m_rcThisPane=m_scaleInfo.m_paneInfo[panesIndex].bounds;
 			this.ApplyClipRegion(m_rcThisPane);
 		}
