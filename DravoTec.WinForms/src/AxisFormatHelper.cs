@@ -11,7 +11,7 @@ using DravoTec.WinForms.Internal;
 namespace DravoTec.WinForms
 {
 	// Shared static helpers of the chart: geometry, colours and pens, dates, the persistence flag
-	// helper and the fill helpers of the dialogs. The short names (a, b, c) are second names of
+	// helper and the fill helpers of the dialogs. The short names a and c are second names of
 	// named helpers.
 	public static class AxisFormatHelper
 	{

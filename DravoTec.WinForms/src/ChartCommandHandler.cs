@@ -24,7 +24,7 @@ namespace DravoTec.WinForms
 	using global::System.Windows.Forms;
 	using global::DravoTec.WinForms;
 	using global::DravoTec.WinForms.Internal;
-	using _pb = global::DravoTec.WinForms.Internal;
+	using ChartInternal = global::DravoTec.WinForms.Internal;
 
 	/// <summary>
 	/// One instance serves one chart; the chart and ambient fields hold the same object, seen
@@ -46,9 +46,9 @@ namespace DravoTec.WinForms
 			this.chart = chart;
 
 			this.ambient = chart;
-			_pb.ICommandCollection dCommands = this.chart.Commands;
-			dCommands.CommandEvent += new _pb.CommandEventHandler(this.OnCommandEvent2);
-			dCommands.MeasureItem += new _pb.MeasureItemCmdEventHandler(this.OnMeasureItem);
+			ChartInternal.ICommandCollection dCommands = this.chart.Commands;
+			dCommands.CommandEvent += new ChartInternal.CommandEventHandler(this.OnCommandEvent2);
+			dCommands.MeasureItem += new ChartInternal.MeasureItemCmdEventHandler(this.OnMeasureItem);
 			this.HookDrawItem(dCommands);
 		}
 
@@ -59,7 +59,7 @@ namespace DravoTec.WinForms
 		/// angle, two levels, since the id is simply incremented. All six are enabled only when the
 		/// current gallery type has axes.
 		/// </summary>
-		internal void UpdateCommandStates(_pb.ICommandCollection commands, bool isYAxis)
+		internal void UpdateCommandStates(ChartInternal.ICommandCollection commands, bool isYAxis)
 		{
 
 			Axis dAxis;
@@ -105,11 +105,11 @@ namespace DravoTec.WinForms
 		/// <summary>
 		/// Checks the command when the bar is visible and returns that same state to the caller.
 		/// </summary>
-		static internal bool SetBarChecked(_pb.ICommandCollection commands, IDockableBar bar, CommandId commandId)
+		static internal bool SetBarChecked(ChartInternal.ICommandCollection commands, IDockableBar bar, CommandId commandId)
 		{
 			bool dFlag;
 			Command command = commands.GetCommandFromIndex((int)commandId - 29440);
-			command.Checked = dFlag = _pb.CommandBuilder.IsBarVisible(bar);
+			command.Checked = dFlag = ChartInternal.CommandBuilder.IsBarVisible(bar);
 			return dFlag;
 		}
 
@@ -117,11 +117,11 @@ namespace DravoTec.WinForms
 		/// Each bit of flags selects one group of commands to resync, so a caller can refresh only
 		/// what changed. Nothing is done when the chart reports its commands need no serializing.
 		/// </summary>
-		internal void RefreshCommands(_pb.RepaintFlags flags)
+		internal void RefreshCommands(ChartInternal.RepaintFlags flags)
 		{
 			Command command;
 
-			_pb.ICommandCollection dCommands;
+			ChartInternal.ICommandCollection dCommands;
 			Gallery gal;
 			int dGallery;
 			bool dFlag;
@@ -139,7 +139,7 @@ namespace DravoTec.WinForms
 				// command is checked.
 				if ((int)(gal = this.ambient.GlobalAttributes.gallery) <= 20)
 				{
-					command = _pb.CommandBuilder.GetGalleryCommand(dCommands, gal);
+					command = ChartInternal.CommandBuilder.GetGalleryCommand(dCommands, gal);
 				}
 				else
 				{
@@ -276,10 +276,10 @@ namespace DravoTec.WinForms
 		/// by OnCommandEvent2; notifications (nNotify other than 0) return false with redraw false, so
 		/// ExecuteCommand still answers them without the follow-up call.
 		/// </summary>
-		internal bool HandleCommand(_pb.CommandsEventArgs e, out bool redraw)
+		internal bool HandleCommand(ChartInternal.CommandsEventArgs e, out bool redraw)
 		{
 			redraw = true;
-			if (e.nNotify != (_pb.CommandEventNotify)0)
+			if (e.nNotify != (ChartInternal.CommandEventNotify)0)
 			{
 				redraw = false;
 				return false;
@@ -293,7 +293,7 @@ namespace DravoTec.WinForms
 			}
 			if (e.nID <= 30207)
 			{
-				CommandUIEventArgs dUIArgs = new CommandUIEventArgs(e.nID, e.nID2, (_pb.IHitTestElement)e.uiObject);
+				CommandUIEventArgs dUIArgs = new CommandUIEventArgs(e.nID, e.nID2, (ChartInternal.IHitTestElement)e.uiObject);
 				// Ids below 29440 are user commands: they are raised to the chart and always count
 				// as handled. Ids 29440 to 30207 go to the internal command event and stop here
 				// only if a listener set Handled.
@@ -316,9 +316,9 @@ namespace DravoTec.WinForms
 		/// The UI object that raised the command gets the first chance to run it; the chart itself,
 		/// or no object, goes straight to ExecuteCommand.
 		/// </summary>
-		internal void OnCommandEvent2(object sender, _pb.CommandsEventArgs e)
+		internal void OnCommandEvent2(object sender, ChartInternal.CommandsEventArgs e)
 		{
-			_pb.IUIObject dObject = e.uiObject;
+			ChartInternal.IUIObject dObject = e.uiObject;
 			bool dFlag1;
 			if (this.HandleCommand(e, out dFlag1))
 			{
@@ -352,7 +352,7 @@ namespace DravoTec.WinForms
 		/// stacked, axes, fill mode), and nNotify tells a real selection (0) apart from size and
 		/// count queries. redraw is set to false for commands that need no follow-up after they run.
 		/// </summary>
-		internal void ExecuteCommand(object sender, _pb.CommandsEventArgs e, ref bool redraw)
+		internal void ExecuteCommand(object sender, ChartInternal.CommandsEventArgs e, ref bool redraw)
 		{
 			string[] dNames;
 			CommandId dID = (CommandId)e.nID;
@@ -388,13 +388,13 @@ namespace DravoTec.WinForms
 					this.chart.AllSeries.PointLabels.Visible = !this.chart.AllSeries.PointLabels.Visible;
 					return;
 				case CommandId.Gallery:
-					if (e.nNotify == (_pb.CommandEventNotify)0)
+					if (e.nNotify == (ChartInternal.CommandEventNotify)0)
 					{
 						this.chart.ApplyGalleryCommand(-1, dnPos);
 					}
 					return;
 				case CommandId.Color:
-					if (e.nNotify == (_pb.CommandEventNotify)0)
+					if (e.nNotify == (ChartInternal.CommandEventNotify)0)
 					{
 						this.chart.BackColor = this.ambient.GetPaletteColor(dnPos);
 					}
@@ -446,7 +446,7 @@ namespace DravoTec.WinForms
 					this.chart.Antialiasing = !this.chart.Antialiasing;
 					return;
 				case CommandId.PaletteSelector:
-					dNames = ((_pb.IContainerX)this.chart).PaletteNames;
+					dNames = ((ChartInternal.IContainerX)this.chart).PaletteNames;
 					// Notify 0 applies the palette at the chosen position, 1 reports a single row
 					// holding one cell per palette, and 2 reports the palette count in nID2; other
 					// values are ignored.
@@ -513,7 +513,7 @@ namespace DravoTec.WinForms
 				case CommandId.AxisShowLabels:
 				case CommandId.AxisVertical:
 				case CommandId.Axis2Levels:
-					((_pb.IUIObject)this.chart.AxisY).OnCommandEvent(sender, e, ref redraw);
+					((ChartInternal.IUIObject)this.chart.AxisY).OnCommandEvent(sender, e, ref redraw);
 					return;
 				case CommandId.AxisXGrid:
 				case CommandId.AxisXInterlaced:
@@ -524,7 +524,7 @@ namespace DravoTec.WinForms
 					// Moves the id down by 6 (29529 minus 29523) so the X axis receives the
 					// matching id from the Y-axis group, which both axes understand.
 					e.nID = (int)dID - 29529 + 29523;
-					((_pb.IUIObject)this.chart.AxisX).OnCommandEvent(sender, e, ref redraw);
+					((ChartInternal.IUIObject)this.chart.AxisX).OnCommandEvent(sender, e, ref redraw);
 					return;
 				default:
 					this.ExecuteStandardCommand(e, ref redraw);
@@ -536,7 +536,7 @@ namespace DravoTec.WinForms
 		/// Only the palette selector items get a custom size, 90 by 20 logical units converted to
 		/// screen pixels.
 		/// </summary>
-		internal void OnMeasureItem(object sender, _pb.MeasureItemCmdEventArgs e)
+		internal void OnMeasureItem(object sender, ChartInternal.MeasureItemCmdEventArgs e)
 		{
 			CommandId dCom = (CommandId)e.Index;
 			if (dCom != CommandId.PaletteSelector)
@@ -547,9 +547,9 @@ namespace DravoTec.WinForms
 			e.ItemHeight = ScaleInfoBase.LogicalToScreen(20);
 		}
 
-		private void HookDrawItem(_pb.ICommandCollection commands)
+		private void HookDrawItem(ChartInternal.ICommandCollection commands)
 		{
-			commands.DrawItem += new _pb.DrawItemCmdEventHandler(this.OnDrawItem);
+			commands.DrawItem += new ChartInternal.DrawItemCmdEventHandler(this.OnDrawItem);
 		}
 
 		private bool IsShiftPressed()
@@ -561,7 +561,7 @@ namespace DravoTec.WinForms
 		/// Handles the commands that open dialogs, print, import or export; permission and printer
 		/// errors are caught and reported through the chart instead of being thrown.
 		/// </summary>
-		private void ExecuteStandardCommand(_pb.CommandsEventArgs e, ref bool redraw)
+		private void ExecuteStandardCommand(ChartInternal.CommandsEventArgs e, ref bool redraw)
 		{
 			CommandId dID = (CommandId)e.nID;
 			switch (dID)
@@ -612,7 +612,7 @@ namespace DravoTec.WinForms
 				case CommandId.Rotate:
 				case CommandId.Options:
 					redraw = false;
-					((_pb.IAmbient)this.chart).ShowPropertiesDialog(null, 0);
+					((ChartInternal.IAmbient)this.chart).ShowPropertiesDialog(null, 0);
 					return;
 				case CommandId.EditTitle:
 					redraw = false;
@@ -682,7 +682,7 @@ namespace DravoTec.WinForms
 					return;
 				case CommandId.AxesOptionsDialog:
 					// The follow-up flag is cleared only when the properties dialog returns false.
-					if (!((_pb.IAmbient)this.chart).ShowPropertiesDialog(null, 2))
+					if (!((ChartInternal.IAmbient)this.chart).ShowPropertiesDialog(null, 2))
 					{
 						redraw = false;
 					}
@@ -697,7 +697,7 @@ namespace DravoTec.WinForms
 			this.chart.DisplayError(this.ambient.GetStringFromTable("NoPermission"), null);
 		}
 
-		internal void OnDrawItem(object sender, _pb.DrawItemCmdEventArgs e)
+		internal void OnDrawItem(object sender, ChartInternal.DrawItemCmdEventArgs e)
 		{
 			CommandId dCom = (CommandId)e.Index;
 			switch (dCom)
@@ -721,13 +721,13 @@ namespace DravoTec.WinForms
 		/// and all are inset by 3 logical units per side. A negative sub-index draws palette color
 		/// 0 unless the edit field supplies a value.
 		/// </summary>
-		internal void DrawColorItem(_pb.DrawItemCmdEventArgs e, CommandId commandId)
+		internal void DrawColorItem(ChartInternal.DrawItemCmdEventArgs e, CommandId commandId)
 		{
 			Rectangle dRect = e.Bounds;
 			int dnSubIndex = e.SubIndex;
-			_pb.IAmbient dIAmbient = this.ambient;
+			ChartInternal.IAmbient dIAmbient = this.ambient;
 			Color dItemColor = dIAmbient.GetPaletteColor((dnSubIndex >= 0) ? dnSubIndex : 0);
-			_pb.IUIObject dObject = this.chart.DrawWindow.GetLastHitObject();
+			ChartInternal.IUIObject dObject = this.chart.DrawWindow.GetLastHitObject();
 			if (commandId != CommandId.ColorCombo)
 			{
 				dRect.Width = dRect.Height;
@@ -778,13 +778,13 @@ namespace DravoTec.WinForms
 		/// The edit field of the palette combo is not drawn; list entries use SubIndex to pick a
 		/// palette name, so it must lie within PaletteNames.
 		/// </summary>
-		internal void DrawPaletteSelector(_pb.DrawItemCmdEventArgs e)
+		internal void DrawPaletteSelector(ChartInternal.DrawItemCmdEventArgs e)
 		{
 			if ((e.State & DrawItemCmdState.ComboBoxEdit) != 0)
 			{
 				return;
 			}
-			AxisFormatHelper.DrawPaletteSample(e.Graphics, e.Bounds, ((_pb.IContainerX)this.chart).PaletteNames[e.SubIndex], (e.State & DrawItemCmdState.Selected) != 0);
+			AxisFormatHelper.DrawPaletteSample(e.Graphics, e.Bounds, ((ChartInternal.IContainerX)this.chart).PaletteNames[e.SubIndex], (e.State & DrawItemCmdState.Selected) != 0);
 		}
 
 		/// <summary>
@@ -864,7 +864,7 @@ namespace DravoTec.WinForms
 
 		private Chart chart;
 
-		private _pb.IAmbient ambient;
+		private ChartInternal.IAmbient ambient;
 
 		/// <summary>
 		/// Set by other code to request a repaint; HandleCommand runs it before the next command

@@ -41,7 +41,7 @@ namespace DravoTec.WinForms.Internal
             internal object Value;
         }
 
-        private delegate void ResultCallback(WmiResultArgs A_0);
+        private delegate void ResultCallback(WmiResultArgs args);
 
         /// <summary>
         /// Always appends "?" after the value, even when the read or the cast fails, so a missing
