@@ -34,7 +34,7 @@ namespace DravoTec.WinForms.Adornments {
 
 		#region IPersistable Members
 		void IPersistable.Serialize(bool writeMode, IPersistBase pb) {
-			this.mode = (ImageMode)pb.Serialize("Mode", (Enum)this.mode, (Enum)ImageMode.Stretch);
+			this.mode = (ImageMode)pb.Serialize("Mode", this.mode, ImageMode.Stretch);
 			pb.Serialize("Image", ref this.image);
 			pb.Serialize("BackColor", ref this.backColor);
 			if (!writeMode) {
@@ -91,7 +91,7 @@ namespace DravoTec.WinForms.Adornments {
 			}
 			// With no colour from the host, the frame's actual colour is used.
 			if (backColor.IsEmpty && info.host != null) {
-				backColor = ((IAmbientDisplay)info.host.FrameAmbient).GetElementColor(ElementColor.ActualColor);
+				backColor = info.host.FrameAmbient.GetElementColor(ElementColor.ActualColor);
 			}
 			// With no image only the fill is drawn.
 			if (this.image == null) {

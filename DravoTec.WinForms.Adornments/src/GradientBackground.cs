@@ -454,7 +454,7 @@ namespace DravoTec.WinForms.Adornments
 		}
 		DravoTec.WinForms.Internal.AdornmentFlags DravoTec.WinForms.Internal.IAdornment.Flags
 		{
-			get { return (DravoTec.WinForms.Internal.AdornmentFlags)0; }
+			get { return 0; }
 		}
 		DravoTec.WinForms.Internal.IAdornmentHost DravoTec.WinForms.Internal.IAdornment.Host
 		{
@@ -504,7 +504,7 @@ namespace DravoTec.WinForms.Adornments
 				// value remains Empty.
 				Color color = iColors.ColorFrom;
 				if (color.IsEmpty && this.iHost != null && this.iHost.FrameAmbient != null)
-					return ((DravoTec.WinForms.Internal.IAmbientDisplay)this.iHost.FrameAmbient).GetElementColor(DravoTec.WinForms.Internal.ElementColor.Light);
+					return this.iHost.FrameAmbient.GetElementColor(DravoTec.WinForms.Internal.ElementColor.Light);
 				return color;
 			}
 			set
@@ -522,7 +522,7 @@ namespace DravoTec.WinForms.Adornments
 				// An unset end colour falls back to the host's ambient dark colour.
 				Color color = iColors.ColorTo;
 				if (color.IsEmpty && this.iHost != null && this.iHost.FrameAmbient != null)
-					return ((DravoTec.WinForms.Internal.IAmbientDisplay)this.iHost.FrameAmbient).GetElementColor(DravoTec.WinForms.Internal.ElementColor.Dark);
+					return this.iHost.FrameAmbient.GetElementColor(DravoTec.WinForms.Internal.ElementColor.Dark);
 				return color;
 			}
 			set

@@ -311,7 +311,7 @@ namespace DravoTec.WinForms.Adornments
 				if (bBottom)
 					location.Y -= nRowHeight;
 				gxOriginal.DrawImage(bmp, location.X, location.Y);
-				((IDisposable)paintInfo.gx).Dispose();
+				paintInfo.gx.Dispose();
 				paintInfo.gx = gxOriginal;
 				bmp.Dispose();
 			}
@@ -358,7 +358,7 @@ namespace DravoTec.WinForms.Adornments
 				if (gxOriginal != null)
 				{
 					gxOriginal.DrawImage(bmp, location.X, location.Y);
-					((IDisposable)paintInfo.gx).Dispose();
+					paintInfo.gx.Dispose();
 					paintInfo.gx = gxOriginal;
 					bmp.Dispose();
 				}
@@ -420,11 +420,11 @@ namespace DravoTec.WinForms.Adornments
 				{
 					Color clrStart;
 					if (objPainter.BaseColor.IsEmpty)
-						clrStart = ((IAmbientDisplay)objPainter.FrameAmbient).GetElementColor(painter.BaseColor);
+						clrStart = objPainter.FrameAmbient.GetElementColor(painter.BaseColor);
 					else
 						clrStart = objPainter.BaseColor;
 
-					Color clrEnd = ((IAmbientDisplay)objPainter.FrameAmbient).GetElementColor(painter.GradientEnd);
+					Color clrEnd = objPainter.FrameAmbient.GetElementColor(painter.GradientEnd);
 					Brush brGradient = new LinearGradientBrush(rectOuter, clrStart, clrEnd, painter.GradientMode);
 					paintInfo.gx.FillRectangles(brGradient, rects);
 					brGradient.Dispose();

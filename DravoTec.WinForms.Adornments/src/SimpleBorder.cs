@@ -325,7 +325,7 @@ namespace DravoTec.WinForms.Adornments
 				{
 					if (this.host != null)
 					{
-						return ((IAmbientDisplay) this.host.FrameAmbient).GetElementColor (ElementColor.Border);
+						return this.host.FrameAmbient.GetElementColor (ElementColor.Border);
 					}
 				}
 				return clr;

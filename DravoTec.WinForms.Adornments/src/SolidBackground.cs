@@ -46,7 +46,7 @@ namespace DravoTec.WinForms.Adornments
 		}
 		DravoTec.WinForms.Internal.AdornmentFlags DravoTec.WinForms.Internal.IAdornment.Flags
 		{
-			get { return (DravoTec.WinForms.Internal.AdornmentFlags)0; }
+			get { return 0; }
 		}
 		DravoTec.WinForms.Internal.IAdornmentHost DravoTec.WinForms.Internal.IAdornment.Host
 		{

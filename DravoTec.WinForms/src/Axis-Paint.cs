@@ -325,7 +325,7 @@ namespace DravoTec.WinForms
 			{
 				if (pen != null)
 				{
-					((IDisposable)pen).Dispose();
+					pen.Dispose();
 				}
 			}
 		}
@@ -426,7 +426,7 @@ namespace DravoTec.WinForms
 				Size sze = szText.ToSize();
 				if (angleDegrees != 0)
 				{
-					RotateSize( pi.bHorz, ref sze, (int)angleDegrees );
+					RotateSize( pi.bHorz, ref sze, angleDegrees );
 				}
 
 				if ((pi.bHorz && sze.Width > distance) || (!pi.bHorz && sze.Height > distance))

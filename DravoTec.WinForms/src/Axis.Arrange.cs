@@ -138,7 +138,7 @@ namespace DravoTec.WinForms
 			labelSize.Height = (int)(labelSize.Height * this.labelSpacing);
 			if (this.angleDegrees != 0)
 			{
-				this.RotateSize(horizontalAxis, ref labelSize, (int)this.angleDegrees);
+				this.RotateSize(horizontalAxis, ref labelSize, this.angleDegrees);
 			}
 			int count;
 			if (!scaleInfo.m_rotatedView)
@@ -373,7 +373,7 @@ namespace DravoTec.WinForms
 					num = -1.073741824E+09;
 				}
 			}
-			num += (double)this.leftPadding;
+			num += this.leftPadding;
             // The axis origin pixel plus a signed offset, where the sign sets which way values
             // grow on screen.
             if (this.isYAxis)
@@ -393,11 +393,11 @@ namespace DravoTec.WinForms
 			{
 				// Reverses ValueToPixel: it removes the origin and padding, divides by zoom and
 				// sign, adds visibleMinimum, and then leaves log space.
-				num = (double)(xyPixel - scaleInfo.m_minYPix - scaleInfo.m_ySign * this.leftPadding) / (this.zoomStart * (double)scaleInfo.m_ySign) + this.visibleMinimum;
+				num = (xyPixel - scaleInfo.m_minYPix - scaleInfo.m_ySign * this.leftPadding) / (this.zoomStart * scaleInfo.m_ySign) + this.visibleMinimum;
 			}
 			else
 			{
-				num = (double)(xyPixel - scaleInfo.m_minXPix - scaleInfo.m_xSign * this.leftPadding) / (this.zoomStart * (double)scaleInfo.m_xSign) + this.visibleMinimum;
+				num = (xyPixel - scaleInfo.m_minXPix - scaleInfo.m_xSign * this.leftPadding) / (this.zoomStart * scaleInfo.m_xSign) + this.visibleMinimum;
 			}
 			return this.FromLogScale(num);
 		}

@@ -74,7 +74,7 @@ namespace DravoTec.WinForms
 					size.Height = pixels;
 					size.Width = defaultSize.Width;
 				}
-				RotateSize(horizontal, ref size, (int)angleDegrees);
+				RotateSize(horizontal, ref size, angleDegrees);
 				return size;
 			}
 			return defaultSize;
@@ -232,7 +232,7 @@ namespace DravoTec.WinForms
 			ApplyLabelClipping(rectangles, ref axisPaintInfo);
 			if (angleDegrees!=0)
 			{
-				RotateSize(axisPaintInfo.bHorz, ref axisPaintInfo.szLabel, (int)angleDegrees);
+				RotateSize(axisPaintInfo.bHorz, ref axisPaintInfo.szLabel, angleDegrees);
 			}
 			axisPaintInfo.hasLabels = !axisPaintInfo.pLabel.IsEmpty;
 			axisPaintInfo.labelPixels = (axisPaintInfo.bHorz ? axisPaintInfo.szLabel.Height : axisPaintInfo.szLabel.Width);
@@ -500,7 +500,7 @@ namespace DravoTec.WinForms
 					{
 						scrollBarPosition = (int)GeometryHelper.FloorWithTolerance(Math.Abs((visibleMinimum - ToLogScale(minimumValue))/ToLogScale(step)));
 						scrollMode = scrollBarPosition + (int)GeometryHelper.CeilingWithTolerance(Math.Abs(ToLogScale(maximumValue) - visibleMaximum)/ToLogScale(step));
-						logicalOrigin = (double)(length - 8)/Math.Abs(visibleMaximum - visibleMinimum);
+						logicalOrigin = (length - 8)/Math.Abs(visibleMaximum - visibleMinimum);
 					}
 					// Repaints only when scrolling switches on or off.
 					if ((scrollMode!=0)!=(previousScrollMode!=0))
@@ -528,8 +528,8 @@ namespace DravoTec.WinForms
 			}
 			if (step!=0.0)
 			{
-				visibleMinimum = ToLogScale(minimumValue) + (double)scrollBarPosition*ToLogScale(step);
-				visibleMaximum = ToLogScale(maximumValue) - (double)(scrollMode - scrollBarPosition)*ToLogScale(step);
+				visibleMinimum = ToLogScale(minimumValue) + scrollBarPosition*ToLogScale(step);
+				visibleMaximum = ToLogScale(maximumValue) - (scrollMode - scrollBarPosition)*ToLogScale(step);
 				if (IsFirstAndNotY(scaleInfo.m_bUseXData))
 				{
 					// Category axes also scroll the data by the whole-unit distance from the

@@ -114,7 +114,7 @@ namespace DravoTec.WinForms
             ScaleInfoBase sci;
             // Scale info is refreshed without a graphics context, so the UseXData flag tested next
             // is current.
-            Ambient.UpdateScaleInfo((IGraphicsEx)null, false, Rectangle.Empty);
+            Ambient.UpdateScaleInfo(null, false, Rectangle.Empty);
             sci = Ambient.ScaleInfo;
             // A first axis that is not a Y axis and has no X data is indexed by point, so the
             // window is widened by half a unit on each side. For example, points 0 to 9 become
@@ -274,7 +274,7 @@ namespace DravoTec.WinForms
                 this.valueFormat = (ValueFormat)ibase.Serialize("LabelsFormat", this.valueFormat, "ValueFormat", ObjFlags.None);
                 this.labelFormat = (ValueFormat)ibase.Serialize("DataFormat", this.labelFormat, "ValueFormat", ObjFlags.None);
                 ibase.Serialize("LogBase", ref stepSize, 0d);
-                ibase.Serialize("LabelAngle", ref this.angleDegrees, (short)0);
+                ibase.Serialize("LabelAngle", ref this.angleDegrees, 0);
                 SerializeSectionBase(ibase);
                 ibase.Serialize("FirstLabel", ref this.lastWidth, 0);
                 tickLine = (Line)ibase.Serialize("Line", tickLine, "Line", ObjFlags.NotNull);
@@ -419,10 +419,10 @@ namespace DravoTec.WinForms
             ResetLabels();
             this.DisposeSections();
             this.DisposeCustomGridLines();
-            AxisFormatHelper.DisposeObject((object)this.axisTitle);
+            AxisFormatHelper.DisposeObject(this.axisTitle);
             ambientFont.Dispose();
-            AxisFormatHelper.DisposeObject((object)scrollBar);
-            AxisFormatHelper.DisposeObject((object)axisTitle);
+            AxisFormatHelper.DisposeObject(scrollBar);
+            AxisFormatHelper.DisposeObject(axisTitle);
         }
 
         void IRequiresAmbient.SetAmbient(IAmbient m)
@@ -439,7 +439,7 @@ namespace DravoTec.WinForms
             AmbientUtils.SetAmbient(labelFormat, m);
             AmbientUtils.SetAmbient(sections, m);
             if (axisTitle != null)
-                axisTitle.Owner = (IUIObject)this;
+                axisTitle.Owner = this;
         }
 
         void IRequiresIndex.SetIndex(int index)
@@ -449,7 +449,7 @@ namespace DravoTec.WinForms
 
         private bool HasStyle(AxisStyles style) { return ((axisStyles & style) != 0); }
         private void SetStyle(AxisStyles style, bool value) { if (value) axisStyles |= style; else axisStyles &= ~style; }
-        internal void DisposeCustomGridLines() { if (customGridLines != null) { ((IDisposable)customGridLines).Dispose(); customGridLines = null; } }
+        internal void DisposeCustomGridLines() { if (customGridLines != null) { customGridLines.Dispose(); customGridLines = null; } }
 
         /// <exclude />
         protected double MinValidated { get { return this.minimumValue; } set { minimumValue = value; } }

@@ -228,12 +228,12 @@ namespace DravoTec.WinForms
 				}
 			}
 
-			backColor = ((IAmbientDisplay)this.Ambient).GetElementColor(ElementColor.ScrollbarText);
+			backColor = this.Ambient.GetElementColor(ElementColor.ScrollbarText);
 
 			// A fully transparent scroll-bar text color falls back to the chart background.
 			if (backColor.A == 0)
 			{
-				backColor = ((IAmbientDisplay)this.Ambient).GetElementColor(ElementColor.Background);
+				backColor = this.Ambient.GetElementColor(ElementColor.Background);
 			}
 
 			if (this.tickLine != null)
@@ -242,7 +242,7 @@ namespace DravoTec.WinForms
 			}
 			else
 			{
-				color = ((IAmbientDisplay)this.Ambient).GetElementColor(ElementColor.Scrollbar);
+				color = this.Ambient.GetElementColor(ElementColor.Scrollbar);
 			}
 
 			this.scrollBar.Paint(w.m_gx, backColor, color, ref rect1);
@@ -556,7 +556,7 @@ namespace DravoTec.WinForms
 					return this.axisTitle.Text;
 				}
 
-				return ((IAmbient)Ambient).GetStringFromTable(this.isYAxis ? "YAxis" : "XAxis");
+				return Ambient.GetStringFromTable(this.isYAxis ? "YAxis" : "XAxis");
 			}
 
 			return null;
@@ -651,7 +651,7 @@ namespace DravoTec.WinForms
 				return false;
 			}
 
-			e.Resolver = new SeriesPointResolver(ownerChart, -1, index, (Pane)null, true, true);
+			e.Resolver = new SeriesPointResolver(ownerChart, -1, index, null, true, true);
 			e.Mode |= HighlightModes.Immediate;
 			return true;
 		}

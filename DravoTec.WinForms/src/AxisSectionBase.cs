@@ -83,7 +83,7 @@ namespace DravoTec.WinForms
 		// The text colour is the value an axis and its sections give the command UI.
 		public object GetValue(UIValue what)
 		{
-			return what == UIValue.TextColor ? (object)TextColor : null;
+			return what == UIValue.TextColor ? TextColor : null;
 		}
 	}
 }

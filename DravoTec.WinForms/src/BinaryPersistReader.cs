@@ -476,7 +476,7 @@ namespace DravoTec.WinForms
 				{
 					return Color.Transparent;
 				}
-				return Color.FromArgb((int)alpha, (int)red, (int)green, (int)blue);
+				return Color.FromArgb(alpha, red, green, blue);
 			}
 		}
 		private Point ReadPoint()

@@ -189,7 +189,7 @@ namespace DravoTec.WinForms
 		/// </summary>
 		public bool Start( object root, string signature, PersFlags flags )
 		{
-			ushort majorVersion = (ushort)0;
+			ushort majorVersion = 0;
 			int minorVersion = 0;
 			writer.Write( signature.ToCharArray() );
 			writer.Write( majorVersion );

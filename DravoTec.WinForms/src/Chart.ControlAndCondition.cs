@@ -436,7 +436,7 @@ namespace DravoTec.WinForms
             ip.Serialize( "Active", ref _active, true );
             // The enum goes through the boxed overload and is cast back, so DataElement is always
             // reassigned, even when saving.
-            _dataElement = (DataElement) ip.Serialize( "DataElement", (Enum) _dataElement, (Enum) DataElement.YValue );
+            _dataElement = (DataElement) ip.Serialize( "DataElement", _dataElement, DataElement.YValue );
         }
 
         /// <summary>

@@ -29,7 +29,7 @@ namespace DravoTec.WinForms
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public AxisYCollection AxesY { get { return MainPane.Axes; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public AxisX AxisX { get { return (AxisX)axesX[0]; } }
+		public AxisX AxisX { get { return axesX[0]; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public AxisY AxisY { get { return MainPane.AxisY; } }
 		/// <summary>
@@ -53,7 +53,7 @@ namespace DravoTec.WinForms
 				if (seriesAttributes == null)
 				{
 					seriesAttributes = new SeriesAttributesCollection(this);
-					seriesAttributes.SyncWithData((IData)data);
+					seriesAttributes.SyncWithData(data);
 				}
 				return seriesAttributes;
 			}

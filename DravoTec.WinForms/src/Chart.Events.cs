@@ -56,7 +56,7 @@ namespace DravoTec.WinForms
 		HighlightAttributes IAmbient.HighlightManager { get { return highlightAttributes; } }
 		ILegendItemCollection[] IAmbient.LegendBoxItems
 		{
-			get { return new ILegendItemCollection[] { (ILegendItemCollection)(seriesAttributes != null ? (object)seriesAttributes : allSeries), (ILegendItemCollection)AxisX }; }
+			get { return new ILegendItemCollection[] { (ILegendItemCollection)(seriesAttributes != null ? (object)seriesAttributes : allSeries), AxisX }; }
 		}
 		void IAmbient.Repaint(RepaintFlags flags) { RePaint(flags); }
 		string IAmbient.GetStringFromTable(string key) { return GetStringFromTable(key); }
@@ -233,7 +233,7 @@ namespace DravoTec.WinForms
 				persist.Serialize("Series", Series, null, ObjFlags.Owned | ObjFlags.Defaultable | ObjFlags.Embeddable);
 				persist.Serialize("Titles", Titles, null, ObjFlags.Owned | ObjFlags.Defaultable | ObjFlags.Embeddable);
 				persist.Serialize("Extensions", Extensions, null, ObjFlags.Owned | ObjFlags.Embeddable);
-				axesStyle = (AxesStyle)persist.Serialize("AxesStyle", (Enum)axesStyle, (Enum)AxesStyle.Frame3D);
+				axesStyle = (AxesStyle)persist.Serialize("AxesStyle", axesStyle, AxesStyle.Frame3D);
 			}
 			finally
 			{
@@ -284,14 +284,14 @@ namespace DravoTec.WinForms
 					writer.Flush();
 					return;
 				case FileFormat.Xml:
-					PersistWriter xml = new PersistWriter(stream, CultureInfo.InvariantCulture, (PersFlags)0);
-					xml.Start(this, "CHART", (PersFlags)0);
+					PersistWriter xml = new PersistWriter(stream, CultureInfo.InvariantCulture, 0);
+					xml.Start(this, "CHART", 0);
 					((IPersistable)this).Serialize(true, xml);
 					xml.Dispose();
 					return;
 				default:
 					BinaryPersister binary = new BinaryPersister(stream);
-					binary.Start(this, TemplateSignature, (PersFlags)0);
+					binary.Start(this, TemplateSignature, 0);
 					((IPersistable)this).Serialize(true, binary);
 					binary.Dispose();
 					return;
@@ -312,7 +312,7 @@ namespace DravoTec.WinForms
 			if (format == FileFormat.Xml)
 			{
 				XmlPersistReader xml = new XmlPersistReader(stream, this, CultureInfo.InvariantCulture);
-				if (!xml.Start(this, "CHART", (PersFlags)0))
+				if (!xml.Start(this, "CHART", 0))
 					throw new InvalidDataException(GetStringFromTable("ErrRead"));
 				((IPersistable)this).Serialize(false, xml);
 				xml.Dispose();
@@ -320,7 +320,7 @@ namespace DravoTec.WinForms
 			}
 			// Like the XML reader, the template loads into the chart's own parts, which keep their ambient.
 			BinaryPersistReader binary = new BinaryPersistReader(stream) { Flags = PersFlags.Merge };
-			if (!binary.Start(this, TemplateSignature, (PersFlags)0))
+			if (!binary.Start(this, TemplateSignature, 0))
 				throw new InvalidDataException(GetStringFromTable("ErrRead"));
 			((IPersistable)this).Serialize(false, binary);
 		}

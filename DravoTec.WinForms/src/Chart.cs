@@ -35,7 +35,7 @@ namespace DravoTec.WinForms
 			{
 				if (seriesAttributes != null)
 				{
-					((IDisposable)seriesAttributes).Dispose();
+					seriesAttributes.Dispose();
 					seriesAttributes.Clear();
 					seriesAttributes = null;
 				}
@@ -74,7 +74,7 @@ namespace DravoTec.WinForms
 			}
 			if ((flags & ChartUpdateFlags.Titles) != 0 && titles != null)
 			{
-				((IDisposable)titles).Dispose();
+				titles.Dispose();
 				titles.Clear();
 				titles = null;
 			}
@@ -104,11 +104,11 @@ namespace DravoTec.WinForms
 			{
 				if (disposing)
 				{
-					AxisFormatHelper.DisposeObject((object)Background);
+					AxisFormatHelper.DisposeObject(Background);
 					Background = null;
-					AxisFormatHelper.DisposeObject((object)Border);
+					AxisFormatHelper.DisposeObject(Border);
 					Border = null;
-					AxisFormatHelper.DisposeObject((object)plotAreaBackground);
+					AxisFormatHelper.DisposeObject(plotAreaBackground);
 					plotAreaBackground = null;
 				}
 				else
@@ -157,7 +157,7 @@ namespace DravoTec.WinForms
 			if ((flags & ChartUpdateFlags.DataSource) != 0)
 			{
 				if (disposing)
-					AxisFormatHelper.DisposeObject((object)dataSourceSettings);
+					AxisFormatHelper.DisposeObject(dataSourceSettings);
 				dataSourceSettings = null;
 			}
 			if (frame != null)
@@ -255,11 +255,11 @@ namespace DravoTec.WinForms
 		}
 		void setDefaultBackground()
 		{
-			SetBackgroundAdornment((IAdornment)new GradientBackground((GradientType)1));
+			SetBackgroundAdornment(new GradientBackground((GradientType)1));
 		}
 		void setDefaultBorder()
 		{
-			SetBorderAdornment((IAdornment)new ImageBorder((ImageBorderType)18));
+			SetBorderAdornment(new ImageBorder((ImageBorderType)18));
 		}
 		#endregion
 		#region Manipulation
@@ -319,7 +319,7 @@ namespace DravoTec.WinForms
 			if (IsSerializing)
 				return;
 			((IDataEx)rawData).RandomIfNeeded(RandomFlags.None);
-			seriesAttributes.SyncWithData((IData)data);
+			seriesAttributes.SyncWithData(data);
 		}
 		#endregion
 		#region Public Properties
@@ -357,7 +357,7 @@ namespace DravoTec.WinForms
 				}
 				if (gt == null)
 					return;
-				g = Extensions.RegisterExtension((object)gt);
+				g = Extensions.RegisterExtension(gt);
 				// A nonzero key from RegisterExtension is used with refGallery 0. A zero key falls
 				// back to extensions.FindGalleryKey, which supplies both the key and refGallery.
 				if (g != 0)

@@ -74,29 +74,29 @@ namespace DravoTec.WinForms
 				dAxis = this.chart.AxisX;
 				dCom = CommandId.AxisXGrid;
 			}
-			bool dFlag1 = (this.ambient.GlobalAttributes.typeProp & GalleryProp.Axis) != (GalleryProp)0;
+			bool dFlag1 = (this.ambient.GlobalAttributes.typeProp & GalleryProp.Axis) != 0;
 			// Command ids start at 29440, so subtracting it gives the index in the collection.
 			Command command = commands.GetCommandFromIndex((int)dCom - 29440);
 			command.Checked = dAxis.Grids.Major.Visible;
 			command.Enabled = dFlag1;
-			dCom = (CommandId)(dCom + 1);
+			dCom = dCom + 1;
 			command = commands.GetCommandFromIndex((int)dCom - 29440);
 			command.Checked = dAxis.Grids.Interlaced;
 			command.Enabled = dFlag1;
-			dCom = (CommandId)(dCom + 1);
+			dCom = dCom + 1;
 			command = commands.GetCommandFromIndex((int)dCom - 29440);
 			command.Checked = dAxis.Visible;
 			command.Enabled = dFlag1;
-			dCom = (CommandId)(dCom + 1);
+			dCom = dCom + 1;
 			command = commands.GetCommandFromIndex((int)dCom - 29440);
 			command.Checked = (dAxis.Style & AxisStyles.HideText) == 0;
 			command.Enabled = dFlag1;
-			dCom = (CommandId)(dCom + 1);
+			dCom = dCom + 1;
 			command = commands.GetCommandFromIndex((int)dCom - 29440);
 			// Any label angle other than zero counts as checked.
 			command.Checked = dAxis.LabelAngle != 0;
 			command.Enabled = dFlag1;
-			dCom = (CommandId)(dCom + 1);
+			dCom = dCom + 1;
 			command = commands.GetCommandFromIndex((int)dCom - 29440);
 			command.Checked = !((dAxis.Style & AxisStyles.Show2Levels) == 0);
 			command.Enabled = dFlag1;
@@ -149,12 +149,12 @@ namespace DravoTec.WinForms
 						command = dCommands.GetCommandFromIndex(dGallery);
 					}
 				}
-				if ((Command)command != null)
+				if (command != null)
 				{
 					command.Checked = true;
 				}
 			}
-			dFlag = (this.ambient.GlobalAttributes.typeProp & GalleryProp.Axis) != (GalleryProp)0;
+			dFlag = (this.ambient.GlobalAttributes.typeProp & GalleryProp.Axis) != 0;
 			if (((int)flags & 65536) != 0)
 			{
 				command = dCommands.GetCommandFromIndex(0x19);
@@ -191,10 +191,10 @@ namespace DravoTec.WinForms
 				command.Checked = this.ambient.GlobalAttributes.pointLabels.visible;
 				// A bar is passed only when the chart says it should be serialized; otherwise null
 				// is passed in its place.
-				ChartCommandHandler.SetBarChecked(dCommands, (IDockableBar)(this.chart.ShouldSerializeToolBar() ? this.chart.ToolBar : null), CommandId.ToolBar);
-				ChartCommandHandler.SetBarChecked(dCommands, (IDockableBar)(this.chart.ShouldSerializeMenuBar() ? this.chart.MenuBar : null), CommandId.MenuBar);
-				ChartCommandHandler.SetBarChecked(dCommands, (IDockableBar)(this.chart.ShouldSerializeDataGrid() ? this.chart.DataGrid : null), CommandId.DataGrid);
-				ChartCommandHandler.SetBarChecked(dCommands, (IDockableBar)(this.chart.ShouldSerializeLegendBox() ? this.chart.LegendBox : null), CommandId.LegendBox);
+				ChartCommandHandler.SetBarChecked(dCommands, this.chart.ShouldSerializeToolBar() ? this.chart.ToolBar : null, CommandId.ToolBar);
+				ChartCommandHandler.SetBarChecked(dCommands, this.chart.ShouldSerializeMenuBar() ? this.chart.MenuBar : null, CommandId.MenuBar);
+				ChartCommandHandler.SetBarChecked(dCommands, this.chart.ShouldSerializeDataGrid() ? this.chart.DataGrid : null, CommandId.DataGrid);
+				ChartCommandHandler.SetBarChecked(dCommands, this.chart.ShouldSerializeLegendBox() ? this.chart.LegendBox : null, CommandId.LegendBox);
 				command = dCommands.GetCommandFromIndex(0x4C);
 				command.Enabled = this.chart.Personalize.CanRestore;
 				command = dCommands.GetCommandFromIndex(75);
@@ -242,10 +242,10 @@ namespace DravoTec.WinForms
 				bool dFlag1 = this.chart.View3D.Enabled;
 				command = dCommands.GetCommandFromIndex(5);
 				command.Checked = dFlag1;
-				command.Enabled = (this.ambient.GlobalAttributes.typeProp & (GalleryProp.No3D)) == (GalleryProp)0 && this.chart.IsAllowed(AllowChanges.View3D);
+				command.Enabled = (this.ambient.GlobalAttributes.typeProp & (GalleryProp.No3D)) == 0 && this.chart.IsAllowed(AllowChanges.View3D);
 				// Rotation is offered only when 3D is on, rotating is allowed, and the gallery
 				// type forbids neither 3D nor the 3D view.
-				bool dFlag2 = dFlag1 && this.chart.IsAllowed(AllowChanges.Rotate) && (this.ambient.GlobalAttributes.typeProp & (GalleryProp.No3D | GalleryProp.No3DView)) == (GalleryProp)0;
+				bool dFlag2 = dFlag1 && this.chart.IsAllowed(AllowChanges.Rotate) && (this.ambient.GlobalAttributes.typeProp & (GalleryProp.No3D | GalleryProp.No3DView)) == 0;
 				command = dCommands.GetCommandFromIndex(0x51);
 				command.Enabled = dFlag2;
 				command.Checked = this.chart.View3D.Rotated;
@@ -257,7 +257,7 @@ namespace DravoTec.WinForms
 				command.Enabled = dFlag2;
 				command = dCommands.GetCommandFromIndex(0x7);
 				command.Checked = this.chart.View3D.Cluster;
-				command.Enabled = dFlag1 && (this.ambient.GlobalAttributes.typeProp & (GalleryProp.MustCluster | GalleryProp.NoCluster)) == (GalleryProp)0;
+				command.Enabled = dFlag1 && (this.ambient.GlobalAttributes.typeProp & (GalleryProp.MustCluster | GalleryProp.NoCluster)) == 0;
 			}
 			// The mask 327680 is 65536 | 262144, so the zoom command is refreshed when either of
 			// those groups is refreshed.
@@ -266,7 +266,7 @@ namespace DravoTec.WinForms
 				command = dCommands.GetCommandFromIndex(0x08);
 				// Zoom needs a gallery with axes or one that forces zoom, and is never available
 				// while the 3D view is rotated.
-				command.Enabled = (dFlag || (this.ambient.GlobalAttributes.typeProp & GalleryProp.ForcesZoom) != (GalleryProp)0) && !this.chart.View3D.Rotated;
+				command.Enabled = (dFlag || (this.ambient.GlobalAttributes.typeProp & GalleryProp.ForcesZoom) != 0) && !this.chart.View3D.Rotated;
 				command.Checked = this.chart.Zoom;
 			}
 		}
@@ -279,7 +279,7 @@ namespace DravoTec.WinForms
 		internal bool HandleCommand(ChartInternal.CommandsEventArgs e, out bool redraw)
 		{
 			redraw = true;
-			if (e.nNotify != (ChartInternal.CommandEventNotify)0)
+			if (e.nNotify != 0)
 			{
 				redraw = false;
 				return false;
@@ -293,7 +293,7 @@ namespace DravoTec.WinForms
 			}
 			if (e.nID <= 30207)
 			{
-				CommandUIEventArgs dUIArgs = new CommandUIEventArgs(e.nID, e.nID2, (ChartInternal.IHitTestElement)e.uiObject);
+				CommandUIEventArgs dUIArgs = new CommandUIEventArgs(e.nID, e.nID2, e.uiObject);
 				// Ids below 29440 are user commands: they are raised to the chart and always count
 				// as handled. Ids 29440 to 30207 go to the internal command event and stop here
 				// only if a listener set Handled.
@@ -324,7 +324,7 @@ namespace DravoTec.WinForms
 			{
 				return;
 			}
-			if ((object)dObject == null || (object)dObject == (object)this.chart.DrawWindow)
+			if (dObject == null || dObject == this.chart.DrawWindow)
 			{
 				this.ExecuteCommand(sender, e, ref dFlag1);
 			}
@@ -388,13 +388,13 @@ namespace DravoTec.WinForms
 					this.chart.AllSeries.PointLabels.Visible = !this.chart.AllSeries.PointLabels.Visible;
 					return;
 				case CommandId.Gallery:
-					if (e.nNotify == (ChartInternal.CommandEventNotify)0)
+					if (e.nNotify == 0)
 					{
 						this.chart.ApplyGalleryCommand(-1, dnPos);
 					}
 					return;
 				case CommandId.Color:
-					if (e.nNotify == (ChartInternal.CommandEventNotify)0)
+					if (e.nNotify == 0)
 					{
 						this.chart.BackColor = this.ambient.GetPaletteColor(dnPos);
 					}

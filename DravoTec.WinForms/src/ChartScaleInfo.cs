@@ -308,14 +308,14 @@ namespace DravoTec.WinForms
 
 				if(bCreated)
 				{
-					((System.IDisposable)gx).Dispose();
+					gx.Dispose();
 					gx=null;
 				}
 				wp.DisposeResources();
 			}
 
 			if(bCreated)
-				((System.IDisposable)gx).Dispose();
+				gx.Dispose();
 			wp.DisposeResources();
 			return false;
 		}
@@ -1055,7 +1055,7 @@ namespace DravoTec.WinForms
 			}
 
 			if (createdIt)
-				((System.IDisposable)gx).Dispose();
+				gx.Dispose();
 		}
 
 		/// <summary>

@@ -43,12 +43,12 @@ namespace DravoTec.WinForms
 			int toRed = toColor.R;
 			int toGreen = toColor.G;
 			int toBlue = toColor.B;
-			this.stepRed = (float)(toRed - red) / (float)steps;
-			this.stepGreen = (float)(toGreen - green) / (float)steps;
-			this.stepBlue = (float)(toBlue - blue) / (float)steps;
-			this.startRed = (float)red;
-			this.startGreen = (float)green;
-			this.startBlue = (float)blue;
+			this.stepRed = (toRed - red) / (float)steps;
+			this.stepGreen = (toGreen - green) / (float)steps;
+			this.stepBlue = (toBlue - blue) / (float)steps;
+			this.startRed = red;
+			this.startGreen = green;
+			this.startBlue = blue;
 			this.StartBlending();
 		}
 

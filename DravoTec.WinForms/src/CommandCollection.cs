@@ -138,7 +138,7 @@ namespace DravoTec.WinForms
 				return;
 			// Flags are exchanged first so that a reader knows whether command data and a picture
 			// follow.
-			flags = (CommandFlags)persistBase.Serialize("Flags", (System.Enum)flags, (System.Enum)CommandFlags.Interactive);
+			flags = (CommandFlags)persistBase.Serialize("Flags", flags, CommandFlags.Interactive);
 
 			// Command data exists only after ValidateCommandId has marked some command as changed.
 			if ((flags & (CommandFlags.Selected | CommandFlags.OutOfRange)) != 0) {
@@ -155,10 +155,10 @@ namespace DravoTec.WinForms
 					for (; i < count; ++i) {
 						ICommand cmd = this.cmd[i];
 						if (cmd != null && (cmd.State & CommandStates.Dirty) != 0)
-							persistBase.Serialize("Command", (object)cmd, (string)null, 0);
+							persistBase.Serialize("Command", cmd, null, 0);
 					}
 					ICommand terminator = new Command(this, -1, 0);
-					persistBase.Serialize("Command", (object)terminator, (string)null, 0);
+					persistBase.Serialize("Command", terminator, null, 0);
 				}
 				else {
 					// Reads the stored count, grows the buffer when it exceeds the current count
@@ -171,7 +171,7 @@ namespace DravoTec.WinForms
 					this.count = count;
 					while (true) {
 						Command cmd = new Command(this);
-						persistBase.Serialize("Command", (object)cmd, "Command", 0);
+						persistBase.Serialize("Command", cmd, "Command", 0);
 						if (cmd.Position == -1)
 							break;
 						this.cmd[cmd.Position] = cmd;

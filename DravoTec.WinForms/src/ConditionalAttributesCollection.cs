@@ -15,7 +15,7 @@ namespace DravoTec.WinForms
         private int m_suspendUpdate;
         private bool m_showInLegend;
 
-        public ConditionalAttributesCollection() : this((IAmbient) null, (PointAttributesCollection) null)
+        public ConditionalAttributesCollection() : this(null, null)
         {
         }
 
@@ -113,7 +113,7 @@ namespace DravoTec.WinForms
                 // An index outside the collection clears the point's style rather than throwing.
                 if ((index >= 0) && (index < Count))
                 {
-                    m_points[series, point] = (PointAttributes) this[index];
+                    m_points[series, point] = this[index];
                 }
                 else
                 {

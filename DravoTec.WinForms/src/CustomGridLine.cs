@@ -62,7 +62,7 @@ namespace DravoTec.WinForms
          // An existing link is re-bound to the new ambient; a link created later gets it in the
          // Link getter.
          if (m_link != null)
-            m_link.Init(this, (ILinkHost)ambient);
+            m_link.Init(this, ambient);
       }
 
       void IAttributesOwner.SetParentNotify(ISeriesTextStore parentNotify)
@@ -90,7 +90,7 @@ namespace DravoTec.WinForms
          }
          if ((u & FileContents.General) != 0)
          {
-            m_extraStyle = (CustomGridLineStyles)(object)persist.Serialize("Flags", (Enum)m_extraStyle, (Enum)CustomGridLineStyles.None);
+            m_extraStyle = (CustomGridLineStyles)(object)persist.Serialize("Flags", m_extraStyle, CustomGridLineStyles.None);
             // Designer files also store the flags as separate ShowText, ShowLine and OutsideText
             // entries, which are merged back into the flag word here. HideText and HideLine are
             // stored inverted.
@@ -102,8 +102,8 @@ namespace DravoTec.WinForms
                W = AxisFormatHelper.SerializeFlag(persist, "OutsideText", W, (uint)(CustomGridLineStyles.OutsideText), false, true);
                m_extraStyle = (CustomGridLineStyles)W;
             }
-            this.m_alignment = (StringAlignment)(object)persist.Serialize("Alignment", (Enum)this.m_alignment, (Enum)StringAlignment.Near);
-            this.m_lineAlignment = (StringAlignment)(object)persist.Serialize("LineAlignment", (Enum)this.m_lineAlignment, (Enum)StringAlignment.Near);
+            this.m_alignment = (StringAlignment)(object)persist.Serialize("Alignment", this.m_alignment, StringAlignment.Near);
+            this.m_lineAlignment = (StringAlignment)(object)persist.Serialize("LineAlignment", this.m_lineAlignment, StringAlignment.Near);
             this.m_link = Link.SerializeLink(persist, this.m_link);
             m_highlight = (ConditionalHighlightAttributes)persist.Serialize("Highlight", m_highlight, "ConditionalHighlightAttributes", ObjFlags.None);
          }
@@ -155,7 +155,7 @@ namespace DravoTec.WinForms
          // and in 3D draws every line, so a 2D line is drawn exactly once.
          if ((!back && !backOnly) || (back && (backOnly || painter.IsFlag(AttributesFlags.Show3D))))
          {
-            nLogicalPos = painter.DrawGridLine(back, m_value, axis, IsHorz, (Line)this, (m_extraStyle & CustomGridLineStyles.HideLine) == 0, highlightState);
+            nLogicalPos = painter.DrawGridLine(back, m_value, axis, IsHorz, this, (m_extraStyle & CustomGridLineStyles.HideLine) == 0, highlightState);
          }
 
          // Text is skipped when the line was not drawn in this pass (position stays -1), when the
@@ -176,7 +176,7 @@ namespace DravoTec.WinForms
             {
                // ColorText makes the label use the line colour instead of TextColor; monochrome
                // charts always use black.
-               titleColor = ((m_extraStyle & CustomGridLineStyles.ColorText) != 0 ? (Color)Color : (Color)TextColor);
+               titleColor = ((m_extraStyle & CustomGridLineStyles.ColorText) != 0 ? Color : TextColor);
             }
 
             if (painter.HasHighlight)
@@ -573,7 +573,7 @@ namespace DravoTec.WinForms
          {
             // Created on first use so lines that never use a link don't allocate one.
             if (m_link == null)
-               m_link = new Link(this, (ILinkHost)Ambient, false);
+               m_link = new Link(this, Ambient, false);
             return m_link;
          }
       }

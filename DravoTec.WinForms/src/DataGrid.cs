@@ -184,7 +184,7 @@ namespace DravoTec.WinForms
 
         #region Constructors and Destructor
 
-        public DataGrid() : this((IAmbient)null)
+        public DataGrid() : this(null)
         {
         }
 
@@ -268,8 +268,8 @@ namespace DravoTec.WinForms
         {
             Serialize(bWriting, sd);
             fontSetting.Serialize("Font", sd);
-            contentLayoutMode = (ContentLayout)sd.Serialize("ContentLayout", (Enum)contentLayoutMode, (Enum)ContentLayout.Spread);
-            interlaceMode = (Interlaced)sd.Serialize("Interlaced", (Enum)interlaceMode, (Enum)Interlaced.None);
+            contentLayoutMode = (ContentLayout)sd.Serialize("ContentLayout", contentLayoutMode, ContentLayout.Spread);
+            interlaceMode = (Interlaced)sd.Serialize("Interlaced", interlaceMode, Interlaced.None);
             backColorDataAmbient.Serialize("BackColorData", sd);
             textColorDataAmbient.Serialize("TextColorData", sd);
             backColorDataAltAmbient.Serialize("BackColorDataAlternate", sd);
@@ -287,8 +287,8 @@ namespace DravoTec.WinForms
             sd.Serialize("XValuesAsHeaders", ref xValuesAsHeaderFlag, true);
             // The fields take whatever the serializer returns, so loading replaces the attribute
             // and highlight objects.
-            cellAttributes = (CellAttributesCollection)sd.Serialize("Cells", (object)cellAttributes, "CellAttributesCollection", ObjFlags.SerializeAlways);
-            highlightAttributes = (HighlightDataGridAttributes)sd.Serialize("Highlight", (object)highlightAttributes, "HighlightDataGridAttributes", ObjFlags.None);
+            cellAttributes = (CellAttributesCollection)sd.Serialize("Cells", cellAttributes, "CellAttributesCollection", ObjFlags.SerializeAlways);
+            highlightAttributes = (HighlightDataGridAttributes)sd.Serialize("Highlight", highlightAttributes, "HighlightDataGridAttributes", ObjFlags.None);
             // Scroll positions are stored as first column and first row, not as the point-axis
             // ScrollPosition.
             sd.Serialize("FirstColumn", ref columnState.position, 0);
@@ -322,7 +322,7 @@ namespace DravoTec.WinForms
             if (highlightAttributes == null)
                 highlightAttributes = new HighlightDataGridAttributes(target);
             else
-                ((HighlightLegendAttributes)highlightAttributes).Target = target;
+                highlightAttributes.Target = target;
             AmbientUtils.SetAmbient(highlightAttributes, ambient);
             highlightAttributes.Control = Control;
         }
@@ -406,7 +406,7 @@ namespace DravoTec.WinForms
             // otherwise from the chart-wide attributes, as for a column header cell.
             GalleryProp typeProp = iSeries >= 0 ? chart.Series[iSeries].TypeProp : ambient.GlobalAttributes.typeProp;
             bool connected = (typeProp & GalleryProp.Connected) != 0;
-            args.Resolver = new SeriesPointResolver(chart, iSeries, iPoint, (Pane)null, false, connected);
+            args.Resolver = new SeriesPointResolver(chart, iSeries, iPoint, null, false, connected);
             return true;
         }
 
@@ -1064,7 +1064,7 @@ namespace DravoTec.WinForms
             }
             if (rowState.selectedIndex == -1)
             {
-                highlightAttributes.mouseMove(ms, (IHighlightSource)this);
+                highlightAttributes.mouseMove(ms, this);
             }
             return false;
         }
@@ -1084,7 +1084,7 @@ namespace DravoTec.WinForms
             }
             if (rowState.selectedIndex == -1)
             {
-                highlightAttributes.mouseUp(ms, (IHighlightSource)this);
+                highlightAttributes.mouseUp(ms, this);
             }
             return false;
         }
@@ -1095,7 +1095,7 @@ namespace DravoTec.WinForms
                 return;
             if (rowState.selectedIndex == -1)
             {
-                ((HighlightLegendAttributes)highlightAttributes).mouseLeave((IHighlightSource)this);
+                highlightAttributes.mouseLeave(this);
             }
         }
 
@@ -1105,13 +1105,13 @@ namespace DravoTec.WinForms
         void IDockableBarMouse.OnMouseEnter()
         {
             if (rowState.selectedIndex == -1)
-                highlightAttributes.mouseEnter((IHighlightSource)this);
+                highlightAttributes.mouseEnter(this);
         }
 
         void IDockableBarMouse.OnMouseHover()
         {
             if (rowState.selectedIndex == -1)
-                highlightAttributes.mouseHover((IHighlightSource)this);
+                highlightAttributes.mouseHover(this);
         }
 
         /// <summary>
@@ -1817,7 +1817,7 @@ namespace DravoTec.WinForms
             Brush be = null;
             // A border is drawn when a color is set or the width differs from the default of 1.
             if (attr.BorderColor != Color.Empty || attr.BorderWidth != 1)
-                bd = new Pen(attr.BorderColor, (float)attr.BorderWidth);
+                bd = new Pen(attr.BorderColor, attr.BorderWidth);
             if (attr.BackColor != Color.Empty)
                 be = new SolidBrush(attr.BackColor);
             PaintCellBox(gx, rc, be, bd);
@@ -1945,7 +1945,7 @@ namespace DravoTec.WinForms
             ambient.UpdateScaleInfo(gx, printing, mainRect);
             ScaleInfoBase scaleInfo = ambient.ScaleInfo;
             data = (IDataEx)(useRawDataFlag ? (object)scaleInfo.m_dataRaw : scaleInfo.m_data);
-            usingRawData = (object)data == (object)scaleInfo.m_dataRaw;
+            usingRawData = data == scaleInfo.m_dataRaw;
             // Cleared early. When the ambient is missing, the method returns before this point and
             // the flag stays set.
             needsRefresh = false;
@@ -1988,7 +1988,7 @@ namespace DravoTec.WinForms
             MeasureAxisLabels(gx, scaleInfo, font);
             UpdateScrollRanges(scaleInfo);
             if (created)
-                ((IDisposable)gx).Dispose();
+                gx.Dispose();
             UpdateScrollBars(scaleInfo, ref rc);
         }
 
@@ -2080,7 +2080,7 @@ namespace DravoTec.WinForms
         {
             baseCellWidth = cellWidth;
             remainderPixels = 0;
-            if ((object)data == (object)scaleInfo.m_data && contentLayoutMode == ContentLayout.Spread
+            if (data == scaleInfo.m_data && contentLayoutMode == ContentLayout.Spread
                 && (scaleInfo.m_dwTypeProp & GalleryProp.Axis) != 0 && !scaleInfo.m_bUseXData)
             {
                 if (isVertical || scaleInfo.m_bHorizontal)
@@ -2122,8 +2122,8 @@ namespace DravoTec.WinForms
             while (true)
             {
                 int rowCount = headerVisible ? rowState.totalCount + 1 : rowState.totalCount;
-                double hiddenColumns = ((double)(columnState.totalCount * cellWidth + rowState.headerSize) - (double)width) / cellWidth;
-                double hiddenRows = ((double)(rowCount * cellHeight) - (double)height) / cellHeight;
+                double hiddenColumns = (columnState.totalCount * cellWidth + rowState.headerSize - (double)width) / cellWidth;
+                double hiddenRows = (rowCount * cellHeight - (double)height) / cellHeight;
                 hiddenColumns = Math.Max(hiddenColumns, 0d);
                 hiddenRows = Math.Max(hiddenRows, 0d);
                 int columnsOut = (int)Math.Ceiling(hiddenColumns);
@@ -2846,7 +2846,7 @@ namespace DravoTec.WinForms
                     this.scrollBar = new EmbeddedScrollBar(other);
                 }
                 this.scrollBar.Position = this.position;
-                this.scrollBar.Initialize(size, (double)this.visibleCount / (double)this.totalCount, this.totalCount - this.visibleCount, flags);
+                this.scrollBar.Initialize(size, this.visibleCount / (double)this.totalCount, this.totalCount - this.visibleCount, flags);
             }
         }
 

@@ -458,7 +458,7 @@ namespace DravoTec.WinForms {
                 return;
 
             IDataProviderEx fieldProvider = this.provider as IDataProviderEx;
-            updateSeriesAttributes((IData) iData);
+            updateSeriesAttributes(iData);
 
             // Transposed, the value columns become points, so their names go to the values legend
             // instead of the series attributes.
@@ -606,7 +606,7 @@ namespace DravoTec.WinForms {
                 }
 
                 if (transpose)
-                    updateSeriesAttributes((IData) iData);
+                    updateSeriesAttributes(iData);
 
                 if (labels != null && (seriesLayout.LabelCount > 1 || (seriesLayout.LabelCount == 1 && transpose))) {
                     // Stores the joined label for this record and empties the builder for the next

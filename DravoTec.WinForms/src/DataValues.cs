@@ -287,7 +287,7 @@ namespace DravoTec.WinForms {
 
 		/// <summary>New values repaint the chart and rescale its auto-scaled axes.</summary>
 		void Repaint() {
-			IAmbient ambient = chart as IAmbient;
+			IAmbient ambient = chart ;
 			if (ambient != null)
 				ambient.Repaint(RepaintFlags.ChartData | RepaintFlags.UpdateDataBounds);
 		}

@@ -410,7 +410,7 @@ namespace DravoTec.WinForms
 			// Titles exist only after Titles or a load created them; the host control is always
 			// disposed.
 			if (titles != null)
-				((IDisposable)titles).Dispose();
+				titles.Dispose();
 			bar.Dispose();
 		}
 		
@@ -569,7 +569,7 @@ namespace DravoTec.WinForms
 				adornLabelMargin.bottom = r.Height; 
 
 				if (bCreatedGraphics)
-					((IDisposable)gx).Dispose();
+					gx.Dispose();
 			}
 		}
 		
@@ -1320,7 +1320,7 @@ namespace DravoTec.WinForms
 				state |= DockBarState.fAdornLabel;
 				if (autoSize) state |= DockBarState.fAutoSize;
 				RecalcFrameLayout(true);
-				OnBarEvent(BarEvent.ChangeClient, (object)true);
+				OnBarEvent(BarEvent.ChangeClient, true);
 			}
 			Repaint();  
 		}

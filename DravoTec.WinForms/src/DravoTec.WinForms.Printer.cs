@@ -210,7 +210,7 @@ namespace DravoTec.WinForms
 			// the next document created, not the current one.
 			PageSettings pageSettings = new PageSettings();
 			if (Margins!=null){
-				pageSettings.Margins = (System.Drawing.Printing.Margins)Margins;
+				pageSettings.Margins = Margins;
 			}
 			if (orientation != PageOrientation.Default)
 				pageSettings.Landscape = orientation==PageOrientation.Landscape;

@@ -404,7 +404,7 @@ namespace DravoTec.WinForms
 
         internal static string GetResourceText(string key)
         {
-            ResourceManager manager = CreateResourceManager("CfxStrings", (Type)null);
+            ResourceManager manager = CreateResourceManager("CfxStrings", null);
             // The set for the current UI culture is created if needed, falling back through parent
             // cultures. It is closed once the string has been read.
             ResourceSet set = manager.GetResourceSet(System.Threading.Thread.CurrentThread.CurrentUICulture, true, true);

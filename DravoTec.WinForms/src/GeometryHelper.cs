@@ -39,18 +39,18 @@ namespace DravoTec.WinForms
 			// axis, and this also avoids dividing by zero for the slope.
 			if (x == 0 || y == 0)
 			{
-				return (x == 0) ? (double)(radiusY - Math.Abs(y)) : (double)(radiusX - Math.Abs(x));
+				return (x == 0) ? radiusY - Math.Abs(y) : radiusX - Math.Abs(x);
 			}
-			double slope = (double)y / (double)x;
+			double slope = y / (double)x;
 			double angle = Math.Atan(slope);
 			double sin = Math.Sin(angle);
 			double cos = Math.Cos(angle);
-			double radiusXSquared = (double)radiusX * (double)radiusX;
-			double radiusYSquared = (double)radiusY * (double)radiusY;
+			double radiusXSquared = radiusX * (double)radiusX;
+			double radiusYSquared = radiusY * (double)radiusY;
 			// Polar radius of the ellipse along the direction of (x, y); the sign of sin and cos
 			// does not matter because both are squared.
 			double ellipseRadius = Math.Sqrt(radiusXSquared * radiusYSquared / (radiusXSquared * sin * sin + radiusYSquared * cos * cos));
-			double distance = Math.Sqrt((double)(x * x + y * y));
+			double distance = Math.Sqrt(x * x + y * y);
 			return ellipseRadius - distance;
 		}
 
@@ -186,8 +186,8 @@ namespace DravoTec.WinForms
 				sin = 0.0;
 				cos = 1.0;
 			}
-			y = (double)centerY + (double)radiusY * sin;
-			x = (double)centerX + (double)radiusX * cos;
+			y = centerY + radiusY * sin;
+			x = centerX + radiusX * cos;
 		}
 
 		public static void RotatePointRounded(double angle, int radiusX, int radiusY, int centerX, int centerY, out int x, out int y)
@@ -228,7 +228,7 @@ namespace DravoTec.WinForms
 		/// </summary>
 		public static void IntegerSqrtBounds(int value, out int lower, out int upper)
 		{
-			double num = Math.Sqrt((double)value);
+			double num = Math.Sqrt(value);
 			lower = (int)Math.Floor(num);
 			upper = (int)Math.Ceiling(num);
 			while (lower * upper < value)
@@ -239,7 +239,7 @@ namespace DravoTec.WinForms
 
 		public static double PointDistance(Point first, Point second)
 		{
-			return Math.Sqrt((double)((first.X - second.X) * (first.X - second.X) + (first.Y - second.Y) * (first.Y - second.Y)));
+			return Math.Sqrt((first.X - second.X) * (first.X - second.X) + (first.Y - second.Y) * (first.Y - second.Y));
 		}
 	}
 }

@@ -74,9 +74,9 @@ namespace DravoTec.WinForms
 			set { base.Visible = value; }
 		}
 
-		internal GlobalAttributes(Chart chart) : base((IAmbient)chart, -1)
+		internal GlobalAttributes(Chart chart) : base(chart, -1)
 		{
-            InitializeAttributes((IAmbient)chart);
+            InitializeAttributes(chart);
             AttachChart(chart);
 		}
 
@@ -92,7 +92,7 @@ namespace DravoTec.WinForms
 
 			attributes.pointLabels.borderWidth = 1;
 
-			attributes.link = new Link(this, (ILinkHost)Ambient, Ambient.HasEvent);
+			attributes.link = new Link(this, Ambient, Ambient.HasEvent);
 			attributes.gallery = Gallery.None;
 			warnOfGalleryChange = true;
 		}
@@ -147,10 +147,10 @@ namespace DravoTec.WinForms
 					layer = AxisFormatHelper.SerializeFlag(archive, "MultipleColors", layer, 65536u, false, true);
 	                if (archive.OpenElement("Border"))
 	                {
-					    archive.Serialize("Width", ref attributes.border.width, (short)1);
+					    archive.Serialize("Width", ref attributes.border.width, 1);
 					    archive.Serialize("Color", ref attributes.border.color);
-					    attributes.border.dashStyle = (DashStyle)archive.Serialize("Style", (Enum)attributes.border.dashStyle, (Enum)DashStyle.Solid);
-					    attributes.borderEffect = (BorderEffect)archive.Serialize("Effect", (Enum)attributes.borderEffect, (Enum)BorderEffect.Dark);
+					    attributes.border.dashStyle = (DashStyle)archive.Serialize("Style", attributes.border.dashStyle, DashStyle.Solid);
+					    attributes.borderEffect = (BorderEffect)archive.Serialize("Effect", attributes.borderEffect, BorderEffect.Dark);
 					    layer = AxisFormatHelper.SerializeFlag(archive, "Visible", layer, 67108864u, true, false);
 					    layer = AxisFormatHelper.SerializeFlag(archive, "UseForLines", layer, 1u, false, true);
 					    layer = AxisFormatHelper.SerializeFlag(archive, "BetweenSegments", layer, 33554432u, false, true);
@@ -158,31 +158,31 @@ namespace DravoTec.WinForms
 	                }
 	                if (archive.OpenElement("Line"))
 	                {
-					    archive.Serialize("Width", ref attributes.line.width, (short)2);
-					    attributes.line.dashStyle = (DashStyle)archive.Serialize("Style", (Enum)attributes.line.dashStyle, (Enum)DashStyle.Solid);
-					    attributes.line.startCap = (LineCap)archive.Serialize("StartCap", (Enum)attributes.line.startCap, (Enum)LineCap.Flat);
-					    attributes.line.endCap = (LineCap)archive.Serialize("EndCap", (Enum)attributes.line.endCap, (Enum)LineCap.Flat);
+					    archive.Serialize("Width", ref attributes.line.width, 2);
+					    attributes.line.dashStyle = (DashStyle)archive.Serialize("Style", attributes.line.dashStyle, DashStyle.Solid);
+					    attributes.line.startCap = (LineCap)archive.Serialize("StartCap", attributes.line.startCap, LineCap.Flat);
+					    attributes.line.endCap = (LineCap)archive.Serialize("EndCap", attributes.line.endCap, LineCap.Flat);
 	                    archive.CloseElement();
 	                }
 					attributes.flags = (AttributesFlags)(int)layer;
 				}
 				else
 	            {
-					attributes.flags = (AttributesFlags)archive.Serialize(null, (Enum)attributes.flags, (Enum)AttributesFlags.None);
+					attributes.flags = (AttributesFlags)archive.Serialize(null, attributes.flags, AttributesFlags.None);
 
 					// multiMask is persisted only when series or per-point attributes are part of
 					// the archive, because without them there are no per-series overrides to
 					// describe.
 					if ((contents & (FileContents.SeriesAttributes | FileContents.PerPointAttributes)) != 0)
-						attributes.multiMask = (MultiFlag)archive.Serialize(null, (Enum)attributes.multiMask, (Enum)(MultiFlag)0L);
+						attributes.multiMask = (MultiFlag)archive.Serialize(null, attributes.multiMask, (MultiFlag)0L);
 
 				    attributes.border.Serialize(storing, archive);
-				    attributes.borderEffect = (BorderEffect)archive.Serialize(null, (Enum)attributes.borderEffect, (Enum)BorderEffect.Dark);
+				    attributes.borderEffect = (BorderEffect)archive.Serialize(null, attributes.borderEffect, BorderEffect.Dark);
 				    attributes.line.Serialize(storing, archive);
 				}
 
 				archive.Serialize("Color", ref attributes.color);
-				attributes.fillMode = (FillMode)archive.Serialize("FillMode", (Enum)attributes.fillMode, (Enum)FillMode.Solid);
+				attributes.fillMode = (FillMode)archive.Serialize("FillMode", attributes.fillMode, FillMode.Solid);
 			}
 
             if (archive.OpenElement("PointLabels"))
@@ -195,17 +195,17 @@ namespace DravoTec.WinForms
 			{
 				galleryTypes = (IGalleryType[])archive.Serialize("GalleryArray", galleryTypes, null, (ObjFlags)544);
 
-			    archive.Serialize("Volume", ref attributes.volume, (short)75);
-			    archive.Serialize("MarkerSize", ref attributes.markerSize, (short)3);
-			    attributes.markerShape = (MarkerShape)archive.Serialize("MarkerShape", (Enum)attributes.markerShape, (Enum)MarkerShape.Marble);
-			    attributes.barShape = (BarShape)archive.Serialize("BarShape", (Enum)attributes.barShape, (Enum)BarShape.Rectangle);
+			    archive.Serialize("Volume", ref attributes.volume, 75);
+			    archive.Serialize("MarkerSize", ref attributes.markerSize, 3);
+			    attributes.markerShape = (MarkerShape)archive.Serialize("MarkerShape", attributes.markerShape, MarkerShape.Marble);
+			    attributes.barShape = (BarShape)archive.Serialize("BarShape", attributes.barShape, BarShape.Rectangle);
 
 			    archive.Serialize("Picture", ref attributes.image);
 			    attributes.link = Link.SerializeLink(archive, attributes.link);
-			    attributes.stacked = (Stacked)archive.Serialize("Stacked", (Enum)attributes.stacked, (Enum)Stacked.No);
-			    archive.Serialize("MarkerStep", ref attributes.markerStep, (short)1);
+			    attributes.stacked = (Stacked)archive.Serialize("Stacked", attributes.stacked, Stacked.No);
+			    archive.Serialize("MarkerStep", ref attributes.markerStep, 1);
 
-			    Gallery newGallery = (Gallery)archive.Serialize("Gallery", (Enum)attributes.gallery, (Enum)Gallery.Lines);
+			    Gallery newGallery = (Gallery)archive.Serialize("Gallery", attributes.gallery, Gallery.Lines);
 
 			    pointLabelOrganizer = (PointLabelOrganizer)archive.Serialize("PointLabelOrganizer", pointLabelOrganizer, "PointLabelOrganizer", 0);
 
@@ -594,7 +594,7 @@ namespace DravoTec.WinForms
 			// For stacked charts, a change in property bit 16 between the old and new gallery adds
 			// an extra repaint flag.
 			if (seriesIndex == -1 &&
-				(int)attributes.stacked != 0 &&
+				attributes.stacked != 0 &&
 				(oldProps & (GalleryProp)16) != (GalleryType.GetProperties((int)newGallery) & (GalleryProp)16))
 			{
 				layer |= (RepaintFlags)2097152;

@@ -98,8 +98,8 @@ namespace DravoTec.WinForms
         {
             // Only the persisted flag bits are written; transient bits such as Ignored, Hovered,
             // Transitioning and HasUrl are not written and keep their current values.
-            this.flags = (HighlightFlags)ab.Serialize("Flags", (Enum)(flags & HighlightFlags.Persisted), (Enum)HighlightFlags.Default) | (flags & ~HighlightFlags.Persisted);
-            this.highlightSpeed = (HighlightSpeed)ab.Serialize("Speed", (Enum)highlightSpeed, (Enum)HighlightSpeed.Normal);
+            this.flags = (HighlightFlags)ab.Serialize("Flags", flags & HighlightFlags.Persisted, HighlightFlags.Default) | (flags & ~HighlightFlags.Persisted);
+            this.highlightSpeed = (HighlightSpeed)ab.Serialize("Speed", highlightSpeed, HighlightSpeed.Normal);
             this.userDefinedPointAttributes = (PointAttributes)ab.Serialize("PointAttributes", userDefinedPointAttributes, null, 0);
         }
 
@@ -435,7 +435,7 @@ namespace DravoTec.WinForms
 					// With no previous resolver, subscribers get a synthetic single left click at
 					// 0,0 and no hit element.
 					MouseEventArgs mouseArgs = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
-					herg = new HighlightingEventArgs(mouseArgs, (IHitTestElement)null);
+					herg = new HighlightingEventArgs(mouseArgs, null);
 				}
 				m_hghEvent(sender, herg);
 				if (herg.Resolver != oldResolver)

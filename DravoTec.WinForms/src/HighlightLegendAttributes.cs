@@ -164,7 +164,7 @@ namespace DravoTec.WinForms
 				return;
 			HighlightEventArgs args = new HighlightEventArgs();
 			bool connected = series >= 0 && (chart.Series[series].TypeProp & GalleryProp.Connected) != 0;
-			args.Resolver = new SeriesPointResolver(chart, series, point, (Pane)null, false, connected);
+			args.Resolver = new SeriesPointResolver(chart, series, point, null, false, connected);
 			HighlightManager.HighlightItem(Target, args);
 		}
 

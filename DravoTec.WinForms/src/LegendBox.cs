@@ -42,7 +42,7 @@ namespace DravoTec.WinForms
 		private HighlightLegendAttributes _highlightAttr;
 		#endregion Fields
 
-		public LegendBox() : this((Internal.IAmbient)null)
+		public LegendBox() : this(null)
 		{
 		}
 
@@ -86,8 +86,8 @@ namespace DravoTec.WinForms
 		{
 			base.Serialize(saving, persist);
 			this._font.Serialize("Font", persist);
-			this._contentLayout = (ContentLayout)persist.Serialize("ContentLayout", (Enum)this._contentLayout, (Enum)ContentLayout.Center);
-			this._flag = (LegendBoxStyles)persist.Serialize("Flags", (Enum)this._flag, (Enum)LegendBoxStyles.ShowMenu);
+			this._contentLayout = (ContentLayout)persist.Serialize("ContentLayout", this._contentLayout, ContentLayout.Center);
+			this._flag = (LegendBoxStyles)persist.Serialize("Flags", this._flag, LegendBoxStyles.ShowMenu);
 			this._textcolor.Serialize("TextColor", persist);
 			this._highlightAttr = (HighlightLegendAttributes)persist.Serialize("Highlight", this._highlightAttr, "HighlightLegendAttributes", Internal.ObjFlags.Empty);
 			persist.Serialize("MarginX", ref this._xMargin, _cxDotSpace);
@@ -472,14 +472,14 @@ namespace DravoTec.WinForms
 			bool inverted = false;
 			if (this._itemAttr != null)
 			{
-				LegendItemAttributes collectionAttr = this._itemAttr.GetItemAttributes((ILegendBoxItemCollection)legendItemCollection);
+				LegendItemAttributes collectionAttr = this._itemAttr.GetItemAttributes(legendItemCollection);
 				if (collectionAttr != null)
 				{
 					applyItemAttributes(collectionAttr, ref textColor, ref font);
 					// A new font from the collection attributes is owned here and disposed after
 					// the loop. Per-item fonts are disposed after each item and the code returns
 					// to this base.
-					if ((object)font != (object)baseFont)
+					if (font != baseFont)
 					{
 						ownsBaseFont = true;
 						baseFont = font;
@@ -528,7 +528,7 @@ namespace DravoTec.WinForms
 				Color itemColor = textColor;
 				if (this._itemAttr != null)
 				{
-					LegendItemAttributes itemAttr = this._itemAttr.GetItemAttributes((ILegendBoxItemCollection)legendItemCollection, index);
+					LegendItemAttributes itemAttr = this._itemAttr.GetItemAttributes(legendItemCollection, index);
 					if (itemAttr != null)
 					{
 						if (!itemAttr.Visible)
@@ -609,7 +609,7 @@ namespace DravoTec.WinForms
 					int markerY = rectText.Y + this._cyMarker;
 					paintMark.DrawSeriesMarker(markerX, markerY, this._cyMarker, lineHeight, legendItemCollection.DrawLine(paintMark));
 				}
-				if ((object)font != (object)baseFont)
+				if (font != baseFont)
 				{
 					font.Dispose();
 					font = baseFont;
@@ -714,7 +714,7 @@ namespace DravoTec.WinForms
 			this.getCxCyCount(Dock, ref sizeAvail, out this._cyMax, out this._cxMax, true);
 			if (createdGraphics)
 			{
-				((IDisposable)gx).Dispose();
+				gx.Dispose();
 			}
 		}
 
@@ -885,7 +885,7 @@ namespace DravoTec.WinForms
 				bool visible = true;
 				if (this._itemAttr != null)
 				{
-					LegendItemAttributes attributes = this._itemAttr.GetItemAttributes((ILegendBoxItemCollection)legendItemCollection);
+					LegendItemAttributes attributes = this._itemAttr.GetItemAttributes(legendItemCollection);
 					if (attributes != null && !attributes.Visible)
 					{
 						visible = false;
@@ -920,7 +920,7 @@ namespace DravoTec.WinForms
 						{
 							continue;
 						}
-						LegendItemAttributes legendItemAttributes = this._itemAttr.GetItemAttributes((ILegendBoxItemCollection)legendItemCollection, i);
+						LegendItemAttributes legendItemAttributes = this._itemAttr.GetItemAttributes(legendItemCollection, i);
 						if (legendItemAttributes != null && !legendItemAttributes.Visible)
 						{
 							num--;
@@ -994,13 +994,13 @@ namespace DravoTec.WinForms
 			bool inverted = false;
 			if (this._itemAttr != null)
 			{
-				LegendItemAttributes collectionAttr = this._itemAttr.GetItemAttributes((ILegendBoxItemCollection)coll);
+				LegendItemAttributes collectionAttr = this._itemAttr.GetItemAttributes(coll);
 				if (collectionAttr != null)
 				{
 					inverted = collectionAttr.Inverted;
 				}
 			}
-			SeriesMarkPainter paintMark = new SeriesMarkPainter(this._ambient as Chart, new Internal.GraphicsEx((Graphics)null));
+			SeriesMarkPainter paintMark = new SeriesMarkPainter(this._ambient as Chart, new Internal.GraphicsEx(null));
 			paintMark.m_bDetecting = true;
 			paintMark.InitializePaint(false);
 			bool hasLines = false;
@@ -1017,7 +1017,7 @@ namespace DravoTec.WinForms
 				}
 				if (this._itemAttr != null)
 				{
-					LegendItemAttributes itemAttr = this._itemAttr.GetItemAttributes((ILegendBoxItemCollection)coll, index);
+					LegendItemAttributes itemAttr = this._itemAttr.GetItemAttributes(coll, index);
 					if (itemAttr != null && !itemAttr.Visible)
 					{
 						continue;

@@ -21,11 +21,11 @@ namespace DravoTec.WinForms
         private LineCap m_startCap;
         private LineCap m_endCap;
 
-        public Line() : this((IAmbient) null, default(ElementColor))
+        public Line() : this(null, default(ElementColor))
         {
         }
 
-        public Line(ElementColor elementColor) : this((IAmbient) null, elementColor)
+        public Line(ElementColor elementColor) : this(null, elementColor)
         {
         }
 
@@ -52,9 +52,9 @@ namespace DravoTec.WinForms
             pers.Serialize("Width", ref this.m_width, 1);
             this.m_color.Serialize("Color", pers);
             // Subclasses can change the default dash style, so it is read through DefaultStyle.
-            m_style = (DashStyle) pers.Serialize("Style", (Enum) m_style, (Enum) DefaultStyle);
-            m_startCap = (LineCap) pers.Serialize("StartCap", (Enum) this.m_startCap, (Enum) LineCap.Flat);
-            m_endCap = (LineCap) pers.Serialize("EndCap", (Enum) this.m_endCap, (Enum) LineCap.Flat);
+            m_style = (DashStyle) pers.Serialize("Style", m_style, DefaultStyle);
+            m_startCap = (LineCap) pers.Serialize("StartCap", this.m_startCap, LineCap.Flat);
+            m_endCap = (LineCap) pers.Serialize("EndCap", this.m_endCap, LineCap.Flat);
         }
 
         void IRequiresAmbient.SetAmbient(IAmbient ambient)
@@ -79,7 +79,7 @@ namespace DravoTec.WinForms
         {
             if (m_ambient != null)
             {
-                ((IAmbientDisplay) m_ambient).Repaint();
+                 m_ambient.Repaint();
             }
         }
 
@@ -92,7 +92,7 @@ namespace DravoTec.WinForms
             {
                 color = this.m_color.Get(m_ambient);
             }
-            pen = new Pen(color, (float) this.m_width);
+            pen = new Pen(color, this.m_width);
             // Custom is skipped because it needs a dash pattern that is not stored here; the pen
             // then keeps its default solid style.
             if (this.m_style != DashStyle.Custom)

@@ -245,7 +245,7 @@ namespace DravoTec.WinForms
 
         public override void DrawMarker(int x, int y, int z)
         {
-            DrawMarker(x, y, z, (int) m_attributesThis.markerSize);
+            DrawMarker(x, y, z, m_attributesThis.markerSize);
         }
 
         public override void DrawMarker(int x, int y, int z, int markerSize)

@@ -253,7 +253,7 @@ namespace DravoTec.WinForms {
             }
             if (rotateView)
             {
-                ((AxisCollection) axes).ApplyAmbient(pm);
+                 axes.ApplyAmbient(pm);
             }
         }
 
@@ -316,7 +316,7 @@ namespace DravoTec.WinForms {
 							crBorder = BackColor;
 						}
 						else {
-							crBorder = ((IAmbientDisplay) Ambient).GetElementColor(ElementColor.ChartBorder);
+							crBorder = Ambient.GetElementColor(ElementColor.ChartBorder);
 						}
 						SimpleBorderCore.DrawEdge(pm.m_gx, ref rcLocal, BorderCoreType.Frame3D, BorderCoreFlag.Rect, crBorder, false);
 						return;
@@ -434,7 +434,7 @@ namespace DravoTec.WinForms {
 						// A fully transparent pane color is replaced by the chart border color so
 						// the walls stay visible.
 						if (crBack.A == 0) {
-							crBack = ((IAmbientDisplay) Ambient).GetElementColor(ElementColor.ChartBorder);
+							crBack = Ambient.GetElementColor(ElementColor.ChartBorder);
 						}
 					}
 					// penEdge is disposed below only when fEdge reports that it was created for

@@ -110,7 +110,7 @@ internal abstract class PersistBase : IPersistBase {
 			}
 			return false;
 		}
-		value = int.Parse(text, (IFormatProvider)this.culture);
+		value = int.Parse(text, this.culture);
 		return true;
 	}
 
@@ -127,7 +127,7 @@ internal abstract class PersistBase : IPersistBase {
 			}
 			return false;
 		}
-		value = short.Parse(text, (IFormatProvider)this.culture);
+		value = short.Parse(text, this.culture);
 		return true;
 	}
 
@@ -144,7 +144,7 @@ internal abstract class PersistBase : IPersistBase {
 			}
 			return false;
 		}
-		value = double.Parse(text, (IFormatProvider)this.culture);
+		value = double.Parse(text, this.culture);
 		return true;
 	}
 
@@ -160,7 +160,7 @@ internal abstract class PersistBase : IPersistBase {
 			}
 			return false;
 		}
-		value = float.Parse(text, (IFormatProvider)this.culture);
+		value = float.Parse(text, this.culture);
 		return true;
 	}
 
@@ -437,7 +437,7 @@ internal abstract class PersistBase : IPersistBase {
 				if (text == null) {
 					break;
 				}
-				indices[found++] = int.Parse(text, (IFormatProvider)this.culture);
+				indices[found++] = int.Parse(text, this.culture);
 			}
 
 			if (found == count) {
@@ -470,7 +470,7 @@ internal abstract class PersistBase : IPersistBase {
 			object element = this.ResolveObject(child);
 			//Was there an index attribute?
 			try {
-				index = int.Parse(this.ReadAttribute("index"), (IFormatProvider)this.culture);
+				index = int.Parse(this.ReadAttribute("index"), this.culture);
 			} catch (FormatException) {
 				index = 0;
 			} catch (ArgumentNullException) {
@@ -544,7 +544,7 @@ internal abstract class PersistBase : IPersistBase {
 						if (this.defaultScope == null) {
 							this.defaultScope = new PersistScope(0);
 						}
-						persistable.Serialize(false, (IPersistBase)this.defaultScope);
+						persistable.Serialize(false, this.defaultScope);
 					}
 				}
 				this.objects.Add(obj);
@@ -598,7 +598,7 @@ internal abstract class PersistBase : IPersistBase {
 						this.elementPath = name;
 					}
 				}
-				persistable.Serialize(false, (IPersistBase)this);
+				persistable.Serialize(false, this);
 				if ((objFlags & ObjFlags.Inline) != 0) {
 					this.elementPath = previousPath;
 				}

@@ -155,7 +155,7 @@ namespace DravoTec.WinForms
             bool strikeout = value.Strikeout;
             this.WriteValue("Name", fontName, "Arial");
             // Size is widened to double so that Equals compares it with the double 8.0.
-            this.WriteValue("Size", (double) size, (double) 8.0);
+            this.WriteValue("Size", (double) size, 8.0);
             this.WriteValue("Bold", bold, false);
             this.WriteValue("Italic", italic, false);
             this.WriteValue("Underline", underline, false);

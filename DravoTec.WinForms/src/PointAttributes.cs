@@ -270,7 +270,7 @@ namespace DravoTec.WinForms
 			case AttributeCode.PointLabels_Font:
 				ret = FallBackAttributes.pointLabels.font;
 				if ( ret == null )
-					ret = ( ( IAmbientDisplay )ambient ).AmbientFont;
+					ret = ambient .AmbientFont;
 				break;
 			case AttributeCode.Color:
 				Color color = FallBackAttributes.color;
@@ -299,21 +299,21 @@ namespace DravoTec.WinForms
 			case AttributeCode.Border_Color:
 				Color c2 =FallBackAttributes.border.color;
 				if ( c2.IsEmpty )
-					ret = ( ( IAmbientDisplay )ambient ).GetElementColor( ElementColor.Border );
+					ret = ambient .GetElementColor( ElementColor.Border );
 				else
 					ret = c2;
 				break;
 			case AttributeCode.PointLabels_TextColor:
 				Color c3 =FallBackAttributes.pointLabels.textColor;
 				if ( c3.IsEmpty )
-					ret = ( ( IAmbientDisplay )ambient ).GetElementColor( ElementColor.ChartData );
+					ret = ambient .GetElementColor( ElementColor.ChartData );
 				else
 					ret = c3;
 				break;
 			case AttributeCode.MarkerFont:
 				ret = FallBackAttributes.markerFont;
 				if ( ret == null )
-					ret = ( ( IAmbientDisplay )ambient ).AmbientFont;
+					ret = ambient .AmbientFont;
 				break;
 			case AttributeCode.Pattern:
 				HatchStyle h=FallBackAttributes.pattern;
@@ -396,7 +396,7 @@ namespace DravoTec.WinForms
 					if ( copy )
 						enumName = attr.ToString().Replace( '_', '.' );
 					else
-						persistence.Serialize( null, attr, ( Enum )null );
+						persistence.Serialize( null, attr, null );
 					// Codes without a type in headProps are skipped, since their value type is
 					// unknown.
 					if ( ( int )attr < headProps.Length )
@@ -437,7 +437,7 @@ namespace DravoTec.WinForms
 					}
 					else
 					{
-						attr = ( AttributeCode )persistence.Serialize( null, attr, ( Enum )null );
+						attr = ( AttributeCode )persistence.Serialize( null, attr, null );
 						if ( ( int )attr >= headProps.Length )
 							continue;
 						SerializeAttributes( saving, persistence, null, ref obj, headProps[(int)attr] );
@@ -532,7 +532,7 @@ namespace DravoTec.WinForms
 				// non-null result that is not the very same object as that starting value.
 				Enum e = saving ? ( Enum )val : ( Enum )Enum.Parse( type, Enum.GetNames( type )[0] );
 				val = persistence.Serialize( name, e, PersistMarker.Unset );
-				flag = val != null && ( object )e != val;
+				flag = val != null && e != val;
 			}
 			else if ( type == typeof( object ) )
 			{
@@ -696,7 +696,7 @@ namespace DravoTec.WinForms
 			set
 			{
 				// Clamped to the range 0 to 100, so 150 is stored as 100 and -5 as 0.
-				SetAttribute( AttributeCode.Volume, ( short )Math.Max( ( short )0, Math.Min( value, ( short )100 ) ) );
+				SetAttribute( AttributeCode.Volume, Math.Max( ( short )0, Math.Min( value, ( short )100 ) ) );
 				Repaint( RepaintFlags.AxesLayout );
 			}
 		}
@@ -730,7 +730,7 @@ namespace DravoTec.WinForms
 			{
 				// Assigning Color.Empty removes the override, so the getter falls back to the
 				// chart or default series color again.
-				SetAttribute( AttributeCode.Color, value.IsEmpty ? null : (object)value );
+				SetAttribute( AttributeCode.Color, value.IsEmpty ? null : value );
 				Repaint( RepaintFlags.AllCalcs );
 			}
 		}
@@ -744,7 +744,7 @@ namespace DravoTec.WinForms
 			}
 			set
 			{
-				SetAttribute( AttributeCode.AlternateColor, value.IsEmpty ? null : ( object )value );
+				SetAttribute( AttributeCode.AlternateColor, value.IsEmpty ? null : value );
 				Repaint( RepaintFlags.AllCalcs );
 			}
 		}

@@ -96,7 +96,7 @@ namespace DravoTec.WinForms {
 		int dataOffset = 0, labelOffset = 0;
 		int physicalDataPoints = 0;
 
-		RepaintFlags repaint { set { if (ambient != null) ((IAmbient)ambient).Repaint(value); } }
+		RepaintFlags repaint { set { if (ambient != null) ambient.Repaint(value); } }
 
 		///<summary>
 		///Gets or sets the size of the circular data buffer.
@@ -135,7 +135,7 @@ namespace DravoTec.WinForms {
 		public Line LoopMarker {
 			get {
 				if (loopMarker == null)
-					loopMarker = new Line((IAmbient)ambient, ElementColor.Loop);
+					loopMarker = new Line(ambient, ElementColor.Loop);
 				return loopMarker;
 			}
 		}

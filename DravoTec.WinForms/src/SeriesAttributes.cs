@@ -445,7 +445,7 @@ namespace DravoTec.WinForms
 			set
 			{
 				// An empty colour removes the stored value instead of storing Color.Empty.
-				SetAttribute(DravoTec.WinForms.Internal.AttributeCode.Color, value.IsEmpty ? null : (object)value);
+				SetAttribute(DravoTec.WinForms.Internal.AttributeCode.Color, value.IsEmpty ? null : value);
 				Repaint(DravoTec.WinForms.Internal.RepaintFlags.LegendView | DravoTec.WinForms.Internal.RepaintFlags.SeriesView);
 			}
 		}

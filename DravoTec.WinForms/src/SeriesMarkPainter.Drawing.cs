@@ -52,7 +52,7 @@ namespace DravoTec.WinForms
 		public override Color InsideColor {
 			get {
 				if (!IsStyle(ChartStyles.Monochrome))
-					return ((IAmbientDisplay)m_ambient).GetElementColor(ElementColor.Transparency);
+					return m_ambient.GetElementColor(ElementColor.Transparency);
 				return Color.White;
 			}
 		}
@@ -60,7 +60,7 @@ namespace DravoTec.WinForms
 		public override Color BackColor {
 			get {
 				if (!IsStyle(ChartStyles.Monochrome))
-					return ((IAmbientDisplay)m_ambient).GetElementColor(ElementColor.InsideColor);
+					return m_ambient.GetElementColor(ElementColor.InsideColor);
 				return Color.White;
 			}
 		}
@@ -277,7 +277,7 @@ namespace DravoTec.WinForms
             // Text opacity follows the watermark alpha, for example alpha 0.5 gives an alpha byte
             // of 127.
             DrawText text = new DrawText( AxisFormatHelper.ColorFromArgb( (int)(alpha * 255f), 0, 0, 0 ), StringAlignment.Far, StringAlignment.Far);
-            text.DrawString(gr, ((IAmbientDisplay)a).AmbientFont, t+" - "+s, ref r);
+            text.DrawString(gr, a.AmbientFont, t+" - "+s, ref r);
             text.Dispose();
 
             // Serial info.
@@ -286,7 +286,7 @@ namespace DravoTec.WinForms
             // The serial line uses the same control rectangle aligned to the top, so it cannot
             // overlap the version line at the bottom.
             text = new DrawText( AxisFormatHelper.ColorFromArgb( (int)(alpha * 255f), 0, 0, 0 ), StringAlignment.Far, StringAlignment.Near);
-            text.DrawString(gr, ((IAmbientDisplay)a).AmbientFont, s, ref r);
+            text.DrawString(gr, a.AmbientFont, s, ref r);
             text.Dispose();
 	    }	    
 
@@ -382,7 +382,7 @@ namespace DravoTec.WinForms
 			if (PrepareDetect(true)) {
 				// Borders are widened to at least 3 pixels during detection so that thin outlines
 				// can still be hit with the mouse.
-				m_penBorder = AxisFormatHelper.CreatePen(Color.Black, (float)Math.Max(3, (int)attributes.border.width));
+				m_penBorder = AxisFormatHelper.CreatePen(Color.Black, Math.Max(3, (int)attributes.border.width));
 				m_brushFill = Brushes.Black;
 				m_penMarker = Pens.Black;
 				m_penMarkerLeft = Pens.Black;

@@ -60,7 +60,7 @@ namespace DravoTec.WinForms
 				// A cell beyond the last visible series holds no series, so nothing is hit.
 				if (m_currentSeries >= nSeriesCount)
 					return null;
-				LayoutSeriesCell(nUseX, nLeft, (int)clonedAttributes.volume);
+				LayoutSeriesCell(nUseX, nLeft, clonedAttributes.volume);
 			}
 			else
 			{

@@ -153,7 +153,7 @@ namespace DravoTec.WinForms {
 				m_bitmapDetect=null;
 			}
 			if (m_gxUtil != null) {
-				((IDisposable)m_gxUtil).Dispose();
+				m_gxUtil.Dispose();
 				m_gxUtil=null;
 			}
 			if (m_engine3D != null){

@@ -203,7 +203,7 @@ namespace DravoTec.WinForms
 
 			// Shifting by (-x,-y) maps the tested point onto the bitmap's only pixel, so anything
 			// drawn over it changes that pixel from white.
-			g.TranslateTransform((float)(-x),(float)(-y));
+			g.TranslateTransform(-x,-y);
 
 			m_gx = m_gxUtil = new GraphicsEx(g);
 

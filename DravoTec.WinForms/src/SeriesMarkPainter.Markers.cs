@@ -361,8 +361,8 @@ namespace DravoTec.WinForms
                     ClipLineToRect(
                         ref rcClip,
                         ref rcLine,
-                        (int) m_scaleInfo.m_xSign,
-                        (int) m_scaleInfo.m_ySign,
+                         m_scaleInfo.m_xSign,
+                         m_scaleInfo.m_ySign,
                         bValue,
                         m_scaleInfo.m_bUseXData,
                         clippedFlags,

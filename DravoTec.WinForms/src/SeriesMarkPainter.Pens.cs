@@ -78,7 +78,7 @@ namespace DravoTec.WinForms
                 m_penMarker.Dispose();
 
             Color color = ResolveBorderColor(!m_bBorders);
-            m_penMarker = AxisFormatHelper.CreateSolidPen(color, (float) m_attributesThis.border.width);
+            m_penMarker = AxisFormatHelper.CreateSolidPen(color, m_attributesThis.border.width);
 
             // A raised effect lights the top-left edges in white, and the other edges use the
             // marker pen.

@@ -162,7 +162,7 @@ namespace DravoTec.WinForms
 			if(m_labelFont == null || (multiFlagMask & (MultiFlag.PointLabelAlignment | MultiFlag.PointLabelAngle |
 				MultiFlag.AxisY | MultiFlag.PointLabelTextColor | MultiFlag.PointLabelFont)) != 0)
 			{
-				Font f = m_attributesThis.pointLabels.font ?? ((IAmbientDisplay) m_ambient).AmbientFont;
+				Font f = m_attributesThis.pointLabels.font ?? m_ambient.AmbientFont;
 				m_labelFont = f;
 				m_labelsAlignment = m_attributesThis.pointLabels.alignment;
 				m_labelsLineAlignment = m_attributesThis.pointLabels.lineAlignment;
@@ -225,7 +225,7 @@ namespace DravoTec.WinForms
 					labelBorderPen = null;
 				}
 				if(!m_attributesThis.pointLabels.borderColor.IsEmpty)
-					labelBorderPen = AxisFormatHelper.CreatePen(m_attributesThis.pointLabels.borderColor, (float) m_attributesThis.pointLabels.borderWidth);
+					labelBorderPen = AxisFormatHelper.CreatePen(m_attributesThis.pointLabels.borderColor, m_attributesThis.pointLabels.borderWidth);
 			}
 		}
 
@@ -240,7 +240,7 @@ namespace DravoTec.WinForms
 			int size = m_attributesThis.markerSize * 2 + 1;
 			if(m_markerFont != null)
 				m_markerFont.Dispose();
-			m_markerFont = new Font(name, (float) size, style);
+			m_markerFont = new Font(name, size, style);
 		}
 
 		void ApplySeriesStyle(AttributesBase attr, int index)

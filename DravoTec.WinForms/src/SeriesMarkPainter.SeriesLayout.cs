@@ -125,7 +125,7 @@ namespace DravoTec.WinForms{
 						// The caption fills the band of height yThickness just above the shrunken
 						// chart rectangle, inside the margin LayoutSeriesCell left.
 						Rectangle rcThis = new Rectangle(m_rcChart.X,m_rcChart.Y-yThickness,m_rcChart.Width,yThickness);
-						drText.DrawString(this.m_gx,m_labelFont ?? ((IAmbientDisplay) m_ambient).AmbientFont,text,ref rcThis);
+						drText.DrawString(this.m_gx,m_labelFont ?? m_ambient.AmbientFont,text,ref rcThis);
 					}
 					cell++;
 				}

@@ -118,7 +118,7 @@ namespace DravoTec.WinForms
                     }
                 }
             }
-            return ((PointAttributes)this.chart.AllSeries).ResolveAttribute(code, this.seriesIndex, this.pointIndex, this);
+            return this.chart.AllSeries.ResolveAttribute(code, this.seriesIndex, this.pointIndex, this);
         }
 
         /// <summary>
@@ -252,7 +252,7 @@ namespace DravoTec.WinForms
                 case CommandId.Gallery:
                     // The gallery change runs only when nNotify is zero; other notifications are
                     // swallowed without setting bContinue.
-                    if (args.nNotify == ((CommandEventNotify) 0))
+                    if (args.nNotify == 0)
                     {
                         this.chart.ApplyGalleryCommand(this.seriesIndex, args.nID2);
                     }
@@ -302,7 +302,7 @@ namespace DravoTec.WinForms
                     return;
 
                 case CommandId.Line:
-                    this.chart.ApplyGalleryCommand(this.seriesIndex, (int) (0x7329 + args.nID2));
+                    this.chart.ApplyGalleryCommand(this.seriesIndex, 0x7329 + args.nID2);
                     return;
             }
             args.bContinue = true;

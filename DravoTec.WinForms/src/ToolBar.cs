@@ -134,7 +134,7 @@ namespace DravoTec.WinForms
 			#endregion
 
 			#region Commands
-			commands = persist.Serialize("Commands", commands, (string)null, (ObjFlags)0) as ICommandCollection;
+			commands = persist.Serialize("Commands", commands, null, 0) as ICommandCollection;
 			#endregion
 
 			#region Items
@@ -142,7 +142,7 @@ namespace DravoTec.WinForms
 			// is rebuilt from IToolBar.Init.
 			if ((state & ToolBarFlags.c) != 0)
 			{
-				items = persist.Serialize("Items", items, (string)null, ObjFlags.NoSerProvider) as ToolBarItem[];
+				items = persist.Serialize("Items", items, null, ObjFlags.NoSerProvider) as ToolBarItem[];
 
 				if (!save)
 				{
@@ -1108,7 +1108,7 @@ namespace DravoTec.WinForms
 
 			// A change made by this bar itself is skipped unless the bar is attached, because the
 			// bar already repainted the item when it pushed the command.
-			if ((object)args.control != (object)this || attached)
+			if (args.control != this || attached)
 			{
 				int foundCmdIndex;
 
@@ -1124,7 +1124,7 @@ namespace DravoTec.WinForms
 						{
 							ApplyCommandSelection(command, foundCmdIndex);
 						}
-						else if ((object)args.control == (object)this)
+						else if (args.control == this)
 						{
 							// A plain, non-selector command changed by this bar needs no repaint
 							// here.

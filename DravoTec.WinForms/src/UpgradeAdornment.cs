@@ -31,7 +31,7 @@ namespace DravoTec.WinForms
 		{
 			m_chart = chart;
 			m_ambient = chart;
-			m_df = chart.Frame as DockableFrame;
+			m_df = chart.Frame ;
 			m_host = chart;
 		}
 

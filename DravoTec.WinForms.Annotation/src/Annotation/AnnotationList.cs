@@ -636,7 +636,7 @@ namespace DravoTec.WinForms.Annotation
             if (bHighlighted && bForceMultiple)
                 return false;
 
-            if ((object)newSelection != (object)ActiveObject)
+            if (newSelection != ActiveObject)
                 SetActiveObject(null);
 
             // Shift on a highlighted object toggles it out of the selection.
@@ -786,7 +786,7 @@ namespace DravoTec.WinForms.Annotation
                 // Painting the feedback once more erases it before the cancel is applied.
                 DravoTec.WinForms.Internal.IGraphicsEx ptr = new DravoTec.WinForms.Internal.GraphicsEx(Container.CreateGraphics());
                 Selection.PaintItems(ptr);
-                ((IDisposable)ptr).Dispose();
+                ptr.Dispose();
                 // Cancelling while creating a new object removes it; otherwise the selection is
                 // finalised with a zero move.
                 if (DefaultObjectType != null)

@@ -149,7 +149,7 @@ namespace DravoTec.WinForms.Annotation
 			{
 				pCursor = this[nIndex];
 				lpwHitState = pCursor.HitTestByPixel(ptMouse);
-				if (lpwHitState > (HitFlag)0)
+				if (lpwHitState > 0)
 					return pCursor;
 			}
 

@@ -763,7 +763,7 @@ namespace DravoTec.WinForms.Annotation {
             FillBrush.Dispose();   FillBrush = null;
             BorderPen.Dispose();   BorderPen = null;
             bitmapHit.Dispose();
-            ((IDisposable)gx).Dispose();
+            gx.Dispose();
 
             if (!fHit) return HitFlag.NoHit;
 

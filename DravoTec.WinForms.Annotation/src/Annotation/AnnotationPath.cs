@@ -45,8 +45,8 @@ namespace DravoTec.WinForms.Annotation
 				return;
 			}
 			
-			float sizeFactorX = (float)ObjectRect.Width/(float)gpBound.Width;
-			float sizeFactorY = (float)ObjectRect.Height/(float)gpBound.Height;
+			float sizeFactorX = ObjectRect.Width/(float)gpBound.Width;
+			float sizeFactorY = ObjectRect.Height/(float)gpBound.Height;
 			
 			if ((sizeFactorY == 0) || (sizeFactorX == 0))
 			{

@@ -351,7 +351,7 @@ namespace DravoTec.WinForms.Annotation
                     } catch (SecurityException) {}
                 }
             }
-            ((AnnotationObject)this).Invalidate();
+            this.Invalidate();
         }
         internal override void TransformBounds(bool transpose, Point origin) {
             // Transposing adds three quarter turns, otherwise one, and the value wraps at four;

@@ -198,7 +198,7 @@ namespace DravoTec.WinForms.Annotation
 				((IDockableBar)toolBar).BarEvent( BarEvent.FontChange, null );
 
 			container = win;
-			container.AddBar( (IDockableBar)toolBar, false );
+			container.AddBar( toolBar, false );
 
 			// Zero means AddToolBarCommand has not run, so there is no menu item to sync.
 			if( toolBarCommandId != 0 )
@@ -224,7 +224,7 @@ namespace DravoTec.WinForms.Annotation
 			if( nIndex >= 0 )
 				cmdViewItem.SubCommands.RemoveAt( nIndex );
 
-			container.RemoveBar( (IDockableBar)toolBar );
+			container.RemoveBar( toolBar );
 			cmdsInt.IgnoreDirty = ignoreDirty;
 			container = null;
 			cmdsInt.CommandEvent -= new CommandEventHandler( OnToggleCommand );

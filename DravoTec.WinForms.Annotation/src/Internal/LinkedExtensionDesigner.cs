@@ -84,7 +84,7 @@ namespace DravoTec.WinForms.Internal {
 			// You need to restore the reference to Chart since
 			// the use can delete a specific instance of Chart if
 			// you have more then one chart extension on design time.
-			if ((e.Component == this._extensionComponentInstance) || ((object)e.Component == this.Chart))
+			if ((e.Component == this._extensionComponentInstance) || (e.Component == this.Chart))
 			{
 				// Unlinks whether the extension itself or its chart is being removed; unhooks
 				// only when the extension itself is removed.

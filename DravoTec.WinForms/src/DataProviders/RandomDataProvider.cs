@@ -63,14 +63,14 @@ namespace DravoTec.WinForms.DataProviders
 			// drawn once, sorted and then read by position, so they rise along the rows.
 			fYSetup.Initialize
 			(
-				(Axis) oGlobalAttributes.axisY,
+				 oGlobalAttributes.axisY,
 				iPoints,
 				false,
 				(Style & RandomDataStyles.NegativeValues) != 0);
 
 			fXSetup.Initialize
 			(
-				(Axis) oGlobalAttributes.axisX,
+				 oGlobalAttributes.axisX,
 				iPoints,
 				true,
 				(Style & RandomDataStyles.NegativeValues) != 0);

@@ -656,12 +656,12 @@ namespace DravoTec.WinForms.Galleries
 					// Interpolates where the piece meets the bottom edge; if that falls outside
 					// the step, the top edge is tried, and if that fails too the whole step is
 					// outside.
-					int clipX = (int)((double)((_p.m_minYPix - ptFrom.y) * (xPos - ptFrom.x)) / (double)(y - ptFrom.y) + ptFrom.x);
+					int clipX = (int)((_p.m_minYPix - ptFrom.y) * (xPos - ptFrom.x) / (double)(y - ptFrom.y) + ptFrom.x);
 					int clipY;
 
 					if ((clipX < ptFrom.x) || (clipX > xPos))
 					{
-						clipX = (int)((double)((_p.m_maxYPix - ptFrom.y) * (xPos - ptFrom.x)) / (double)(y - ptFrom.y) + ptFrom.x);
+						clipX = (int)((_p.m_maxYPix - ptFrom.y) * (xPos - ptFrom.x) / (double)(y - ptFrom.y) + ptFrom.x);
 						if ((clipX < ptFrom.x) || (clipX > xPos))
 						{
 							bOutside = true;

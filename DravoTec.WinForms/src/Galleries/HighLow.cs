@@ -316,7 +316,7 @@ namespace DravoTec.WinForms.Galleries
 					if(paint.m_bPaint && paint.m_currentSeries != m_startSeries)
 					{
 						int x = xyIndex - ((paint.m_scaleInfo.m_xSign * width)/2);
-						int bodyWidth = Math.Max(width, (int)paint.m_attributesThis.markerSize);
+						int bodyWidth = Math.Max(width, paint.m_attributesThis.markerSize);
 
 						// Open tick goes left of the bar when the last comparison favoured the
 						// third value, otherwise right.

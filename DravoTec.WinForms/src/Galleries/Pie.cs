@@ -425,7 +425,7 @@ namespace DravoTec.WinForms.Galleries
 				// Separation is a percentage of rx. The offset follows the mid angle, and its
 				// vertical part is scaled by ry/rx; for example, sep 20 with rx 100 and ry 50
 				// gives an offset of 20 and 10.
-				int sep = GetSeparationValue((int)p.m_attributesThis.sliceSeparation, point, count);
+				int sep = GetSeparationValue(p.m_attributesThis.sliceSeparation, point, count);
 				p.SelectPoint(p.m_currentSeries, point, false);
 				p.CreateGDIObjects(true);
 
@@ -798,8 +798,8 @@ namespace DravoTec.WinForms.Galleries
 			// measured upward.
 			int dy = cy - y;
 			int dx = x - cx;
-			int dist = (int) Math.Sqrt((double)(dx*dx)+(double)(dy*dy));
-			double ao = GeometryHelper.ArcTangentDegrees((double)dx/(double)rx, (double)dy/(double)ry);
+			int dist = (int) Math.Sqrt(dx*dx+(double)(dy*dy));
+			double ao = GeometryHelper.ArcTangentDegrees(dx/(double)rx, dy/(double)ry);
 			GeometryHelper.NormalizeAngle(ref ao);
 			IData scrInf = p.m_scaleInfo.m_data;
 
@@ -834,7 +834,7 @@ namespace DravoTec.WinForms.Galleries
 					int innerX = 0;
 					int innerY = 0;
 					p.SelectPoint(p.m_currentSeries, point, false);
-					int sep = GetSeparationValue((int)p.m_attributesThis.sliceSeparation, point, scrInf.Points);
+					int sep = GetSeparationValue(p.m_attributesThis.sliceSeparation, point, scrInf.Points);
 					if (sep != 0)
 					{
 						// A separated slice extends the outer radius and leaves a gap of the same
@@ -845,7 +845,7 @@ namespace DravoTec.WinForms.Galleries
 
 					int px, py;
 					GeometryHelper.RotatePointRounded(ao, rx + innerX, ry + innerY, 0, 0, out px, out py);
-					outer = (int)Math.Sqrt((double)(px*px + py*py));
+					outer = (int)Math.Sqrt(px*px + py*py);
 
 					if (nStacked == 13)
 					{
@@ -856,7 +856,7 @@ namespace DravoTec.WinForms.Galleries
 					{
 						int hx, hy;
 						GeometryHelper.RotatePointRounded(ao, innerX, innerY, 0, 0, out hx, out hy);
-						inner = (int)Math.Sqrt((double)(hx*hx + hy*hy));
+						inner = (int)Math.Sqrt(hx*hx + hy*hy);
 					}
 
 					// For example, rx = ry = 100 with sep 20 gives outer 120 and inner 20, so a

@@ -17,9 +17,9 @@ namespace DravoTec.WinForms.Internal
 
 			public void Serialize(bool storing, IPersistBase archive)
 			{
-				archive.Serialize("Width", ref width, (short)1);
+				archive.Serialize("Width", ref width, 1);
 				archive.Serialize("Color", ref color);
-				dashStyle = (DashStyle)archive.Serialize("Style", (Enum)dashStyle, (Enum)DashStyle.Solid);
+				dashStyle = (DashStyle)archive.Serialize("Style", dashStyle, DashStyle.Solid);
 			}
 		}
 
@@ -32,10 +32,10 @@ namespace DravoTec.WinForms.Internal
 
 			public void Serialize(bool storing, IPersistBase archive)
 			{
-				archive.Serialize("Width", ref width, (short)2);
-				dashStyle = (DashStyle)archive.Serialize("Style", (Enum)dashStyle, (Enum)DashStyle.Solid);
-				startCap = (LineCap)archive.Serialize("StartCap", (Enum)startCap, (Enum)LineCap.Flat);
-				endCap = (LineCap)archive.Serialize("EndCap", (Enum)endCap, (Enum)LineCap.Flat);
+				archive.Serialize("Width", ref width, 2);
+				dashStyle = (DashStyle)archive.Serialize("Style", dashStyle, DashStyle.Solid);
+				startCap = (LineCap)archive.Serialize("StartCap", startCap, LineCap.Flat);
+				endCap = (LineCap)archive.Serialize("EndCap", endCap, LineCap.Flat);
 			}
 		}
 
@@ -61,9 +61,9 @@ namespace DravoTec.WinForms.Internal
 				archive.Serialize("TextColor", ref textColor);
 				archive.Serialize("BackColor", ref backColor);
 				archive.Serialize("BorderColor", ref borderColor);
-				archive.Serialize("BorderWidth", ref borderWidth, (short)1);
-				alignment = (StringAlignment)archive.Serialize("Alignment", (Enum)alignment, (Enum)StringAlignment.Center);
-				lineAlignment = (StringAlignment)archive.Serialize("LineAlignment", (Enum)lineAlignment, (Enum)StringAlignment.Far);
+				archive.Serialize("BorderWidth", ref borderWidth, 1);
+				alignment = (StringAlignment)archive.Serialize("Alignment", alignment, StringAlignment.Center);
+				lineAlignment = (StringAlignment)archive.Serialize("LineAlignment", lineAlignment, StringAlignment.Far);
 				archive.Serialize("Angle", ref angle, 0);
 				archive.Serialize("Offset", ref offset);
 				archive.Serialize("Format", ref format);

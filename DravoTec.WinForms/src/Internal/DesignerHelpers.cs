@@ -56,13 +56,13 @@ namespace DravoTec.WinForms.Internal
 				}
 				if (changeService != null)
 				{
-					changeService.OnComponentChanging(component, (MemberDescriptor)null);
+					changeService.OnComponentChanging(component, null);
 				}
 				try
 				{
 					// Components lacking a settable Chart property are skipped, but they are still
 					// notified and refreshed.
-					component.GetType().InvokeMember("Chart", BindingFlags.SetProperty, (Binder)null, component, new object[] {
+					component.GetType().InvokeMember("Chart", BindingFlags.SetProperty, null, component, new object[] {
 					chart
 				});
 				}
@@ -71,7 +71,7 @@ namespace DravoTec.WinForms.Internal
 				}
 				if (changeService != null)
 				{
-					changeService.OnComponentChanged(component, (MemberDescriptor)null, (object)null, (object)null);
+					changeService.OnComponentChanged(component, null, null, null);
 				}
 				// Drops cached property descriptors so the property grid shows the new value.
 				TypeDescriptor.Refresh(component);

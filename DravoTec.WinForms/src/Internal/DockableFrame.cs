@@ -43,7 +43,7 @@ namespace DravoTec.WinForms.Internal
       /// <inheritdoc/>
       public override void PostAdd(IDockableBar bar)
       {
-         ((IAmbientDisplay)Ambient).RecalcLayout();
+         Ambient.RecalcLayout();
       }
 
       /// <inheritdoc/>

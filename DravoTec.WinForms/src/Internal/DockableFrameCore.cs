@@ -121,7 +121,7 @@ namespace DravoTec.WinForms.Internal
 				background = value;
 				if(background != null)
 				{
-					background.RecalcLayout((AdornmentItem)AdornmentItem.PaintBack,
+					background.RecalcLayout(AdornmentItem.PaintBack,
 						ref redoLayoutBack, ref redoLayoutBackWithoutBounds, 0);
 				}
 			}
@@ -260,7 +260,7 @@ namespace DravoTec.WinForms.Internal
 			this.redoLayoutBackWithoutBounds = outsideRect;
 			if (adornment != null)
 			{
-				adornment.RecalcLayout((AdornmentItem)0, 
+				adornment.RecalcLayout(0, 
 					ref outsideRect, ref redoLayoutBackWithoutBounds, 0);
 			}
 			evt = new BarLayoutEventArgs(adornment, blockSerialize, ref outsideRect,
@@ -322,7 +322,7 @@ namespace DravoTec.WinForms.Internal
 				redoLayoutBack = evt.m_rect;
 				if (adornment != null)
 				{
-					adornment.RecalcLayout((AdornmentItem)0, ref evt.m_rect, ref r, 1);
+					adornment.RecalcLayout(0, ref evt.m_rect, ref r, 1);
 				}
 			}
 			// Flag b decides later painting: Paint draws the border only when b or paint bit 0x4
@@ -337,7 +337,7 @@ namespace DravoTec.WinForms.Internal
 			}
 			if (background != null)
 			{
-				background.RecalcLayout((AdornmentItem)(AdornmentItem.PaintBack), 
+				background.RecalcLayout(AdornmentItem.PaintBack, 
 					ref redoLayoutBack, ref redoLayoutBackWithoutBounds, 0);
 			}
 			this.origin = evt.m_rect.Location;
@@ -351,7 +351,7 @@ namespace DravoTec.WinForms.Internal
 				return;
 			}
 			frameClient.LayoutClient(evt, LayoutClientState.Layout);
-			((IAmbientDisplay)frameClient).Repaint();
+			frameClient.Repaint();
 			this.draw.Size = evt.m_rect.Size;
 		}
 
@@ -403,7 +403,7 @@ namespace DravoTec.WinForms.Internal
 				{
 					pp.adornmentInfo.rBack = r;
 					Rectangle rOuter = r;
-					adornment.RecalcLayout((AdornmentItem)0, ref rOuter, ref pp.adornmentInfo.rBack, 1);
+					adornment.RecalcLayout(0, ref rOuter, ref pp.adornmentInfo.rBack, 1);
 					pp.adornmentInfo.ptOffset = pp.adornmentInfo.rBack.Location;
 					pp.paintBar |= (PaintBar)0x280;
 					AxisFormatHelper.PrintBack(ref pp, ref redoLayoutBackWithoutBounds, background, clrBack);
@@ -424,7 +424,7 @@ namespace DravoTec.WinForms.Internal
 				r = redoLayoutBack;
 				if (adornment != null)
 				{
-					adornment.Draw((AdornmentItem)0, pp.gx, ref r, ref pp.adornmentInfo, ref pp);
+					adornment.Draw(0, pp.gx, ref r, ref pp.adornmentInfo, ref pp);
 				}
 			}
 			if (diagData != null)
@@ -565,7 +565,7 @@ namespace DravoTec.WinForms.Internal
 						{
 							if (db != null)
 							{
-								persistCtx.Serialize("_Pos", ref hasMore, (short)0);
+								persistCtx.Serialize("_Pos", ref hasMore, 0);
 								persistCtx.Serialize("_Contents", db, null, (ObjFlags)72);
 							}
 						}
@@ -573,16 +573,16 @@ namespace DravoTec.WinForms.Internal
 				}
 				finally{IDisposable ie_1_withdoidx = ie_1 as IDisposable; if (ie_1_withdoidx != null){ie_1_withdoidx.Dispose();}}
 				hasMore = 0;
-				persistCtx.Serialize("_Pos", ref hasMore, (short)0);
+				persistCtx.Serialize("_Pos", ref hasMore, 0);
 			}
 			else
 			{
-				persistCtx.Serialize("_Pos", ref hasMore, (short)0);
+				persistCtx.Serialize("_Pos", ref hasMore, 0);
 				while(hasMore != 0)
 				{
 					IDockableBar db = (IDockableBar)persistCtx.Serialize("_Contents", null, null, (ObjFlags)72);
 					Add(db, false);
-					persistCtx.Serialize("_Pos", ref hasMore, (short)0);
+					persistCtx.Serialize("_Pos", ref hasMore, 0);
 				}
 			}
 			this.border = (IAdornment)persistCtx.Serialize("_Adornment", this.border, null, (ObjFlags)72);

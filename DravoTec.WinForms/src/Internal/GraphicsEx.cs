@@ -222,7 +222,7 @@ namespace DravoTec.WinForms.Internal
 		// A tool bar command drawn in r: what is painted next belongs to it.
 		public void RenderToolBarCommand(int commandId, IUIObject uiObject, Rectangle r)
 		{
-			currentObject = uiObject != null ? (object)uiObject : commandId;
+			currentObject = uiObject != null ? uiObject : commandId;
 		}
 
 		public void Dispose()

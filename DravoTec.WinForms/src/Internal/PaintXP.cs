@@ -474,7 +474,7 @@ namespace DravoTec.WinForms.Internal
         return;
       if (bSelector)
         r.Width -= SelectorBox;
-      gx.RenderToolBarCommand(cmd.ID, (IUIObject)null, r);
+      gx.RenderToolBarCommand(cmd.ID, null, r);
       // The transparent fill only gives the registered command region its shape; nothing visible
       // is painted.
       gx.FillRectangle(Brushes.Transparent, r);

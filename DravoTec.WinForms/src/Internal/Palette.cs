@@ -177,7 +177,7 @@ namespace DravoTec.WinForms.Internal {
       if (s.Length == 4 && name.IndexOf("DravoTec.") >= 0) {
         s[0] = PaletteNameCodec.a(s[0]);
         s[1] = PaletteNameCodec.a(s[1]);
-        name = String.Format (CultureInfo.InvariantCulture, "{0}|{1}|{2}|{3}", (object[]) s);
+        name = String.Format (CultureInfo.InvariantCulture, "{0}|{1}|{2}|{3}", s);
       }
       return name;
     }

@@ -122,7 +122,7 @@ namespace DravoTec.WinForms.Internal
 		}
 		public override bool Equals(object obj)
 		{
-			if (obj == null || ((object)this).GetType() != obj.GetType())
+			if (obj == null || this.GetType() != obj.GetType())
 				return false;
 			RECT r = (RECT)obj;
 			return Equals(ref r);

@@ -65,7 +65,7 @@ namespace DravoTec.WinForms.Internal {
             ResourceSet resources;
 
             EnsureCommandUI();
-            resources = chart.CreateResourceSet("Tools.Commands", (Type) null);
+            resources = chart.CreateResourceSet("Tools.Commands", null);
             chart.m_disconnectCommands(fullReset);
             collection = chart.Commands;
             ((ICommandCollection) collection).Init(resources, 16, 29440, 30207, 29952, chart);
@@ -175,12 +175,12 @@ namespace DravoTec.WinForms.Internal {
             int[] galleries;
             int i;
 
-            galleryBitmap = (System.Drawing.Bitmap) galleryType.GetAttr(0, GalleryAttribute.GalleryBitmap, (Object) 0, null);
+            galleryBitmap = (System.Drawing.Bitmap) galleryType.GetAttr(0, GalleryAttribute.GalleryBitmap, 0, null);
             if (galleryBitmap != null) {
-                galleryStrings = (String []) galleryType.GetAttr(0, GalleryAttribute.GalleryStrings, (Object) 0, null);
-                numTypes = (int) galleryType.GetAttr(0, GalleryAttribute.NumTypes, (Object) 0, null);
+                galleryStrings = (String []) galleryType.GetAttr(0, GalleryAttribute.GalleryStrings, 0, null);
+                numTypes = (int) galleryType.GetAttr(0, GalleryAttribute.NumTypes, 0, null);
                 collection = chart.Commands;
-                commands = (ICommandCollection) collection;
+                commands = collection;
                 // The previous IgnoreDirty value is saved so the bulk additions below do not mark
                 // the collection dirty; it is restored once the sub-commands are added.
                 savedIgnoreDirtyFlag = commands.IgnoreDirty;
@@ -232,7 +232,7 @@ namespace DravoTec.WinForms.Internal {
             int commandIndex;
 
             collection = chart.Commands;
-            commands = (ICommandCollection) collection;
+            commands = collection;
             savedIgnoreDirtyFlag = commands.IgnoreDirty;
             commands.IgnoreDirty = true;
             gallery = commands.GetCommandFromIndex(27);
@@ -520,11 +520,11 @@ namespace DravoTec.WinForms.Galleries {
                 // top line, as y = k*x + b0. Example: x1=0, y1=100, x2=40, y2=20 and zeroPixel=60
                 // give k=-2, b0=100 and crossX=20.
                 if ((base1 > zeroPixel && base2 < zeroPixel) || (base1 < zeroPixel && base2 > zeroPixel)) {
-                    k = (double) (base2 - base1) / (double) (x2 - x1);
+                    k = (base2 - base1) / (double) (x2 - x1);
                     b0 = base1 - k * x1;
                 }
                 else {
-                    k = (double) (y2 - y1) / (double) (x2 - x1);
+                    k = (y2 - y1) / (double) (x2 - x1);
                     b0 = y1 - k * x1;
                 }
 

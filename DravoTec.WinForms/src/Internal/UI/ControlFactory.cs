@@ -204,7 +204,7 @@ namespace DravoTec.WinForms.Internal.UI
 
       if (crt != null)
       {
-        CommandUIEventArgs e = new CommandUIEventArgs(PropertyChangedCommand, (IHitTestElement)_uio);
+        CommandUIEventArgs e = new CommandUIEventArgs(PropertyChangedCommand, _uio);
         crt.OnInternalCommand(e);
         if (e.Handled) return false;
         crt.Rebuild();
@@ -220,7 +220,7 @@ namespace DravoTec.WinForms.Internal.UI
     internal static void ApplyFormProperties(ResourceLookup table, Form f)
     {
       table.EnterControl("$this");
-      ApplyControlProperties(table, (Control)f);
+      ApplyControlProperties(table, f);
       object value = table.GetObject("AutoScaleBaseSize");
       if (value != null) f.AutoScaleDimensions = (Size)value;
       value = table.GetObject("AutoScroll");

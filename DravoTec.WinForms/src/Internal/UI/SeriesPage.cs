@@ -566,7 +566,7 @@ namespace DravoTec.WinForms.Internal.UI
 			{
 				color = this.borderColor;
 			}
-			return new Pen(color, (float)width)
+			return new Pen(color, width)
 			{
 				DashStyle = style
 			};
@@ -640,7 +640,7 @@ namespace DravoTec.WinForms.Internal.UI
 			{
 				// Palette picks keep the current alpha. A negative ID means a custom color, whose
 				// ARGB value is carried in the dropdown's flags.
-				this.fillColor = Color.FromArgb((int)this.fillColor.A, this.ambient.GetPaletteColor(num));
+				this.fillColor = Color.FromArgb(this.fillColor.A, this.ambient.GetPaletteColor(num));
 			}
 			else
 			{
@@ -657,7 +657,7 @@ namespace DravoTec.WinForms.Internal.UI
 			int num = this.cbAlternateColor.GetSelectedId();
 			if (num >= 0)
 			{
-				this.alternateColor = Color.FromArgb((int)this.alternateColor.A, this.ambient.GetPaletteColor(num));
+				this.alternateColor = Color.FromArgb(this.alternateColor.A, this.ambient.GetPaletteColor(num));
 			}
 			else
 			{
@@ -670,7 +670,7 @@ namespace DravoTec.WinForms.Internal.UI
 			int num = this.cbBorderColor.GetSelectedId();
 			if (num >= 0)
 			{
-				this.borderColor = Color.FromArgb((int)this.borderColor.A, this.ambient.GetPaletteColor(num));
+				this.borderColor = Color.FromArgb(this.borderColor.A, this.ambient.GetPaletteColor(num));
 			}
 			else
 			{

@@ -66,7 +66,7 @@ namespace DravoTec.WinForms.Internal.UI
 		public override void Bind( object sender, IUIObject item, ControlFactory factory )
 		{
 			m_Chart = (Chart)sender;
-			m_Ambient = (IAmbient)m_Chart;
+			m_Ambient = m_Chart;
 			Axis axis = item as Axis;
 			// With no Axis item given, the page edits the Y axis.
 			m_Axis = ( axis != null ) ? axis : m_Chart.AxisY;
@@ -448,7 +448,7 @@ namespace DravoTec.WinForms.Internal.UI
         private void DrawWeight(object sender, DrawItemEventArgs e)
         {
             DrawFill(sender, e);
-            Pen pen = new Pen(m_GridColor, (float)(e.Index + 1));
+            Pen pen = new Pen(m_GridColor, e.Index + 1);
             int y = (e.Bounds.Y + e.Bounds.Bottom) / 2;
             e.Graphics.DrawLine(pen, e.Bounds.X + 2, y, e.Bounds.Right - 2, y);
             pen.Dispose();
