@@ -268,7 +268,7 @@ namespace NeoFoxViewer
             double Percentage = 1.0 - ((double)(CrossingPoint - FFTBlue.FFT_Inverse[XLow + 1]) / (double)(FFTBlue.FFT_Inverse[XLow] - FFTBlue.FFT_Inverse[XLow + 1]));
             // The result is measured from the LED-off sample, so a crossing at sample 130.321 with
             // an on time of 100 gives 30.321 samples.
-            OutX = (double)((double)XLow + Percentage) - DevInterface.NEOFOX_LED_ON_TIME;
+            OutX = (double)(XLow + Percentage) - DevInterface.NEOFOX_LED_ON_TIME;
             // Samples divided by MHz gives microseconds. Example: 30.321 samples at 10 MHz is
             // about 3.03 us.
             return ((double)OutX / DevInterface.WaveformDataRateMHz);
@@ -377,7 +377,7 @@ namespace NeoFoxViewer
                 {
                     if (z >= 0)
                     {
-                        float d2 = (float)(Math.Exp(((double)ptr * Term1) + Term2));
+                        float d2 = (float)(Math.Exp((ptr * Term1) + Term2));
                         if (double.IsNaN(d2))
                             d2 = 0;
 

@@ -624,7 +624,7 @@ namespace NeoFoxViewer
 				{ ix0 = 0; ix1 = 1; }
 				else
 				{ ix0 = 1; ix1 = 0; }
-				dx = ((double)(co.CalcSlope.PointsX[ix1] - co.CalcSlope.PointsX[ix0]));
+				dx = co.CalcSlope.PointsX[ix1] - co.CalcSlope.PointsX[ix0];
 				dy = ((double)(co.CalcSlope.ValuesY[ix1] - co.CalcSlope.ValuesY[ix0]));
 				double slope = 0;
 				// With dy equal to zero the slope stays zero. dx cannot be zero, because equal
@@ -1114,7 +1114,7 @@ namespace NeoFoxViewer
 			co.chart.Data.AggressiveAllocation	= true;
 			co.chart.Data.InitializeHidden		= true;
 			co.chart.Data.InterpolateHidden		= false;
-			co.chart.ExtraStyle &= (DravoTec.WinForms.ChartStyles)~DravoTec.WinForms.ChartStyles.Scrollbars;
+			co.chart.ExtraStyle &= ~DravoTec.WinForms.ChartStyles.Scrollbars;
 			co.chart.ExtraStyle |= DravoTec.WinForms.ChartStyles.RealTimeGraphics;
 			// The series count must be set before the loop, because AssignSeries clamps indexes to
 			// the existing series.
@@ -1159,7 +1159,7 @@ namespace NeoFoxViewer
 				{
 					Globals.GraphPaneSetup gpf = GetGraphPaneObject( i );
 					if(gpf != null)
-						co.chart.Panes[i].Proportion = (double)gpf.ProportionY;
+						co.chart.Panes[i].Proportion = gpf.ProportionY;
 				}
 			}
 			co.SelectedPane = null;
@@ -1518,7 +1518,7 @@ namespace NeoFoxViewer
 			RebuildGraph( ref co, false );
 			SetupAutoscale( ref co );
 			// Modify realtime graph to review mode
-			co.chart.ExtraStyle &= (DravoTec.WinForms.ChartStyles)~DravoTec.WinForms.ChartStyles.RealTimeGraphics;
+			co.chart.ExtraStyle &= ~DravoTec.WinForms.ChartStyles.RealTimeGraphics;
 			// A buffer size of 0 turns off realtime buffering for review.
 			co.chart.RealTime.BufferSize = 0;
 			co.chart.RealTime.Mode = DravoTec.WinForms.RealTimeMode.Rolling;
@@ -1567,7 +1567,7 @@ namespace NeoFoxViewer
 				updateChartAnnotations( ref co );
 			}
 			co.GraphUpdateMode = GraphingMode.RealtimeMode;
-			RealtimeDataPoints = (int)co.GraphSizeDataPoints;
+			RealtimeDataPoints = co.GraphSizeDataPoints;
 			co.chart.DataSourceSettings.DataSource = null;
 			RebuildGraph( ref co, false );
 			SetupAutoscale( ref co );
@@ -1604,7 +1604,7 @@ namespace NeoFoxViewer
 			double[] NewFloatArray = new double[NewArrayLength];
 			for(int i=0; i<NewArrayLength; i++)
 			{
-				NewFloatArray[i] = gArray[(int)(((double)i)*dSkipRatio)];
+				NewFloatArray[i] = gArray[(int)(i*dSkipRatio)];
 			}
 			gArray = NewFloatArray;
 		}
@@ -1778,7 +1778,7 @@ namespace NeoFoxViewer
 				gs.DataType = 0;
 				gs.DataIndex = 0;
 			}
-			int iType = (int)gs.DataType;
+			int iType = gs.DataType;
 			co.chart.Panes[ iSearchPane].AxisY.ScaleUnit		= 1.0;
 			co.chart.Panes[ iSearchPane].AxisY.DataFormat.Format	= DravoTec.WinForms.AxisFormat.Decimal;
 			co.chart.Panes[ iSearchPane].AxisY.LabelsFormat.Format	= DravoTec.WinForms.AxisFormat.Decimal;
@@ -1889,7 +1889,7 @@ namespace NeoFoxViewer
 					case 3: seriesPSupply.Line.Style = System.Drawing.Drawing2D.DashStyle.DashDot; break;
 					case 4: seriesPSupply.Line.Style = System.Drawing.Drawing2D.DashStyle.DashDotDot; break;
 				}
-				switch((int)(gs.DeviceNum/5))
+				switch(gs.DeviceNum/5)
 				{
 					case 0: break;
 					case 1: seriesPSupply.Color = System.Drawing.Color.Pink; break;
@@ -2345,7 +2345,7 @@ namespace NeoFoxViewer
 						this.RealtimePtr = DataPointer;
 					DisplayCountTotal = DataPointer - this.RealtimePtr;
 				}
-				double c = (double)DisplayCountTotal/this.DataSkipRatio;
+				double c = DisplayCountTotal/this.DataSkipRatio;
 				int iResult =  (int)c;
 				// The point count is rounded down to an even number. Example: 7 raw points at
 				// ratio 1 gives 6, and one point gives 0, which ends the pass without reading.
@@ -2430,7 +2430,7 @@ namespace NeoFoxViewer
 		{
 			// A raw index is turned into a reduced chart position, with a +1 offset. Example: raw
 			// 250 with GraphPosition 50 and ratio 2 gives 101.
-			double xx = (double)(((double)(x-co.GraphPosition))/((double)DataSkipRatio));
+			double xx = (double)((x-co.GraphPosition)/DataSkipRatio);
 			return (int)(xx+1);
 		}
 		public bool updateChartAnnotations( ref ChartObject co )

@@ -1054,16 +1054,16 @@ namespace NeoFoxViewer
             if (DevInterface.DeviceGetOverflow(DeviceInterface.WaveformType.TREND) == true)
             {
                 // Entire buffer of data available
-                nEndPos = (int)DevInterface.DeviceGetMaxDataPtr(DeviceInterface.WaveformType.TREND);
+                nEndPos = DevInterface.DeviceGetMaxDataPtr(DeviceInterface.WaveformType.TREND);
             }
             else
             {
                 // Limited amount of data available
-                nEndPos = (int)DevInterface.DeviceGetCurrentDataPtr(DeviceInterface.WaveformType.TREND, false);
+                nEndPos = DevInterface.DeviceGetCurrentDataPtr(DeviceInterface.WaveformType.TREND, false);
             }
 
             // On pause the view shows all available data as one page starting at 0.
-            SetupTimeScroll(ref dChart, nSeekVal, nEndPos, (int)(nEndPos - nSeekVal + 1), (int)nSeekVal, true);
+            SetupTimeScroll(ref dChart, nSeekVal, nEndPos, nEndPos - nSeekVal + 1, nSeekVal, true);
 
             TimeScrollBar.Visible = true;
             ZoomAllLever.Visible = true;

@@ -89,7 +89,7 @@ namespace NeoFoxViewer
 
             do
             {   
-                smpl0 = (int)smpl; // current sample
+                smpl0 = smpl; // current sample
                 // The bound is inclusive, so one more sample than samplesCount is read.
                 if (smpl0 > startSample + samplesCount)
                     break;
@@ -158,7 +158,7 @@ namespace NeoFoxViewer
 
             double ValueSkip;
             if (cnt > SCALE_MAXVALUES)
-                ValueSkip = (double)cnt / (double)SCALE_MAXVALUES; // use limited num. only
+                ValueSkip = cnt / (double)SCALE_MAXVALUES; // use limited num. only
             else
                 ValueSkip = 1; // use ALL
 
@@ -278,8 +278,8 @@ namespace NeoFoxViewer
 
                     // With 200 values and ScaleStatMagn 80, the narrowest window of 160 sorted
                     // values is the coherent range.
-                    top = ((int)ValueCnt * (int)Fc.ScaleStatMagn) / 100;
-                    top4 = ((int)ValueCnt4 * (int)Fc.ScaleStatMagn) / 100;
+                    top = (ValueCnt * (int)Fc.ScaleStatMagn) / 100;
+                    top4 = (ValueCnt4 * (int)Fc.ScaleStatMagn) / 100;
                     if (top == 0)
                         top = 1;
                     if (top4 == 0)

@@ -205,7 +205,7 @@ namespace NeoFoxViewer
         /// </summary>
         public bool StartDataAcquisition()
         {
-            PostDeviceCommand((int)Parameter.NEOFOX_ACQUISITION_RESTART, (object)1);
+            PostDeviceCommand((int)Parameter.NEOFOX_ACQUISITION_RESTART, 1);
             SendPendingCommands();
             
             return true;
@@ -587,7 +587,7 @@ namespace NeoFoxViewer
             {
                 return false;
             }
-            PostDeviceCommand((int)Parameter.NEOFOX_ACQUISITION_RESTART, (object)0);
+            PostDeviceCommand((int)Parameter.NEOFOX_ACQUISITION_RESTART, 0);
             return true;
         }
 
@@ -600,7 +600,7 @@ namespace NeoFoxViewer
             // With interleave on, acquisition is not restarted here; that restart is left to the
             // interleave handling.
             if (HOST_INTERLEAVE_ENA == EnabledType.Disabled)
-                PostDeviceCommand((int)Parameter.NEOFOX_ACQUISITION_RESTART, (object)1);
+                PostDeviceCommand((int)Parameter.NEOFOX_ACQUISITION_RESTART, 1);
             return true;
         }
 
@@ -742,7 +742,7 @@ namespace NeoFoxViewer
             {
                 try
                 {
-                    PostDeviceCommand((int)Parameter.NEOFOX_ACQUISITION_RESTART, (object)1);
+                    PostDeviceCommand((int)Parameter.NEOFOX_ACQUISITION_RESTART, 1);
                 }
                 catch
                 {
@@ -866,7 +866,7 @@ namespace NeoFoxViewer
 
         public bool StartApdAutoset()
         {
-            this.PostDeviceCommand((int)Parameter.NEOFOX_APD_CONTROL_RESTART, (object)1);
+            this.PostDeviceCommand((int)Parameter.NEOFOX_APD_CONTROL_RESTART, 1);
             return true;
         }
 
@@ -1165,7 +1165,7 @@ namespace NeoFoxViewer
             // DataPointer 50 of MaxPointer 100 with a max index of 400 gives waveform index 200.
             // MaxPointer must be nonzero, or the division yields infinity or NaN before the cast
             // to int.
-            int WaveformIndex = (int)((double)DataPointer * (double)maxIndex / MaxPointer);
+            int WaveformIndex = (int)(DataPointer * (double)maxIndex / MaxPointer);
 
             Algorithm.Process(this, WaveformIndex, Paused);
             return Sensor.SetPausedDataPointer(DataPointer);
@@ -1192,7 +1192,7 @@ namespace NeoFoxViewer
                 if (MasterTab == true)
                     cycleTime = 2;
 
-                hasChanged = Sensor.SetDataRates(ClockRate, LedCycleTimeHz, (double)NEOFOX_DUTY_CYCLE_SEC_ON, (double)NEOFOX_DUTY_CYCLE_SEC_OFF, cycleTime);
+                hasChanged = Sensor.SetDataRates(ClockRate, LedCycleTimeHz, NEOFOX_DUTY_CYCLE_SEC_ON, NEOFOX_DUTY_CYCLE_SEC_OFF, cycleTime);
             }
 
             // note setting _dataRatesHaveChanged requires that it only happen in this single thread
@@ -1210,7 +1210,7 @@ namespace NeoFoxViewer
 
             double ClockRate = GetEffectiveAdcRate();
 
-            EnabledType EnaGetOnlyLoLed = (EnabledType)NEOFOX_GET_ONLY_LED_LO;
+            EnabledType EnaGetOnlyLoLed = NEOFOX_GET_ONLY_LED_LO;
 
             // Worked example: divider 2 gives 6,000,000 / 1024 ≈ 5859; dividing by 20 with both
             // LEDs gives about 293 averaging cycles, or about 146 when only the low LED is taken

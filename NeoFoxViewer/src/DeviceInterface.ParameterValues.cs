@@ -423,7 +423,7 @@ namespace NeoFoxViewer
 			{
 				ds.dsValue = double.Parse(szParam);
 				if (DoScaling)
-					ds.dsValue = (double)((double)ds.dsValue / ds.Scaler);
+					ds.dsValue = (double)ds.dsValue / ds.Scaler;
 			}
 			catch
 			{

@@ -17,14 +17,14 @@ namespace NeoFoxViewer
             // Setter and getter share index 292. The getter unboxes with (float), so the entry
             // must hold a boxed float. A boxed double or int here would make the read throw
             // InvalidCastException, and a null entry would throw NullReferenceException.
-            set { Sensor.SettingValue[292].objValue = (float)value; }
+            set { Sensor.SettingValue[292].objValue = value; }
             get { return (float)Sensor.SettingValue[292].objValue; }
         }
         //! Outputs the maximum allowed error between a user’s O2 input and the measured O2 while in Tight mode. 
         //! Configuration: This value can be set in the sensorconfig file with the key 'HOST_OPTI_ERROR_MAX_ANA1'. 
         public float HOST_OPTI_ERROR_MAX_ANA1
         {
-            set { Sensor.SettingValue[293].objValue = (float)value; }
+            set { Sensor.SettingValue[293].objValue = value; }
             // Error limits use consecutive indices 293–295, following the slope limit at 292.
             get { return (float)Sensor.SettingValue[293].objValue; }
         }
@@ -32,14 +32,14 @@ namespace NeoFoxViewer
         //! Configuration: This value can be set in the sensorconfig file with the key 'HOST_OPTI_ERROR_MAX_ANA2'. 
         public float HOST_OPTI_ERROR_MAX_ANA2
         {
-            set { Sensor.SettingValue[294].objValue = (float)value; }
+            set { Sensor.SettingValue[294].objValue = value; }
             get { return (float)Sensor.SettingValue[294].objValue; }
         }
         //! Outputs the maximum allowed error between two different O2 measurements while in Standby mode. 
         //! Configuration: This value can be set in the sensorconfig file with the key 'HOST_OPTI_ERROR_MAX_ANA3'. 
         public float HOST_OPTI_ERROR_MAX_ANA3
         {
-            set { Sensor.SettingValue[295].objValue = (float)value; }
+            set { Sensor.SettingValue[295].objValue = value; }
             get { return (float)Sensor.SettingValue[295].objValue; }
         }
         //! Inputs the manual command to enable and disable interleaving between the red and blue LEDs. 
@@ -181,7 +181,7 @@ namespace NeoFoxViewer
         {
             // The float cast on the setter does nothing, since value is already float. The getter
             // still needs a boxed float.
-            set { Sensor.SettingValue[131].objValue = (float)value; }
+            set { Sensor.SettingValue[131].objValue = value; }
             get { return (float)Sensor.SettingValue[131].objValue; }
         }
         //! Allows disabling or enabling of the Red LED. 
@@ -366,7 +366,7 @@ namespace NeoFoxViewer
         {
             // The value is stored as a plain int with no unit conversion. Any seconds-to-rotations
             // conversion must happen before assignment.
-            set { Sensor.SettingValue[118].objValue = (int)value; }
+            set { Sensor.SettingValue[118].objValue = value; }
             get { return (int)Sensor.SettingValue[118].objValue; }
         }
         //! Allows specifying the exact ratio of where the blue LED turns off versus red for dual LED sensors. This is a complex issue. Consult SDN-Neofox-DAC-Programming-V1.03.doc in the NeoFox Document Library for instructions on how to use this setting 
@@ -374,7 +374,7 @@ namespace NeoFoxViewer
         public int NEOFOX_DUTY_CYCLE_SEC_OFF
         {
             // Same storage as the ON setting at 118. No conversion or range check happens here.
-            set { Sensor.SettingValue[119].objValue = (int)value; }
+            set { Sensor.SettingValue[119].objValue = value; }
             get { return (int)Sensor.SettingValue[119].objValue; }
         }
         //! Sequence the LEDs IR -> RED -> BLUE 
@@ -406,7 +406,7 @@ namespace NeoFoxViewer
         public int NEOFOX_FPGA_RESET
         {
             // Held as an int at 104, separate from the EnabledType restart flag at 132.
-            set { Sensor.SettingValue[104].objValue = (int)value; }
+            set { Sensor.SettingValue[104].objValue = value; }
             get { return (int)Sensor.SettingValue[104].objValue; }
         }
         //! Allows the instrument to continuously adjust the APD voltage during operation. APD_DAC_MIN  (Not Used), APD_DAC_MAX 
@@ -497,28 +497,28 @@ namespace NeoFoxViewer
         public float NEOFOX_CAL_2PT_TAU_0
         {
             // Two-point entries run 170–175 in the order tau0, tau1, O2_0, O2_1, slope, offset.
-            set { Sensor.SettingValue[170].objValue = (float)value; }
+            set { Sensor.SettingValue[170].objValue = value; }
             get { return (float)Sensor.SettingValue[170].objValue; }
         }
         //! Two Point Calibration Tau_1_sec (Known oxygen value)
         //! Configuration:  This value can be set in the sensorconfig file with the key NEOFOX_CAL_2PT_TAU_1,  
         public float NEOFOX_CAL_2PT_TAU_1
         {
-            set { Sensor.SettingValue[171].objValue = (float)value; }
+            set { Sensor.SettingValue[171].objValue = value; }
             get { return (float)Sensor.SettingValue[171].objValue; }
         }
         //! Two Point Calibration O2_0_mbar (asked during calibration)
         //! Configuration:  This value can be set in the sensorconfig file with the key NEOFOX_CAL_2PT_O2_0,  
         public float NEOFOX_CAL_2PT_O2_0
         {
-            set { Sensor.SettingValue[172].objValue = (float)value; }
+            set { Sensor.SettingValue[172].objValue = value; }
             get { return (float)Sensor.SettingValue[172].objValue; }
         }
         //! Two Point Calibration O2_1_mbar (asked during calibration)
         //! Configuration:  This value can be set in the sensorconfig file with the key NEOFOX_CAL_2PT_O2_1,  
         public float NEOFOX_CAL_2PT_O2_1
         {
-            set { Sensor.SettingValue[173].objValue = (float)value; }
+            set { Sensor.SettingValue[173].objValue = value; }
             get { return (float)Sensor.SettingValue[173].objValue; }
         }
         //! Two Point Calibration calculated Slope (@20ºC, 103 mbar, @one atm)
@@ -527,7 +527,7 @@ namespace NeoFoxViewer
         {
             // Stored as given. Nothing here recomputes the slope from the tau and O2 entries at
             // 170–173.
-            set { Sensor.SettingValue[174].objValue = (float)value; }
+            set { Sensor.SettingValue[174].objValue = value; }
             get { return (float)Sensor.SettingValue[174].objValue; }
         }
         //! Two Point Calibration calculated Offset (@20ºC, 103 mbar, @one atm)
@@ -535,7 +535,7 @@ namespace NeoFoxViewer
         public float NEOFOX_CAL_2PT_OFFSET
         {
             // Stored as given. Nothing here recomputes the offset from the measured points.
-            set { Sensor.SettingValue[175].objValue = (float)value; }
+            set { Sensor.SettingValue[175].objValue = value; }
             get { return (float)Sensor.SettingValue[175].objValue; }
         }
         //! Calibration Method 
@@ -556,7 +556,7 @@ namespace NeoFoxViewer
         //! Configuration:  This value can be set in the sensorconfig file with the key NEOFOX_CAL_DEFAULT_TEMP,  
         public float NEOFOX_CAL_DEFAULT_TEMP
         {
-            set { Sensor.SettingValue[164].objValue = (float)value; }
+            set { Sensor.SettingValue[164].objValue = value; }
             // Stored at 164, between the method (163) and the temperature source (165).
             get { return (float)Sensor.SettingValue[164].objValue; }
         }
@@ -565,21 +565,21 @@ namespace NeoFoxViewer
         public float NEOFOX_CAL_1PT_TAU
         {
             // One-point entries run 186–189 as tau, O2, temperature and the calculate flag.
-            set { Sensor.SettingValue[186].objValue = (float)value; }
+            set { Sensor.SettingValue[186].objValue = value; }
             get { return (float)Sensor.SettingValue[186].objValue; }
         }
         //! One-point calibration measured oxygen level. 
         //! Configuration:  This value can be set in the sensorconfig file with the key NEOFOX_CAL_1PT_O2,  
         public float NEOFOX_CAL_1PT_O2
         {
-            set { Sensor.SettingValue[187].objValue = (float)value; }
+            set { Sensor.SettingValue[187].objValue = value; }
             get { return (float)Sensor.SettingValue[187].objValue; }
         }
         //! One-point calibration measured sensor temperature.
         //! Configuration:  This value can be set in the sensorconfig file with the key NEOFOX_CAL_1PT_TEMPERATURE,  
         public float NEOFOX_CAL_1PT_TEMPERATURE
         {
-            set { Sensor.SettingValue[188].objValue = (float)value; }
+            set { Sensor.SettingValue[188].objValue = value; }
             get { return (float)Sensor.SettingValue[188].objValue; }
         }
         //! Calculate slope and offset based on single point calibration. 
@@ -598,84 +598,84 @@ namespace NeoFoxViewer
         {
             // Multi-point coefficients occupy 200–211 in the order A0–A2, B0–B2, C0–C2, T0–T2. An
             // off-by-one index would shift a whole group.
-            set { Sensor.SettingValue[200].objValue = (float)value; }
+            set { Sensor.SettingValue[200].objValue = value; }
             get { return (float)Sensor.SettingValue[200].objValue; }
         }
         //! Multi-Point Calibration coefficient A1 for AIR 
         //! Configuration:  This value can be set in the sensorconfig file with the key NEOFOX_CAL_MULTI_A1,  
         public float NEOFOX_CAL_MULTI_A1
         {
-            set { Sensor.SettingValue[201].objValue = (float)value; }
+            set { Sensor.SettingValue[201].objValue = value; }
             get { return (float)Sensor.SettingValue[201].objValue; }
         }
         //! Multi-Point Calibration coefficient A2 for AIR 
         //! Configuration:  This value can be set in the sensorconfig file with the key NEOFOX_CAL_MULTI_A2,  
         public float NEOFOX_CAL_MULTI_A2
         {
-            set { Sensor.SettingValue[202].objValue = (float)value; }
+            set { Sensor.SettingValue[202].objValue = value; }
             get { return (float)Sensor.SettingValue[202].objValue; }
         }
         //! Multi-Point Calibration coefficient B0 for N2 
         //! Configuration:  This value can be set in the sensorconfig file with the key NEOFOX_CAL_MULTI_B0,  
         public float NEOFOX_CAL_MULTI_B0
         {
-            set { Sensor.SettingValue[203].objValue = (float)value; }
+            set { Sensor.SettingValue[203].objValue = value; }
             get { return (float)Sensor.SettingValue[203].objValue; }
         }
         //! Multi-Point Calibration coefficient B1 for N2 
         //! Configuration:  This value can be set in the sensorconfig file with the key NEOFOX_CAL_MULTI_B1,  
         public float NEOFOX_CAL_MULTI_B1
         {
-            set { Sensor.SettingValue[204].objValue = (float)value; }
+            set { Sensor.SettingValue[204].objValue = value; }
             get { return (float)Sensor.SettingValue[204].objValue; }
         }
         //! Multi-Point Calibration coefficient B2 for N2 
         //! Configuration:  This value can be set in the sensorconfig file with the key NEOFOX_CAL_MULTI_B2,  
         public float NEOFOX_CAL_MULTI_B2
         {
-            set { Sensor.SettingValue[205].objValue = (float)value; }
+            set { Sensor.SettingValue[205].objValue = value; }
             get { return (float)Sensor.SettingValue[205].objValue; }
         }
         //! Multi-Point Calibration coefficient C0 
         //! Configuration:  This value can be set in the sensorconfig file with the key NEOFOX_CAL_MULTI_C0,  
         public float NEOFOX_CAL_MULTI_C0
         {
-            set { Sensor.SettingValue[206].objValue = (float)value; }
+            set { Sensor.SettingValue[206].objValue = value; }
             get { return (float)Sensor.SettingValue[206].objValue; }
         }
         //! Multi-Point Calibration coefficient C1 
         //! Configuration:  This value can be set in the sensorconfig file with the key NEOFOX_CAL_MULTI_C1,  
         public float NEOFOX_CAL_MULTI_C1
         {
-            set { Sensor.SettingValue[207].objValue = (float)value; }
+            set { Sensor.SettingValue[207].objValue = value; }
             get { return (float)Sensor.SettingValue[207].objValue; }
         }
         //! Multi-Point Calibration coefficient C2 
         //! Configuration:  This value can be set in the sensorconfig file with the key NEOFOX_CAL_MULTI_C2,  
         public float NEOFOX_CAL_MULTI_C2
         {
-            set { Sensor.SettingValue[208].objValue = (float)value; }
+            set { Sensor.SettingValue[208].objValue = value; }
             get { return (float)Sensor.SettingValue[208].objValue; }
         }
         //! Multi-Point Calibration coefficient T0 
         //! Configuration:  This value can be set in the sensorconfig file with the key NEOFOX_CAL_MULTI_T0,  
         public float NEOFOX_CAL_MULTI_T0
         {
-            set { Sensor.SettingValue[209].objValue = (float)value; }
+            set { Sensor.SettingValue[209].objValue = value; }
             get { return (float)Sensor.SettingValue[209].objValue; }
         }
         //! Multi-Point Calibration coefficient T1 
         //! Configuration:  This value can be set in the sensorconfig file with the key NEOFOX_CAL_MULTI_T1,  
         public float NEOFOX_CAL_MULTI_T1
         {
-            set { Sensor.SettingValue[210].objValue = (float)value; }
+            set { Sensor.SettingValue[210].objValue = value; }
             get { return (float)Sensor.SettingValue[210].objValue; }
         }
         //! Multi-Point Calibration coefficient T2 
         //! Configuration:  This value can be set in the sensorconfig file with the key NEOFOX_CAL_MULTI_T2,  
         public float NEOFOX_CAL_MULTI_T2
         {
-            set { Sensor.SettingValue[211].objValue = (float)value; }
+            set { Sensor.SettingValue[211].objValue = value; }
             get { return (float)Sensor.SettingValue[211].objValue; }
         }
         //! Write Polynomial Coefficients 
@@ -706,12 +706,12 @@ namespace NeoFoxViewer
         {
             // Voltage lower bound is stored at 214 and upper bound at 215. Nothing here checks
             // that the lower value stays below the upper one.
-            set { Sensor.SettingValue[214].objValue = (float)value; }
+            set { Sensor.SettingValue[214].objValue = value; }
             get { return (float)Sensor.SettingValue[214].objValue; }
         }
         public float NEOFOX_AOUT_VOLTAGE_UBOUND
         {
-            set { Sensor.SettingValue[215].objValue = (float)value; }
+            set { Sensor.SettingValue[215].objValue = value; }
             get { return (float)Sensor.SettingValue[215].objValue; }
         }
         public AoutSrcType NEOFOX_AOUT_CURRENT_SOURCE
@@ -723,12 +723,12 @@ namespace NeoFoxViewer
         {
             // Current lower bound is stored at 216 and upper at 217. As with the voltage pair,
             // ordering between the two is not enforced.
-            set { Sensor.SettingValue[216].objValue = (float)value; }
+            set { Sensor.SettingValue[216].objValue = value; }
             get { return (float)Sensor.SettingValue[216].objValue; }
         }
         public float NEOFOX_AOUT_CURRENT_UBOUND
         {
-            set { Sensor.SettingValue[217].objValue = (float)value; }
+            set { Sensor.SettingValue[217].objValue = value; }
             get { return (float)Sensor.SettingValue[217].objValue; }
         }
         //! For Commissioning Mode.
@@ -736,7 +736,7 @@ namespace NeoFoxViewer
         public float NEOFOX_SALINITY_CORRECTION
         {
             // Stored as a float at 218, just after the AOUT bounds at 214–217.
-            set { Sensor.SettingValue[218].objValue = (float)value; }
+            set { Sensor.SettingValue[218].objValue = value; }
             get { return (float)Sensor.SettingValue[218].objValue; }
         }
 
@@ -751,78 +751,78 @@ namespace NeoFoxViewer
         public int HOST_LIMIT_SIGNAL_LO
         {
             // The setter's int cast does nothing, since value is already int.
-            set { Sensor.SettingValue[250].objValue = (int)value; }
+            set { Sensor.SettingValue[250].objValue = value; }
             get { return (int)Sensor.SettingValue[250].objValue; }
         }
         //! Configuration:  This value can be set in the sensorconfig file with the key HOST_LIMIT_SIGNAL_HI',
         public int HOST_LIMIT_SIGNAL_HI
         {
             // Nothing here keeps HOST_LIMIT_SIGNAL_LO at or below this value.
-            set { Sensor.SettingValue[251].objValue = (int)value; }
+            set { Sensor.SettingValue[251].objValue = value; }
             get { return (int)Sensor.SettingValue[251].objValue; }
         }
         //! Configuration:  This value can be set in the sensorconfig file with the key HOST_LIMIT_SIGNAL_AMPL_LO',
         public int HOST_LIMIT_SIGNAL_AMPL_LO
         {
-            set { Sensor.SettingValue[252].objValue = (int)value; }
+            set { Sensor.SettingValue[252].objValue = value; }
             get { return (int)Sensor.SettingValue[252].objValue; }
         }
         public int HOST_LIMIT_SIGNAL_AMPL_HI
         {
             // Amplitude limits use 252 and 253. No ordering between them is checked.
-            set { Sensor.SettingValue[253].objValue = (int)value; }
+            set { Sensor.SettingValue[253].objValue = value; }
             get { return (int)Sensor.SettingValue[253].objValue; }
         }
         public float HOST_LIMIT_SIGNAL_QUALITY
         {
             // Stored as a float at 254, between the int signal limits and the float tau limits.
-            set { Sensor.SettingValue[254].objValue = (float)value; }
+            set { Sensor.SettingValue[254].objValue = value; }
             get { return (float)Sensor.SettingValue[254].objValue; }
         }
         public float HOST_LIMIT_TAU_LO
         {
             // Entries 255–260 hold lo/hi pairs for tau, O2 and temperature. Each lo index is
             // immediately before its hi index.
-            set { Sensor.SettingValue[255].objValue = (float)value; }
+            set { Sensor.SettingValue[255].objValue = value; }
             get { return (float)Sensor.SettingValue[255].objValue; }
         }
         public float HOST_LIMIT_TAU_HI
         {
-            set { Sensor.SettingValue[256].objValue = (float)value; }
+            set { Sensor.SettingValue[256].objValue = value; }
             get { return (float)Sensor.SettingValue[256].objValue; }
         }
         public float HOST_LIMIT_O2_LO
         {
-            set { Sensor.SettingValue[257].objValue = (float)value; }
+            set { Sensor.SettingValue[257].objValue = value; }
             get { return (float)Sensor.SettingValue[257].objValue; }
         }
         public float HOST_LIMIT_O2_HI
         {
             // No check keeps HOST_LIMIT_O2_LO below this value.
-            set { Sensor.SettingValue[258].objValue = (float)value; }
+            set { Sensor.SettingValue[258].objValue = value; }
             get { return (float)Sensor.SettingValue[258].objValue; }
         }
         public float HOST_LIMIT_TEMP_LO
         {
-            set { Sensor.SettingValue[259].objValue = (float)value; }
+            set { Sensor.SettingValue[259].objValue = value; }
             get { return (float)Sensor.SettingValue[259].objValue; }
         }
         public float HOST_LIMIT_TEMP_HI
         {
             // No check keeps HOST_LIMIT_TEMP_LO below this value.
-            set { Sensor.SettingValue[260].objValue = (float)value; }
+            set { Sensor.SettingValue[260].objValue = value; }
             get { return (float)Sensor.SettingValue[260].objValue; }
         }
         public int HOST_LIMIT_TAU_STABLE_SEC
         {
             // Stored as an int at 261, unlike the float stability value at 262.
-            set { Sensor.SettingValue[261].objValue = (int)value; }
+            set { Sensor.SettingValue[261].objValue = value; }
             get { return (int)Sensor.SettingValue[261].objValue; }
         }
         public float HOST_LIMIT_TAU_STABLE_VAL
         {
             // Float stability threshold at 262, paired with the int duration at 261.
-            set { Sensor.SettingValue[262].objValue = (float)value; }
+            set { Sensor.SettingValue[262].objValue = value; }
             get { return (float)Sensor.SettingValue[262].objValue; }
         }
     }

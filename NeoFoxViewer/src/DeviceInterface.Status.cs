@@ -497,49 +497,49 @@ namespace NeoFoxViewer
             get { return (float)Sensor.SettingValue[(int)Parameter.HOST_OPTI_R2_MIN_ANA1].objValue; }
             // The explicit float cast keeps the stored box typed as float, which the getter's
             // unboxing relies on.
-            set { Sensor.SettingValue[(int)Parameter.HOST_OPTI_R2_MIN_ANA1].objValue = (float)value; }
+            set { Sensor.SettingValue[(int)Parameter.HOST_OPTI_R2_MIN_ANA1].objValue = value; }
         }
         public float HOST_OPTI_R2_MIN_ANA2
         {
             // Like the getter above, this only works if objValue holds a boxed float.
             get { return (float)Sensor.SettingValue[(int)Parameter.HOST_OPTI_R2_MIN_ANA2].objValue; }
-            set { Sensor.SettingValue[(int)Parameter.HOST_OPTI_R2_MIN_ANA2].objValue = (float)value; }
+            set { Sensor.SettingValue[(int)Parameter.HOST_OPTI_R2_MIN_ANA2].objValue = value; }
         }
         public float HOST_OPTI_R2_MIN_ANA3
         {
             // This getter has the same boxed-float requirement as HOST_OPTI_R2_MIN_ANA1.
             get { return (float)Sensor.SettingValue[(int)Parameter.HOST_OPTI_R2_MIN_ANA3].objValue; }
-            set { Sensor.SettingValue[(int)Parameter.HOST_OPTI_R2_MIN_ANA3].objValue = (float)value; }
+            set { Sensor.SettingValue[(int)Parameter.HOST_OPTI_R2_MIN_ANA3].objValue = value; }
         }
         public float HOST_OPTI_SLOPE_MIN_ANA1
         {
             // This getter has the same boxed-float requirement as the R2 limits above.
             get { return (float)Sensor.SettingValue[(int)Parameter.HOST_OPTI_SLOPE_MIN_ANA1].objValue; }
-            set { Sensor.SettingValue[(int)Parameter.HOST_OPTI_SLOPE_MIN_ANA1].objValue = (float)value; }
+            set { Sensor.SettingValue[(int)Parameter.HOST_OPTI_SLOPE_MIN_ANA1].objValue = value; }
         }
         public float HOST_OPTI_SLOPE_MIN_ANA2
         {
             // objValue must already hold a boxed float, or this cast throws.
             get { return (float)Sensor.SettingValue[(int)Parameter.HOST_OPTI_SLOPE_MIN_ANA2].objValue; }
-            set { Sensor.SettingValue[(int)Parameter.HOST_OPTI_SLOPE_MIN_ANA2].objValue = (float)value; }
+            set { Sensor.SettingValue[(int)Parameter.HOST_OPTI_SLOPE_MIN_ANA2].objValue = value; }
         }
         public float HOST_OPTI_SLOPE_MIN_ANA3
         {
             // objValue must already hold a boxed float, or this cast throws.
             get { return (float)Sensor.SettingValue[(int)Parameter.HOST_OPTI_SLOPE_MIN_ANA3].objValue; }
-            set { Sensor.SettingValue[(int)Parameter.HOST_OPTI_SLOPE_MIN_ANA3].objValue = (float)value; }
+            set { Sensor.SettingValue[(int)Parameter.HOST_OPTI_SLOPE_MIN_ANA3].objValue = value; }
         }
         public float HOST_OPTI_SLOPE_MAX_ANA1
         {
             // objValue must already hold a boxed float, or this cast throws.
             get { return (float)Sensor.SettingValue[(int)Parameter.HOST_OPTI_SLOPE_MAX_ANA1].objValue; }
-            set { Sensor.SettingValue[(int)Parameter.HOST_OPTI_SLOPE_MAX_ANA1].objValue = (float)value; }
+            set { Sensor.SettingValue[(int)Parameter.HOST_OPTI_SLOPE_MAX_ANA1].objValue = value; }
         }
         public float HOST_OPTI_SLOPE_MAX_ANA2
         {
             // objValue must already hold a boxed float, or this cast throws.
             get { return (float)Sensor.SettingValue[(int)Parameter.HOST_OPTI_SLOPE_MAX_ANA2].objValue; }
-            set { Sensor.SettingValue[(int)Parameter.HOST_OPTI_SLOPE_MAX_ANA2].objValue = (float)value; }
+            set { Sensor.SettingValue[(int)Parameter.HOST_OPTI_SLOPE_MAX_ANA2].objValue = value; }
         }
     }
 }

@@ -131,8 +131,8 @@ namespace NeoFoxViewer
             // Percentage runs 0..1 from MinValueDAC to MaxValueDAC. It works for both directions,
             // because numerator and denominator flip sign together. If MinValueDAC equals
             // MaxValueDAC and Value matches it, this is 0/0 and gives NaN.
-            double Percentage = (double)(Value - dac.MinValueDAC) / (double)(dac.MaxValueDAC - dac.MinValueDAC);
-            double ValueDouble = ((double)(dac.MaxValue - dac.MinValue) * Percentage) + dac.MinValue;
+            double Percentage = (Value - dac.MinValueDAC) / (double)(dac.MaxValueDAC - dac.MinValueDAC);
+            double ValueDouble = ((dac.MaxValue - dac.MinValue) * Percentage) + dac.MinValue;
             // Adding 0.25 and truncating rounds only values whose fraction is at least 0.75 up to
             // the next integer. For example, 6.8 becomes 7 but 6.5 stays 6. The result is not a
             // nearest-integer round.
@@ -169,8 +169,8 @@ namespace NeoFoxViewer
 
                 // This is the same mapping and the same 0.25 rounding as the single-range
                 // overload. Keep the two in step so both give the same answer for a given range.
-                double Percentage = (double)(Value - dac.MinValueDAC) / (double)(dac.MaxValueDAC - dac.MinValueDAC);
-                double ValueDouble = ((double)(dac.MaxValue - dac.MinValue) * Percentage) + dac.MinValue;
+                double Percentage = (Value - dac.MinValueDAC) / (double)(dac.MaxValueDAC - dac.MinValueDAC);
+                double ValueDouble = ((dac.MaxValue - dac.MinValue) * Percentage) + dac.MinValue;
                 return ((int)(ValueDouble + 0.25));		// round it up
             }
 
@@ -287,11 +287,11 @@ namespace NeoFoxViewer
 
             // If MinValue equals MaxValue, the only value that passes the check gives 0/0, which
             // is NaN. Casting NaN to int gives an undefined result.
-            double Percentage = (double)(Value - dac.MinValue) / (double)(dac.MaxValue - dac.MinValue);
+            double Percentage = (Value - dac.MinValue) / (double)(dac.MaxValue - dac.MinValue);
             // Only the scaled product is truncated, and then MinValueDAC is added. There is no
             // rounding bias here, so converting to display and back can come out one count lower
             // than the start.
-            return ((int)((double)(dac.MaxValueDAC - dac.MinValueDAC) * Percentage) + dac.MinValueDAC);
+            return ((int)((dac.MaxValueDAC - dac.MinValueDAC) * Percentage) + dac.MinValueDAC);
         }
 
         /// <summary>
@@ -319,8 +319,8 @@ namespace NeoFoxViewer
                         continue;
                 }
 
-                double Percentage = (double)(Value - dac.MinValue) / (double)(dac.MaxValue - dac.MinValue);
-                return ((int)((double)(dac.MaxValueDAC - dac.MinValueDAC) * Percentage) + dac.MinValueDAC);
+                double Percentage = (Value - dac.MinValue) / (double)(dac.MaxValue - dac.MinValue);
+                return ((int)((dac.MaxValueDAC - dac.MinValueDAC) * Percentage) + dac.MinValueDAC);
             }
 
             // got all the way to the end, so did not match any

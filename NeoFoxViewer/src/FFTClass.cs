@@ -144,7 +144,7 @@ namespace NeoFoxViewer
 					FFT_Magn[j] = Math.Sqrt(FFT_Data[i] * FFT_Data[i] + FFT_Data[i+1] * FFT_Data[i+1]);					
 					// Integer division: an odd point count loses its half, e.g. 1023 points
 					// divides by 511.
-					FFT_Magn[j] /= (double)(FFT_NumSensorPoints/2);
+					FFT_Magn[j] /= FFT_NumSensorPoints/2;
 					j++;
 				}
 
@@ -207,7 +207,7 @@ namespace NeoFoxViewer
 			Exocortex.DSP.Fourier.RFFT(FFT_Inverse, Exocortex.DSP.FourierDirection.Backward);
 
 			//fix (normalize) the IFFT signal
-			int StartX = (int)DevInterface.NEOFOX_LED_ON_TIME;
+			int StartX = DevInterface.NEOFOX_LED_ON_TIME;
 
 			//max/min magnitude on the DSP output
 			NormalizedMinY = 0f;

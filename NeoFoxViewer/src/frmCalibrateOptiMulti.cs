@@ -33,7 +33,7 @@ namespace NeoFoxViewer
 				tableCal.Controls.Add(new UltraLabel { Text = A < MaxAnalytes - 1 ? "Analyte " + (A + 1) : "Reference", Dock = DockStyle.Fill }, 0, 2 * A + 1);
 				AnaCombo[A] = new UltraComboEditor { DropDownStyle = Infragistics.Win.DropDownStyle.DropDownList, Dock = DockStyle.Fill };
 				AnaCombo[A].ValueList = frmMathSetup.GetMathChannelList();
-				AnaCombo[A].Value = cal.Analyte[A].MathChannel < 0 ? null : (object)cal.Analyte[A].MathChannel;
+				AnaCombo[A].Value = cal.Analyte[A].MathChannel < 0 ? null : cal.Analyte[A].MathChannel;
 				tableCal.Controls.Add(AnaCombo[A], 0, 2 * A + 2);
 				// The reference has no standards, as on the gauge view.
 				for (int S = 0; S < MaxStandards && A < MaxAnalytes - 1; S++)

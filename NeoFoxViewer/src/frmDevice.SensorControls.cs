@@ -240,8 +240,8 @@ namespace NeoFoxViewer
         public void SetupRawOrAveraged()
         {
             int option = (int)optionRaw.Value;
-            int numberCycles = (int)ChartSupport.DevInterface.NEOFOX_LED_AVG_CYCLES;
-            int recoveryCycles = (int)ChartSupport.DevInterface.NEOFOX_LED_RECOVERY_CYCLES;
+            int numberCycles = ChartSupport.DevInterface.NEOFOX_LED_AVG_CYCLES;
+            int recoveryCycles = ChartSupport.DevInterface.NEOFOX_LED_RECOVERY_CYCLES;
             if (option == 0) // raw
             {
                 // In raw mode, an averaging-minus-recovery difference of exactly 2 means the
@@ -315,7 +315,7 @@ namespace NeoFoxViewer
             int posToUse = 0;
             int numPointsToUse = 0;
             // show all the data
-            int cycleOnTime = (int)ChartSupport.DevInterface.NEOFOX_LED_ON_TIME;
+            int cycleOnTime = ChartSupport.DevInterface.NEOFOX_LED_ON_TIME;
             int cycleTime = (int)(ChartSupport.DevInterface.NEOFOX_LED_CYCLE_TIME);
 
             // A zero or negative count means "show the whole off period", which is the cycle time
@@ -386,7 +386,7 @@ namespace NeoFoxViewer
             }
             // Changing the LO-only option can change the averaging setup, so averaged mode is
             // re-applied after it. Raw mode is left untouched.
-            if ((int)optionRaw.Value != (int)0)  // not raw
+            if ((int)optionRaw.Value != 0)  // not raw
             {
                 SetupRawOrAveraged();
             }

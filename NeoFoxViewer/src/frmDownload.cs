@@ -209,8 +209,8 @@ namespace NeoFoxViewer
                 // Bytes left from this frame's offset, capped at one frame, so only the last frame
                 // can be shorter.
                 length = DownloadBytes.Length - (i * 1024);
-                if (length > ((int)1024))
-                    length = (int)1024;
+                if (length > 1024)
+                    length = 1024;
 
                 int index;
                 index = i * 1024;

@@ -1151,7 +1151,7 @@ namespace NeoFoxViewer
                 case "EventText":
                     {
                         TextBoxTool ctlTextBox = (TextBoxTool)e.Tool;
-                        EnterNewEvent((string)ctlTextBox.Text);
+                        EnterNewEvent(ctlTextBox.Text);
                         break;
                     }
                 case "MRUList":

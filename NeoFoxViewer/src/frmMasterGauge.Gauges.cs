@@ -482,7 +482,7 @@ namespace NeoFoxViewer
         private void SetGaugeValue(ref GaugeSetupClass g, ref Dundas.Gauges.WinControl.GaugeContainer gm, double dValue)
         {
             //Figure out how many digits before decimal in input (without neg sign)
-            int sigBeforeDecimals = (int)Math.Truncate(Math.Abs(dValue)).ToString("####").Length;
+            int sigBeforeDecimals = Math.Truncate(Math.Abs(dValue)).ToString("####").Length;
             // If the integer part fits the configured layout, widen it to the configured integer
             // width. With MaxDigits 5 and MaxDecimals 2, a count of 0 to 3 becomes 3, while 4 or 5
             // stays as counted.

@@ -15,7 +15,7 @@ namespace Infragistics.Win.UltraWinSchedule
         /// A boxed DateTime, or null when no date is chosen.
         public new object Value
         {
-            get { return Checked ? (object)base.Value : null; }
+            get { return Checked ? base.Value : null; }
             set
             {
                 if (value != null)

@@ -518,7 +518,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// The strip item showing this (root) tool where the instance is placed; a plain button by default.
         internal virtual ToolStripItem CreateItem(ToolBase instance, ToolStrip strip, bool inMenu)
         {
-            ToolStripItem item = inMenu ? (ToolStripItem)new ToolStripMenuItem() : new ToolStripButton();
+            ToolStripItem item = inMenu ? new ToolStripMenuItem() : new ToolStripButton();
             item.Click += delegate { Manager.OnToolClick(instance); };
             SharedProps.Show(item, instance);
             return item;
@@ -591,7 +591,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         internal override ToolStripItem CreateItem(ToolBase instance, ToolStrip strip, bool inMenu)
         {
-            ToolStripItem item = inMenu ? (ToolStripItem)new ToolStripMenuItem { Checked = isChecked } : new ToolStripButton { Checked = isChecked };
+            ToolStripItem item = inMenu ? new ToolStripMenuItem { Checked = isChecked } : new ToolStripButton { Checked = isChecked };
             item.Click += delegate
             {
                 OptionSet set = Manager.OptionSet(OptionSetKey);
