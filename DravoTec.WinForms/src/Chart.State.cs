@@ -165,7 +165,7 @@ namespace DravoTec.WinForms
 		internal bool HasSeries() { return seriesAttributes != null && seriesAttributes.Count != 0; }
 		internal bool HasStyle(ChartStyles style) { return (chartStyles & style) != 0; }
 		internal void SetStyles(ChartStyles style) { chartStyles = style; }
-		internal bool b(IGraphicsEx gx) { return !scaleInfo.IsPrinting; }
+		internal bool b(IGraphicsEx gx) { return !((ScaleInfoBase)scaleInfo).IsPrinting; }
 		internal bool IsAllowed(AllowChanges change) { return (allowChanges & change) != 0; }
 		internal AllowChanges AllowChanges { get { return allowChanges; } set { allowChanges = value; } }
 
@@ -378,7 +378,7 @@ namespace DravoTec.WinForms
 			HitType type;
 			IUIObject uio = HitTest(e.X, e.Y, out type);
 			lastHitObject = uio;
-			return new HitTestEventArgs(e, null, uio );
+			return new HitTestEventArgs(e, null, uio);
 		}
 
 		/// <summary>
