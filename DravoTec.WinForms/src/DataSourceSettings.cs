@@ -273,11 +273,14 @@ namespace DravoTec.WinForms {
             // between so that dataProvider_DataChanged ignores events raised by the reload itself.
             this.chart.BeginUpdate();
             this.settingDataSource |= SettingsFlags.Updating;
-            this.inReloadData();
-            // The data just read answers a pending refresh, which would read a forward-only source again.
-            this.chart.ScaleInfo.m_pendingUpdates &= ~RepaintFlags.Randomizing;
-            this.settingDataSource &= ~SettingsFlags.Updating;
-            this.chart.EndUpdate();
+            try {
+                this.inReloadData();
+                // The data just read answers a pending refresh, which would read a forward-only source again.
+                this.chart.ScaleInfo.m_pendingUpdates &= ~RepaintFlags.Randomizing;
+            } finally {
+                this.settingDataSource &= ~SettingsFlags.Updating;
+                this.chart.EndUpdate();
+            }
         }
 
         /// <summary>
@@ -319,16 +322,18 @@ namespace DravoTec.WinForms {
                 this.chart.ConditionalAttributes.SuspendUpdate();
 
             bool transpose;
-            this.initializeDataSize(iRawData, seriesLayout, out transpose);
-            this.readRecords(iRawData, fixedFieldMapCollection, properties, seriesLayout, transpose);
-            this.getSeriesLabels(iRawData, fixedFieldMapCollection, properties, transpose);
-            // Committed only after the legends are written, so the commit sees values and labels
-            // together.
-            iRawData.CommitChanges();
-
-            if (this.chart.ShouldSerializeConditionalAttributes()) {
-                this.chart.ConditionalAttributes.ResumeUpdate();
-                this.chart.ConditionalAttributes.Recalculate();
+            try {
+                this.initializeDataSize(iRawData, seriesLayout, out transpose);
+                this.readRecords(iRawData, fixedFieldMapCollection, properties, seriesLayout, transpose);
+                this.getSeriesLabels(iRawData, fixedFieldMapCollection, properties, transpose);
+                // Committed only after the legends are written, so the commit sees values and labels
+                // together.
+                iRawData.CommitChanges();
+            } finally {
+                if (this.chart.ShouldSerializeConditionalAttributes()) {
+                    this.chart.ConditionalAttributes.ResumeUpdate();
+                    this.chart.ConditionalAttributes.Recalculate();
+                }
             }
 
             // With RewindBeforeReading this is -1, which leaves the provider before its first

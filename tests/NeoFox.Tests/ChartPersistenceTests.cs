@@ -70,6 +70,11 @@ namespace NeoFox.Tests
             empty.DataSourceSettings.DataSource = new TextProvider( new StringReader( "A,B\n" ) );
             ChartTests.Draw( empty ).Dispose();
             Assert.Equal( 0, empty.Data.Points );
+            // Text that is no number stops the reading, and leaves the chart and its conditional
+            // attributes out of their updates.
+            empty.ConditionalAttributes.Add( new ConditionalAttributes() );
+            Assert.ThrowsAny<System.InvalidCastException>( () => empty.DataSourceSettings.DataSource = new TextProvider( new StringReader( "A,B\n1,2\n3,x\n" ) ) );
+            Assert.Equal( new object[] { 0, 0 }, new[] { ViewerCalibrationTests.Field( empty, "updateCount" ), ViewerCalibrationTests.Field( empty.ConditionalAttributes, "m_suspendUpdate" ) } );
         }
 
         // A forward-only text source and data reader are read once, when set; the first paint
