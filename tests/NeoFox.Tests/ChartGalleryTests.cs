@@ -57,6 +57,17 @@ namespace NeoFox.Tests
             }
         }
 
+        // A radar of four points draws its rim from spoke to spoke in the X axis' line colour:
+        // its four edges give over 200 pixels of it, where the first spoke alone gives under 100.
+        [Fact]
+        public void RadarRimJoinsItsSpokes()
+        {
+            Chart chart = NewChart( Gallery.Radar, 1, 4, ( s, p ) => 2 );
+            chart.AxisY.Max = 4;
+            using( Bitmap bitmap = ChartTests.Draw( chart ) )
+                Assert.InRange( Count( bitmap, chart.AxisX.Line.Color, 0, bitmap.Width ), 200, 600 );
+        }
+
         // Several series give one pie each, side by side, sized by its own series' total; a
         // hidden value takes no slice.
         [Fact]

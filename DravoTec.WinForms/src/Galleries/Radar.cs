@@ -438,8 +438,6 @@ namespace DravoTec.WinForms.Galleries
                 {
                     AxisFormatHelper.Swap(ref pts[1], ref pts[2]);
                 }
-                x = x2;
-                y = y2;
                 if (!pmb.m_bDetecting)
                 {
                     if (shadows)
@@ -472,6 +470,8 @@ namespace DravoTec.WinForms.Galleries
                         pmb.m_gx.DrawLine((i == 0) ? borderPenY : majorPen, cx, cy, x, y);
                     }
                 }
+                x = x2;
+                y = y2;
                 // The shading color changes after each sector: darker through the first half of
                 // the circle, lighter after.
                 if (shadows)
