@@ -19,10 +19,10 @@ internal abstract class PersistBase : IPersistBase {
 			this.defaultNamespace += ".";
 			this.assembly = type.Assembly;
 			this.creatorAssembly = this.assembly;
-            this.assemblyStack = new Stack();
 		}
 		this.flags = PersFlags.Load | PersFlags.Save;
 		this.elementStack = new Stack();
+		this.assemblyStack = new Stack();
 		this.objects = new ArrayList();
 	}
 
