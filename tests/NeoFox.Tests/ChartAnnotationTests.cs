@@ -112,6 +112,12 @@ namespace NeoFox.Tests
                 Mouse( chart, handler, start.X + 40, start.Y + 20 );
             foreach( string handler in new[] { "OnMouseMove", "OnMouseUp" } )
                 Mouse( chart, handler, start.X + 70, start.Y + 40 );
+            // Lock on the dragged selection stops its moving; Lock again frees it.
+            var commands = (DravoTec.WinForms.Internal.ICommandCollection)( (Annotations)chart.Extensions[0] ).Commands;
+            commands.OnCommandEvent( new DravoTec.WinForms.Internal.CommandsEventArgs( 25882, 0 ) );
+            Assert.False( rectangle.AllowMove );
+            commands.OnCommandEvent( new DravoTec.WinForms.Internal.CommandsEventArgs( 25882, 0 ) );
+            Assert.True( rectangle.AllowMove );
             form.Dispose();
             Assert.Equal( new Point( start.X + 30, start.Y + 20 ), new Point( rectangle.Left, rectangle.Top ) );
         }

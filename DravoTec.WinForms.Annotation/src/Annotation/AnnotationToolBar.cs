@@ -390,12 +390,12 @@ namespace DravoTec.WinForms.Annotation
 				{
 					ScaleMode val;
 
-					// Lock toggles: if it is checked, editing is restored; otherwise both flags
-					// are set.
+					// Lock toggles: if it is checked, both flags are set again; otherwise moving
+					// (Scale1) is cleared.
 					if( commands[ 25882 ].Checked )
-						val = ScaleMode.Scale2;
-					else
 						val = ScaleMode.Scale1 | ScaleMode.Scale2;
+					else
+						val = ScaleMode.Scale2;
 
 					annotations.List.Selection.SetAttribute( StdAttr.Enable, 0, val );
 					UpdateCommandStates( );
