@@ -1091,7 +1091,7 @@ namespace DravoTec.WinForms
 
         void IDockableBarMouse.OnMouseLeave()
         {
-            if (this.activeScrollBar == null)
+            if (this.activeScrollBar != null)
                 return;
             if (rowState.selectedIndex == -1)
             {
