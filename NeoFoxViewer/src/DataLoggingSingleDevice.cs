@@ -330,9 +330,9 @@ namespace NeoFoxViewer
                     return false;
             }
 
-            // Types not listed above are logged only when Columns is not ALL, and then only for
+            // Types not listed above are logged only when Columns is ALL, and then only for
             // device 0 unless the graph is per-device.
-            if (_parentDevice.Setup.DataLog.Columns != Globals.ExportColumn.ALL)
+            if (_parentDevice.Setup.DataLog.Columns == Globals.ExportColumn.ALL)
             {
                 if (gi.GraphPerDevice == false)
                 {

@@ -87,9 +87,9 @@ namespace NeoFox.Tests
             Assert.Equal( TimeSpan.FromSeconds( 1 ), DateTime.Parse( lines[3].Split( ',' )[0] ) - DateTime.Parse( lines[2].Split( ',' )[0] ) );
         }
 
-        // The Data Logging dialog sets the folder, name and interval; Start then writes a header
-        // and, from one interval on, a row per interval of the sample count (tenths of a second),
-        // as wide as the header.
+        // The Data Logging dialog sets the folder, name, interval and columns; Start then writes a
+        // header and, from one interval on, a row per interval of the sample count (tenths of a
+        // second), as wide as the header.
         [Fact]
         public void DataLogWritesOneRowPerIntervalSetInItsDialog()
         {
@@ -123,6 +123,16 @@ namespace NeoFox.Tests
                 Assert.StartsWith( "Time, Dev A-Oxygen", lines[0] );
                 Assert.Equal( lines[0].Split( ',' ).Length, lines[3].Split( ',' ).Length );
                 Assert.Equal( TimeSpan.FromSeconds( 2 ), DateTime.Parse( lines[2].Split( ',' )[0] ) - DateTime.Parse( lines[1].Split( ',' )[0] ) );
+                Assert.DoesNotContain( "Decay Time", lines[0] );
+
+                // All Columns adds the trends past the standard ones.
+                ( (Infragistics.Win.UltraWinEditors.UltraComboEditor)Field( dlg, "comboColumns" ) ).Value = Globals.ExportColumn.ALL;
+                dlg.GetType().GetMethod( "butOK_Click", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( dlg, new object[] { null, EventArgs.Empty } );
+                log.ToggleLogging();
+                for( int tenths = 0; tenths < 25; tenths++ )
+                    log.writeSampleDataToLogFile( di.dTempTrend, tenths, di.TrendGraphInfo );
+                log.ToggleLogging();
+                Assert.Contains( "Dev A-BLUE Decay Time", File.ReadAllLines( log.LogFileName )[0] );
             } );
         }
 
