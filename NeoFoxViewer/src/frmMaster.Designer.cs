@@ -546,6 +546,7 @@ namespace NeoFoxViewer
             this.KeyPreview = true;
             this.Name = "frmMaster";
             this.Text = "Master";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmDevice_FormClosing);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmMaster_FormClosed);
             this.Load += new System.EventHandler(this.frmMaster_Load);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmMaster_KeyDown);

@@ -1827,6 +1827,7 @@ namespace NeoFoxViewer
             this.KeyPreview = true;
             this.Name = "frmMasterGauge";
             this.Text = "Gauges";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmDevice_FormClosing);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmMaster_FormClosed);
             this.Load += new System.EventHandler(this.frmMasterGauge_Load);
             this.Shown += new System.EventHandler(this.frmMasterGauge_Shown);

@@ -100,6 +100,16 @@ namespace NeoFox.Tests
                     // Mono lays a button's text out 4 pixels inside its edges, beside its image, and draws no line that is cut.
                     Assert.True( b.Text.Length > 0 && text.Width + ( b.Image == null ? 0 : b.Image.Width ) <= b.Width - 8 && text.Height <= b.Height - 8, name );
                 }
+
+                // Closing the master while it logs ends the log and pauses it.
+                master.ChartSupport.Setup.DataLog.Path = System.IO.Path.GetTempPath();
+                master.ChartSupport.Setup.DataLog.Name = "Master";
+                Call( master, "butStartLog_Click", null, EventArgs.Empty );
+                object log = Field( master, "_dataloggingSingleDevice" );
+                Assert.True( (bool)Field( log, "_isLoggingActive" ) );
+                master.Close();
+                Assert.False( (bool)Field( log, "_isLoggingActive" ) );
+                Assert.True( master.ChartSupport.DevPaused );
             } );
         }
     }
