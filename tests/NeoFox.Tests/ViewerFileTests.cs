@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win.Misc;
 using NeoFoxViewer;
@@ -106,7 +105,7 @@ namespace NeoFox.Tests
                 ( (Control)Field( dlg, "txtPath" ) ).Text = Path.GetDirectoryName( Temp( "x" ) );
                 ( (Control)Field( dlg, "txtName" ) ).Text = "Run";
                 ( (Infragistics.Win.UltraWinEditors.UltraNumericEditor)Field( dlg, "numInterval" ) ).Value = 2;
-                dlg.GetType().GetMethod( "butOK_Click", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( dlg, new object[] { null, EventArgs.Empty } );
+                Call( dlg, "butOK_Click", null, EventArgs.Empty );
                 Assert.Equal( 2, cs.Setup.DataLog.Interval );
                 Assert.Equal( Globals.ExportUnitType.SECONDS, cs.Setup.DataLog.IntervalUnits );
 
@@ -127,7 +126,7 @@ namespace NeoFox.Tests
 
                 // All Columns adds the trends past the standard ones.
                 ( (Infragistics.Win.UltraWinEditors.UltraComboEditor)Field( dlg, "comboColumns" ) ).Value = Globals.ExportColumn.ALL;
-                dlg.GetType().GetMethod( "butOK_Click", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( dlg, new object[] { null, EventArgs.Empty } );
+                Call( dlg, "butOK_Click", null, EventArgs.Empty );
                 log.ToggleLogging();
                 for( int tenths = 0; tenths < 25; tenths++ )
                     log.writeSampleDataToLogFile( di.dTempTrend, tenths, di.TrendGraphInfo );
